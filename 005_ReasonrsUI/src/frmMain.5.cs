@@ -1,0 +1,8 @@
+using Reason.rsUI.BaseControls;
+
+namespace Reason.rsUI
+{
+    internal partial class frmMain : frmBase
+    {
+    }
+}
