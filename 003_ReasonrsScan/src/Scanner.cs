@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
 using Reason;
-using Reason.rsManifest;
 using Reason.rsScan;
 using Reason.rsEngine;
 using Reason.rsEngine.Utilities;

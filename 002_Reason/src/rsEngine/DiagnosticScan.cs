@@ -7,13 +7,8 @@ using System.Text;
 using Microsoft.Win32;
 
 using Reason.rsEngine.Utilities;
-using Reason.rsEngine.Utilities.Net;
 
-using static Reason.rsEngine.Utilities.DllImports;
 using static Reason.rsEngine.Utilities.StringUtils;
-
-using static PolymorphicTrash.PolymorphicTrashMain;
-using static PolymorphicTrash.IoUtil_OLE;
 
 namespace Reason.rsEngine
 {

@@ -1,5 +1,5 @@
 using Reason.rsEngine.Utilities;
-using Reason.rsEngine.Utilities.Licensing;
+using static Reason.rsEngine.Utilities.Licensing;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -17,10 +17,7 @@ using System.Data;
 using Microsoft.Win32.TaskScheduler;
 using Task = System.Threading.Tasks.Task;
 
-using Reason.rsEngine.Security;
 using Reason.rsEngine.Utilities;
-using Reason.rsEngine.Logging;
-using Reason.rsEngine.Utilities.Impersonation;
 
 namespace Reason.rsEngine
 {

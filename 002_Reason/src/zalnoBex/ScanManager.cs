@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Reflection;
 
-namespace Reason.zalnoBex
+namespace Reason.rsEngine
 {
     internal static partial class ScanManager
     {

@@ -9,7 +9,7 @@ using Reason.rsEngine.Utilities;
 namespace Reason.rsUI.Managers {
   class ScanQueueManager {
     private static RegistryUtils.RegistryMonitor monitorRegistry;
-    internal static string REGISTRYSCANQUEUE = @"Software\ExampleVendor\ScanQueue";
+    internal static string REGISTRYSCANQUEUE = @"SOFTWARE\Reason\QueUpdate";
 
   private   static  readonly object _CheckingScanQueueLock = new object() ;
     private static bool _CheckingScanQueue;

@@ -1,4 +1,3 @@
-using Reason.rsEngine.Lib;
 
 namespace Reason.rsEngine.Utilities
 {

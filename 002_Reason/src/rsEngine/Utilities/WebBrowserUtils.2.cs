@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.IO.Compression;
 using Reason.rsEngine.Utilities.JSONUtils;
+using static Reason.rsEngine.Utilities.JSONUtils.JSON;
 
 namespace Reason.rsEngine.Utilities
 {
@@ -22,7 +23,7 @@ namespace Reason.rsEngine.Utilities
 				
 				// A false result from CanExecute returns null before any file access, and no error
 				// is reported.
-				if(!CanExecute(true, BlockCode_2)) return null;
+				if(!CommonUtility.CanExecute(true, BlockCode_2)) return null;
 				
 				try
 				{
@@ -130,7 +131,7 @@ namespace Reason.rsEngine.Utilities
 				{
 					// Any failure is reported here, and the method returns whatever result was set
 					// before it, usually null.
-					Error(nameof(Firefox), nameof(getDefaultSearchPlugin_SearchJSON), BlockCode_2, MethodBase.GetCurrentMethod().Name, ex);
+					LogManager.logError(nameof(Firefox), nameof(getDefaultSearchPlugin_SearchJSON), BlockCode_2, MethodBase.GetCurrentMethod().Name, ex);
 				}
 
 				return result;
@@ -142,7 +143,8 @@ namespace Reason.rsEngine.Utilities
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static SearchPlugin getDefaultSearchPlugin_SearchJSON_mozlz4()
 			{
-				return getDefaultSearchPlugin_SearchJSON_mozlz4(out _);
+				string path = "";
+				return getDefaultSearchPlugin_SearchJSON_mozlz4(ref path);
 			}
 		}
 	}

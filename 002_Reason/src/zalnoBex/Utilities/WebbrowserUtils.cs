@@ -4,9 +4,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.IO;
-using Reason.zalnoBex.Utilities;
+using Reason.rsUtils;
 
-namespace Reason.zalnoBex.Utilities
+namespace Reason.rsEngine.Utilities
 {
   internal sealed partial class WebBrowserUtils
   {
@@ -21,7 +21,7 @@ namespace Reason.zalnoBex.Utilities
 
         string result = "";
         try {
-          string prefsFile = Path.Combine(getFirefoxProfile(), PREFS_FILE_NAME);
+          string prefsFile = Path.Combine(TryGetMainProfilePath(), PREFS_FILE_NAME);
           if (File.Exists(prefsFile)) {
             string fileContent = File.ReadAllText(prefsFile, Encoding.UTF8);
             if (CommonUtility.SizeOfString(fileContent) > 0) {
@@ -109,7 +109,7 @@ namespace Reason.zalnoBex.Utilities
 
         // Unlike the other methods here, nothing below is wrapped in a try, so file and parsing
         // exceptions reach the caller.
-        string prefsFile = Path.Combine(getFirefoxProfile(), PREFS_FILE_NAME);
+        string prefsFile = Path.Combine(TryGetMainProfilePath(), PREFS_FILE_NAME);
         if (!File.Exists(prefsFile)) {
           return result;
         }

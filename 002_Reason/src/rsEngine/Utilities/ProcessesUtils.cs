@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+
+namespace Reason.rsEngine.Utilities
+{
+    /// <summary>The running processes, their executables and command lines.</summary>
+    public static partial class ProcessesUtils
+    {
+        public static List<Process> getProcessesEx()
+        {
+            return new List<Process>(Process.GetProcesses());
+        }
+
+        /// <summary>The command line of each process the system lets this process read (from /proc where it exists).</summary>
+        public static Dictionary<int, string> getProcessCommandLines()
+        {
+            Dictionary<int, string> commandLines = new Dictionary<int, string>();
+            foreach (Process p in Process.GetProcesses())
+            {
+                try
+                {
+                    string file = "/proc/" + p.Id + "/cmdline";
+                    if (File.Exists(file)) commandLines[p.Id] = File.ReadAllText(file).Replace('\0', ' ').Trim();
+                }
+                catch { }
+            }
+            return commandLines;
+        }
+
+        /// <summary>The executable of the process, or "" when it can't be read.</summary>
+        internal static string getProcessFilePath(Process p)
+        {
+            try { return p.MainModule.FileName; }
+            catch { return ""; }
+        }
+
+        /// <summary>The ids of the processes running the file.</summary>
+        public static List<int> getPIDsFromFilePath(string filePath)
+        {
+            List<int> pids = new List<int>();
+            foreach (Process p in Process.GetProcesses())
+                if (string.Equals(getProcessFilePath(p), filePath, StringComparison.OrdinalIgnoreCase)) pids.Add(p.Id);
+            return pids;
+        }
+
+        /// <summary>Starts the file elevated (the shell's runas verb); true when it started.</summary>
+        public static bool executeProcessElevated(string filePath, string arguments, ProcessWindowStyle windowStyle)
+        {
+            try
+            {
+                using (Process.Start(new ProcessStartInfo(filePath, arguments) { Verb = "runas", UseShellExecute = true, WindowStyle = windowStyle }))
+                    return true;
+            }
+            catch (Exception ex)
+            {
+                LogManager.logError("ProcessesUtils", "executeProcessElevated", Manager.Product, filePath, ex);
+                return false;
+            }
+        }
+    }
+}
