@@ -4,7 +4,7 @@ using Reason;
 using System.Windows.Forms;
 using Reason.rsUICtls;
 using System.Threading;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 

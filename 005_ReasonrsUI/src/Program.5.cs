@@ -12,15 +12,14 @@ using System.Windows.Automation;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Reason.rsEngine;
-using Reason.rsEngine.RemediationManager;
+using static Reason.rsEngine.RemediationManager;
 using Reason.rsEngine.ServiceContract;
 using Reason.rsUI;
-using Reason.rsUtils.EventLogManager;
+using static Reason.rsUtils.EventLogManager;
 using Reason.rsUtils.FileMonitoring;
 using Reason.rsUI.Additions;
 using Reason.rsUI.Managers;
 using Reason.rsUI.Properties;
-using Reason.rsUtils.UpdateManager;
 using Reason.rsUtils.VirtualDesktop;
 
 namespace Reason.rsUI

@@ -3,7 +3,7 @@ using Reason;
 using Reason.rsEngine;
 using Reason.rsEngine.Repositories;
 using Reason.rsEngine.Utilities;
-using Reason.rsUtils.EventLogManager;
+using static Reason.rsUtils.EventLogManager;
 using rsUI.Classes;
 using rsUI.Properties;
 using System;

@@ -16,7 +16,7 @@ using Reason.rsEngine.EventLogManager;
 using Reason.rsEngine.ExclusionManager;
 using Reason.rsEngine.Exclusions;
 using Reason.rsEngine.ProgramsManager;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.SettingsManager;
 using Reason.rsEngine.WhiteList;
 using Reason.rsUserLibrary;

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using System;
 using System.Text;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.ObjectScanManager;
 using Reason.rsEngine.ProgramsManager;
 using Reason.rsEngine.Utilities.WebBrowserUtils;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Reason.rsEngine;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.ScanObject;
 using Reason.rsUI.Features;
 

@@ -7,7 +7,7 @@ using System.Drawing.Drawing2D;
 using Reason;
 using Reason.rsEngine;
 using Reason.rsUICtls;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 
 namespace Reason.rsUI
 {

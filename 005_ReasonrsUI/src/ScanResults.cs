@@ -10,7 +10,7 @@ using System.Security.Cryptography.X509Certificates;
 using Reason.rsEngine;
 using Reason.rsEngine.Utilities;
 using Reason.rsUI.Properties;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsUICtls.HtmlRenderer;
 using Reason.rsUICtls.HtmlRenderer.Core.Entities;
 

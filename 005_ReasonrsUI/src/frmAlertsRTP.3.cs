@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Reason.rsEngine;
 using Reason.rsUI.BaseControls;
 using Reason.rsUI.CommonControls;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsUI.Managers;
 using Reason.rsUI.Properties;
 using Reason.rsUICtls.BaseControls;

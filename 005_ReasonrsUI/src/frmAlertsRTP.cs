@@ -9,10 +9,10 @@ using Reason.rsUI.BaseControls;
 using Reason.rsUI.CommonControls;
 using Reason.rsUI.Managers;
 using Reason.rsUICtls;
-using Reason.rsUtils.EventLogManager;
+using static Reason.rsUtils.EventLogManager;
 using Reason.rsEngine;
 using Reason.rsEngine.Exclusions;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.Utilities;
 
 // ReSharper disable VsUnusedPrivateMember

@@ -9,7 +9,7 @@ using Reason.rsEngine;
 using Reason.rsEngine.FileProtectorManager;
 using Reason.rsEngine.Utilities;
 using Reason.rsUtils;
-using Reason.rsUtils.EventLogManager;
+using static Reason.rsUtils.EventLogManager;
 using Reason.rsUICtls;
 
 namespace Reason.rsUI {

@@ -13,7 +13,7 @@ using Task = System.Threading.Tasks.Task;
 using Reason.rsUtils;
 using Reason.rsEngine.Utilities;
 using System.Text;
-using Reason.rsEngine.ProtectionManager;
+using static Reason.rsEngine.ProtectionManager;
 using System.Data;
 using System.ComponentModel;
 using System.IO;

@@ -76,6 +76,7 @@ namespace ApiServer
 
         static void addRoutes()
         {
+            accountRoutes();
             routes["/api/signatures"] = (r, b) => dataFile("signatures.txt");
             routes["/api/whitelist"] = (r, b) => dataFile("whitelist.txt");
             routes["/api/scan"] = (r, b) => string.Join("\n", Encoding.UTF8.GetString(b).Split('\n').Where(h => h.Trim().Length > 0).Select(h => h.Trim() + "|" + verdict(h.Trim())));

@@ -59,6 +59,7 @@ namespace Reason.rsEngine
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(BaseAddress + path);
                 request.Method = "POST";
                 request.Timeout = TimeoutMilliseconds;
+                request.Proxy = proxy();
                 request.ContentLength = body.Length;
                 using (var stream = request.GetRequestStream())
                     stream.Write(body, 0, body.Length);

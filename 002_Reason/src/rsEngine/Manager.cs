@@ -18,9 +18,11 @@ namespace Reason.rsEngine
 
         private static bool initialized = false;
 
-        /// <summary>Marks the engine ready for the calls that check isInitialized.</summary>
-        public static void initialize()
+        /// <summary>Marks the engine ready for the calls that check isInitialized; deviceKey (the hash of the device
+        /// UUID) is how the engine names this device to the vendor's API.</summary>
+        public static void initialize(string deviceKey = "")
         {
+            DeviceKey = deviceKey;
             initialized = true;
         }
 

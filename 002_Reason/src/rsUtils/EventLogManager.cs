@@ -9,7 +9,7 @@ namespace Reason.rsUtils {
     internal static partial class EventLogManager {
         internal static readonly ConcurrentQueue<EventLog> Queue = new ConcurrentQueue<EventLog>();
 
-        internal static void AddEventLog(EventLog eventLog) {
+        internal static void addQueuedEventLog(EventLog eventLog) {
             Queue.Enqueue(eventLog);
         }
 

@@ -7,7 +7,7 @@ using Reason.rsUICtls;
 using Reason.rsEngine;
 using Reason.rsEngine.Utilities;
 using Reason.rsUI.Managers;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 
 namespace Reason.rsUI.CommonControls
 {

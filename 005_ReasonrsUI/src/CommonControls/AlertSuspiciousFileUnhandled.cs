@@ -9,7 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using Reason.rsEngine;
 using Reason.rsEngine.ProcessManager;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.Utilities;
 using Reason.rsUI.Managers;
 using Reason.rsUI.Managers.FormsManager;

@@ -12,7 +12,7 @@ using Reason.rsEngine.Utilities.WebBrowserUtils.Firefox;
 using Reason.rsEngine.Utilities.WebBrowserUtils.Chrome;
 using Reason.rsEngine.Utilities.WebBrowserUtils.MicrosoftEdge;
 using Reason.rsUICtls.Types;
-using Reason.rsUtils.EventLogManager;
+using static Reason.rsUtils.EventLogManager;
 using System.Threading;
 using Reason.rsUICtls.BaseControls;
 

@@ -21,7 +21,7 @@ using Reason.rsUICtls.BaseControls;
 using Reason.rsUICtls.DerivedControls;
 using Reason.rsUtils.FileUtils;
 using Reason.rsUtils.FileUtils.FTP;
-using Reason.rsUtils.EventLogManager;
+using static Reason.rsUtils.EventLogManager;
 using Reason.rsUtils.WindowsCore;
 using Reason.rsUI.Managers;
 using Reason.rsUI.Managers.AbridgedManagers;

@@ -10,7 +10,7 @@ using Reason.rsUICtls.ComponentModel;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUI.Managers;
 using Reason.rsEngine;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.Utilities;
 using Reason.rsEngine.Detections;
 using Reason.rsEngine.Protection;

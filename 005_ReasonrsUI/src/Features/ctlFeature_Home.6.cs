@@ -11,7 +11,7 @@ using Reason.rsUI.Global;
 using Reason.rsUI.Utils;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUtils;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.ScanManager.Signatures;
 using Reason.rsUI.Properties;
 

@@ -7,9 +7,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine;
-using Reason.rsUtils.EventLogManager;
+using static Reason.rsUtils.EventLogManager;
 namespace Reason.rsUI.Features
 {
     partial class ctlFeature_Programs: UserControl

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using Reason.rsEngine;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsUICtls;
 using Reason.rsUICtls.HtmlRenderer.Core;
 using Reason.rsUICtls.HtmlRenderer.Core.Entities;

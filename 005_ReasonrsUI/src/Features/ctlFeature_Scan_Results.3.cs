@@ -8,7 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Reason.rsEngine;
 using Reason.rsEngine.QuarantineManager;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.Statistics;
 using Reason.rsEngine.SystemUtilities;
 using Reason.rsEngine.Utilities.WebBrowserUtils;

@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Reflection;
 using Reason.rsUI.Managers.HistoryManager;
 using Reason.rsUI.Managers.ClientManager;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.ScanManager.Quarantine;
 namespace Reason.rsUI.Features
 {

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32.TaskScheduler;
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.Utilities;
 using Reason.rsEngine.Utilities.ApplicationUtils;
 using Reason.rsEngine.Utilities.EventLogUtils;

@@ -1,7 +1,7 @@
-using Reason.rsEngine.ScanManager;
+using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.ScanObject;
 using Reason.rsUICtls;
-using Reason.rsUtils.EventLogManager;
+using static Reason.rsUtils.EventLogManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;

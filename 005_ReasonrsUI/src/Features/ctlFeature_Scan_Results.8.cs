@@ -5,8 +5,8 @@ using Reason.rsUI.Managers;
 using Reason.rsUI.Properties;
 using Reason.rsUtils;
 using Reason.rsEngine;
-using Reason.rsEngine.ScanManager;
-using Reason.rsUtils.SubscriptionManager;
+using static Reason.rsEngine.ScanManager;
+using static Reason.rsUtils.SubscriptionManager;
 
 namespace Reason.rsUI.Features
 {

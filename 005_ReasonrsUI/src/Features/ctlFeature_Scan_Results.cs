@@ -7,7 +7,7 @@ namespace Reason.rsUI.Features
 	using Reason.rsUICtls;
 	using Reason.rsUICtls.BaseControls;
 	using Reason.rsUtils;
-	using Reason.rsEngine.ScanManager;
+	using static Reason.rsEngine.ScanManager;
 	using Reason.rsEngine.ScanManager.Event;
 	
 	internal partial class ctlFeature_Scan_Results : UserControl

@@ -34,7 +34,7 @@ namespace Reason.rsEngine.Utilities
             }
           }
         } catch (Exception ex) {
-          EventLogManager.AddEventLog(new EventLogManager.EventLog(ReasonConstants.EVENTLOG_ERROR, "EGEN0003", METHOD_NAME, ErrorCodes.ERROR_MISC_ERROR, ex.ToString(), ""));
+          EventLogManager.addQueuedEventLog(new EventLogManager.EventLog(ReasonConstants.EVENTLOG_ERROR, "EGEN0003", METHOD_NAME, ErrorCodes.ERROR_MISC_ERROR, ex.ToString(), ""));
         }
         return result;
       }
@@ -53,7 +53,7 @@ namespace Reason.rsEngine.Utilities
           // false.
           result = getNewTabURL().ToLower().Contains(match.ToLower());
         } catch (Exception ex) {
-          EventLogManager.AddEventLog(new EventLogManager.EventLog(ReasonConstants.EVENTLOG_ERROR, "EGEN0003", METHOD_NAME, ErrorCodes.ERROR_MISC_ERROR, ex.ToString(), ""));
+          EventLogManager.addQueuedEventLog(new EventLogManager.EventLog(ReasonConstants.EVENTLOG_ERROR, "EGEN0003", METHOD_NAME, ErrorCodes.ERROR_MISC_ERROR, ex.ToString(), ""));
         }
         return result;
       }
@@ -82,14 +82,14 @@ namespace Reason.rsEngine.Utilities
             result = true;
             // The log records the URL that was replaced, and only when the primary preference was
             // actually reset.
-            EventLogManager.AddEventLog(new EventLogManager.EventLog(ReasonConstants.EVENTLOG_MESSAGE, newTabURL, METHOD_NAME, "2039", 0, 0, 0, 0, 0, 0, 0, ReasonConstants.EMPTY_STRING));
+            EventLogManager.addQueuedEventLog(new EventLogManager.EventLog(ReasonConstants.EVENTLOG_MESSAGE, newTabURL, METHOD_NAME, "2039", 0, 0, 0, 0, 0, 0, 0, ReasonConstants.EMPTY_STRING));
           }
 
           // The alternative preference is reset whatever the primary result was, and its outcome
           // never changes the return value.
           resetPreference(PREF_NEWTAB_URL_ALT, true);
         } catch (Exception ex) {
-          EventLogManager.AddEventLog(new EventLogManager.EventLog(ReasonConstants.EVENTLOG_ERROR, "EGEN0003", METHOD_NAME, ErrorCodes.ERROR_MISC_ERROR, ex.ToString(), ""));
+          EventLogManager.addQueuedEventLog(new EventLogManager.EventLog(ReasonConstants.EVENTLOG_ERROR, "EGEN0003", METHOD_NAME, ErrorCodes.ERROR_MISC_ERROR, ex.ToString(), ""));
         }
         return result;
       }
