@@ -45,6 +45,12 @@ namespace Microsoft.Win32.TaskScheduler
         private readonly TaskService service;
         internal TaskFolder(TaskService service) { this.service = service; }
 
+        /// <summary>The tasks registered in the folder.</summary>
+        public List<Task> Tasks
+        {
+            get { return Directory.Exists(TaskService.StoreFolder) ? Directory.GetFiles(TaskService.StoreFolder, "*.xml").Select(f => service.GetTask(Path.GetFileNameWithoutExtension(f))).ToList() : new List<Task>(); }
+        }
+
         /// <summary>Registers the definition under the name, replacing a task stored under the same name.</summary>
         public Task RegisterTaskDefinition(string path, TaskDefinition definition)
         {
@@ -93,7 +99,8 @@ namespace Microsoft.Win32.TaskScheduler
                 new XElement("Enabled", Settings.Enabled), new XElement("Hidden", Settings.Hidden),
                 new XElement("DisallowStartIfOnBatteries", Settings.DisallowStartIfOnBatteries),
                 new XElement("ExecutionTimeLimit", Settings.ExecutionTimeLimit),
-                new XElement("Triggers", Triggers.OfType<LogonTrigger>().Select(t => new XElement("LogonTrigger", new XAttribute("UserId", t.UserId ?? ""), new XAttribute("Enabled", t.Enabled)))),
+                new XElement("Triggers", Triggers.OfType<LogonTrigger>().Select(t => new XElement("LogonTrigger", new XAttribute("UserId", t.UserId ?? ""), new XAttribute("Enabled", t.Enabled))),
+                    Triggers.OfType<TimeTrigger>().Select(t => new XElement("TimeTrigger", new XAttribute("StartBoundary", t.StartBoundary), new XAttribute("Interval", t.Repetition.Interval), new XAttribute("Enabled", t.Enabled)))),
                 new XElement("Actions", Actions.OfType<ExecAction>().Select(a => new XElement("Exec", new XAttribute("Path", a.Path ?? ""), new XAttribute("Arguments", a.Arguments ?? ""), new XAttribute("WorkingDirectory", a.WorkingDirectory ?? ""))))));
         }
 
@@ -108,7 +115,8 @@ namespace Microsoft.Win32.TaskScheduler
             td.Settings.DisallowStartIfOnBatteries = (bool)x.Element("DisallowStartIfOnBatteries");
             td.Settings.ExecutionTimeLimit = (TimeSpan)x.Element("ExecutionTimeLimit");
             foreach (XElement t in x.Element("Triggers").Elements())
-                td.Triggers.Add(new LogonTrigger { UserId = (string)t.Attribute("UserId"), Enabled = (bool)t.Attribute("Enabled") });
+                td.Triggers.Add(t.Name == "TimeTrigger" ? new TimeTrigger { StartBoundary = (DateTime)t.Attribute("StartBoundary"), Repetition = { Interval = (TimeSpan)t.Attribute("Interval") }, Enabled = (bool)t.Attribute("Enabled") }
+                    : (Trigger)new LogonTrigger { UserId = (string)t.Attribute("UserId"), Enabled = (bool)t.Attribute("Enabled") });
             foreach (XElement a in x.Element("Actions").Elements())
                 td.Actions.Add(new ExecAction((string)a.Attribute("Path"), (string)a.Attribute("Arguments"), (string)a.Attribute("WorkingDirectory")));
             return td;
@@ -131,7 +139,17 @@ namespace Microsoft.Win32.TaskScheduler
         public TimeSpan ExecutionTimeLimit { get; set; } = TimeSpan.FromHours(72);
     }
 
-    public abstract class Trigger { public bool Enabled { get; set; } = true; }
+    public abstract class Trigger
+    {
+        public bool Enabled { get; set; } = true;
+        public DateTime StartBoundary { get; set; } = DateTime.Now;
+        public RepetitionPattern Repetition { get; } = new RepetitionPattern();
+    }
+
+    /// <summary>How often a started trigger fires again; TimeSpan.Zero means once.</summary>
+    public sealed class RepetitionPattern { public TimeSpan Interval { get; set; } }
+
+    public sealed class TimeTrigger : Trigger { }
 
     public sealed class LogonTrigger : Trigger { public string UserId { get; set; } }
 

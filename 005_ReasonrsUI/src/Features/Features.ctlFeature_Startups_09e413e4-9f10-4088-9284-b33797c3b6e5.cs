@@ -12,6 +12,8 @@ using EventLog = Reason.rsUtils.EventLogManager.EventLog;
 
 namespace Reason.rsUI.Features
 {
+	using ASEP = Reason.rsEngine.ASEP;
+
 	internal partial class ctlFeature_Startups : UserControl
 	{
 		/// <summary>

@@ -45,17 +45,67 @@ namespace Reason.rsEngine.Utilities
             return pids;
         }
 
-        /// <summary>Starts the file elevated (the shell's runas verb); true when it started.</summary>
-        public static bool executeProcessElevated(string filePath, string arguments, ProcessWindowStyle windowStyle)
+        /// <summary>Starts the file (elevated: through the shell's runas verb); true when it started.</summary>
+        public static bool executeProcess(string filePath, string arguments, ProcessWindowStyle windowStyle, bool elevated = false)
         {
             try
             {
-                using (Process.Start(new ProcessStartInfo(filePath, arguments) { Verb = "runas", UseShellExecute = true, WindowStyle = windowStyle }))
+                using (Process.Start(new ProcessStartInfo(filePath, arguments) { Verb = elevated ? "runas" : "", UseShellExecute = true, WindowStyle = windowStyle }))
                     return true;
             }
             catch (Exception ex)
             {
-                LogManager.logError("ProcessesUtils", "executeProcessElevated", Manager.Product, filePath, ex);
+                LogManager.logError("ProcessesUtils", "executeProcess", Manager.Product, filePath, ex);
+                return false;
+            }
+        }
+
+        public static bool executeProcessElevated(string filePath, string arguments, ProcessWindowStyle windowStyle)
+        {
+            return executeProcess(filePath, arguments, windowStyle, true);
+        }
+
+        /// <summary>
+        /// Opens the address in the default web browser; with webOnly only http and https addresses are opened,
+        /// with waitForExit the call returns when the started program ends. True when it was started.
+        /// </summary>
+        public static bool executeProcessWebBrowser(string url, bool webOnly, bool waitForExit = false)
+        {
+            Uri uri;
+            if (webOnly && !(Uri.TryCreate(url, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))) return false;
+            try
+            {
+                using (Process browser = Process.Start(url))
+                    if (waitForExit && browser != null) browser.WaitForExit();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogManager.logError("ProcessesUtils", "executeProcessWebBrowser", Manager.Product, url, ex);
+                return false;
+            }
+        }
+
+        public static int getActiveProcessCount()
+        {
+            return Process.GetProcesses().Length;
+        }
+
+        /// <summary>Ends the process at once; true when it has ended (or was already gone).</summary>
+        public static bool KillProcess(int pid)
+        {
+            try
+            {
+                using (Process p = Process.GetProcessById(pid))
+                {
+                    p.Kill();
+                    return p.WaitForExit(5000);
+                }
+            }
+            catch (ArgumentException) { return true; }
+            catch (Exception ex)
+            {
+                LogManager.logError("ProcessesUtils", "KillProcess", Manager.Product, pid.ToString(), ex);
                 return false;
             }
         }

@@ -51,7 +51,7 @@ namespace Reason.rsEngine.Utilities {
             }
 
             internal class SearchProvider {
-                internal string Name = "", SearchURL = "", Source = "";
+                internal string Name = "", SearchURL = "", SuggestURL = "", Source = "";
                 internal bool IsPolicy, IsExtension;
             }
 
@@ -109,7 +109,7 @@ namespace Reason.rsEngine.Utilities {
                     foreach (RegistryKey key in openPolicyKeys(POLICY_KEY)) {
                         using (key) {
                             if (key.GetValue("DefaultSearchProviderSearchURL") is string url && url.Length > 0) {
-                                providers.Add(new SearchProvider { Name = key.GetValue("DefaultSearchProviderName") as string ?? "", SearchURL = url, IsPolicy = true, Source = key.Name });
+                                providers.Add(new SearchProvider { Name = key.GetValue("DefaultSearchProviderName") as string ?? "", SearchURL = url, SuggestURL = key.GetValue("DefaultSearchProviderSuggestURL") as string ?? "", IsPolicy = true, Source = key.Name });
                             }
                         }
                     }
@@ -118,12 +118,12 @@ namespace Reason.rsEngine.Utilities {
                         if (root == null) continue;
                         JSONNode chosen = root.getNode("/default_search_provider_data/template_url_data");
                         if (chosen?["url"] != null) {
-                            providers.Add(new SearchProvider { Name = chosen["short_name"]?.Value ?? "", SearchURL = chosen["url"].Value, Source = file + ":default_search_provider_data" });
+                            providers.Add(new SearchProvider { Name = chosen["short_name"]?.Value ?? "", SearchURL = chosen["url"].Value, SuggestURL = chosen["suggestions_url"]?.Value ?? "", Source = file + ":default_search_provider_data" });
                         }
                         foreach (JSONNode extension in root.getNode("/extensions/settings")?.Childs ?? Enumerable.Empty<JSONNode>()) {
                             JSONNode search = extension.getNode("/manifest/chrome_settings_overrides/search_provider");
                             if (search?["search_url"] != null) {
-                                providers.Add(new SearchProvider { Name = search["name"]?.Value ?? "", SearchURL = search["search_url"].Value, IsExtension = true, Source = extension.Key });
+                                providers.Add(new SearchProvider { Name = search["name"]?.Value ?? "", SearchURL = search["search_url"].Value, SuggestURL = search["suggest_url"]?.Value ?? "", IsExtension = true, Source = extension.Key });
                             }
                         }
                     }

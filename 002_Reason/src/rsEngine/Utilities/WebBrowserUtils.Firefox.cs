@@ -39,7 +39,7 @@ namespace Reason.rsEngine.Utilities {
             internal const string PREF_SEARCH_NAME_SUFFIX_OLD = ".title\", \"";
             internal const string DEFAULT_SEARCH_ENGINE_ID = "google@search.mozilla.org";
 
-            internal class SearchPlugin {
+            internal partial class SearchPlugin {
                 internal string FilePath = "", ShortName = "", Description = "", SearchForm = "", Template = "", Source = "";
                 internal bool IsDefault;
             }

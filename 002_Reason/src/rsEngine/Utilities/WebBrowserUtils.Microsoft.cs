@@ -9,7 +9,7 @@ namespace Reason.rsEngine.Utilities {
         internal sealed partial class InternetExplorer {
             private const string IE_KEY = @"Software\Microsoft\Internet Explorer";
 
-            internal class SearchScope {
+            internal partial class SearchScope {
                 internal string DisplayName = "", ID = "", URL = "";
                 internal bool IsDefault;
             }
