@@ -86,6 +86,12 @@ namespace Reason.rsEngine.Utilities
             }
         }
 
+        /// <summary>Opens the system's proxy settings (the Internet Options connections page).</summary>
+        public static bool openInternetSettingsProxy()
+        {
+            return executeProcess("rundll32.exe", "inetcpl.cpl,LaunchConnectionDialog", ProcessWindowStyle.Normal);
+        }
+
         public static int getActiveProcessCount()
         {
             return Process.GetProcesses().Length;
