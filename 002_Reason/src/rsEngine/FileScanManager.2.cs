@@ -17,7 +17,7 @@ namespace Reason.rsEngine
 
         public enum ScanSendRequests { None, File }
 
-        public enum ScanFileSources { Scan }
+        public enum ScanFileSources { Scan, Manual, FileWatch }
 
         internal enum stageBulkScan { connectToCloud, post }
 

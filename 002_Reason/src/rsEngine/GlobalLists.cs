@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Reason.rsEngine
 {
-    internal enum GLBList { FilesSent, FilesToSend }
+    internal enum GLBList { FilesSent, FilesToSend, DetectedFiles }
 
     /// <summary>
     /// Process-wide lists of items (hashes, lower-cased paths) the engine has already handled.

@@ -8,8 +8,8 @@ namespace Reason.rsEngine
 {
     /// <summary>
     /// The engine's quarantine folder. A quarantined file is moved in as &lt;id&gt;.bin with &lt;id&gt;.xml holding
-    /// where it came from. Files that could not be deleted are kept on the reboot watch list (rebootwatch.txt)
-    /// until they can be.
+    /// where it came from and its hashes (see QuarantineItem). Files that could not be deleted are kept on the
+    /// reboot watch list (rebootwatch.txt) until they can be.
     /// </summary>
     public static partial class Quarantine
     {
@@ -18,23 +18,17 @@ namespace Reason.rsEngine
 
         private static string RebootWatchFile { get { return Path.Combine(QuarantineFolder, "rebootwatch.txt"); } }
 
-        /// <summary>Moves the file into the quarantine folder; returns its quarantine id, or null when it failed.</summary>
-        internal static string quarantineFile(string filePath, string detectionName)
+        /// <summary>Moves the file into the quarantine folder with its details; throws when it can't.</summary>
+        internal static QuarantineItem moveIn(string filePath, string detectionName)
         {
-            try
-            {
-                Directory.CreateDirectory(QuarantineFolder);
-                string id = Guid.NewGuid().ToString("N");
-                new XElement("QuarantineItem", new XElement("FilePath", filePath), new XElement("DetectionName", detectionName ?? ""),
-                    new XElement("Date", DateTime.Now.ToString("o"))).Save(Path.Combine(QuarantineFolder, id + ".xml"));
-                File.Move(filePath, Path.Combine(QuarantineFolder, id + ".bin"));
-                return id;
-            }
-            catch (Exception ex)
-            {
-                LogManager.logError("Quarantine", "quarantineFile", Manager.Product, filePath, ex);
-                return null;
-            }
+            Directory.CreateDirectory(QuarantineFolder);
+            FileObject file = new FileObject(filePath);
+            QuarantineItem item = new QuarantineItem { ID = Guid.NewGuid().ToString("N"), FilePath = filePath, DetectionName = detectionName ?? "", FileSHA1 = file.SHA1, MD5 = md5(filePath), Date = DateTime.Now };
+            new XElement("QuarantineItem", new XElement("FilePath", item.FilePath), new XElement("DetectionName", item.DetectionName), new XElement("Date", item.Date.ToString("o")),
+                new XElement("SHA1", item.FileSHA1), new XElement("MD5", item.MD5)).Save(item.DetailsPath);
+            try { File.Move(filePath, item.StoredPath); }
+            catch { File.Delete(item.DetailsPath); throw; }
+            return item;
         }
 
         /// <summary>Puts a file that could not be deleted on the list handled after the next reboot.</summary>

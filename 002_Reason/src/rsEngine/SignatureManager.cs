@@ -7,7 +7,8 @@ namespace Reason.rsEngine
     /// <summary>
     /// The detection signatures, one per line of signatures.txt in the signatures folder:
     /// kind|value|detection name|risk, where kind is sha1 (a file content), path (a file or folder, %VARIABLES%
-    /// expanded), special (a folder whose existence is a finding) or provider (a text a search or home page URL contains) and risk a ScanObject.Risks name.
+    /// expanded), special (a folder whose existence is a finding), provider (a text a search or home page URL contains)
+    /// or signer (a code signer; the name is its group) and risk a ScanObject.Risks name.
     /// </summary>
     public static partial class SignatureManager
     {
