@@ -136,14 +136,13 @@ namespace Reason.rsEngine
             catch (Exception ex) { LogManager.logError("ProtectionManager", "onFile", Manager.Product, path, ex); }
         }
 
-        /// <summary>The scan of one file: true, with the detection's name, when a sha1 signature lists its content.
-        /// (The one place the protection asks the scanner; point it at the file scanner's single-file scan.)</summary>
+        /// <summary>The scan of one file by the file scanner (signatures, whitelist, exclusions): true, with the
+        /// detection's name, when it is a detection.</summary>
         internal static bool isDetected(FileObject file, out string detectionName)
         {
-            string sha1 = file.SHA1;
-            SignatureManager.Signature match = sha1.Length == 0 ? null : SignatureManager.getSignatures().FirstOrDefault(s => s.Kind == "sha1" && s.Value.Equals(sha1, StringComparison.OrdinalIgnoreCase));
-            detectionName = match == null ? "" : match.DetectionName;
-            return match != null;
+            FileObject scanned = FileScanManager.scanFile(file.FilePath, false, false, FileScanManager.ScanFileSources.FileWatch);
+            detectionName = scanned.DetectionName;
+            return FileScanManager.isPositiveDetected_byFileObject(scanned, false, true);
         }
 
         /// <summary>True when a reported file is already gone (removed or quarantined), so only what it left in the
