@@ -349,7 +349,7 @@ namespace Reason.rsUI
             {
                 // Errors are only logged to the debug log, so a failure leaves the panel showing
                 // its previous content.
-                LogEngine.writeDebug(0, "rsUI.ASEP", LogEngine.sObjectError, Program.oResourceManager.getString("ERROR_IN_DEBUG_WINDOW"), oException);
+                LogManager.logError("rsUI.ASEP", "updateHTMLDetails", "", Program.oResourceManager.getString("ERROR_IN_DEBUG_WINDOW"), oException);
             }
         }
     }

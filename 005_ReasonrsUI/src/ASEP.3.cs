@@ -53,7 +53,7 @@ namespace Reason.rsUI
             }
             catch (InvalidOperationException) { }
             catch (Exception ex)
-            { Logging.rsUI_Log(Defines.RS_FATAL, "ASEP", "Error while executing: Refresh", "0", ex); }
+            { LogManager.logError("ASEP", "Error while executing: Refresh", "0", "", ex); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -102,7 +102,7 @@ namespace Reason.rsUI
                 // update the text.
                 if (toolTip == null)
                 {
-                    toolTip = new Reason.rsUICtls.ToolTip();
+                    toolTip = new Reason.rsUICtls.BaseControls.ToolTip();
                     if (DefaultActionType == DefaultActionTypes.Quarantine)
                         toolTip.SetToolTip(lnkAction, Program.oResourceManager.GetString("MSG_ASEP_ACTION_QRTN_TRS"));
                     else if (DefaultActionType == DefaultActionTypes.Remove)
@@ -221,11 +221,11 @@ namespace Reason.rsUI
                     // This call runs on the UI thread after the control is already marked hidden.
                     // If it throws, the exception is only logged and the entry stays removed from
                     // the section.
-                    ActionHandler.Backup(oSDO, true, false);
+                    ScanManager.Quarantine.quarantineObject(oSDO, false);
                 }
             }
             catch (Exception ex)
-            { Logging.rsUI_Log(Defines.RS_FATAL, "ASEP", "Error while executing: RemoveASEPObject", "0", ex); }
+            { LogManager.logError("ASEP", "Error while executing: RemoveASEPObject", "0", "", ex); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -266,7 +266,7 @@ namespace Reason.rsUI
                 }
             }
             catch (Exception ex)
-            { Logging.rsUI_Log(Defines.RS_FATAL, "ASEP", "Error while executing: DisableASEP", "0", ex); }
+            { LogManager.logError("ASEP", "Error while executing: DisableASEP", "0", "", ex); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -301,7 +301,7 @@ namespace Reason.rsUI
                 }
             }
             catch (Exception ex)
-            { Logging.rsUI_Log(Defines.RS_FATAL, "ASEP", "Error while executing: EnableASEP", "0", ex); }
+            { LogManager.logError("ASEP", "Error while executing: EnableASEP", "0", "", ex); }
         }
     }
 }

@@ -9,21 +9,13 @@ using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using Reason.rsEngine;
-using Reason.rsEngine.ASEPManager;
-using Reason.rsEngine.EventLogManager;
-using Reason.rsEngine.ScanManager.ScanDetectionObject;
+using static Reason.rsUtils.EventLogManager;
 using Reason.rsUICtls;
-using Reason.rsEngine.Exclusions;
+using static Reason.rsEngine.Exclusions;
 using Reason.rsEngine.Utilities;
-using Reason.rsEngine.LicensingManager;
-using Reason.rsEngine.Utilities.Version;
-using Reason.rsEngine.Utilities.MacAddress;
-using Reason.rsEngine.Utilities.NetworkInterfaceUtils;
-using Reason.rsEngine.Utilities.ServiceUtils;
 using Microsoft.Win32.TaskScheduler;
-using Reason.rsEngine.Utilities.TaskUtils;
-using Reason.rsEngine.Utilities.IsoDateTimeConvert;
 using System.Web;
+using Reason.rsUI.Managers;
 
 namespace Reason.rsUI
 {
@@ -40,9 +32,9 @@ namespace Reason.rsUI
                 // The ENTRY link must be compared before the named actions. Only this comparison
                 // is case-sensitive; the rest ignore case. A link matching none of them does
                 // nothing.
-                if (args.Link == Globals.ENTRY)
+                if (args.Link == LinkEntry)
                 {
-                    BrowserLauncher.OpenURL(args.Link, true);
+                    ProcessesUtils.executeProcessWebBrowser(args.Link, true);
                 }
                 else if (args.Link.Equals("enable", StringComparison.OrdinalIgnoreCase))
                 {
@@ -79,7 +71,7 @@ namespace Reason.rsUI
             {
                 // The path is wrapped in quotes so that a path containing spaces reaches regedit
                 // as one argument.
-                ProcessUtils.Start("regedit.exe", "/m /e \"" + oASEPObject.FilePath + "\"", System.Diagnostics.ProcessWindowStyle.Normal);
+                ProcessesUtils.executeProcess("regedit.exe", "/m /e \"" + oASEPObject.FilePath + "\"", System.Diagnostics.ProcessWindowStyle.Normal);
             }
             catch (Exception e)
             {
@@ -92,10 +84,10 @@ namespace Reason.rsUI
             try
             {
                 // No is the default button, so pressing Enter does not exclude the entry.
-                if (ManagedMessageBox.Show(FindForm(), "Do you want to change the data of \"" + Path.GetFileName(oASEPObject.FilePath) + "\"?", "Change data", MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question) == DialogResult.Yes)
+                if (Manager.ShowMsgBox(FindForm(), "Do you want to change the data of \"" + Path.GetFileName(oASEPObject.FilePath) + "\"?", "Change data", MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question, false) == DialogResult.Yes)
                 {
                     // Add to exceptions
-                    ExclusionsManager.AddExclusion(new Exclusion(Reason.rsEngine.ScanManager.ScanDetectionObject.ObjectTypes.System, oASEPObject.FilePath));
+                    addExclusion(new Exclusion(Reason.rsEngine.ScanManager.ScanDetectionObject.ObjectTypes.System, oASEPObject.FilePath));
 
                     // Notify
                     Program.ShowNotification(Path.GetFileName(oASEPObject.FilePath) + " has been added to the exclusions", 5000);
@@ -104,7 +96,7 @@ namespace Reason.rsUI
                     ((ASEPSection)Parent).Fill(GetSelected());
 
                     // Event log
-                    EventLogManager.Add(new EventLog(EventLog.UK2270, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), "Change data", string.Empty));
+                    addQueuedEventLog(new EventLog(EventLog.UK2270, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), "Change data", string.Empty));
                 }
             }
             catch (Exception e)
@@ -118,7 +110,7 @@ namespace Reason.rsUI
             try
             {
                 // Add to exceptions
-                ExclusionsManager.AddRiskExclusion(new Exclusion(Reason.rsEngine.ScanManager.ScanDetectionObject.ObjectTypes.System, oASEPObject.FilePath));
+                addExclusion(new Exclusion(Reason.rsEngine.ScanManager.ScanDetectionObject.ObjectTypes.System, oASEPObject.FilePath));
 
                 // Notify
                 Program.ShowNotification(Path.GetFileName(oASEPObject.FilePath) + " will no longer be reported", 5000);
@@ -130,7 +122,7 @@ namespace Reason.rsUI
                 Refresh();
 
                 // Event log
-                EventLogManager.Add(new EventLog(EventLog.UK2270, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), "Exclusion added", string.Empty));
+                addQueuedEventLog(new EventLog(EventLog.UK2270, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), "Exclusion added", string.Empty));
             }
             catch (Exception e)
             {
@@ -148,10 +140,10 @@ namespace Reason.rsUI
                 {
                     // Answering Yes only adds an exclusion and refreshes the panel. No entry is
                     // deleted here.
-                    if (ManagedMessageBox.Show(FindForm(), "Do you want to delete \"" + oASEPObject.DisplayName + "\"?", "Delete", MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (Manager.ShowMsgBox(FindForm(), "Do you want to delete \"" + oASEPObject.DisplayName + "\"?", "Delete", MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question, false) == DialogResult.Yes)
                     {
                         // Add to exceptions
-                        ExclusionsManager.AddExclusion(new Exclusion(Reason.rsEngine.ScanManager.ScanDetectionObject.ObjectTypes.System, oASEPObject.FilePath));
+                        addExclusion(new Exclusion(Reason.rsEngine.ScanManager.ScanDetectionObject.ObjectTypes.System, oASEPObject.FilePath));
 
                         // Notify
                         Program.ShowNotification(oASEPObject.DisplayName + " has been added to the exclusions", 5000);
@@ -163,7 +155,7 @@ namespace Reason.rsUI
                         Refresh();
 
                         // Event log
-                        EventLogManager.Add(new EventLog(EventLog.UK2270, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), "Exclusion added", string.Empty));
+                        addQueuedEventLog(new EventLog(EventLog.UK2270, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), "Exclusion added", string.Empty));
                     }
                 }
                 catch (Exception e)
@@ -172,7 +164,7 @@ namespace Reason.rsUI
                 }
 
                 // Open web page
-                BrowserLauncher.OpenURL(Globals.GetRemovalUrl(Environment.ExpandEnvironmentVariables(oASEPObject.FilePath)), true);
+                ProcessesUtils.executeProcessWebBrowser(GetRemovalUrl(Environment.ExpandEnvironmentVariables(oASEPObject.FilePath)), true);
             }
             catch (Exception e)
             {
@@ -185,7 +177,7 @@ namespace Reason.rsUI
             try
             {
                 // Open web page
-                BrowserLauncher.OpenURL(Globals.GetLookupUrl(Environment.ExpandEnvironmentVariables(oASEPObject.FilePath)), true);
+                ProcessesUtils.executeProcessWebBrowser(GetLookupUrl(Environment.ExpandEnvironmentVariables(oASEPObject.FilePath)), true);
             }
             catch (Exception e)
             {
@@ -234,11 +226,11 @@ namespace Reason.rsUI
                 // quarantine, using only the first service, which is set to Disabled. Every other
                 // entry, including a task with an empty service list, is quarantined as a
                 // single-item ASEP list.
-                if (oASEPObject.ASEP == ASEPReader.ASEP_TASKS && oASEPObject.ResourceObjectServices.Length > 0) ASEPQuarantine.quarantineService(oASEPObject.QuarantineGUID, ASEPReader.ASEP_TASKS, oASEPObject.FilePath, oASEPObject.ResourceObjectServices[0].ServiceName, oASEPObject.ResourceObjectServices[0], ServiceUtils.ServiceStartupModes.Disabled);
+                if (oASEPObject.ASEP == ASEPReader.ASEP_TASKS && oASEPObject.ResourceObjectServices.Count > 0) ASEPQuarantine.quarantineService(oASEPObject.QuarantineGUID, ASEPReader.ASEP_TASKS, oASEPObject.FilePath, oASEPObject.ResourceObjectServices[0].ServiceName, oASEPObject.ResourceObjectServices[0], ServiceUtils.ServiceStartupModes.Disabled);
                 else ASEPQuarantine.quarantineASEP(oASEPObject.QuarantineGUID, oASEPObject.FilePath, oASEPObject.ASEP, new List<ASEPObject> { oASEPObject }, false);
 
                 // Event log
-                EventLogManager.Add(new EventLog(EventLog.UK2401, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), string.Empty, "Quarantined"));
+                addQueuedEventLog(new EventLog(EventLog.UK2401, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), string.Empty, "Quarantined"));
 
                 // Notify
                 Program.ShowNotification(Header + " has been disabled", 5000);
@@ -259,7 +251,7 @@ namespace Reason.rsUI
                 Invoke(new MethodInvoker(SetDisabledState));
 
                 // Alert
-                AlertManager.Show(AlertManager.AlertTypes.GenericDefault, "The startup entry (" + ASEPReader.GetASEPName(oASEPObject.ASEP) + ") \"" + Header + "\" has been disabled.");
+                AlertManager.Show(AlertManager.AlertTypes.GenericDefault, "The startup entry (" + Reason.rsEngine.ASEP.getASEPDisplayName(oASEPObject.ASEP) + ") \"" + Header + "\" has been disabled.");
             }
             catch (InvalidOperationException)
             {
@@ -285,10 +277,10 @@ namespace Reason.rsUI
             try
             {
                 // Restore from quarantine
-                ASEPQuarantine.restoreASEPfromQuarantine(oASEPObject.QuarantineGUID);
+                ASEPQuarantine.restoreQuarantine(oASEPObject.QuarantineGUID);
 
                 // Event log
-                EventLogManager.Add(new EventLog(EventLog.UK2401, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), string.Empty, string.Empty));
+                addQueuedEventLog(new EventLog(EventLog.UK2401, Environment.ExpandEnvironmentVariables(oASEPObject.FilePath), string.Empty, string.Empty));
 
                 // Notify
                 Program.ShowNotification(Path.GetFileName(oASEPObject.FilePath) + " has been enabled", 5000);

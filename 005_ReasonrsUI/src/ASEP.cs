@@ -6,12 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32.TaskScheduler;
 using Reason.rsEngine;
-using Reason.rsEngine.ASEPTemplates;
-using Reason.rsEngine.Database;
-using Reason.rsEngine.Detectors;
-using Reason.rsEngine.FileSize;
-using Reason.rsEngine.Fixes;
-using Reason.rsEngine.TaskScheduler;
 using Reason.rsEngine.Utilities;
 using Reason.rsUICtls;
 using Reason.rsUICtls.HtmlRenderer;
@@ -63,7 +57,7 @@ namespace Reason.rsUI
 						{
 							// Deleted entries show a gray copy of the icon, made fresh on every
 							// paint.
-							Bitmap disabled=MakeGrayscale.MakeGray(icon, 0.5f);
+							Bitmap disabled=Reason.rsUICtls.Utils.imageProcessUtils.ImageProcessor.ChangeOpacity(Reason.rsUICtls.Utils.imageProcessUtils.ImageProcessor.ConvertToGrayScale(new Bitmap(icon)), 0.5f);
 							f.Graphics.DrawImage(disabled, new Rectangle(18, 13, 32, 32));
 						}
 						else
@@ -81,7 +75,7 @@ namespace Reason.rsUI
 					// Fall back to the task scheduler icon
 					try
 					{
-						if (this.oASEPObject.ASEP.File.EndsWith(MSOSTypes.TaskScheduler.File))
+						if (this.oASEPObject.ASEP == ASEPReader.ASEP_TASKS)
 						{
 							this.icon=Properties.Resources.TaskScheduler;
 							f.Graphics.DrawImage(this.icon, new Rectangle(18, 13, 32, 32));
@@ -107,7 +101,7 @@ namespace Reason.rsUI
 					// The MD5 sum is appended only when a hash is present. Disabled, detected and
 					// deleted entries use the lighter brush, and the bold section font marks an
 					// expanded entry.
-					f.Graphics.DrawString(Header+(Utilities.StringLength(oASEPObject.Hash)>0 ? @" (MD5sum: "+oASEPObject.Hash+@")" : ""), IsExpanded ? ((ASEPSection)this.Parent).Bold : this.Font, (oASEPObject.State==ASEPObject.States.Disabled || oASEPObject.State==ASEPObject.States.Detected || oASEPObject.State==ASEPObject.States.Deleted) ? subbrush : brush, new Rectangle(startX, 13, this.Width-235, 16), format);
+					f.Graphics.DrawString(Header+(StringUtils.StringLength(oASEPObject.Hash)>0 ? @" (MD5sum: "+oASEPObject.Hash+@")" : ""), IsExpanded ? ((ASEPSection)this.Parent).Bold : this.Font, (oASEPObject.State==ASEPObject.States.Disabled || oASEPObject.State==ASEPObject.States.Detected || oASEPObject.State==ASEPObject.States.Deleted) ? subbrush : brush, new Rectangle(startX, 13, this.Width-235, 16), format);
 		
 						
 					// While a disable or enable is running, the status line shows the progress
@@ -123,10 +117,10 @@ namespace Reason.rsUI
 						{
 							// Entries under HKEY_USERS belong to another user's hive, so their
 							// status text refers to that user's login.
-							if (this.oASEPObject.ASEP.Username.StartsWith("HKEY_USERS", StringComparison.InvariantCultureIgnoreCase))
+							if (this.oASEPObject.Data2.StartsWith("HKEY_USERS", StringComparison.InvariantCultureIgnoreCase))
 								f.Graphics.DrawString(Program.oResourceManager.GetString("Lang_ScanReport_ASEPs_Disabling_DisableBeforeLogin"), this.Font, subbrush, new Rectangle(startX, 30, this.Width-235, 16), format);
 							else
-								if (this.oASEPObject.ASEP.File.EndsWith(MSOSTypes.TaskScheduler.File))
+								if (this.oASEPObject.ASEP == ASEPReader.ASEP_TASKS)
 									f.Graphics.DrawString(Program.oResourceManager.GetString("Lang_ScanReport_ASEPs_Disabling_DisableAll"), this.Font, subbrush, new Rectangle(startX, 30, this.Width-235, 16), format);
 								else
 									f.Graphics.DrawString(Program.oResourceManager.GetString("Lang_ScanReport_ASEPs_Disabling_Rollback"), this.Font, subbrush, new Rectangle(startX, 30, this.Width-235, 16), format);
@@ -135,7 +129,7 @@ namespace Reason.rsUI
 						{
 							if (this.isenabling)
 							{
-								if (this.oASEPObject.ASEP.Username.ToLower().StartsWith("hkey_users"))
+								if (this.oASEPObject.Data2.ToLower().StartsWith("hkey_users"))
 								{
 									f.Graphics.DrawString(Program.oResourceManager.GetString("Lang_ScanReport_ASEPs_Enabling_EnableAfterLogin"), this.Font, subbrush, new Rectangle(startX, 30, this.Width-235, 16), format);
 								}
@@ -190,7 +184,7 @@ namespace Reason.rsUI
 			}
 			catch(Exception e)
 			{
-				API_Struct.eEvent(Global.EventID, @"UI\ASEP.cs", e.Message, @"Toggle", e);
+				LogManager.logError(@"UI\ASEP.cs", @"Toggle", e.Message, "", e);
 			}
 		}
 			
@@ -207,7 +201,7 @@ namespace Reason.rsUI
 					
 				if (this.htmlDetails!=null)
 				{
-					this.htmlDetails.LinkClicked -= new EventHandler<rsUICtls.HtmlRenderer.Core.Entities.HtmlLinkClickedEventArgs>(OnLinkClicked);
+					this.htmlDetails.LinkClicked -= new EventHandler<rsUICtls.HtmlRenderer.Core.Entities.HtmlLinkClickedEventArgs>(HtmlRenderer_LinkClicked);
 					this.htmlDetails.Visible=false;
 					this.htmlDetails.Dispose();
 					this.htmlDetails=null;
@@ -220,7 +214,7 @@ namespace Reason.rsUI
 			}
 			catch(Exception e)
 			{
-				API_Struct.eEvent(Global.EventID, @"UI\ASEP.cs", e.Message, @"Expand", e);
+				LogManager.logError(@"UI\ASEP.cs", @"Expand", e.Message, "", e);
 			}
 		}
 		
@@ -253,7 +247,7 @@ namespace Reason.rsUI
 					this.htmlDetails.Cursor=Cursors.Default;
 					this.htmlDetails.Visible=false;
 					
-					this.htmlDetails.LinkClicked += new EventHandler<rsUICtls.HtmlRenderer.Core.Entities.HtmlLinkClickedEventArgs>(OnLinkClicked);
+					this.htmlDetails.LinkClicked += new EventHandler<rsUICtls.HtmlRenderer.Core.Entities.HtmlLinkClickedEventArgs>(HtmlRenderer_LinkClicked);
 					
 					this.Controls.Add(this.htmlDetails);
 				}
@@ -281,7 +275,7 @@ namespace Reason.rsUI
 			}
 			catch(Exception e)
 			{
-				API_Struct.eEvent(Global.EventID, @"UI\ASEP.cs", e.Message, @"DisplayMore", e);
+				LogManager.logError(@"UI\ASEP.cs", @"DisplayMore", e.Message, "", e);
 			}
 		}
 

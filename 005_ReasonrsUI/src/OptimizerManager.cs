@@ -93,14 +93,14 @@ namespace Reason.rsUI
             Thread.Sleep(50);
             // Windows folder
             {
-                string windows_path = FileSystemUtils.pathWindows();
+                string windows_path = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
                 if (System.IO.Directory.Exists(windows_path))
                 {
                     string[] junk_fichiers = System.IO.Directory.GetFiles(windows_path, "*.tmp", System.IO.SearchOption.TopDirectoryOnly);
                     foreach (string junk_fichier in junk_fichiers)
                     {
                         if (junk_fichier.ToLower() != "")
-                            to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, FileSystemUtils.getFileSize(junk_fichier), 0));
+                            to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, new FileInfo(junk_fichier).Length, 0));
                     }
                 }
                 if (DetailEvent != null)
@@ -111,7 +111,7 @@ namespace Reason.rsUI
             {
                 string[] junk_paths = 
                 { 
-                    System.IO.Path.Combine(FileSystemUtils.pathWindows(), ""),
+                    System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), ""),
                     System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "temp")
                 };
                 foreach(string junk_path in junk_paths)
@@ -121,7 +121,7 @@ namespace Reason.rsUI
                         string[] junk_fichiers = System.IO.Directory.GetFiles(junk_path, "*.tmp", System.IO.SearchOption.AllDirectories);
                         foreach (string junk_fichier in junk_fichiers)
                         {
-                            to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, FileSystemUtils.getFileSize(junk_fichier), 0));
+                            to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, new FileInfo(junk_fichier).Length, 0));
                         }
                     }
                     if (DetailEvent != null)
@@ -133,9 +133,9 @@ namespace Reason.rsUI
             {
                 // Falls back to a path under the Windows folder when the registry value does not
                 // expand to an existing file.
-                string registered_path = FileSystemUtils.expandEnvironmentVariables(RegistryUtils.GetRegistryValue(Registry.LocalMachine, "", ""));
+                string registered_path = Environment.ExpandEnvironmentVariables(Convert.ToString(RegistryUtils.GetRegistryValue(Registry.LocalMachine, "", "")));
                 if (!File.Exists(registered_path))
-                    registered_path = System.IO.Path.Combine(FileSystemUtils.pathWindows(), "");
+                    registered_path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), "");
                 if (File.Exists(registered_path))
                 {
                     FileInfo fi = new FileInfo(registered_path);
@@ -225,7 +225,7 @@ namespace Reason.rsUI
                         // Any path containing firefox.exe, in any letter case, is left out.
                         if (junk_fichier.ToLower().Contains("firefox.exe"))
                             continue;
-                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, FileSystemUtils.getFileSize(junk_fichier), 0));
+                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, new FileInfo(junk_fichier).Length, 0));
                     }
                     // Folders are listed in addition to their files, so one file can be counted
                     // both on its own and inside each enclosing folder's size.
@@ -238,7 +238,7 @@ namespace Reason.rsUI
                             continue;
                         if (junk_dossier.ToLower().Contains("firefox.exe"))
                             continue;
-                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFolder, junk_dossier, FileSystemUtils.getDirectorySize(junk_dossier, System.IO.SearchOption.AllDirectories), 0));
+                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFolder, junk_dossier, FileSystemUtils.GetDirectorySize(junk_dossier, System.IO.SearchOption.AllDirectories), 0));
                     }
                 }
                 if (DetailEvent != null)
@@ -246,15 +246,15 @@ namespace Reason.rsUI
             }
             // Specific folder
             {
-                string windows_specific_path = System.IO.Path.Combine(FileSystemUtils.pathWindows(), @"GTA San Andreas User Files");
+                string windows_specific_path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), @"GTA San Andreas User Files");
                 if (System.IO.Directory.Exists(windows_specific_path))
                 {
                     string[] junk_fichiers = System.IO.Directory.GetFiles(windows_specific_path);
                     foreach (string junk_fichier in junk_fichiers)
-                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, FileSystemUtils.getFileSize(junk_fichier), 0));
+                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, new FileInfo(junk_fichier).Length, 0));
                     string[] junk_dossiers = System.IO.Directory.GetDirectories(windows_specific_path, "*", System.IO.SearchOption.AllDirectories);
                     foreach (string junk_dossier in junk_dossiers)
-                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFolder, junk_dossier, FileSystemUtils.getDirectorySize(junk_dossier, System.IO.SearchOption.AllDirectories), 0));
+                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFolder, junk_dossier, FileSystemUtils.GetDirectorySize(junk_dossier, System.IO.SearchOption.AllDirectories), 0));
                 }
                 if (DetailEvent != null)
                     DetailEvent("", ++percent_progress);
@@ -267,7 +267,7 @@ namespace Reason.rsUI
                     string[] junk_fichiers = System.IO.Directory.GetFiles(max_minus_un_path);
                     foreach (string junk_fichier in junk_fichiers)
                     {
-                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, FileSystemUtils.getFileSize(junk_fichier), 0));
+                        to_be_deleted.Add(new OptimzerItem(OptimzerItem.ItemTypes.JunkFile, junk_fichier, new FileInfo(junk_fichier).Length, 0));
                     }
                 }
             }

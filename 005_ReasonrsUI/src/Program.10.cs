@@ -1,5 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
+using Reason.rsEngine;
+using Reason.rsUI.Managers;
 using Reason.rsUtils;
 
 namespace Reason.rsUI
@@ -23,7 +25,7 @@ namespace Reason.rsUI
                         return _Country.ToUpperInvariant();
                     }
 
-                    string response = AppSettings.GetValue("Country");
+                    string response = Settings.getSettingString("Country");
                     // A one-character stored value is the "-" marker written below, meaning an
                     // earlier lookup found no country, so no new lookup is made.
                     if (response.Length > 1)
@@ -43,10 +45,10 @@ namespace Reason.rsUI
 
                 // Reached when refresh is requested, or when the stored value is missing or does
                 // not trim to two letters.
-                result = GeoLocation.GetCountryCode();
+                result = APIManager.getGEOCountry();
                 // An empty lookup result is stored as "-" so that later calls without refresh
                 // return "" instead of repeating the online lookup.
-                AppSettings.SetValue("Country", result.Length == 0 ? "-" : result.Trim());
+                Settings.setSetting("Country", result.Length == 0 ? "-" : result.Trim());
                 if (result.Length == 2)
                 {
                     _Country = result.ToUpperInvariant();
@@ -54,7 +56,7 @@ namespace Reason.rsUI
             }
             catch (Exception Ex)
             {
-                StoreEx.Catch(SettingsString.ApplicationId, "Program", "CountryIP", "", Ex);
+                LogManager.logError(Manager.Product, "Program", "CountryIP", "", Ex);
             }
 
             // After a caught failure this may still hold a value read before the failure.
@@ -77,9 +79,9 @@ namespace Reason.rsUI
                         _TFNShow = 0;
                         _TFN = "";
 
-                        // Only trading roles get a country lookup. For other roles the result
+                        // Only a device with TFN enabled gets a country lookup. Otherwise the result
                         // stays hidden with an empty number.
-                        if (Role.IsTrading)
+                        if (ConfigurationManager.EnableTFN)
                         {
                             country = CountryIP(false).ToUpperInvariant();
                             switch (country)
@@ -104,7 +106,7 @@ namespace Reason.rsUI
                 }
                 catch (Exception Ex)
                 {
-                    StoreEx.Catch(SettingsString.ApplicationId, "Program", "TFNShow", "", Ex);
+                    LogManager.logError(Manager.Product, "Program", "TFNShow", "", Ex);
                 }
 
                 return _TFNShow == 1;
@@ -129,10 +131,10 @@ namespace Reason.rsUI
                 }
                 catch (Exception Ex)
                 {
-                    StoreEx.Catch(SettingsString.ApplicationId, "Program", "TFN", "", Ex);
+                    LogManager.logError(Manager.Product, "Program", "TFN", "", Ex);
                 }
 
-                if (_TFN.DoesNotHave())
+                if (string.IsNullOrEmpty(_TFN))
                 {
                     return "";
                 }

@@ -6,7 +6,7 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using Microsoft.Win32.TaskScheduler;
 using Reason.rsEngine;
-using rsUICtls;
+using Reason.rsUICtls;
 
 namespace Reason.rsUI
 {

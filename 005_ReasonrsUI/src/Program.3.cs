@@ -121,7 +121,7 @@ namespace Reason.rsUI
                 {
                     // The max-removal trial check runs here with the counter enabled. Errors are
                     // ignored, so start-up never depends on it.
-                    SubscriptionManager.isMaxRemovalTrial(true, CountMaxRemovalTrial);
+                    rsUtils.SubscriptionManager.isMaxRemovalTrial(true, CountMaxRemovalTrial);
                 }
             }
             catch
@@ -328,7 +328,7 @@ namespace Reason.rsUI
             {
                 // The trial rules below apply only when no max-removal trial is active and the
                 // license mode is not Trial.
-                if (!SubscriptionManager.isMaxRemovalTrial() && ConfigurationManager.LicenseMode != ConfigurationManager.LicenseModes.Trial)
+                if (!rsUtils.SubscriptionManager.isMaxRemovalTrial() && ConfigurationManager.LicenseMode != ConfigurationManager.LicenseModes.Trial)
                 {
                     // A positive MaxRemovalTrialCount skips the trial-period logic and goes to the
                     // branch at the end that applies the max license rule.
@@ -358,7 +358,7 @@ namespace Reason.rsUI
                             else
                             {
                                 bool launchForm = false;
-                                switch (SubscriptionManager.checkTrialPeriod())
+                                switch (rsUtils.SubscriptionManager.checkTrialPeriod())
                                 {
                                     case rsUtils.SubscriptionManager.SubscriptionStatuses.Expired:
                                         if (Manager.DebugMode)
@@ -440,7 +440,7 @@ namespace Reason.rsUI
                                         // language manager is synchronised on the next line.
                                         LanguageManager.setCurrentLanguage("tr");
                                     }
-                                    Language.LanguageManager.SetCurrentLanguage(LanguageManager.CurrentLanguage);
+                                    LanguageManager.SetCurrentLanguage(LanguageManager.CurrentLanguage);
                                     if (Manager.DebugMode)
                                     {
                                         LogManager.logDebugEvent("Program.Main", "Text_Change");
@@ -454,7 +454,7 @@ namespace Reason.rsUI
                         // The max license rule is applied and the max-removal trial flag is
                         // cleared, so this branch is not taken again on the next start.
                         LicenseManager.RuleCurrentLicenseMax();
-                        SubscriptionManager.setMaxRemovalTrial(false);
+                        rsUtils.SubscriptionManager.setMaxRemovalTrial(false);
                     }
                 }
             }
@@ -617,8 +617,8 @@ namespace Reason.rsUI
                                 {
                                     LogManager.logDebugEvent("Program.Main", "!Installing_NoContext");
                                 }
-                                AutomationManager.createContentMenu(AutomationManager.ContentMenuTypes.File);
-                                AutomationManager.createContentMenu(AutomationManager.ContentMenuTypes.Folder);
+                                AutomationManager.CtxMenuInstall(AutomationManager.ContentMenuTypes.File);
+                                AutomationManager.CtxMenuInstall(AutomationManager.ContentMenuTypes.Folder);
                             }
                             if (!Installing_NoIcons && DelayIcons == 0)
                             {

@@ -29,9 +29,9 @@ namespace Reason.rsUI
                 {
                     return;
                 }
-                if (!ofrmMain.IsOk && ofrmMain.OtherFormOpen)
+                if (!ofrmMain.IsDisposed && ofrmMain.OtherFormOpen)
                 {
-                    ofrmMain.Invoke(new MethodInvoker(() => ofrmMain.Save_LoadNewFeature(iFeature, iArgs, iForceLoad)));
+                    ofrmMain.Invoke(new MethodInvoker(() => ofrmMain.LoadFeature(iFeature, iArgs, iForceLoad)));
                     return;
                 }
                 LoadUI(iFeature, iArgs, iForceLoad);
@@ -52,14 +52,14 @@ namespace Reason.rsUI
             try
             {
                 bool createNew = false;
-                if (ofrmMain == null || ofrmMain.IsOk)
+                if (ofrmMain == null || ofrmMain.IsDisposed)
                 {
                     ofrmMain = new frmMain(iFeature, iArgs, iForceLoad, false);
                     createNew = true;
                 }
                 else
                 {
-                    ofrmMain.Load_NewFeature(iFeature, iArgs, iForceLoad);
+                    ofrmMain.LoadFeature(iFeature, iArgs, iForceLoad);
                 }
                 if (!ofrmMain.IsDisposed)
                 {
@@ -80,9 +80,9 @@ namespace Reason.rsUI
                 {
                     return;
                 }
-                if (!ofrmMain.IsOk && ofrmMain.OtherFormOpen)
+                if (!ofrmMain.IsDisposed && ofrmMain.OtherFormOpen)
                 {
-                    ofrmMain.Invoke(new MethodInvoker(() => ofrmMain.Save_LoadOldFeature()));
+                    ofrmMain.Invoke(new MethodInvoker(() => ofrmMain.LoadFeature(ofrmMain.LoadedFeature, ofrmMain.LoadedFeatureArgs, true)));
                     return;
                 }
                 RefreshUI();
@@ -115,7 +115,7 @@ namespace Reason.rsUI
                 rsEngine.ScanManager.ScanResults scanResults = (rsEngine.ScanManager.ScanResults)ConfigurationManager.BinaryDeserialize(text, false);
                 if (scanResults != null)
                 {
-                    ofrmMain.LoadOtherForm(frmMain.Features.ScanResults, scanResults);
+                    ofrmMain.LoadFeature(frmMain.Features.ScanResults, scanResults, false);
                 }
                 ofrmMain.NavigateOtherFormNavButtons(false, true);
             }
@@ -185,7 +185,7 @@ namespace Reason.rsUI
                         && (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.FeaturesTrial
                             || ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Trial))
                     {
-                        rsUtils.SubscriptionManager.SubscriptionStatuses subscriptionStatus = rsUtils.SubscriptionManager.GetStatus();
+                        rsUtils.SubscriptionManager.SubscriptionStatuses subscriptionStatus = rsUtils.SubscriptionManager.getSubscriptionStatus();
                         if (subscriptionStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.None
                             || subscriptionStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired
                             || subscriptionStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial)
@@ -202,7 +202,7 @@ namespace Reason.rsUI
                         return rsEngine.ProtectionManager.ErrorsStart.LicenseExpired;
                     }
                 }
-                result = rsEngine.ProtectionManager.Start(true, true, Path.Combine(ConfigurationManager.GetRegistryString("InstallPath"), "rsEngine.exe"), false);
+                result = rsEngine.ProtectionManager.start(true, true, true, false);
                 if (result != rsEngine.ProtectionManager.ErrorsStart.None)
                 {
                     if (Manager.DebugMode)
@@ -215,11 +215,18 @@ namespace Reason.rsUI
                     }
                     return result;
                 }
+                // The handlers are subscribed once per start (the engine keeps its events across a stop).
+                rsEngine.ProtectionManager.DetectionEvent -= ProtectionManager_DetectionEvent;
+                rsEngine.ProtectionManager.DetectionEvent += ProtectionManager_DetectionEvent;
+                rsEngine.ProtectionManager.ProtectionEventOccurredEvent -= ProtectionManager_ProtectionEventOccurredEvent;
+                rsEngine.ProtectionManager.ProtectionEventOccurredEvent += ProtectionManager_ProtectionEventOccurredEvent;
+                rsEngine.ProtectionManager.ProtectionUpdateEvent -= ProtectionManager_ProtectionUpdateEvent;
+                rsEngine.ProtectionManager.ProtectionUpdateEvent += ProtectionManager_ProtectionUpdateEvent;
                 if (showScanWindow && !ConfigurationManager.IsSilentStart)
                 {
-                    rsEngine.ScanManager.StartScan(ConfigurationManager.DefaultScanType);
+                    rsEngine.ScanManager.scan(ConfigurationManager.DefaultScanType, null, false, false, true, false);
                 }
-                ConfigurationManager.SetRegistryValue("ProtectionStarted", 1);
+                Settings.setSetting("ProtectionStarted", 1);
                 RefreshProtectionStatus();
             }
             catch (Exception ex)
@@ -298,11 +305,11 @@ namespace Reason.rsUI
                 Program._RebootRequired = value;
                 if (Program._RebootRequired)
                 {
-                    ConfigurationManager.SetRegistryValue("RebootRequired", "1");
+                    Settings.setSetting("RebootRequired", "1");
                 }
                 else
                 {
-                    ConfigurationManager.DeleteRegistryValue("RebootRequired");
+                    Settings.deleteSetting("RebootRequired");
                 }
             }
         }

@@ -177,7 +177,7 @@ namespace Reason.rsUI {
 			} catch(Exception ex) { Program.Error("ResultDetailItem.cs", "ShowHTMLDetails", "6402", ex); }
 		}
 
-		internal void Hide() {
+		internal new void Hide() {
 
 			MethodInvoker mi = null;
 			try {

@@ -5,21 +5,12 @@ using System.Windows.Forms;
 using Reason;
 using Reason.rsUI;
 using Reason.rsUI.Properties;
-using Reason.rsUI.rsUI;
 using Microsoft.Win32;
 using Microsoft.Win32.TaskScheduler;
 using Reason.rsEngine;
-using Reason.rsEngine.AppdataManager;
-using Reason.rsEngine.ASEPManager;
-using Reason.rsEngine.ASEPSearch;
-using Reason.rsEngine.EventLogManager;
-using Reason.rsEngine.ExclusionManager;
-using Reason.rsEngine.Exclusions;
-using Reason.rsEngine.ProgramsManager;
+using Reason.rsEngine.Utilities;
+using static Reason.rsEngine.Exclusions;
 using static Reason.rsEngine.ScanManager;
-using Reason.rsEngine.SettingsManager;
-using Reason.rsEngine.WhiteList;
-using Reason.rsUserLibrary;
 
 namespace Reason.rsUI
 {
@@ -91,8 +82,8 @@ namespace Reason.rsUI
 				{
 					// The exclusion is added before Explorer opens and before the row is removed.
 					// Even if a later step throws, the item is still skipped by later scans.
-					ExclusionManager.addExclusion(new Exclusion(this.scanDetectionObject.ObjectType, this.scanDetectionObject.DetectionObjectPath));
-					ExplorerHelper.ShowFile(this.scanDetectionObject.DetectionObjectPath);
+					addExclusion(new Exclusion(this.scanDetectionObject.ObjectType, this.scanDetectionObject.DetectionObjectPath));
+					ProcessesUtils.executeProcess("explorer.exe", "/select,\"" + this.scanDetectionObject.DetectionObjectPath + "\"", ProcessWindowStyle.Normal);
 					// This cast assumes the control sits in a ScanResultsSection whose grandparent
 					// is ScanResults. Any other nesting throws InvalidCastException, which is
 					// caught and logged, and the remaining steps are skipped.
@@ -101,7 +92,7 @@ namespace Reason.rsUI
 					// The false argument is passed through to removeAt; its meaning is set by
 					// ScanResults.
 					scanResults.removeAt(this.scanDetectionObject.id, false);
-					EventLogManager.addLog(new Reason.rsEngine.EventLogManager.EventLog("INFO", this.scanDetectionObject.DetectionObjectPath, Resources.EventLog_FileViewInExplorer, "", 0, 0, 0, 0, 0, 0, 0, ""));
+					Reason.rsUtils.EventLogManager.addQueuedEventLog(new Reason.rsUtils.EventLogManager.EventLog("INFO", this.scanDetectionObject.DetectionObjectPath, Resources.EventLog_FileViewInExplorer, "", 0, 0, 0, 0, 0, 0, 0, ""));
 				}
 			}
 			catch (Exception ex)
@@ -121,12 +112,12 @@ namespace Reason.rsUI
 				{
 					if (MessageBox.Show(this.ParentForm, Resources.ScanResult_MessageBox_FileViewInExplorer + this.scanDetectionObject.DetectionObjectPath + Resources.ScanResult_MessageBox_AllowFileViewInExplorerPrompt_Post, Resources.ScanResult_FolderViewInExplorerAllowPrompt, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 					{
-						ExclusionManager.addExclusion(new Exclusion(this.scanDetectionObject.ObjectType, this.scanDetectionObject.DetectionObjectPath));
-						ExplorerHelper.ShowFile(this.scanDetectionObject.DetectionObjectPath);
+						addExclusion(new Exclusion(this.scanDetectionObject.ObjectType, this.scanDetectionObject.DetectionObjectPath));
+						ProcessesUtils.executeProcess("explorer.exe", "/select,\"" + this.scanDetectionObject.DetectionObjectPath + "\"", ProcessWindowStyle.Normal);
 						ScanResultsSection scanResultsSection = (ScanResultsSection)this.Parent;
 						ScanResults scanResults = (ScanResults)scanResultsSection.Parent.Parent;
 						scanResults.removeAt(this.scanDetectionObject.id, false);
-						EventLogManager.addLog(new Reason.rsEngine.EventLogManager.EventLog("INFO", this.scanDetectionObject.DetectionObjectPath, Resources.EventLog_FolderViewInExplorer, "", 0, 0, 0, 0, 0, 0, 0, ""));
+						Reason.rsUtils.EventLogManager.addQueuedEventLog(new Reason.rsUtils.EventLogManager.EventLog("INFO", this.scanDetectionObject.DetectionObjectPath, Resources.EventLog_FolderViewInExplorer, "", 0, 0, 0, 0, 0, 0, 0, ""));
 					}
 				}
 				catch (Exception ex)

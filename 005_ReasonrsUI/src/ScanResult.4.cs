@@ -73,7 +73,7 @@ namespace Reason.rsUI
 
         internal static DialogResult ShowMessageBox(object a, object f, object i, MessageBoxButtons o, MessageBoxDefaultButton r, MessageBoxIcon s)
         {
-            return Program.ShowMessageBox(a, f, i, o, r, s);
+            return Program.ShowMessageBox((string)a, (string)f, (string)i, o, r, s, false);
         }
 
         internal static void AddExclusion(object _excl)
@@ -98,7 +98,7 @@ namespace Reason.rsUI
 
         internal static void AddQueuedEventLog(object _evlg)
         {
-            EventLogManager.addQueuedEventLog((EventLogManager.EventLog)_evlg);
+            Reason.rsUtils.EventLogManager.addQueuedEventLog((Reason.rsUtils.EventLogManager.EventLog)_evlg);
         }
 
         internal static object GetStatusText(object status)

@@ -9,9 +9,9 @@ using System.Security.Cryptography.X509Certificates;
 using System;
 using System.Text;
 using static Reason.rsEngine.ScanManager;
-using Reason.rsEngine.ObjectScanManager;
-using Reason.rsEngine.ProgramsManager;
-using Reason.rsEngine.Utilities.WebBrowserUtils;
+using static Reason.rsEngine.ObjectScanManager;
+using static Reason.rsEngine.ProgramsManager;
+using static Reason.rsEngine.Utilities.WebBrowserUtils;
 
 namespace Reason.rsUI
 {
@@ -185,7 +185,7 @@ namespace Reason.rsUI
                         {
                             if (fileDetectionObject.ScanObject.Notes.Length > 0)
                                 sbContent.Append(StringUtils.Create_HTMLRow(Program.LangResources.getString("Detail"), fileDetectionObject.ScanObject.Notes + "<br/>", ColorTable.HTMLFaceOnWhiteDefault));
-                            else if (fileDetectionObject.ScanObject.Infected == 1)
+                            else if (fileDetectionObject.ScanObject.Infected)
                                 sbContent.Append(StringUtils.Create_HTMLRow(Program.LangResources.getString("MalwareDetected"), Program.LangResources.getString("Resource was determined malware based on local content analysis.") + "<br/>", ColorTable.HTMLFontRedDefault));
                             else if (fileDetectionObject.ScanObject.ScanDetermination == ScanObject.ScanDeterminations.Suspected || fileDetectionObject.ScanObject.ScanDetermination == ScanObject.ScanDeterminations.Dropper)
                                 sbContent.Append(StringUtils.Create_HTMLRow(Program.LangResources.getString("PotentialMalwareDetected"), Program.LangResources.getString("Resource was determined to have indicators of malware.") + "<br/>", ColorTable.HTMLFontOrangeDefault));
@@ -263,13 +263,13 @@ namespace Reason.rsUI
                         itemSubHeader = StringUtils.Escape_HTML(scanDetectionObject.DetectionObjectPath);
                         itemIcon = scanDetectionObject.DetectionObjectPath.IndexOf("Userinit.exe", StringComparison.OrdinalIgnoreCase) > -1 ? Properties.Resources.UserinitIcon : scanDetectionObject.DetectionObjectPath.IndexOf("PathDynamic", StringComparison.Ordinal) > -1 ? Properties.Resources.apiproxyIcon : IconUtils.fileIcon32x32(scanDetectionObject.DetectionObjectPath);
                         string removedQuarantineThreat = "";
-                        Quarantine.QuarantineItem qitem = null;
+                        rsEngine.Quarantine.QuarantineItem qitem = null;
                         // The isQuarantined result is ignored. A non-empty out value is used as an
                         // MD5 key to look up the quarantine entry. If no entry is found, the item
                         // is reported as manually removed.
-                        Quarantine.isQuarantined(scanDetectionObject.DetectionObjectPath, out removedQuarantineThreat, false);
+                        rsEngine.Quarantine.isQuarantined(scanDetectionObject.DetectionObjectPath, out removedQuarantineThreat, false);
                         if (removedQuarantineThreat.Length > 0)
-                            qitem = (Quarantine.QuarantineItem)Quarantine.GetItemFromMd5(removedQuarantineThreat, true);
+                            qitem = (rsEngine.Quarantine.QuarantineItem)rsEngine.Quarantine.GetItemFromMd5(removedQuarantineThreat, true);
                         if (qitem != null)
                         {
                             itemSubHeader = Program.LangResources.getString("Quarantined") + " - " + itemSubHeader;
@@ -535,18 +535,15 @@ namespace Reason.rsUI
                 // on each run.
                 if (ckQuarantine == null)
                 {
-                    this.ckQuarantine = new rsUICtls.CheckBox();
+                    this.ckQuarantine = new rsUICtls.BaseControls.CheckBox();
                     this.ckQuarantine.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
-                    this.ckQuarantine.BindingKey = "IsQuarantined";
-                    this.ckQuarantine.Box.Style = 1;
                     this.ckQuarantine.Checked = false;
-                    this.ckQuarantine.CheckedChanged += quarantineChecked_CheckedChanged;
+                    this.ckQuarantine.CheckedChanged += ckQuarantine_CheckedChanged;
                     // The enabled state comes from the risk flag, and this line runs only when the
                     // checkbox is created. A later run does not enable it again.
                     this.ckQuarantine.Enabled = !tenHigherRisk;
                     this.ckQuarantine.Location = new Point(279, 19);
                     this.ckQuarantine.Size = new Size(16, 16);
-                    this.ckQuarantine.Table = null;
                     this.Controls.Add(this.ckQuarantine);
                     this.ckQuarantine.Visible = true;
                 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using Reason.rsEngine;
 using static Reason.rsEngine.ScanManager;
-using Reason.rsEngine.ScanObject;
+using static Reason.rsEngine.ScanObject;
 using Reason.rsUI.Features;
 
 namespace Reason.rsUI
@@ -49,7 +49,7 @@ namespace Reason.rsUI
 					{
 						if (my == null)
 						{
-							my = new Predicate<ScanDetectionObject>(IsAsepDetection);
+							my = new Predicate<ScanDetectionObject>(IsFileDetection);
 						}
 						if (scanResults.ScanDetectionObjects.Find(my) != null)
 						{
@@ -72,7 +72,7 @@ namespace Reason.rsUI
 								Strings.Get(2728), Strings.Get(2802), Strings.Get(2874), Strings.Get(2954),
 								Strings.Get(2990), Strings.Get(177134)
 							};
-							asepObjects = ASEPs.getASEPs(asepNames);
+							ASEPs.getASEPMatchingResourceObjects("", asepNames, ref asepObjects);
 							if (LoadEvent != null)
 							{
 								LoadEvent(40, "");
@@ -84,7 +84,7 @@ namespace Reason.rsUI
 				{
 					// A failed startup-entry load is logged and the sections are still built, with
 					// asepObjects left null.
-					SmartLog.LogError(Strings.Get(874), Strings.Get(92924), Strings.Get(8018), Strings.Get(934), ex);
+					LogManager.logError(Strings.Get(874), Strings.Get(92924), Strings.Get(8018), Strings.Get(934), ex);
 				}
 
 				int sectionIndex = 0;
@@ -143,7 +143,7 @@ namespace Reason.rsUI
 					}
 					catch (Exception ex)
 					{
-						SmartLog.LogError(Strings.Get(874), Strings.Get(92924), Strings.Get(8018), Strings.Get(177176), ex);
+						LogManager.logError(Strings.Get(874), Strings.Get(92924), Strings.Get(8018), Strings.Get(177176), ex);
 					}
 				}
 
@@ -159,7 +159,7 @@ namespace Reason.rsUI
 				}
 				catch (Exception ex)
 				{
-					SmartLog.LogError(Strings.Get(874), Strings.Get(92924), Strings.Get(8018), Strings.Get(104342), ex);
+					LogManager.logError(Strings.Get(874), Strings.Get(92924), Strings.Get(8018), Strings.Get(104342), ex);
 				}
 				if (!Disposing)
 				{
@@ -175,7 +175,7 @@ namespace Reason.rsUI
 			}
 			catch (Exception ex)
 			{
-				SmartLog.LogError(Strings.Get(874), Strings.Get(92924), Strings.Get(8018), Strings.Get(1346), ex);
+				LogManager.logError(Strings.Get(874), Strings.Get(92924), Strings.Get(8018), Strings.Get(1346), ex);
 			}
 		}
 
@@ -203,7 +203,7 @@ namespace Reason.rsUI
 			}
 			catch (Exception ex)
 			{
-				SmartLog.LogError(Strings.Get(874), Strings.Get(92924), Strings.Get(29638), Strings.Get(1346), ex);
+				LogManager.logError(Strings.Get(874), Strings.Get(92924), Strings.Get(29638), Strings.Get(1346), ex);
 			}
 		}
 
@@ -249,7 +249,7 @@ namespace Reason.rsUI
 			}
 			catch (Exception ex)
 			{
-				SmartLog.LogError(Strings.Get(874), Strings.Get(92924), Strings.Get(29698), Strings.Get(1346), ex);
+				LogManager.logError(Strings.Get(874), Strings.Get(92924), Strings.Get(29698), Strings.Get(1346), ex);
 			}
 		}
 	}

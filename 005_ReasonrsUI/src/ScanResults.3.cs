@@ -168,8 +168,8 @@ internal partial class ScanResults : System.Windows.Forms.UserControl
                 // the purchase dialog and nothing is quarantined.
                 if (Program.LicenseMode == Program.LicenseModes.RemovalTrial)
                 {
-                    Reason.rsEngine.SubscriptionManager.SubscriptionStatuses status = Reason.rsEngine.SubscriptionManager.getSubscriptionStatus();
-                    if (status == Reason.rsEngine.SubscriptionManager.SubscriptionStatuses.Expired || status == Reason.rsEngine.SubscriptionManager.SubscriptionStatuses.Cancelled)
+                    Reason.rsUtils.SubscriptionManager.SubscriptionStatuses status = Reason.rsUtils.SubscriptionManager.getSubscriptionStatus();
+                    if (status == Reason.rsUtils.SubscriptionManager.SubscriptionStatuses.Expired || status == Reason.rsUtils.SubscriptionManager.SubscriptionStatuses.Cancelled)
                     {
                         using (frmSubscriptionTrialPurchase purchaseForm = new frmSubscriptionTrialPurchase(frmSubscriptionTrialPurchase.Features.Removals))
                         {

@@ -49,7 +49,7 @@ namespace Reason.rsUI
                     if (!this.IsDisposed)
                         this.Invoke(new MethodInvoker(delegate()
                         {
-                            RedrawSectionHeader(scanDetectionObject.ScanResultsSectionID, 0);
+                            RedrawSectionHeader(scanDetectionObject.ScanResultsSectionID, false);
                         }));
 
                     frmMain.FileStatusUpdate(frmMain.FileNameMsg(scanDetectionObject.DetectionName, CommonRs.LANGUAGEPACK.MessageText(57566)), 5000);
@@ -58,7 +58,7 @@ namespace Reason.rsUI
                     {
                         // This passes the same large negative offset as a zero-wheel redraw, but
                         // through the overload that takes a second argument.
-                        Program.initScanResults.RedrawScanResults(-1000000000, true);
+                        Program.initScanResults.RedrawScanResults(-1000000000);
                     }));
                 }
                 else
@@ -77,7 +77,7 @@ namespace Reason.rsUI
                                     {
                                         RedrawSectionHeader(scanDetectionObject.ScanResultsSectionID, false);
 
-                                        Program.initScanResults.RedrawScanResults(-1000000000, true);
+                                        Program.initScanResults.RedrawScanResults(-1000000000);
                                     }));
                             }
                         }
@@ -89,7 +89,7 @@ namespace Reason.rsUI
                             if (!this.IsDisposed)
                                 this.Invoke(new MethodInvoker(delegate()
                                 {
-                                    Program.initScanResults.RedrawScanResults(-1000000000, true);
+                                    Program.initScanResults.RedrawScanResults(-1000000000);
                                 }));
                         }
                     }

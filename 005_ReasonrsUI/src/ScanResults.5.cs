@@ -24,11 +24,11 @@ namespace Reason.rsUI {
 		// Forms designer.
 		//=================================================================
 		private void InitializeComponent() {
-			this.panelScanResults = new Reason.rsUICtls.FlowLayoutPanel();
-			this.panelSectionHeaderFloater = new Reason.rsUICtls.Panel();
+			this.panelScanResults = new Reason.rsUICtls.BaseControls.FlowLayoutPanel();
+			this.panelSectionHeaderFloater = new Reason.rsUICtls.BaseControls.Panel();
 			this.lblChecked = new System.Windows.Forms.Label();
-			this.ckQuarantine = new Reason.rsUICtls.CheckBox();
-			this.pictExpander = new Reason.rsUICtls.PictureBox();
+			this.ckQuarantine = new Reason.rsUICtls.BaseControls.CheckBox();
+			this.pictExpander = new Reason.rsUICtls.BaseControls.PictureBox();
 			this.lblHeader = new System.Windows.Forms.Label();
 			this.panelSectionHeaderFloater.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.pictExpander)).BeginInit();
@@ -46,9 +46,9 @@ namespace Reason.rsUI {
 			this.panelScanResults.Size = new System.Drawing.Size(780, 380);
 			this.panelScanResults.TabIndex = 0;
 			this.panelScanResults.WrapContents = false;
-			this.panelScanResults.Resize += new System.EventHandler(this.rxud2jwN6T);
-			this.panelScanResults.Scroll += new System.Windows.Forms.ScrollEventHandler(this.MDPdqdD1Dd);
-			this.panelScanResults.MouseEnter += new System.EventHandler(this.zQode8HlrK);
+			this.panelScanResults.Resize += new System.EventHandler(this.ScanResults_Resize);
+			this.panelScanResults.Scroll += new System.Windows.Forms.ScrollEventHandler(this.panelScanResults_Scroll);
+			this.panelScanResults.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.panelScanResults_MouseWheel);
 
 			// 
 			// panelSectionHeaderFloater
@@ -165,13 +165,13 @@ namespace Reason.rsUI {
 		//
 		//=================================================================
 		private void AddVScrollBar() {
-			ctlVScrollBar = new Reason.rsUICtls.VScrollBar();
+			ctlVScrollBar = new Reason.rsUICtls.BaseControls.VScrollBar();
 			this.Controls.Add(ctlVScrollBar);
 			// The bar must be bound to the list and brought to the front after it is added, or the
 			// docked list covers it.
-			ctlVScrollBar.BindTo(panelScanResults);
+			ctlVScrollBar.AttachTo(panelScanResults);
 			ctlVScrollBar.BringToFront();
-			ctlVScrollBar.Scroll += new EventHandler(this.AfXdUiWEtI);
+			ctlVScrollBar.Scroll += new ScrollEventHandler(this.panelScanResults_Scroll);
 		}
 
 		//=================================================================

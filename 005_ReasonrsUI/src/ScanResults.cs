@@ -11,6 +11,7 @@ using Reason.rsEngine;
 using Reason.rsEngine.Utilities;
 using Reason.rsUI.Properties;
 using static Reason.rsEngine.ScanManager;
+using Reason.rsUICtls;
 using Reason.rsUICtls.HtmlRenderer;
 using Reason.rsUICtls.HtmlRenderer.Core.Entities;
 
@@ -19,7 +20,7 @@ namespace Reason.rsUI
     /// <summary>
     /// Interface to render the resultsinformation from a ASEP scan
     /// </summary>
-    internal partial class ScanResult : UserControl
+    internal partial class ScanResults : UserControl
     {
         #region "Resources Used As Objects"
 
@@ -41,7 +42,7 @@ namespace Reason.rsUI
         /// </summary>
         internal static object AppendLine(object builder, object line) { return ((StringBuilder)builder).AppendLine((string)line); }
 
-        internal static object GetASEPNameSingular(object name) { return Reason.rsEngine.ASEPs.getASEPNameSingular((string)name); }
+        internal static object GetASEPNameSingular(object name) { return Reason.rsEngine.ASEP.getASEPDisplayName((string)name); }
 
         internal static object DisplayPath(object path) { return StringUtils.displayPath((string)path); }
 

@@ -64,7 +64,7 @@ namespace Reason.rsUI
 				// but no event is logged.
 				if (rsUI.Managers.ChromeProtectionManager.ChromeWindows.ContainsKey(this.ChromeWindowHandle) && rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle] != null)
 				{
-					Reason.rsUtils.EventLogManager.sendEventLog(new Reason.rsUtils.EventLogManager.EventLog("Chrome", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].CurrentPageURL, rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].SearchURL, "killed", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].ExtensionID, 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, rsUI.Managers.ConfigurationManager.FeaturesActive), true);
+					Reason.rsUtils.EventLogManager.sendEventLog(new Reason.rsUtils.EventLogManager.EventLog("Chrome", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].CurrentPageURL, rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].SearchURL, "killed", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].ExtensionIdentifier, 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, rsUI.Managers.ConfigurationManager.FeaturesActive), true);
 				}
 				base.Hide();
 				rsUI.Managers.ChromeProtectionManager.CloseAlert();
@@ -89,7 +89,7 @@ namespace Reason.rsUI
 				}
 				if (rsUI.Managers.ChromeProtectionManager.ChromeWindows.ContainsKey(this.ChromeWindowHandle) && rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle] != null)
 				{
-					Reason.rsUtils.EventLogManager.sendEventLog(new Reason.rsUtils.EventLogManager.EventLog("Chrome", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].CurrentPageURL, rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].SearchURL, "whitelisted", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].ExtensionID, 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, rsUI.Managers.ConfigurationManager.FeaturesActive), true);
+					Reason.rsUtils.EventLogManager.sendEventLog(new Reason.rsUtils.EventLogManager.EventLog("Chrome", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].CurrentPageURL, rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].SearchURL, "whitelisted", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].ExtensionIdentifier, 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, rsUI.Managers.ConfigurationManager.FeaturesActive), true);
 				}
 				// Unlike the other two handlers, this one never hides the form before CloseAlert,
 				// and an exception skips CloseAlert.
@@ -110,7 +110,7 @@ namespace Reason.rsUI
 				}
 				if (rsUI.Managers.ChromeProtectionManager.ChromeWindows.ContainsKey(this.ChromeWindowHandle) && rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle] != null)
 				{
-					Reason.rsUtils.EventLogManager.sendEventLog(new Reason.rsUtils.EventLogManager.EventLog("Chrome", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].CurrentPageURL, rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].SearchURL, "kept", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].ExtensionID, 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, rsUI.Managers.ConfigurationManager.FeaturesActive), true);
+					Reason.rsUtils.EventLogManager.sendEventLog(new Reason.rsUtils.EventLogManager.EventLog("Chrome", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].CurrentPageURL, rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].SearchURL, "kept", rsUI.Managers.ChromeProtectionManager.ChromeWindows[this.ChromeWindowHandle].ExtensionIdentifier, 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, rsUI.Managers.ConfigurationManager.FeaturesActive), true);
 				}
 				base.Hide();
 				rsUI.Managers.ChromeProtectionManager.CloseAlert();

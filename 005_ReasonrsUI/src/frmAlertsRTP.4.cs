@@ -7,8 +7,6 @@ using static Reason.rsEngine.ScanManager;
 using Reason.rsUI.CommonControls;
 using Reason.rsUI.BaseControls;
 using System.Security.Policy;
-using Reason.rsEngine.ScanManager.EDR;
-using Reason.rsRTPHelper;
 using Reason.rsUI.Properties;
 
 namespace Reason.rsUI
@@ -57,7 +55,7 @@ namespace Reason.rsUI
             catch (Exception ex)
             {
                 // A failure is logged, and any panels added before it stay shown.
-                LogManager.Log(ex);
+                rsEngine.LogManager.logError("frmAlertsRTP", "ShowScanResults", "", "", ex);
             }
         }
 

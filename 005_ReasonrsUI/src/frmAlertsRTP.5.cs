@@ -139,7 +139,7 @@ namespace Reason.rsUI
                             LogManager.logDebugEvent("ApplyClickResponseThread", "About to quarantine " + filesToQuarantine.Count().ToString() + " files");
 
                         // The UI flag passed is true unless quiet mode is on with its UI hidden.
-                        Reason.rsUI.Managers.QuarantineQueueManager.AddToQuarantineQueue(filesToQuarantine, (!Program.QuiteMode || Program.QuiteModeUIVisible ? true : false), true);
+                        Reason.rsUI.Managers.QuarantineQueueManager.quarantineQueueAddRange(filesToQuarantine, (!Program.QuiteMode || Program.QuiteModeUIVisible ? true : false), true);
                     }
                 }
                 catch (Exception ex) { LogManager.logError("ApplyClickResponseThread", "RF41", "frmAlerts", "RF58", ex); }
@@ -149,7 +149,7 @@ namespace Reason.rsUI
                 // here throws and skips straight to the outer catch, so the window is not closed.
                 foreach (KeyValuePair<ScanManager.ScanDetectionObject, CommonControls.AlertRTP.SelectedActions> kvp in SelectedActions)
                 {
-                    Managers.AlertManagerRTP.RemoveAlert(kvp.Key.DetectionObjectPath, false, false);
+                    Managers.AlertManagerRTP.RemoveActiveAlert(kvp.Key.DetectionObjectPath, false, false);
                 }
 
                 if (Manager.DebugMode) LogManager.logDebugEvent("ApplyClickResponseThread", "Application actions completed. Ignoring alerts and processing event");

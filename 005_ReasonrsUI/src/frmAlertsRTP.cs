@@ -11,7 +11,7 @@ using Reason.rsUI.Managers;
 using Reason.rsUICtls;
 using static Reason.rsUtils.EventLogManager;
 using Reason.rsEngine;
-using Reason.rsEngine.Exclusions;
+using static Reason.rsEngine.Exclusions;
 using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.Utilities;
 
@@ -59,11 +59,11 @@ namespace Reason.rsUI
             {
                 // The time the form was shown, in ticks, for later use by other members.
                 this.ShownTicks = DateTime.Now.Ticks;
-                EventLogWriter.Log(new EventLog("Alerts shown", "", "", "RTP", "", 0, 0, 0, 0, 0, 0, 0, Main.ComputerID, Main.ComputerName), true);
+                sendEventLog(new EventLog("Alerts shown", "", "", "RTP", "", 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive), true);
             }
             catch (Exception ex)
             {
-                ErrorReporter.Report("frmAlertsRTP", "OnShown", "Unknown", "", ex);
+                LogManager.logError("frmAlertsRTP", "OnShown", "Unknown", "", ex);
             }
         }
 
@@ -104,7 +104,7 @@ namespace Reason.rsUI
             }
             catch (Exception ex)
             {
-                ErrorReporter.Report("frmAlertsRTP", "Dispose", "UI/frmAlertsRTP.Designer.cs", "", ex);
+                LogManager.logError("frmAlertsRTP", "Dispose", "UI/frmAlertsRTP.Designer.cs", "", ex);
             }
             finally
             {
@@ -130,9 +130,9 @@ namespace Reason.rsUI
                     IsAdding = true;
 
                     isNew = false;
-                    // The alert path is excluded for 300 units of whatever ExcludeFilePath
+                    // The alert path's detections are ignored for 300 s while the alert is open,
                     // measures, before the detection object is built.
-                    ExcludeFilePath(alertsAddClosure.alertPath, 300);
+                    ProtectionManager.addIgnoreDetection(alertsAddClosure.alertPath, 300);
                     detectionClosure.oScanDetectionObject = new ScanDetectionObject(alertsAddClosure.alertPath);
                     if (detectionClosure.oScanDetectionObject != null)
                     {
@@ -144,7 +144,7 @@ namespace Reason.rsUI
                         {
                             isNew = true;
                             if (detectionClosure.oScanDetectionObject.ObjectType == ScanDetectionObject.ObjectTypes.FilePath)
-                                EventLogWriter.Log(new EventLog("File blocked", Path.GetFileName(alertsAddClosure.alertPath), Path.GetDirectoryName(alertsAddClosure.alertPath), "", "File blocked as it matches an enabled protection rule", 0, 0, 0, 0, 0, 0, 0, Main.ComputerID, Main.ComputerName), true);
+                                sendEventLog(new EventLog("File blocked", Path.GetFileName(alertsAddClosure.alertPath), Path.GetDirectoryName(alertsAddClosure.alertPath), "", "File blocked as it matches an enabled protection rule", 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive), true);
                         }
 
                     }
@@ -169,7 +169,7 @@ namespace Reason.rsUI
             }
             catch (Exception ex)
             {
-                ErrorReporter.Report("frmAlertsRTP", "AlertsAdd", "UI/frmAlertsRTP.cs", "Alert path is '" + alertsAddClosure.alertPath + "'", ex);
+                LogManager.logError("frmAlertsRTP", "AlertsAdd", "UI/frmAlertsRTP.cs", "Alert path is '" + alertsAddClosure.alertPath + "'", ex);
             }
             finally{ IsAdding = false; }
 
@@ -252,7 +252,7 @@ namespace Reason.rsUI
             }
             catch (Exception ex)
             {
-                ErrorReporter.Report("frmAlertsRTP", "SetFormLocation", "UI/frmAlertsRTP.cs", "", ex);
+                LogManager.logError("frmAlertsRTP", "SetFormLocation", "UI/frmAlertsRTP.cs", "", ex);
             }
             // Returns true even when an exception was reported.
             return true;
@@ -274,10 +274,10 @@ namespace Reason.rsUI
 
                     // Paths are matched case-insensitively, so every alert for the same file is
                     // removed whatever its casing.
-                    if (!String.Equals(((AlertRTP)control).ObjectPath, objectPath, StringComparison.OrdinalIgnoreCase))
+                    if (!String.Equals(((AlertRTP)control).ScanDetectionObject.DetectionObjectPath, objectPath, StringComparison.OrdinalIgnoreCase))
                         continue;
 
-                    ((AlertRTP)control).CancelAction();
+                    ((AlertRTP)control).setAsRemoved();
                     controlNamesToRemove.Add(control.Name);
                 }
 
@@ -298,13 +298,13 @@ namespace Reason.rsUI
                     }
                     catch (Exception ex)
                     {
-                        ErrorReporter.Report("frmAlertsRTP", "AlertsRemove", "UI/frmAlertsRTP.cs", "Path is '" + name + "'", ex);
+                        LogManager.logError("frmAlertsRTP", "AlertsRemove", "UI/frmAlertsRTP.cs", "Path is '" + name + "'", ex);
                     }
                 }
             }
             catch (Exception ex)
             {
-                ErrorReporter.Report("frmAlertsRTP", "AlertsRemove", "UI/frmAlertsRTP.cs", "", ex);
+                LogManager.logError("frmAlertsRTP", "AlertsRemove", "UI/frmAlertsRTP.cs", "", ex);
             }
         }
 
@@ -321,7 +321,7 @@ namespace Reason.rsUI
                 Int32 ignoreAlwaysCount;
                 var optionClickClosure = new OptionClickClosure(); { optionClickClosure.Owner = this; }
                 if (Manager.DebugMode)
-                    DebugLog.Log("frmAlertsRTP", "alertControls_OptionClick started");
+                    LogManager.logDebugEvent("frmAlertsRTP", "alertControls_OptionClick started");
                 optionClickClosure.SelectedActions = new Dictionary<ScanDetectionObject, AlertRTP.SelectedActions>();
                 optionClickClosure.RemoveCount = 0;
                 optionClickClosure.IgnoreCount = 0;
@@ -330,17 +330,17 @@ namespace Reason.rsUI
                 {
                     if (!(control is AlertRTP))
                         continue;
-                    // Alerts still showing are skipped. So are alerts whose file no longer exists
+                    // Alerts already removed are skipped. So are alerts whose file no longer exists
                     // on disk; only settled alerts for present files are acted on.
-                    if (((AlertRTP)control).IsShowing)
+                    if (((AlertRTP)control).IsRemoved)
                         continue;
-                    if (!File.Exists(((AlertRTP)control).ObjectPath))
+                    if (!File.Exists(((AlertRTP)control).ScanDetectionObject.DetectionObjectPath))
                         continue;
 
                     // The detection object is the dictionary key, so two alerts yielding an equal
                     // key throw here. The outer catch then reports it and nothing is processed.
-                    optionClickClosure.SelectedActions.Add(((AlertRTP)control).objectDetection(), ((AlertRTP)control).ReturnSelectedAction());
-                    switch (((AlertRTP)control).ReturnSelectedAction())
+                    optionClickClosure.SelectedActions.Add(((AlertRTP)control).ScanDetectionObject, ((AlertRTP)control).SelectedAction);
+                    switch (((AlertRTP)control).SelectedAction)
                     {
                         case AlertRTP.SelectedActions.Remove:
                             optionClickClosure.RemoveCount++;
@@ -355,24 +355,24 @@ namespace Reason.rsUI
                             break;
                     }
                 }
-                // The subscription check applies only to non-free editions in Removal licence
-                // mode, and only when at least one Remove was chosen.
-                if (!Main.FreeEdition && optionClickClosure.RemoveCount > 0 && ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Removal)
+                // The subscription check applies in Removal licence mode, and only when at least
+                // one Remove was chosen.
+                if (optionClickClosure.RemoveCount > 0 && ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Removal)
                 {
-                    rsUtils.SubscriptionManager.SubscriptionStatuses subscriptionStatus = Main.SubscriptionStatus;
-                    if (subscriptionStatus != rsUtils.SubscriptionManager.SubscriptionStatuses.Active)
+                    rsUtils.SubscriptionManager.SubscriptionStatuses subscriptionStatus = rsUtils.SubscriptionManager.getSubscriptionStatus();
+                    if (subscriptionStatus != rsUtils.SubscriptionManager.SubscriptionStatuses.Registered)
                     {
-                        EventLogWriter.Log(new EventLog("Update required", "", "", subscriptionStatus.ToString(), "Removal requires an active subscription", 0, 0, 0, 0, 0, 0, 0, Main.ComputerID, Main.ComputerName));
+                        sendEventLog(new EventLog("Update required", "", "", subscriptionStatus.ToString(), "Removal requires an active subscription", 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive));
                         // The overlay dims the pop-up while the modal message is up and is hidden
                         // again before the subscription form opens.
                         ShowOverlay();
 
                         var messageParts = new String[] { "<big>File ", rsUICtls.ColorTable.HTMLRisk, "removal</font></big>", rsUICtls.ColorTable.HTMLNormal, "<p>", ((optionClickClosure.RemoveCount + optionClickClosure.IgnoreCount) == 1 ? "To remove files, {count} high-risk item" : "To remove files, {count} high-risk items" + ", you'll need to update WiseClean right away").Replace("{count}", (optionClickClosure.RemoveCount + optionClickClosure.IgnoreCount).ToString()), "<p>", ((optionClickClosure.RemoveCount + optionClickClosure.IgnoreCount) == 1 ? "Alerts shown for {count} high-risk item" : "Alerts shown for {count} high-risk items" + ".").Replace("{count}", (optionClickClosure.RemoveCount + optionClickClosure.IgnoreCount).ToString()), "" };
-                        this.ShowMessageOKBoldQuestion(String.Concat(messageParts), "Update required to remove files", MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Information, true);
+                        this.ShowMessage(String.Concat(messageParts), "Update required to remove files", MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Information, true);
 
                         HideOverlay();
                         Program.ShowForm(frmMain.Features.Subscription_Activate, null, false);
-                        Main.StartProcess(false, "update Wisecleaner", "/UPDATEAPP");
+                        Manager.OpenWebPage(false, "renew", "removal");
                         // Returns without processing any selection, including Ignore choices, when
                         // the subscription is not active.
                         return;
@@ -413,7 +413,7 @@ namespace Reason.rsUI
             }
             catch (Exception ex)
             {
-                ErrorReporter.Report("frmAlertsRTP", "alertControls_OptionClick", "UI/frmAlertsRTP.cs", "", ex);
+                LogManager.logError("frmAlertsRTP", "alertControls_OptionClick", "UI/frmAlertsRTP.cs", "", ex);
             }
             finally { this.IsWorking = false; }
         }
@@ -428,42 +428,33 @@ namespace Reason.rsUI
                     return;
 
                 if (Manager.DebugMode)
-                    DebugLog.Log("frmAlertsRTP", "DealWithDetectionObject for " + sd.DetectionObjectPath + " started");
+                    LogManager.logDebugEvent("frmAlertsRTP", "DealWithDetectionObject for " + sd.DetectionObjectPath + " started");
 
                 if (sd.ObjectType == ScanDetectionObject.ObjectTypes.FilePath)
                 {
-                    // Every process running from the file is ended before deletion is scheduled,
-                    // since a running image cannot be deleted. Each PID gets the no-UI
-                    // termination, falls back to TerminateProcess, and is always force-killed
-                    // last.
+                    // Every process running from the file is killed before the file is
+                    // quarantined, since a running image cannot be moved.
                     var pidList = ProcessesUtils.getPIDsFromFilePath(sd.DetectionObjectPath);
                     if (pidList.Count > 0)
                     {
                         foreach (var pid in pidList)
                         {
-                            if (!ProcessesUtils.TerminateProcessesWithoutUI(pid))
-                                ProcessesUtils.TerminateProcess(pid);
-
                             ProcessesUtils.KillProcess(pid);
                         }
                     }
-                    // Deletion is scheduled with a value of 720, and the path and its DNS entry
-                    // are excluded with 43200, all in the units those helpers use.
-                    DeleteFileOnTimer(ScanDetectionHelper.GetFilePath(sd), 720);
-                    ExcludeFilePath(sd.DetectionObjectPath, 43200);
-                    ExcludeDNSAddress(sd.DetectionObjectPath, 43200);
-                    // The firewall block rule is keyed by file name only, so it covers any file
-                    // with that name.
-                    rsEngine.SecurityCenter.Firewall.AddBlockRule("RTP block", Path.GetFileName(sd.DetectionObjectPath));
+                    // The path's detections are then ignored, and kept as handled, for 43200 s.
+                    ScanManager.Quarantine.quarantineObject(sd, false);
+                    ProtectionManager.addIgnoreDetection(sd.DetectionObjectPath, 43200);
+                    ProtectionManager.addActiveDetection(sd.DetectionObjectPath, 43200);
                 }
                 // A permanent exclusion is added only when requested, and for any object type, not
                 // just file paths.
                 if (excludeFromFutureScans)
-                    ExclusionManager.Add(new Exclusion(sd.ObjectType, sd.DetectionObjectPath));
+                    addExclusion(new Exclusion(sd.ObjectType, sd.DetectionObjectPath));
             }
             catch (Exception ex)
             {
-                ErrorReporter.Report("frmAlertsRTP", "DealWithDetectionObject", "UI/frmAlertsRTP.cs", "", ex);
+                LogManager.logError("frmAlertsRTP", "DealWithDetectionObject", "UI/frmAlertsRTP.cs", "", ex);
             }
         }
 

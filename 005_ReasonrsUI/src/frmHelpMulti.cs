@@ -51,14 +51,14 @@ namespace Reason.rsUI
                 Text = "";
 
                 BackColor = ColorTable.ColorFooterBackDefault;
-                Font = ResourceManager.getFontInterface();
+                Font = ResourceManager.Font_Default;
 
-                ((System.Windows.Forms.Control)cmdNext).Font = ResourceManager.getFontInterfaceBold();
+                ((System.Windows.Forms.Control)cmdNext).Font = ResourceManager.Font_Default_Bold;
                 cmdNext.setButtonOK();
                 cmdNext.CornerRadius = 0;
 
                 cmdBack.Text = LanguageManager.GetLanguageString("btnSOSBOSBack", "Back");
-                ((System.Windows.Forms.Control)cmdBack).Font = ResourceManager.getFontInterface();
+                ((System.Windows.Forms.Control)cmdBack).Font = ResourceManager.Font_Default;
                 cmdBack.CornerRadius = 0;
                 ((System.Windows.Forms.Control)cmdBack).BackColor = Color.White;
                 cmdBack.BackColorHot = Color.White;
@@ -70,7 +70,7 @@ namespace Reason.rsUI
                 cmdBack.ForeColorDisabled = ColorTable.ColorFaceOnWhiteLight;
 
                 cmdCancel.Text = LanguageManager.GetLanguageString("buttonCancelMenuItem", "Cancel");
-                ((System.Windows.Forms.Control)cmdCancel).Font = ResourceManager.getFontInterface();
+                ((System.Windows.Forms.Control)cmdCancel).Font = ResourceManager.Font_Default;
                 cmdCancel.CornerRadius = 0;
                 ((System.Windows.Forms.Control)cmdCancel).BackColor = Color.White;
                 cmdCancel.BackColorHot = Color.White;
@@ -132,7 +132,7 @@ namespace Reason.rsUI
             {
                 HelpManager.HelpMultiStep helpMulti = HelpMultiSteps[CurrentStep - 1];
 
-                htmlMain.Text = ResourceManager.GetResourceString(helpMulti.HTML, "", ColorTable.HTMLFaceOnWhiteDefault);
+                htmlMain.Text = ResourceManager.HTML_WrapWithStyles(helpMulti.HTML, "", ColorTable.HTMLFaceOnWhiteDefault);
 
                 if (CurrentStep == 1)
                 {
@@ -290,7 +290,7 @@ namespace Reason.rsUI
                 // else, e.Handled stays false and the renderer loads the image itself.
                 if (e.Src.StartsWith("[RES]"))
                 {
-                    image = (Image)ResourceManager.getInterfaceBitmap(e.Src.Remove(0, 9));
+                    image = (Image)ResourceManager.Image(e.Src.Remove(0, 9));
                 }
 
                 // The callback is only invoked when a bitmap was found. With no image, the event

@@ -24,11 +24,11 @@ namespace Reason.rsUI
                 // both succeed.
                 LoadCommonControls();
                 SetupApp();
-                Util.SetUIReady(true);
+                Program.initializationEnd = true;
             }
             catch (Exception ex)
             {
-                Logging.Log("rsUI", "frmMain", "frmMain_Load", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "frmMain_Load", "General", ex);
             }
         }
 
@@ -55,15 +55,15 @@ namespace Reason.rsUI
                 Focus();
                 RefreshDisplay();
                 // The time is stored as DateTime ticks, in 100-nanosecond units.
-                Settings.SetValue("MainWindowShownTicks", DateTime.Now.Ticks);
-                if (Util.AppStartTick > 0L)
+                Settings.setSetting("MainWindowShownTicks", DateTime.Now.Ticks);
+                if (Manager.DebugMode)
                 {
-                    Logging.LogEveryStep("** Main Window Loaded");
+                    LogManager.logDebugEvent("frmMain", "** Main Window Loaded");
                 }
             }
             catch (Exception ex)
             {
-                Logging.Log("rsUI", "frmMain", "InitialiseFrmMain", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "InitialiseFrmMain", "General", ex);
             }
         }
 
@@ -81,16 +81,16 @@ namespace Reason.rsUI
                     e.Cancel = true;
                     // The notice is shown once. After the flag is stored as "1", later closes skip
                     // it.
-                    if (Convert.ToInt32(Settings.GetValue("TrayNoticeShown")) == 0)
+                    if (Settings.getSettingInt32("TrayNoticeShown") == 0)
                     {
-                        PopupNotification.DisplayMessage("", Compatibility.IsWindowsOrLater(WindowsVersion.Windows10) ? Language.GetText("frmMain", "TrayNoticeWin10") : Language.GetText("frmMain", "TrayNotice"), ToolTipIcon.None, 10000);
-                        Settings.SetValue("TrayNoticeShown", "1");
+                        ShowNotify(10000, "", OSVersion.IsAbove(WindowsVersion.Win10) ? Managers.LanguageManager.GetText("frmMain", "TrayNoticeWin10") : Managers.LanguageManager.GetText("frmMain", "TrayNotice"), ToolTipIcon.None);
+                        Settings.setSetting("TrayNoticeShown", "1");
                     }
                 }
             }
             catch (Exception ex)
             {
-                Logging.Log("rsUI", "frmMain", "frmMain_FormClosing", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "frmMain_FormClosing", "General", ex);
             }
         }
 
@@ -100,16 +100,16 @@ namespace Reason.rsUI
             try
             {
                 ShowInTaskbar = false;
-                // The working set is trimmed only when no scan, update or quarantine is running,
+                // Memory is given back only when no scan, update or quarantine is running,
                 // so active work isn't slowed by page faults.
-                if (!Util.IsScanRunning() && !Util.IsUpdateRunning() && !Util.IsQuarantineRunning())
+                if (!ScanManager.isScanning && !Program.SoftwareUpdating && !IsQuarantingFeatureActive)
                 {
-                    NativeMethods.EmptyWorkingSet(Process.GetCurrentProcess().Handle);
+                    GC.Collect();
                 }
             }
             catch (Exception ex)
             {
-                Logging.Log("rsUI", "frmMain", "MinimiseToTray", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "MinimiseToTray", "General", ex);
             }
         }
 
@@ -148,15 +148,12 @@ namespace Reason.rsUI
                 panelOverlay.BackColor = Color.Transparent;
                 panelOverlay.Size = ClientSize;
                 // From Windows 8 the overlay image is copied from the screen using the window's
-                // outer bounds. Earlier versions have the window paint itself into the bitmap
-                // through PrintWindow.
-                if (Compatibility.IsWindowsOrLater(WindowsVersion.Windows8))
+                // outer bounds. Earlier versions have the window paint itself into the bitmap.
+                if (OSVersion.IsAbove(WindowsVersion.Win8))
                 {
                     using (Bitmap bitmap = new Bitmap(panelOverlay.Width, panelOverlay.Height))
                     {
-                        NativeMethods.RECT windowRect = default(NativeMethods.RECT);
-                        NativeMethods.GetWindowRect(new HandleRef(this, Handle), ref windowRect);
-                        Rectangle bounds = new Rectangle(windowRect.Left, windowRect.Top, windowRect.Right - windowRect.Left, windowRect.Bottom - windowRect.Top);
+                        Rectangle bounds = Bounds;
                         using (Graphics graphics = Graphics.FromImage(bitmap))
                         {
                             // Copying starts at the window's top-left screen corner, so the
@@ -183,11 +180,8 @@ namespace Reason.rsUI
                     {
                         using (Graphics graphics = Graphics.FromImage(bitmap))
                         {
-                            // The device context must be released before the Graphics object is
-                            // drawn on again, so the fill comes after ReleaseHdc.
-                            IntPtr hdc = graphics.GetHdc();
-                            NativeMethods.PrintWindow(Handle, hdc, 0u);
-                            graphics.ReleaseHdc(hdc);
+                            // The window paints itself into the bitmap first, so the fill goes over it.
+                            DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
                             using (Brush brush = new SolidBrush(Color.FromArgb(alpha, 16, 43, 78)))
                             {
                                 graphics.FillRectangle(brush, ClientRectangle);
@@ -214,7 +208,7 @@ namespace Reason.rsUI
                     panelOverlay.Visible = false;
                 }
 
-                Logging.Log("rsUI", "frmMain", "ShowModalOverlay", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "ShowModalOverlay", "General", ex);
             }
         }
 
@@ -253,7 +247,7 @@ namespace Reason.rsUI
                     panelOverlay.Visible = false;
                 }
 
-                Logging.Log("rsUI", "frmMain", "HideModalOverlay", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "HideModalOverlay", "General", ex);
             }
         }
 
@@ -270,7 +264,7 @@ namespace Reason.rsUI
                 }
                 catch (Exception ex)
                 {
-                    Logging.Log("rsUI", "frmMain", "IsQuarantingFeatureActive", "General", ex);
+                    LogManager.logError("rsUI", "frmMain", "IsQuarantingFeatureActive", "General", ex);
                     return false;
                 }
             }
@@ -294,7 +288,7 @@ namespace Reason.rsUI
             }
             catch (Exception ex)
             {
-                Logging.Log("rsUI", "frmMain", "ShowQuarantining", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "ShowQuarantining", "General", ex);
             }
         }
 
@@ -327,7 +321,7 @@ namespace Reason.rsUI
             }
             catch (Exception ex)
             {
-                Logging.Log("rsUI", "frmMain", "DisplayQuarantining", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "DisplayQuarantining", "General", ex);
             }
         }
 
@@ -354,7 +348,7 @@ namespace Reason.rsUI
             }
             catch (Exception ex)
             {
-                Logging.Log("rsUI", "frmMain", "HideQuarantining", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "HideQuarantining", "General", ex);
             }
         }
 
@@ -372,7 +366,7 @@ namespace Reason.rsUI
             }
             catch (Exception ex)
             {
-                Logging.Log("rsUI", "frmMain", "RemoveQuarantining", "General", ex);
+                LogManager.logError("rsUI", "frmMain", "RemoveQuarantining", "General", ex);
             }
         }
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Reason.rsUI.BaseControls;
 using Reason.rsUI.Features;
 using Reason.rsEngine;
-using Reason.rsEngine.FileProtectorManager;
+using Reason.rsUI.Managers;
 using Reason.rsEngine.Utilities;
 using Reason.rsUtils;
 using static Reason.rsUtils.EventLogManager;
@@ -19,7 +19,7 @@ namespace Reason.rsUI {
         private void ContextMenuMore_Opening(object sender, System.ComponentModel.CancelEventArgs e) {
             try {
                 // Buy and Activate are shown for every status except Subscribed.
-                if (SubscriptionManager.CheckSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.Subscribed) {
+                if (rsUtils.SubscriptionManager.getSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Subscribed) {
                     contextMenuMoreBuy.Visible = false;
                     contextMenuMoreActivate.Visible = false;
                 }
@@ -31,7 +31,7 @@ namespace Reason.rsUI {
                 // The subscription entry is hidden for Trial and Expired and shown for every other
                 // status, including Subscribed. Each comparison calls CheckSubscriptionStatus
                 // again.
-                if (SubscriptionManager.CheckSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.Trial || SubscriptionManager.CheckSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.Expired)
+                if (rsUtils.SubscriptionManager.getSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial || rsUtils.SubscriptionManager.getSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired)
                     contextMenuMoreSubscription.Visible = false;
                 else
                     contextMenuMoreSubscription.Visible = true;
@@ -43,8 +43,8 @@ namespace Reason.rsUI {
             try {
                 // Opens the web page first and then starts activation, so the user can buy and
                 // then enter the result. The tray Purchase item follows the same order.
-                ShowWebPage(false, "", "");
-                BeginSubscriptionActivation();
+                Manager.OpenWebPage(false, "", "");
+                ActivateSubscription();
             }
             catch (Exception exc) { ExceptionManager.DynamicException_Button(Program.GetProgramErrorTitle(), Program.APP_MAIN_ERROR, Program.GetGenericErrotText(), Program.CON_ASSIGN_LCASE, exc); }
         }
@@ -58,7 +58,7 @@ namespace Reason.rsUI {
 
         private void ContextMenuMoreActivate_Click(object sender, System.EventArgs e) {
             try {
-                BeginSubscriptionActivation();
+                ActivateSubscription();
             }
             catch (Exception exc) { ExceptionManager.DynamicException_Button(Program.GetProgramErrorTitle(), Program.APP_MAIN_ERROR, Program.GetGenericErrotText(), Program.CON_ASSIGN_LCASE, exc); }
         }
@@ -66,11 +66,11 @@ namespace Reason.rsUI {
 
         #region Notification Menu
         private void NotifyIconMain_MouseDoubleClick(object sender, MouseEventArgs e) {
-            ShowMainForm(false, true);
+            InitialiseFrmMain(false, true);
         }
 
         private void MenuNotifyOpen_Click(object sender, System.EventArgs e) {
-            ShowMainForm(false, true);
+            InitialiseFrmMain(false, true);
         }
 
         private void MenuNotifyScan_Click(object sender, System.EventArgs e) {
@@ -96,8 +96,8 @@ namespace Reason.rsUI {
             try {
                 // Nothing happens when the guard is already off, so a repeated click neither
                 // changes state nor writes a log entry.
-                if (ProtectionHandler.IsProtectionGuardEnabled()) {
-                    ProtectionHandler.SetProtectionGuardStatus(false, 0, true, false);
+                if (rsEngine.ProtectionManager.IsRunning) {
+                    Program.PauseProtection(true, 0, false, false);
                     try {
                         // The protection settings page is refreshed only when it is the page on
                         // screen: the Settings feature with its Protection sub-page loaded.
@@ -110,7 +110,7 @@ namespace Reason.rsUI {
                     }
                     catch { }
                     // An event log entry is written only after the guard has been switched off.
-                    EventLogHandler.AddEvent(new EventLog("", "", "", "", "", 0, 0, 0, 0, 0, 0, 0, Environment.UserName, Environment.MachineName));
+                    EventLogManager.addQueuedEventLog(new EventLog("", "", "", "", "", 0, 0, 0, 0, 0, 0, 0, Environment.UserName, Environment.MachineName));
                 }
             }
             catch (Exception exc) { ExceptionManager.DynamicException_Button(Program.GetProgramErrorTitle(), Program.APP_MAIN_ERROR, Program.GetGenericErrotText(), Program.CON_ASSIGN_LCASE, exc); }
@@ -123,7 +123,7 @@ namespace Reason.rsUI {
             #region Locals
             string _IcoName = "";
             string _IcoText = "";
-            SubscriptionManager.SubscriptionStatuses _SubStatus;
+            rsUtils.SubscriptionManager.SubscriptionStatuses _SubStatus;
             #endregion Locals
 
             try {
@@ -135,13 +135,13 @@ namespace Reason.rsUI {
                 _IcoName = "OK";
                 // While a scan runs the subscription and risk checks are skipped and the icon
                 // stays "OK".
-                if (ApplicationManager.IsScanInProgress()) {
+                if (rsEngine.ScanManager.isScanning) {
                     _IcoText = "";
                 }
                 else {
-                    _SubStatus = SubscriptionManager.GetSubscriptionStatus();
-                    if (_SubStatus == SubscriptionManager.SubscriptionStatuses.Expired ||
-                        _SubStatus == SubscriptionManager.SubscriptionStatuses.Locked ||
+                    _SubStatus = rsUtils.SubscriptionManager.getSubscriptionStatus();
+                    if (_SubStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired ||
+                        _SubStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.Locked ||
                         Program.GetRiskCount() > 0) {
                         _IcoText = "";
                     }
@@ -213,9 +213,9 @@ namespace Reason.rsUI {
             try {
                 if (Program.QuiteMode && !Program.QuiteModeUIVisible) return;
 
-                // On Windows 8.1 and later a balloon with ToolTipIcon.None is shown with the Info
+                // On Windows 8 and later a balloon with ToolTipIcon.None is shown with the Info
                 // icon instead; earlier versions get the requested icon unchanged.
-                if (Program.IsWindowsVersionAtLeast(Reason.rsEngine.Utilities.WindowsVersion.Windows_8_1)) {
+                if (OSVersion.IsAbove(Reason.rsEngine.Utilities.WindowsVersion.Win8)) {
                     notifyIconMain.ShowBalloonTip(pTimeout, pTitle, pMessage, pIcon == ToolTipIcon.None ? ToolTipIcon.Info : pIcon);
                 }
                 else {
@@ -253,18 +253,18 @@ namespace Reason.rsUI {
         /// </summary>
         private void NotifyIconMenu_Opening(object sender, CancelEventArgs e) {
             try {
-                menuNotifyOpen.Text = rsEngine.Manager.AppTitle;
+                menuNotifyOpen.Text = rsEngine.Manager.Product;
                 menuNotifyOpen.Visible = true;
 
                 #region Notify: Protection
                 // With no file protection guard present, both protection items are hidden and the
                 // enable/disable pair keeps whatever visibility it had before.
-                if (ApplicationManager.FileProtectionGuardExists()) {
+                if (rsEngine.ProtectionManager.ProtectedFolders.Count > 0) {
                     toolStripMenuItemProtection.Visible = true;
                     menuNotifyProtection.Visible = true;
                     // Only one of Enable and Disable is shown at a time, matching the current
                     // guard state.
-                    if (ProtectionHandler.IsProtectionGuardEnabled()) {
+                    if (rsEngine.ProtectionManager.IsRunning) {
                         menuNotifyProtection.Text = "Edition: " + "Cloud" + "\r\n" + "Status: " + "Protected";
                         menuNotifyProtectionEnable.Visible = false;
                         menuNotifyProtectionDisable.Visible = true;
@@ -284,7 +284,7 @@ namespace Reason.rsUI {
                 #region Notify: Scan Status
                 // While a scan runs the Scan item shows the scanning title instead of the quick
                 // scan start text.
-                if (ApplicationManager.IsScanInProgress()) {
+                if (rsEngine.ScanManager.isScanning) {
                     menuNotifyScan.Text = Program.GetProgramScanningWindowTitle();
                 }
                 else {
@@ -311,7 +311,7 @@ namespace Reason.rsUI {
 
         private void MenuNotifyExit_Click(object sender, System.EventArgs e) {
             try {
-                if (MessageBox(null, Program.GetProgramTitle(), Program.GetAreYouSureToCloseProductMessage(), MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question, false) == DialogResult.Yes) {
+                if (ShowMessage(Program.GetAreYouSureToCloseProductMessage(), Program.GetProgramTitle(), MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question, false) == DialogResult.Yes) {
                     // The tray icon is hidden before shutdown is queued, and CloseApplication runs
                     // on a pool thread so this click handler returns at once.
                     NotifyOpen();
@@ -322,8 +322,8 @@ namespace Reason.rsUI {
         }
 
         private void MenuNotifyPurchase_Click(object sender, System.EventArgs e) {
-            ShowWebPage(false, "", "");
-            BeginSubscriptionActivation();
+            Manager.OpenWebPage(false, "", "");
+            ActivateSubscription();
         }
 
         private void btnHeaderHelp_Click(object sender, EventArgs e)

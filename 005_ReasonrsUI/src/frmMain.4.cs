@@ -24,12 +24,12 @@ namespace Reason.rsUI
 			DeleteSetting("");
 			// The status is set before the backing settings are rewritten, and RefreshSubscription
 			// runs last so the UI reads every new value at once.
-			SetSubscriptionStatus(rsUtils.SubscriptionManager.SubscriptionStatuses.Expired);
-			SetSetting("", "" + GetMachineId() + ComputeChecksum(GetMachineId()));
+			rsUtils.SubscriptionManager.setTrialEnd();
+			Settings.setSetting("", "" + rsUtils.SubscriptionManager.getMachineGUID() + StringUtils.createMD5Hash(rsUtils.SubscriptionManager.getMachineGUID()));
 			// The stored timestamps lie one and two years before now, so any date check on them
 			// sees a period that is already over.
-			SetSetting("", EncryptString(DateTime.Now.AddYears(-1).ToString()));
-			SetSetting("", EncryptString(DateTime.Now.AddYears(-2).ToString()));
+			Settings.setSetting("", EncryptString(DateTime.Now.AddYears(-1).ToString()));
+			Settings.setSetting("", EncryptString(DateTime.Now.AddYears(-2).ToString()));
 			RefreshSubscription();
 		}
 
@@ -78,7 +78,7 @@ namespace Reason.rsUI
 			}
 
 			// The file is scanned first, and only then handed to FileObject for submission.
-			FileScanFileContinue(Filename, true, false, rsEngine.FileScanManager.ScanFileSources.FileWatch);
+			FileScanManager.scanFile(Filename, true, false, rsEngine.FileScanManager.ScanFileSources.FileWatch);
 			var FileObject1 = new FileObject(Filename);
 			// A false result ends the handler after the failure message, so only a successful
 			// submission is logged.
@@ -90,7 +90,7 @@ namespace Reason.rsUI
 			else
 			{
 				MessageBox.Show(this, "The program, document, or file has been successfully submitted for analysis.", "Submit for Analysis", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-				ThreatWatchLog(rsEngine.ProtectionManager.ProtectionEvents.FileSubmitted, Filename, false);
+				Program.ProtectionManager_DetectionEvent(rsEngine.ProtectionManager.ProtectionEvents.FileSubmitted, Filename, false);
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace Reason.rsUI
 			}
 			else
 			{
-				FileScanFileContinue(Filename, true, true, rsEngine.FileScanManager.ScanFileSources.Manual);
+				FileScanManager.scanFile(Filename, true, true, rsEngine.FileScanManager.ScanFileSources.Manual);
 			}
 			// This runs on both the selected and the empty-selection paths, so mode switched on
 			// here never stays on.

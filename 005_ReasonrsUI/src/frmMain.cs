@@ -48,7 +48,7 @@ namespace Reason.rsUI
                 // stays put and no message appears again.
                 if (ConfigurationManager.isConfigurationLoadErrored == true)
                 {
-                    ShowMessageBox("An error occured while loading configuration files.\nConfiguration files must be fixed or restored\nbefore the program can work correctly.\n\nPlease visit the repair section on our site, or reinstall\nthe program.", "Configuration Error",
+                    ShowMessage("An error occured while loading configuration files.\nConfiguration files must be fixed or restored\nbefore the program can work correctly.\n\nPlease visit the repair section on our site, or reinstall\nthe program.", "Configuration Error",
                                      MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Asterisk, false);
                     return;
                 }
@@ -298,7 +298,7 @@ namespace Reason.rsUI
                     // A failure to add the control is logged here so that LoadedFeature is still
                     // updated below.
                     try { this.panelFeature.Controls.Add(this.LoadedFeatureControl); }
-                    catch (Exception ex) { Log.LogError("[part]", "frmMain", "LoadFeature", "this.panelFeature.Controls.Add(this.LoadedFeatureControl);", ex); }
+                    catch (Exception ex) { LogManager.logError("[part]", "frmMain", "LoadFeature", "this.panelFeature.Controls.Add(this.LoadedFeatureControl);", ex); }
 
                     if (ReleaseHome == true)
                     {
@@ -318,7 +318,7 @@ namespace Reason.rsUI
 
                 this.Cursor = Cursors.Default;
             }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "LoadFeature", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "LoadFeature", "N/A", ex); }
         }
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace Reason.rsUI
                     SetTopNav(this.TopNavNetwork, false);
                 }
             }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "RelaseTopNavAll", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "RelaseTopNavAll", "N/A", ex); }
         }
 
         private void ReleaseTopNav()
@@ -357,7 +357,7 @@ namespace Reason.rsUI
                 else
                     UpdateHeaderDetailsText();
             }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "UpdateHeaderDetails", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "UpdateHeaderDetails", "N/A", ex); }
         }
 
         /// <summary>
@@ -369,60 +369,60 @@ namespace Reason.rsUI
         {
             try
             {
-                SubscriptionManager.SubscriptionStatuses status = SubscriptionManager.GetStatus();
+                rsUtils.SubscriptionManager.SubscriptionStatuses status = rsUtils.SubscriptionManager.getSubscriptionStatus();
 
                 if (ConfigurationManager.getLicenseMode() == ConfigurationManager.LicenseModes.FeaturesTrial)
                 {
-                    if (status == SubscriptionManager.SubscriptionStatuses.Expired)
+                    if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired)
                     {
                         ShowUpgradeNow();
                         this.HeaderDetailsText = "Expired";
                     }
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Trial)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial)
                     {
                         ShowStartSubscription();
                         this.HeaderDetailsText = "Trial version";
                     }
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Active)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Active)
                         this.HeaderDetailsText = "Feature-Trial";
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Protected)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Protected)
                         this.HeaderDetailsText = "Lifetime";
                 }
                 else if (ConfigurationManager.getLicenseMode() == ConfigurationManager.LicenseModes.Trial)
                 {
-                    if (status == SubscriptionManager.SubscriptionStatuses.Expired)
+                    if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired)
                     {
                         ShowUpgradeNow();
                         this.HeaderDetailsText = "Expired";
                     }
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Trial)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial)
                     {
                         ShowStartSubscription();
                         this.HeaderDetailsText = "Trial version";
                     }
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Active)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Active)
                         this.HeaderDetailsText = "Feature-Trial";
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Protected)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Protected)
                         this.HeaderDetailsText = "Lifetime";
                 }
                 else if (ConfigurationManager.getLicenseMode() == ConfigurationManager.LicenseModes.Removal)
                 {
-                    if (status == SubscriptionManager.SubscriptionStatuses.Expired)
+                    if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired)
                         this.HeaderDetailsText = "Lifetime (" + "Expired" + ")";
-                    else if ((status == SubscriptionManager.SubscriptionStatuses.Lifetime) || (status == SubscriptionManager.SubscriptionStatuses.Trial) || (status == SubscriptionManager.SubscriptionStatuses.Active))
+                    else if ((status == rsUtils.SubscriptionManager.SubscriptionStatuses.Lifetime) || (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial) || (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Active))
                         this.HeaderDetailsText = "Removal";
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Protected)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Protected)
                         this.HeaderDetailsText = "Lifetime (" + "Protected" + ")";
                 }
                 else if (ConfigurationManager.getLicenseMode() == ConfigurationManager.LicenseModes.Full)
                 {
-                    if (status == SubscriptionManager.SubscriptionStatuses.Expired)
+                    if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired)
                         this.HeaderDetailsText = "Lifetime (" + "Expired" + ")";
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Trial)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial)
                         this.HeaderDetailsText = "Full (Trial)";
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Active)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Active)
                         this.HeaderDetailsText = "Full";
-                    else if (status == SubscriptionManager.SubscriptionStatuses.Protected)
+                    else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Protected)
                         this.HeaderDetailsText = "Lifetime (" + "Protected" + ")";
                 }
 
@@ -442,19 +442,19 @@ namespace Reason.rsUI
 
                 this.HeaderDetails.Refresh();
             }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "UpdateHeaderDetailsText", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "UpdateHeaderDetailsText", "N/A", ex); }
         }
 
         private void EnableScanningIcon()
         {
             try { StartScanAnimation(); }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "EnableScanningIcon", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "EnableScanningIcon", "N/A", ex); }
         }
 
         private void DisableScanningIcon()
         {
             try { StopScanAnimation(); }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "DisableScanningIcon", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "DisableScanningIcon", "N/A", ex); }
         }
 
         /// <summary>
@@ -465,7 +465,7 @@ namespace Reason.rsUI
             // Invoke runs on the indicator's UI thread, so this can be called from a scan worker
             // thread. Invoke blocks until the tick finishes.
             try { this.pictTopNavScanning.Invoke(new MethodInvoker(delegate { topNavScanningTick(percent); })); }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "DisableUIAfterScan", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "DisableUIAfterScan", "N/A", ex); }
         }
 
         internal void StartScanAnimation()
@@ -488,7 +488,7 @@ namespace Reason.rsUI
                         this.TopNavScanning.Invoke(new MethodInvoker(delegate { StartScanAnimation(); }));
                 }
             }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "StartScanAnimation", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "StartScanAnimation", "N/A", ex); }
         }
 
         internal void StopScanAnimation()
@@ -500,7 +500,7 @@ namespace Reason.rsUI
                 else
                     this.TopNavScanning.Invoke(new MethodInvoker(delegate { StopScanAnimation(); }));
             }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "StopScanAnimation", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "StopScanAnimation", "N/A", ex); }
         }
 
         internal void UpdateScanAnimation()
@@ -508,13 +508,13 @@ namespace Reason.rsUI
             // Invoke throws if the control's handle is not yet created or is already gone. That
             // error is logged, not raised.
             try { this.pictTopNavScanning.Invoke(new MethodInvoker(AdvanceScanAnimation)); }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "UpdateScanAnimation", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "UpdateScanAnimation", "N/A", ex); }
         }
 
         internal void UpdateScanAnimationVisiblity()
         {
             try { this.pictTopNavScanning.Invoke(new MethodInvoker(ApplyScanAnimationVisibility)); }
-            catch (Exception ex) { Log.LogError("[part]", "frmMain", "UpdateScanAnimationVisiblity", "N/A", ex); }
+            catch (Exception ex) { LogManager.logError("[part]", "frmMain", "UpdateScanAnimationVisiblity", "N/A", ex); }
         }
 
         #endregion

@@ -20,6 +20,13 @@ namespace Reason.rsUI
         /// </summary>
         private const uint EM_SETCUEBANNER = 0x1501;
 
+        /// <summary>showCancel shows the Cancel button (the dialog can otherwise only be closed by its frame).</summary>
+        internal frmRegisterUser(bool showCancel)
+        {
+            InitializeComponent();
+            cmdCancel.Visible = showCancel;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null) components.Dispose();
@@ -335,7 +342,7 @@ namespace Reason.rsUI
                              ToString(
                                  CultureInfo.InvariantCulture));
 
-                TasksManager.TUxZwNPDYp(true);
+                System.Threading.ThreadPool.QueueUserWorkItem(state => APIManager.registerUser(false));
 
                 // This records the "send email" action together with the trimmed address entered.
                 EventLogManager.addQueuedEventLog(new EventLogManager.EventLog("register_user",
@@ -398,7 +405,7 @@ namespace Reason.rsUI
 
         private void lnkPurchase_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Program.gxFDP7pjnJ(false, "store/buy-license/", "register");
+            Manager.OpenWebPage(false, "store/buy-license/", "register");
         }
 
         private void txtRegister_Enter(object sender, EventArgs e)

@@ -64,7 +64,7 @@ namespace Reason.rsUI {
                 Text = "Search provider";
 
                 // Setup Item
-                lblHeader.Font = ResourceManager.FontHeaderFaceOnWhite();
+                lblHeader.Font = ResourceManager.Font_Default_Header;
                 lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 // A caption of five characters or fewer falls back to the localized default header
                 // text. A null pageCaption throws here; the catch below logs the error and the
@@ -73,12 +73,12 @@ namespace Reason.rsUI {
                     ? pageCaption
                     : LanguageManager.TextByKey("lit_browserreset_text", "lit_browserreset_sub");
 
-                lblHeaderSub.Font = ResourceManager.FontFaceOnWhite();
+                lblHeaderSub.Font = ResourceManager.Font_Default;
                 lblHeaderSub.ForeColor = ColorTable.ColorFaceOnWhiteMedium;
                 lblHeaderSub.Text = LanguageManager.TextByKey("lit_browserreset_sub", "lit_browserreset_info");
 
                 // Setup provider combobox
-                cmbProvider.Font = ResourceManager.FontFaceOnWhite();
+                cmbProvider.Font = ResourceManager.Font_Default;
                 cmbProvider.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 cmbProvider.Items.Add(
                     new ComboBoxItem(BrowserManager.ResetBrowserProviders.Yahoo,
@@ -93,7 +93,7 @@ namespace Reason.rsUI {
                 cmbProvider.SelectedIndex = 0;
 
                 // Setup button
-                cmdOK.Font = ResourceManager.FontHeaderFaceOnWhite();
+                cmdOK.Font = ResourceManager.Font_Default_Header;
                 if (showOkRisk) {
                     cmdOK.setButtonOKRisk();
                 }
@@ -104,7 +104,7 @@ namespace Reason.rsUI {
                 cmdOK.Text = LanguageManager.TextByKey("txtOK", "OK!");
 
                 if (showCancel) {
-                    cmdCancel.Font = ResourceManager.FontFaceOnWhite();
+                    cmdCancel.Font = ResourceManager.Font_Default;
                     cmdCancel.setButtonCancel();
                     cmdCancel.Text = LanguageManager.TextByKey("txtCancel", "Annuleren");
                     cmdCancel.Visible = true;
@@ -133,7 +133,7 @@ namespace Reason.rsUI {
                 // Providers not listed here, such as Cancel, leave htmlEULA in its previous state.
                 switch (browserProvider) {
                     case BrowserManager.ResetBrowserProviders.Yahoo:
-                        htmlEULA.Text = ResourceManager.FormatHtml("<p>" + LanguageManager.TextByKey(
+                        htmlEULA.Text = ResourceManager.HTML_WrapWithStyles("<p>" + LanguageManager.TextByKey(
                                     "lblResetBrowserEulaYahoo_Text",
                                     "By clicking " + cmdOK.Text + " you agree to use Yahoo as your search provider.")
                                 .Replace("[%1%]", cmdOK.Text) + "</p>", "",
@@ -141,7 +141,7 @@ namespace Reason.rsUI {
                         htmlEULA.Visible = true;
                         break;
                     case BrowserManager.ResetBrowserProviders.Bing:
-                        htmlEULA.Text = ResourceManager.FormatHtml("<p>" + LanguageManager.TextByKey(
+                        htmlEULA.Text = ResourceManager.HTML_WrapWithStyles("<p>" + LanguageManager.TextByKey(
                                     "lblResetBrowserEulaBing_Text",
                                     "By clicking " + cmdOK.Text + " you agree to use Bing as your search provider.")
                                 .Replace("[%1%]", cmdOK.Text) + "</p>", "",
@@ -149,7 +149,7 @@ namespace Reason.rsUI {
                         htmlEULA.Visible = true;
                         break;
                     case BrowserManager.ResetBrowserProviders.Google:
-                        htmlEULA.Text = ResourceManager.FormatHtml("<p>" + LanguageManager.TextByKey(
+                        htmlEULA.Text = ResourceManager.HTML_WrapWithStyles("<p>" + LanguageManager.TextByKey(
                                     "lblResetBrowserEulaGoogle_Text",
                                     "By clicking " + cmdOK.Text + " you agree to use Google as your search provider.")
                                 .Replace("[%1%]", cmdOK.Text) + "</p>", "",

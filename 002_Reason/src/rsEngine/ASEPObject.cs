@@ -29,7 +29,7 @@ namespace Reason.rsEngine
         public List<ResourceObjectService> ResourceObjectServices = new List<ResourceObjectService>();
 
         /// <summary>The risk found for the entry's file; None before it was rated.</summary>
-        public ScanObject.Risks Risk { get { return FileObject?.ScanObject?.Risk ?? default(ScanObject.Risks); } }
+        public ScanObject.Risks Risk { get { return FileObject?.ScanObject?.Risk ?? default(ScanObject.Risks); } set { if (FileObject?.ScanObject != null) FileObject.ScanObject.Risk = value; } }
 
         /// <summary>One line: the location's name, the entry's name and what it starts.</summary>
         public string GetDescription()

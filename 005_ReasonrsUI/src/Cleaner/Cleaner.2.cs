@@ -39,7 +39,7 @@ namespace Reason.rsUI.Cleaner
                             // as the default value, are skipped as well.
                             if ( csName != null && csName.Length > 0 && csName.StartsWith ( "MRU", StringComparison.OrdinalIgnoreCase ) == false )
                             {
-                                csValue = RegistryUtils.GetRegistryValue ( Registry.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Explorer\RunMRU", csName );
+                                csValue = RegistryHelper.GetValue ( Registry.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Explorer\RunMRU", csName );
                                 // Values that read as empty are not listed, so only entries with
                                 // content reach the result.
                                 if ( csValue.Length > 0 )
@@ -99,7 +99,7 @@ namespace Reason.rsUI.Cleaner
                                 // skipped.
                                 if ( csName != null && csName.Length > 0 && csName.StartsWith ( "MRU", StringComparison.OrdinalIgnoreCase ) == false )
                                 {
-                                    csValue = RegistryUtils.GetRegistryValue ( Registry.CurrentUser, csPath, csName );
+                                    csValue = RegistryHelper.GetValue ( Registry.CurrentUser, csPath, csName );
                                     if ( csValue.Length > 0 )
                                     {
                                         result.AddPath ( Registry.CurrentUser, csPath, csName );
@@ -249,7 +249,7 @@ namespace Reason.rsUI.Cleaner
                                 if ( csName != null && csName.Length > 0
                                     && csName.StartsWith ( @"HRZR_EHACNGU:P:\Hfref\Qrgrpgngvbaf\Mfcuhepu\tvey.rkr", StringComparison.OrdinalIgnoreCase ) == false )
                                 {
-                                    csValue = RegistryUtils.GetRegistryValue ( Registry.CurrentUser, csPath, csName );
+                                    csValue = RegistryHelper.GetValue ( Registry.CurrentUser, csPath, csName );
                                     if ( csValue.Length > 0 )
                                     {
                                         result.AddPath ( Registry.CurrentUser, csPath, csName );
@@ -348,7 +348,7 @@ namespace Reason.rsUI.Cleaner
                 result.Group = AnalysisResult.Groups.Internet_Explorer__ActiveX_Downloads;
                 result.PathType = AnalysisResult.PathTypes.File;
                 // The folder is first read from the machine-wide Internet Explorer key.
-                csPathToFile = Utilities.RegistryUtils.GetRegistryValue ( Registry.LocalMachine, @"SOFTWARE\Microsoft\Internet Explorer", "Download Directory" );
+                csPathToFile = RegistryHelper.GetValue ( Registry.LocalMachine, @"SOFTWARE\Microsoft\Internet Explorer", "Download Directory" );
                 // When the value read does not name an existing file, the fixed Windows folder
                 // below is used instead.
                 if ( File.Exists ( csPathToFile ) == false )

@@ -30,19 +30,19 @@ namespace Reason.rsUI.Cleaner {
 					return AnalyzeProgramHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Windows_Explorer__Run_History) {
-					return AnalyzeExplorerRunHistory(c);
+					return AnalyzeRunHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Windows_Explorer__Paths_History) {
-					return AnalyzeExplorerPathsHistory(c);
+					return AnalyzePathsHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Windows_Explorer__Document_History) {
-					return AnalyzeExplorerDocumentHistory(c);
+					return AnalyzeDocumentHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Windows_Explorer__Thunbnail_Cache) {
-					return AnalyzeExplorerThumbnailCache(c);
+					return AnalyzeThumbnailCache(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Windows_Explorer__Images_Cache) {
-					return AnalyzeExplorerImagesCache(c);
+					return AnalyzeImagesCache(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Internet_Explorer__ActiveX_Downloads) {
 					return AnalyzeInternetExplorerActiveXDownloads(c);
@@ -60,73 +60,73 @@ namespace Reason.rsUI.Cleaner {
 					return AnalyzeInternetExplorerTrackingCookies(AnalyzeInternetExplorerCookies(c), c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Internet_Explorer__Internet_Cache) {
-					return AnalyzeInternetExplorerInternetCache(c);
+					return AnalyzeInternetExplorerCache(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Internet_Explorer__Recently_Types_URLs) {
-					return AnalyzeInternetExplorerTypedUrls(c);
+					return InternetExplorerRecentlyTypedURLs(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Internet_Explorer__Index_Files) {
 					return AnalyzeInternetExplorerIndexFiles(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Microsoft_Edge__Cookies) {
-					return AnalyzeEdgeCookies(c);
+					return MicrosoftEdgeCookies(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Microsoft_Edge__Tracking_Cookies) {
-					return AnalyzeEdgeTrackingCookies(AnalyzeEdgeCookies(c), c);
+					return MicrosoftEdgeTrackingCookies(MicrosoftEdgeCookies(c), c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Microsoft_Edge__Internet_Cache) {
-					return AnalyzeEdgeInternetCache(c);
+					return MicrosoftEdgeInternetCache(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Tracking_Local_Storage) {
-					return AnalyzeChromeTrackingLocalStorage(c);
+					return GoogleChromeTrackingLocalStorage(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Internet_Cache) {
-					return AnalyzeChromeInternetCache(c);
+					return GoogleChromeInternetCache(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Cookies) {
-					return AnalyzeChromeCookies(c);
+					return GoogleChromeCookies(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Tracking_Cookies) {
-					return AnalyzeChromeTrackingCookies(AnalyzeChromeCookies(c), c);
+					return GoogleChromeTrackingCookies(GoogleChromeCookies(c), c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__History) {
-					return AnalyzeChromeHistory(c);
+					return GoogleChromeHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Search_History) {
-					return AnalyzeChromeSearchHistory(c);
+					return GoogleChromeSearchHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Predictive_Search_History) {
-					return AnalyzeChromePredictiveSearchHistory(c);
+					return GoogleChromePredictiveSearchHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Keywords_History) {
-					return AnalyzeChromeKeywordsHistory(c);
+					return analysisGoogleChromeKeywordsHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Download_History) {
-					return AnalyzeChromeDownloadHistory(c);
+					return analysisGoogleChromeDownloadHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Fav_Icons_History) {
-					return AnalyzeChromeFavIconsHistory(c);
+					return GoogleChromeFavIconsHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Downloads) {
-					return AnalyzeChromeDownloads(c);
+					return analysisGoogleChromeDownloads(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Logins) {
-					return AnalyzeChromeLogins(c);
+					return analysisGoogleChromeLogins(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Top_Sites) {
-					return AnalyzeChromeTopSites(c);
+					return analysisGoogleChromeTopSites(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Google_Chrome__Autofill_Data) {
-					return AnalyzeChromeAutofillData(c);
+					return analysisGoogleChromeAutofillData(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Mozilla_Firefox__Internet_Cache) {
-					return AnalyzeFirefoxInternetCache(c);
+					return analysisMozillaFirefoxCache(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Mozilla_Firefox__Cookies) {
-					return AnalyzeFirefoxCookies(c);
+					return analysisMozillaFirefoxCookies(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Mozilla_Firefox__Tracking_Cookies) {
-					return AnalyzeFirefoxTrackingCookies(AnalyzeFirefoxCookies(c), c);
+					return analysisMozillaFirefoxTrackingCookies(analysisMozillaFirefoxCookies(c), c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Mozilla_Firefox__History) {
 					return AnalyzeFirefoxHistory(c);
@@ -141,7 +141,7 @@ namespace Reason.rsUI.Cleaner {
 					return AnalyzeFirefoxFavIconsHistory(c);
 				}
 				if (a == Cleaner.AnalysisResult.Groups.Application__Flash_Cookies) {
-					return AnalyzeFlashCookies(c);
+					return analysisAdobeFlashCookies(c);
 				}
 			} catch (System.Exception exception) {
 				Reason.rsEngine.LogManager.logError(Protection.StringTable.Get(86), Protection.StringTable.Get(634), Protection.StringTable.Get(674), Protection.StringTable.Get(116), exception);
@@ -184,7 +184,7 @@ namespace Reason.rsUI.Cleaner {
 									// match. The suffix checks are case-sensitive under the
 									// current culture.
 									if (!file.EndsWith(Protection.StringTable.Get(1090), System.StringComparison.CurrentCulture) && !file.EndsWith(Protection.StringTable.Get(1138), System.StringComparison.CurrentCulture) && !a.Contains(file.ToLower())) {
-										analysisResult.AddItem(file);
+										analysisResult.AddPath(file);
 									}
 								} catch {
 								}
@@ -228,7 +228,7 @@ namespace Reason.rsUI.Cleaner {
 							// culture-sensitive because no comparison type is given.
 							if (file.ToLower() != Protection.StringTable.Get(1766) && file.ToLower().EndsWith(Protection.StringTable.Get(1826))) {
 								try {
-									analysisResult.AddItem(file);
+									analysisResult.AddPath(file);
 								} catch {
 								}
 							}
@@ -249,7 +249,7 @@ namespace Reason.rsUI.Cleaner {
 							string file2 = files2[j];
 							if (file2.ToLower() != Protection.StringTable.Get(1766) && file2.ToLower().EndsWith(Protection.StringTable.Get(1826))) {
 								try {
-									analysisResult.AddItem(file2);
+									analysisResult.AddPath(file2);
 								} catch {
 								}
 							}
@@ -269,7 +269,7 @@ namespace Reason.rsUI.Cleaner {
 						for (int k = 0; k < files3.Length; k++) {
 							string file3 = files3[k];
 							try {
-								analysisResult.AddItem(file3);
+								analysisResult.AddPath(file3);
 							} catch {
 							}
 						}
@@ -292,7 +292,7 @@ namespace Reason.rsUI.Cleaner {
 					// an error.
 					try {
 						if (System.IO.File.Exists(current4)) {
-							analysisResult.AddItem(current4);
+							analysisResult.AddPath(current4);
 						}
 					} catch {
 					}
@@ -325,7 +325,7 @@ namespace Reason.rsUI.Cleaner {
 						for (int i = 0; i < files.Length; i++) {
 							string file = files[i];
 							try {
-								analysisResult.AddItem(file);
+								analysisResult.AddPath(file);
 							} catch {
 							}
 						}
@@ -353,7 +353,7 @@ namespace Reason.rsUI.Cleaner {
 					for (int i = 0; i < files.Length; i++) {
 						string file = files[i];
 						try {
-							analysisResult.AddItem(file);
+							analysisResult.AddPath(file);
 						} catch {
 						}
 					}
@@ -378,7 +378,7 @@ namespace Reason.rsUI.Cleaner {
 				// The dump location is read from the registry and its environment variables are
 				// expanded. If the value does not name an existing file, a fixed name under the
 				// Windows folder is tried instead.
-				string text = Reason.rsEngine.Utilities.FileSystemUtils.expandEnvironmentVariables(Reason.rsEngine.Utilities.RegistryUtils.GetRegistryValue(Microsoft.Win32.Registry.LocalMachine, Protection.StringTable.Get(4308), Protection.StringTable.Get(4402)));
+				string text = System.Environment.ExpandEnvironmentVariables(Reason.rsEngine.Utilities.RegistryHelper.GetValue(Microsoft.Win32.Registry.LocalMachine, Protection.StringTable.Get(4308), Protection.StringTable.Get(4402)));
 				if (!System.IO.File.Exists(text)) {
 					text = System.IO.Path.Combine(Reason.rsEngine.Utilities.FileSystemUtils.pathWindows(), Protection.StringTable.Get(4422));
 				}
@@ -390,7 +390,7 @@ namespace Reason.rsUI.Cleaner {
 						// MiB is added, while one that is 3 days old or 9 MiB is kept. Both times
 						// are local, so the day count uses a single clock.
 						if (new System.TimeSpan(System.DateTime.Now.Ticks - fileInfo.LastWriteTime.Ticks).TotalDays > 7d && fileInfo.Length > 10485760L) {
-							analysisResult.AddItem(text);
+							analysisResult.AddPath(text);
 						}
 					} catch {
 					}
@@ -413,7 +413,7 @@ namespace Reason.rsUI.Cleaner {
 									// Here the size floor is 2485760 bytes (about 2.37 MiB), along
 									// with the same age rule of more than 7 days.
 									if (new System.TimeSpan(System.DateTime.Now.Ticks - fileInfo2.LastWriteTime.Ticks).TotalDays > 7d && fileInfo2.Length > 2485760L) {
-										analysisResult.AddItem(fileInfo2.FullName);
+										analysisResult.AddPath(fileInfo2.FullName);
 									}
 								} catch {
 								}
@@ -437,7 +437,7 @@ namespace Reason.rsUI.Cleaner {
 									// This root uses a floor of 1485760 bytes (about 1.42 MiB)
 									// with the same age rule.
 									if (new System.TimeSpan(System.DateTime.Now.Ticks - fileInfo3.LastWriteTime.Ticks).TotalDays > 7d && fileInfo3.Length > 1485760L) {
-										analysisResult.AddItem(fileInfo3.FullName);
+										analysisResult.AddPath(fileInfo3.FullName);
 									}
 								} catch {
 								}
@@ -466,7 +466,7 @@ namespace Reason.rsUI.Cleaner {
 				for (int i = 0; i < array.Length; i++) {
 					string text = array[i];
 					try {
-						analysisResult.AddItem(text);
+						analysisResult.AddPath(text);
 					} catch {
 					}
 				}
@@ -494,7 +494,7 @@ namespace Reason.rsUI.Cleaner {
 					string text = array[i];
 					try {
 						if (text.ToLower().EndsWith(Protection.StringTable.Get(5136)) || text.ToLower().EndsWith(Protection.StringTable.Get(5148))) {
-							analysisResult.AddItem(text);
+							analysisResult.AddPath(text);
 						}
 					} catch {
 					}

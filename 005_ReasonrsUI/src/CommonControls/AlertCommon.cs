@@ -111,7 +111,7 @@ namespace Reason.rsUI.CommonControls
                 btnClose.BackColorPressed = this.BackColor;
 
                 this.lblTitle.Text = Title;
-                this.lblTitle.Font = ResourceManager.Font10SemiBold;
+                this.lblTitle.Font = ResourceManager.Font_Default_Plus1_Semibold;
 
                 // With no title, the message moves up 15 px into the space the title would have
                 // used.
@@ -121,7 +121,7 @@ namespace Reason.rsUI.CommonControls
                 // The label's height follows its content, so it must be measured after Text is
                 // set. The card is then sized from that height.
                 this.htmlMain.AutoSizeHeightOnly = true;
-                this.htmlMain.Text = ResourceManager.GetDefaultStylesheetCode(HTML);
+                this.htmlMain.Text = ResourceManager.HTML_WrapWithStyles(HTML);
 
                 // The message area counts as at least 70 px, so the card is at least 200 px tall.
                 // For example, a 50 px message gives 70 + 130 = 200, and a 120 px message gives
@@ -145,7 +145,7 @@ namespace Reason.rsUI.CommonControls
                     // Adds 20 px so the bottom-anchored button has room below the message.
                     this.Height = this.Height + 20;
                     this.cmdActions.Text = ActionName;
-                    this.cmdActions.Font = ResourceManager.Font9Bold;
+                    this.cmdActions.Font = ResourceManager.Font_Default_Bold;
 
                     int W = 0;
 
@@ -174,7 +174,7 @@ namespace Reason.rsUI.CommonControls
                     if (ActionMethod == ((int)-1613065486).xD())
                     {
                         this.cmdActions.setButtonCancel();
-                        this.cmdActions.Font = ResourceManager.Font9;
+                        this.cmdActions.Font = ResourceManager.Font_Default;
                     }
                 }
                 else
@@ -282,7 +282,7 @@ namespace Reason.rsUI.CommonControls
                     }
                     else if(ActionMethod == ((int)-1613065322).xD())
                     {
-                        BrowserManager.ResetBrowserProvider(BrowserManager.ResetBrowserProviders.Yahoo, WebBrowserUtils.getPrimaryWebBrowser(), ((int)-1613065294).xD());
+                        BrowserManager.ResetBrowser(BrowserManager.ResetBrowserProviders.Yahoo, WebBrowserUtils.getPrimaryWebBrowser(), ((int)-1613065294).xD());
                         EventLogManager.sendEventLog(new EventLogManager.EventLog(((int)-1613065280).xD(), "", BrowserManager.GetSettings().ToString(), ((int)-1613065238).xD(), "", 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive), true);
                     }
                     else if (ActionMethod == ((int)-1613065486).xD())

@@ -139,11 +139,11 @@ namespace Reason.rsUI.CommonControls
                 //
                 InitializeComponent();
 
-                this.lnkDetection.Font = ResourceManager.NormalFont;
+                this.lnkDetection.Font = ResourceManager.Font_Default;
                 this.lnkDetection.LinkColor = ColorTable.ColorFaceOnWhiteDefault;
                 this.lnkDetection.ActiveLinkColor = ColorTable.ColorFaceOnWhiteDefault;
-                this.lblRisk.Font = ResourceManager.BoldFont;
-                this.cmbActions.Font = ResourceManager.NormalFont;
+                this.lblRisk.Font = ResourceManager.Font_Default_Bold;
+                this.cmbActions.Font = ResourceManager.Font_Default;
 
                 // Index 0 is Remove and index 1 is Ignore. The whitelist code selects index 1 to
                 // mean Ignore, so this order must stay the same.
@@ -388,7 +388,7 @@ namespace Reason.rsUI.CommonControls
                             {
                                 description += "<br/><span>" + StringUtils.wrapText(StringUtils.TrimString(fo.ScanObject.Notes, 500, "..."), 100, "<br/>") + "</span>";
                             }
-                            else if (fo.ScanObject.Infected == 1)
+                            else if (fo.ScanObject.Infected)
                             {
                                 description += "<br/><span>Infected</span>";
                             }
@@ -460,7 +460,7 @@ namespace Reason.rsUI.CommonControls
                 // so no tooltip is set on that path.
                 if (this.OSStyle)
                 {
-                    this.pictIcon.Image = ResourceManager.getResourceImage("critical_risk.png");
+                    this.pictIcon.Image = ResourceManager.Image("critical_risk");
                     this.pictIcon.Size = new Size(16, 16);
                     this.lblRisk.Text = this.lblRisk.Text.TrimStart(new char[] { ' ' });
                     this.lblRisk.Image = null;
@@ -496,6 +496,11 @@ namespace Reason.rsUI.CommonControls
             {
             }
         }
+        /// <summary>Whether the row's highlight animation has ended.</summary>
+        internal bool IsProgressBarStopped() => animationManager == null || !animationManager.HasActiveAnimations;
+
+        internal void ProgressBarStop() => animationManager?.Stop();
+
         /// <summary>
         /// Hides the row rather than disposing it, so the parent can still read IsRemoved and
         /// SelectedAction afterwards.
@@ -524,7 +529,7 @@ namespace Reason.rsUI.CommonControls
                 // is checked with the lower-cased path.
                 if (this.loaded && !(this.AskedWhitelist) && ((ComboBoxItem)this.cmbActions.SelectedItem).Value == "Ignore")
                 {
-                    if (GlobalLists.existsItem("alerts_ignored", this.ScanDetectionObject.DetectionObjectPath.ToLower()))
+                    if (GlobalLists.getGlobalLists("alerts_ignored").Contains(this.ScanDetectionObject.DetectionObjectPath.ToLower()))
                     {
                         // Set before the dialog opens. Setting SelectedIndex to 1 below fires this
                         // handler again, and this flag stops a second prompt.
@@ -535,7 +540,7 @@ namespace Reason.rsUI.CommonControls
                         }
                         catch { }
 
-                        if (Program.MessageBox(this.ParentForm, LanguageManager.GetTranslatedText("This will add %1 to the whitelist for all scanning and fingerprinting. It will not be removed or quarantined. \r\n\r\nNOTE: If you want to restore this item then you must remove it from the whitelist using the Options screen.", "").Replace("%1", this.ScanDetectionObject.ToStringBasic()) + " " + LanguageManager.GetTranslatedText("Do you want to continue?", ""), LanguageManager.GetTranslatedText("Add to the whitelist", ""), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxDefaultButton.Button2, System.Windows.Forms.MessageBoxIcon.Question, false) == DialogResult.Yes)
+                        if (frmMessageBox.showMessage(this.ParentForm, LanguageManager.GetTranslatedText("This will add %1 to the whitelist for all scanning and fingerprinting. It will not be removed or quarantined. \r\n\r\nNOTE: If you want to restore this item then you must remove it from the whitelist using the Options screen.", "").Replace("%1", this.ScanDetectionObject.ToStringBasic()) + " " + LanguageManager.GetTranslatedText("Do you want to continue?", ""), LanguageManager.GetTranslatedText("Add to the whitelist", ""), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxDefaultButton.Button2, System.Windows.Forms.MessageBoxIcon.Question, false) == DialogResult.Yes)
                         {
                             Exclusions.addExclusion(new Exclusions.Exclusion(this.ScanDetectionObject.ObjectType, this.ScanDetectionObject.DetectionObjectPath));
                             this.cmbActions.SelectedIndex = 1;
@@ -746,7 +751,7 @@ namespace Reason.rsUI.CommonControls
 
                 // Same confirmation as in the combo box handler, but there is no ignored-list
                 // check and no once-only flag. The dialog's default button is No.
-                if (Program.MessageBox(this.ParentForm, LanguageManager.GetTranslatedText("This will add %1 to the whitelist for all scanning and fingerprinting. It will not be removed or quarantined. \r\n\r\nNOTE: If you want to restore this item then you must remove it from the whitelist using the Options screen.", "").Replace("%1", this.ScanDetectionObject.ToStringBasic()) + " " + LanguageManager.GetTranslatedText("Do you want to continue?", ""), LanguageManager.GetTranslatedText("Add to the whitelist", ""), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxDefaultButton.Button2, System.Windows.Forms.MessageBoxIcon.Question, false) == DialogResult.Yes)
+                if (frmMessageBox.showMessage(this.ParentForm, LanguageManager.GetTranslatedText("This will add %1 to the whitelist for all scanning and fingerprinting. It will not be removed or quarantined. \r\n\r\nNOTE: If you want to restore this item then you must remove it from the whitelist using the Options screen.", "").Replace("%1", this.ScanDetectionObject.ToStringBasic()) + " " + LanguageManager.GetTranslatedText("Do you want to continue?", ""), LanguageManager.GetTranslatedText("Add to the whitelist", ""), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxDefaultButton.Button2, System.Windows.Forms.MessageBoxIcon.Question, false) == DialogResult.Yes)
                 {
                     Exclusions.addExclusion(new Exclusions.Exclusion(this.ScanDetectionObject.ObjectType, this.ScanDetectionObject.DetectionObjectPath));
                     this.cmbActions.SelectedIndex = 1;

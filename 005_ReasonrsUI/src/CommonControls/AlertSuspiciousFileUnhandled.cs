@@ -8,11 +8,10 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Reason.rsEngine;
-using Reason.rsEngine.ProcessManager;
+using static Reason.rsEngine.ProcessManager;
 using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.Utilities;
 using Reason.rsUI.Managers;
-using Reason.rsUI.Managers.FormsManager;
 using Reason.rsUI.Properties;
 using Reason.rsUICtls;
 using Reason.rsUICtls.BaseControls;
@@ -69,26 +68,26 @@ namespace Reason.rsUI.CommonControls
                 this.AlertType = AlertType;
                 this.AlertObject = AlertObject;
 
-                menuActions.Font = ResourceManager.WPOqm0lRPw();
+                menuActions.Font = ResourceManager.Font_Default;
                 BackColor = ColorTable.ColorMediumLightLight;
                 panelLeft.BackColor = ColorTable.ColorMedium;
 
-                lblTitle.Font = ResourceManager.tq7q4E4G12();
+                lblTitle.Font = ResourceManager.Font_Default_Plus1_Semibold;
                 lblTitle.ForeColor = ColorTable.ColorMedium;
                 lblTitle.Text = (string) (LanguageManager.zd94RQp3kH("gsG", "gsH"));
 
-                lblSubHeader.Font = ResourceManager.WPOqm0lRPw();
+                lblSubHeader.Font = ResourceManager.Font_Default;
                 lblSubHeader.ForeColor = ColorTable.ColorMedium;
 
-                cmdRemove.Font = ResourceManager.KpqqTHDWU2();
+                cmdRemove.Font = ResourceManager.Font_Default_Bold;
                 cmdRemove.setButtonOKMedium();
                 cmdRemove.Text = (string) (LanguageManager.zd94RQp3kH("gsI", "gLd"));
 
-                cmdIgnore.Font = ResourceManager.WPOqm0lRPw();
+                cmdIgnore.Font = ResourceManager.Font_Default;
                 cmdIgnore.setButtonCancel();
                 cmdIgnore.Text = (string) (LanguageManager.zd94RQp3kH("gsJ", "gbB"));
 
-                lnkActionOptions.Font = ResourceManager.WPOqm0lRPw();
+                lnkActionOptions.Font = ResourceManager.Font_Default;
                 lnkActionOptions.LinkColor = ColorTable.ColorFaceOnWhiteLight;
                 lnkActionOptions.ActiveLinkColor = ColorTable.ColorFaceOnWhiteDefault;
                 lnkActionOptions.Text = (string) (LanguageManager.zd94RQp3kH("gsK", "gbG"));
@@ -143,7 +142,7 @@ namespace Reason.rsUI.CommonControls
                 htmlMain.AutoSizeHeightOnly = true;
                 // The assembled markup is passed through ResourceManager before it reaches the
                 // label. LinkClicked is hooked first so links in it can be handled.
-                htmlMain.Text = (string) (ResourceManager.MEIqoYBEx5(sbInfo.ToString()));
+                htmlMain.Text = (string) (ResourceManager.HTML_WrapWithStyles(sbInfo.ToString()));
 
                 try
                 {
@@ -408,17 +407,17 @@ namespace Reason.rsUI.CommonControls
                     // let through.
                     if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Removal)
                     {
-                        Code = Reason.rsUI.Managers.SubscriptionManager.HyjKQsIG3f();
-                        if (Code != SubscriptionStatuses.Active)
+                        Code = Reason.rsUI.Managers.SubscriptionManager.GetSubscriptionStatus();
+                        if (Code != SubscriptionStatuses.Registered)
                         {
-                            Program.lTR62fAxFD(ParentForm,
+                            frmMessageBox.showMessage(ParentForm,
                                                GetString(153038),
                                                GetString(153640),
                                                MessageBoxButtons.OK,
                                                MessageBoxDefaultButton.Button1,
                                                MessageBoxIcon.Asterisk,
                                                false);
-                            Program.gxFDP7pjnJ(false, GetString(160660), GetString(153702));
+                            Manager.OpenWebPage(false, GetString(160660), GetString(153702));
                             // After telling the user, nothing is logged or quarantined and the
                             // alert stays open.
                             return;
@@ -426,25 +425,25 @@ namespace Reason.rsUI.CommonControls
                     }
                     else if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Trial)
                     {
-                        status = Reason.rsUI.Managers.SubscriptionManager.HyjKQsIG3f();
+                        status = Reason.rsUI.Managers.SubscriptionManager.GetSubscriptionStatus();
                         if (status == SubscriptionStatuses.Expired ||
                             status == SubscriptionStatuses.None ||
                             status == SubscriptionStatuses.Cancelled)
                         {
-                            Program.lTR62fAxFD(ParentForm,
+                            frmMessageBox.showMessage(ParentForm,
                                                GetString(153720),
                                                GetString(153640),
                                                MessageBoxButtons.OK,
                                                MessageBoxDefaultButton.Button1,
                                                MessageBoxIcon.Asterisk,
                                                false);
-                            Program.gxFDP7pjnJ(false, GetString(160660), GetString(153702));
+                            Manager.OpenWebPage(false, GetString(160660), GetString(153702));
                             return;
                         }
                     }
                 }
 
-                if (Program.lTR62fAxFD(
+                if (frmMessageBox.showMessage(
                         ParentForm,
                         (string) (LanguageManager.zd94RQp3kH("gsQ", "gQk")),
                         (string) (LanguageManager.zd94RQp3kH("gsR", "gQG")),
@@ -462,13 +461,13 @@ namespace Reason.rsUI.CommonControls
                     // runs with no visible UI, and true in every other case.
                     if (Program.QuiteMode && !Program.QuiteModeUIVisible)
                     {
-                        QuarantineQueueManager.Ykd48UqDwI(SDO, false, true);
+                        QuarantineQueueManager.quarantineQueueAdd(SDO, false, true);
                     }
                     else
                     {
-                        QuarantineQueueManager.Ykd48UqDwI(SDO, true, true);
+                        QuarantineQueueManager.quarantineQueueAdd(SDO, true, true);
                     }
-                    ((frmAlerts) ParentForm).jynwBBLOdM(this, AlertObject);
+                    ((frmAlerts) ParentForm).RemoveAlert(this, AlertObject);
                 }
             }
             catch (Exception errorException)
@@ -483,7 +482,7 @@ namespace Reason.rsUI.CommonControls
             {
                 // Passing false gives the shorter active-detection window.
                 IgnoreFile(false);
-                ((frmAlerts) ParentForm).jynwBBLOdM(this, AlertObject);
+                ((frmAlerts) ParentForm).RemoveAlert(this, AlertObject);
             }
             catch (Exception errorException)
             {
@@ -509,12 +508,11 @@ namespace Reason.rsUI.CommonControls
                     {
                         foreach (int PID in Pids)
                         {
-                            // If the first resume call reports failure, the Zw-based resume is
-                            // tried as a second attempt. The process is detached from scanning
-                            // either way.
+                            // If the first resume call reports failure, it is tried a second
+                            // time. The process is detached from scanning either way.
                             if (!ProcessesUtils.resumeProcess(PID))
                             {
-                                ProcessesUtils.resumeProcessZw(PID);
+                                ProcessesUtils.resumeProcess(PID);
                             }
                             ProcessScanHandler.detachProcess(PID);
                         }
@@ -530,7 +528,7 @@ namespace Reason.rsUI.CommonControls
                                                                GetString(161160), 0, 0, 0, 0, 0, 0, 0,
                                                                (string) Program.CurrentVersion,
                                                                (string) ConfigurationManager.FeaturesActive));
-                AlertManager.WqRTEYYLvy(FilePath);
+                AlertManagerRTP.AddActiveAlert(FilePath);
                 // The file is kept as an active detection for 10000000 when the ignore comes from
                 // an exclusion (sync true) and for 43200 otherwise, so an excluded file stays
                 // handled far longer than a plain ignore. The unit is whatever ProtectionManager
@@ -580,7 +578,7 @@ namespace Reason.rsUI.CommonControls
         {
             try
             {
-                if (Program.lTR62fAxFD(ParentForm,
+                if (frmMessageBox.showMessage(ParentForm,
                                        ((string) (LanguageManager.zd94RQp3kH("gsS", "gbq"))).Replace(
                                            GetString(145002),
                                            FilePath),
@@ -602,7 +600,7 @@ namespace Reason.rsUI.CommonControls
                     // The exclusion is added before IgnoreFile so the resumed processes are not
                     // picked up again; sync true selects the long active-detection window.
                     IgnoreFile(true);
-                    ((frmAlerts) ParentForm).jynwBBLOdM(this, AlertObject);
+                    ((frmAlerts) ParentForm).RemoveAlert(this, AlertObject);
                 }
             }
             catch (Exception errorException)

@@ -23,8 +23,8 @@ namespace Reason.rsUI.Features {
 
 				this.InitializeComponent();
 
-                this.featureNavSepActivity.Font = rsUI.Managers.ResourceManager.Font_Bold_A12;
-                this.featureNavSepTools.Font = rsUI.Managers.ResourceManager.Font_Bold_A12;
+                this.featureNavSepActivity.Font = rsUI.Managers.ResourceManager.Font_Default_Bold;
+                this.featureNavSepTools.Font = rsUI.Managers.ResourceManager.Font_Default_Bold;
 
                 // Section headings are shown upper-cased, menu entries in the phrase's own case.
                 this.featureNavSepActivity.DisplayName = rsUI.Managers.LanguageManager.Phrase("008").ToUpper();
@@ -38,19 +38,19 @@ namespace Reason.rsUI.Features {
                 this.featureNavNetwork.DisplayName = rsUI.Managers.LanguageManager.Phrase("052");
                 this.featureNavSepTools.DisplayName = rsUI.Managers.LanguageManager.Phrase("067").ToUpper();
 
-                this.featureNavOverview.FontDefault = rsUI.Managers.ResourceManager.Font_Normal_AAA16;
-                this.featureNavStartups.FontDefault = rsUI.Managers.ResourceManager.Font_Normal_AAA16;
-                this.featureNavPrograms.FontDefault = rsUI.Managers.ResourceManager.Font_Normal_AAA16;
-                this.featureNavBrowsers.FontDefault = rsUI.Managers.ResourceManager.Font_Normal_AAA16;
-                this.featureNavActivity.FontDefault = rsUI.Managers.ResourceManager.Font_Normal_AAA16;
-                this.featureNavNetwork.FontDefault = rsUI.Managers.ResourceManager.Font_Normal_AAA16;
+                this.featureNavOverview.FontDefault = rsUI.Managers.ResourceManager.Font_Default_Plus1;
+                this.featureNavStartups.FontDefault = rsUI.Managers.ResourceManager.Font_Default_Plus1;
+                this.featureNavPrograms.FontDefault = rsUI.Managers.ResourceManager.Font_Default_Plus1;
+                this.featureNavBrowsers.FontDefault = rsUI.Managers.ResourceManager.Font_Default_Plus1;
+                this.featureNavActivity.FontDefault = rsUI.Managers.ResourceManager.Font_Default_Plus1;
+                this.featureNavNetwork.FontDefault = rsUI.Managers.ResourceManager.Font_Default_Plus1;
 
-                this.featureNavOverview.FontActive = rsUI.Managers.ResourceManager.Font_Bold_AAA16;
-                this.featureNavStartups.FontActive = rsUI.Managers.ResourceManager.Font_Bold_AAA16;
-                this.featureNavPrograms.FontActive = rsUI.Managers.ResourceManager.Font_Bold_AAA16;
-                this.featureNavBrowsers.FontActive = rsUI.Managers.ResourceManager.Font_Bold_AAA16;
-                this.featureNavActivity.FontActive = rsUI.Managers.ResourceManager.Font_Bold_AAA16;
-                this.featureNavNetwork.FontActive = rsUI.Managers.ResourceManager.Font_Bold_AAA16;
+                this.featureNavOverview.FontActive = rsUI.Managers.ResourceManager.Font_Default_Plus1_Bold;
+                this.featureNavStartups.FontActive = rsUI.Managers.ResourceManager.Font_Default_Plus1_Bold;
+                this.featureNavPrograms.FontActive = rsUI.Managers.ResourceManager.Font_Default_Plus1_Bold;
+                this.featureNavBrowsers.FontActive = rsUI.Managers.ResourceManager.Font_Default_Plus1_Bold;
+                this.featureNavActivity.FontActive = rsUI.Managers.ResourceManager.Font_Default_Plus1_Bold;
+                this.featureNavNetwork.FontActive = rsUI.Managers.ResourceManager.Font_Default_Plus1_Bold;
 
                 // Select the Default tmpFeature, falling back to the Overview when none was given
 				if (tmpDefaultFeature == default(frmMain.Features)) {

@@ -27,13 +27,13 @@ namespace Reason.rsUI.Features
                 InitializeComponent();
 
                 // Header
-                lblHeader.Font = ResourceManager.getFontHeader();
+                lblHeader.Font = ResourceManager.Font_Default_Header;
                 lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblHeader.Text = LanguageManager.getString(Program.GetString(167778), Program.GetString(167866));
-                lblHeaderSub.Font = ResourceManager.getFontDefault();
+                lblHeaderSub.Font = ResourceManager.Font_Default;
                 lblHeaderSub.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblHeaderSub.Text = LanguageManager.getString(Program.GetString(167912), Program.GetString(168006));
-                lblHeaderActivity.Font = ResourceManager.getFontSection();
+                lblHeaderActivity.Font = ResourceManager.Font_Default_Semibold;
                 lblHeaderActivity.ForeColor = ColorTable.ColorFaceOnWhiteMedium;
                 lblHeaderActivity.Text = LanguageManager.getString(Program.GetString(168142), Program.GetString(168246));
 
@@ -59,7 +59,7 @@ namespace Reason.rsUI.Features
                     // label by this name to rewrite its text on every tick.
                     label.Name = Program.GetString(161910);
                     label.TextColor = ColorTable.ColorFaceOnWhiteDefault;
-                    label.TextFont = ResourceManager.getFontDefault();
+                    label.TextFont = ResourceManager.Font_Default;
                     label.Location = new Point(5, 5);
                     GraphCPU.OverlayLabels.Add(label);
                 }
@@ -86,7 +86,7 @@ namespace Reason.rsUI.Features
                     PushGraph.OverlayLabel label = new PushGraph.OverlayLabel();
                     label.Name = Program.GetString(168284);
                     label.TextColor = ColorTable.ColorFaceOnWhiteDefault;
-                    label.TextFont = ResourceManager.getFontDefault();
+                    label.TextFont = ResourceManager.Font_Default;
                     label.Location = new Point(5, 5);
                     GraphNetwork.OverlayLabels.Add(label);
                 }
@@ -110,54 +110,54 @@ namespace Reason.rsUI.Features
                     PushGraph.OverlayLabel label = new PushGraph.OverlayLabel();
                     label.Name = Program.GetString(168302);
                     label.TextColor = ColorTable.ColorFaceOnWhiteDefault;
-                    label.TextFont = ResourceManager.getFontDefault();
+                    label.TextFont = ResourceManager.Font_Default;
                     label.Location = new Point(5, 5);
                     GraphIO.OverlayLabels.Add(label);
                 }
 
                 // Tools
-                lblHeaderTools.Font = ResourceManager.getFontSection();
+                lblHeaderTools.Font = ResourceManager.Font_Default_Semibold;
                 lblHeaderTools.ForeColor = ColorTable.ColorFaceOnWhiteMedium;
                 lblHeaderTools.Text = LanguageManager.getString(Program.GetString(168310), Program.GetString(168408));
 
                 // Processes
                 lblProcesses.Visible = false;
-                lblProcesses.Font = ResourceManager.getFontCount();
+                lblProcesses.Font = ResourceManager.Font_Default_Numbers;
                 lblProcesses.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblProcessesHeader.Font = ResourceManager.getFontBold();
+                lblProcessesHeader.Font = ResourceManager.Font_Default_Bold;
                 lblProcessesHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblProcessesHeader.Text = LanguageManager.getString(Program.GetString(168450), Program.GetString(168556));
-                lnkProcesses.Font = ResourceManager.getFontDefault();
+                lnkProcesses.Font = ResourceManager.Font_Default;
                 lnkProcesses.Text = LanguageManager.getString(Program.GetString(168578), Program.GetString(137716));
 
                 // Startups
                 lblStartups.Visible = false;
-                lblStartups.Font = ResourceManager.getFontCount();
+                lblStartups.Font = ResourceManager.Font_Default_Numbers;
                 lblStartups.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblStartupsHeader.Font = ResourceManager.getFontBold();
+                lblStartupsHeader.Font = ResourceManager.Font_Default_Bold;
                 lblStartupsHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblStartupsHeader.Text = LanguageManager.getString(Program.GetString(168610), Program.GetString(168672));
-                lnkStartups.Font = ResourceManager.getFontDefault();
+                lnkStartups.Font = ResourceManager.Font_Default;
                 lnkStartups.Text = LanguageManager.getString(Program.GetString(168578), Program.GetString(137716));
 
                 // Programs
                 lblPrograms.Visible = false;
-                lblPrograms.Font = ResourceManager.getFontCount();
+                lblPrograms.Font = ResourceManager.Font_Default_Numbers;
                 lblPrograms.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblProgramsHeader.Font = ResourceManager.getFontBold();
+                lblProgramsHeader.Font = ResourceManager.Font_Default_Bold;
                 lblProgramsHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblProgramsHeader.Text = LanguageManager.getString(Program.GetString(168692), Program.GetString(168796));
-                lnkPrograms.Font = ResourceManager.getFontDefault();
+                lnkPrograms.Font = ResourceManager.Font_Default;
                 lnkPrograms.Text = LanguageManager.getString(Program.GetString(168578), Program.GetString(137716));
 
                 // Browsers
                 lblBrowsers.Visible = false;
-                lblBrowsers.Font = ResourceManager.getFontCount();
+                lblBrowsers.Font = ResourceManager.Font_Default_Numbers;
                 lblBrowsers.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblBrowsersHeader.Font = ResourceManager.getFontBold();
+                lblBrowsersHeader.Font = ResourceManager.Font_Default_Bold;
                 lblBrowsersHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblBrowsersHeader.Text = LanguageManager.getString(Program.GetString(168816), Program.GetString(168920));
-                lnkBrowsers.Font = ResourceManager.getFontDefault();
+                lnkBrowsers.Font = ResourceManager.Font_Default;
                 lnkBrowsers.Text = LanguageManager.getString(Program.GetString(168578), Program.GetString(137716));
 
                 // Loading indicators
@@ -500,13 +500,13 @@ namespace Reason.rsUI.Features
                     }));
 
                 // Programs
-                int programs = ObjectCache.getInt(Program.GetString(170362), 360);
-                // A value of -1 from getInt means no cached value. The count is then computed and
+                int programs = ObjectCache.GetValue(Program.GetString(170362), 360);
+                // A value of -1 from GetValue means no cached value. The count is then computed and
                 // stored under the same key, so later loads reuse it while it stays cached.
                 if (programs == -1)
                 {
                     programs = ProgramsManager.getProgramsCount(false, false);
-                    ObjectCache.setObject(Program.GetString(170362), programs);
+                    ObjectCache.AddObject(Program.GetString(170362), programs);
                 }
                 if (!IsDisposed)
                     lblPrograms.Invoke(new MethodInvoker(delegate ()
@@ -516,7 +516,7 @@ namespace Reason.rsUI.Features
                     }));
 
                 // Startups
-                int aseps = ObjectCache.getInt(Program.GetString(170410), 360);
+                int aseps = ObjectCache.GetValue(Program.GetString(170410), 360);
                 // Same caching rule as programs, with -1 meaning not cached. Counting startup
                 // entries walks many locations, which is why it runs on the pool thread behind a
                 // loading image.
@@ -534,7 +534,7 @@ namespace Reason.rsUI.Features
                     // Only the number of matches is kept. The list filled through startupObjects
                     // is not used here.
                     aseps = ASEPs.getASEPMatchingResourceObjects("", locations, ref startupObjects).Count();
-                    ObjectCache.setObject(Program.GetString(170410), aseps);
+                    ObjectCache.AddObject(Program.GetString(170410), aseps);
                 }
                 // Each UI update first checks IsDisposed, because the control can be closed while
                 // the background counts are still being computed.
@@ -547,7 +547,7 @@ namespace Reason.rsUI.Features
                     }));
 
                 // Browsers
-                int browsers = ObjectCache.getInt(Program.GetString(172874), 360);
+                int browsers = ObjectCache.GetValue(Program.GetString(172874), 360);
                 // Browser items follow the same cache rule: on -1 they are counted across
                 // browserLocations and the result is cached.
                 if (browsers == -1)
@@ -556,7 +556,7 @@ namespace Reason.rsUI.Features
                     browserLocations.AddRange(new List<string>() { Program.GetString(172922), Program.GetString(149394), Program.GetString(149410), Program.GetString(149442), Program.GetString(172958), Program.GetString(173008), Program.GetString(149470), Program.GetString(149510), Program.GetString(149532), Program.GetString(149566), Program.GetString(149606), Program.GetString(149642), Program.GetString(148716), Program.GetString(149816), Program.GetString(149672), Program.GetString(149710), Program.GetString(149742), Program.GetString(149786) });
                     List<ASEPObject> browserObjects = null;
                     browsers = ASEPs.getASEPMatchingResourceObjects("", browserLocations, ref browserObjects).Count();
-                    ObjectCache.setObject(Program.GetString(172874), browsers);
+                    ObjectCache.AddObject(Program.GetString(172874), browsers);
                 }
                 if (!IsDisposed)
                     lblPrograms.Invoke(new MethodInvoker(delegate ()
@@ -591,7 +591,7 @@ namespace Reason.rsUI.Features
             try
             {
                 // Open
-                HelpManager.showHelp(ParentForm, Program.GetString(169256), Program.GetString(169344));
+                HelpManager.ShowHelp(ParentForm, Program.GetString(169256), Program.GetString(169344));
             }
             catch (Exception ex)
             {
@@ -619,11 +619,11 @@ namespace Reason.rsUI.Features
             try
             {
                 // When this page sits two levels inside ctlFeature_Applications, the detail page
-                // opens inside that container. Otherwise it opens through Program.showFeature.
+                // opens inside that container. Otherwise it opens through UIManager.showFeature.
                 if (Parent.Parent is ctlFeature_Applications)
-                    ((ctlFeature_Applications)Parent.Parent).ShowFeatureInApplications(feature);
+                    ((ctlFeature_Applications)Parent.Parent).ChangeFeature(feature);
                 else
-                    Program.showFeature(feature, null);
+                    UIManager.showFeature(feature, null);
             }
             catch (Exception ex)
             {

@@ -16,7 +16,7 @@ namespace Reason.rsUI.Features
         /// event, scan) on a pool thread so the UI stays responsive; every UI touch goes through
         /// BeginInvoke or Invoke and is skipped once the control is disposed.
         /// </summary>
-        public void ScanRunner(ScanManager.ScanTypes ScanType, List<String> Paths)
+        internal void ScanRunner(ScanManager.ScanTypes ScanType, List<String> Paths)
         {
             System.Threading.ThreadPool.QueueUserWorkItem(delegate
             {
@@ -46,7 +46,7 @@ namespace Reason.rsUI.Features
                                 Program.AllowScanLoop = false;
                                 Program.initScanLoop = false;
                                 if (!IsDisposed)
-                                    this.Invoke(new MethodInvoker(() => { ScanComplete(); Program.setActiveForm(frmMain.Features.Home, null); }));
+                                    this.Invoke(new MethodInvoker(() => { ScanFinished(); Program.setActiveForm(frmMain.Features.Home, null); }));
                                 return;
                             }
                             else if (State_APIConnection_Error == APIManager.canConnectToAPI_Errors.Timeout)
@@ -66,7 +66,7 @@ namespace Reason.rsUI.Features
                                 Program.AllowScanLoop = false;
                                 Program.initScanLoop = false;
                                 if (!IsDisposed)
-                                    this.Invoke(new MethodInvoker(() => { ScanComplete(); Program.setActiveForm(frmMain.Features.Home, null); }));
+                                    this.Invoke(new MethodInvoker(() => { ScanFinished(); Program.setActiveForm(frmMain.Features.Home, null); }));
                                 return;
                             }
                         } while (result == DialogResult.Retry);
@@ -120,7 +120,7 @@ namespace Reason.rsUI.Features
                                     // Only an active subscription downloads the list; otherwise
                                     // the step is silently skipped and the timestamp is left
                                     // unchanged.
-                                    if (SubscriptionManager.getSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Active)
+                                    if (rsUtils.SubscriptionManager.getSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Active)
                                     {
                                         if (!IsDisposed)
                                             lblScanCategory.BeginInvoke(new MethodInvoker(delegate() { lblScanCategory.Text = LanguageManager.GetTextString("scanform_statuslabel_downloadingwhitelist"); }));
@@ -169,23 +169,23 @@ namespace Reason.rsUI.Features
                     Program.initScanLoop = false;
                     try
                     {
-                        // Only a queue-driven scan removes its targets from the queue, and only
-                        // after the scan call has returned.
+                        // Only a queue-driven scan clears its targets' handled marks in the queue (so they
+                        // can be queued again), and only after the scan call has returned.
                         if (ScanQueueScan)
                         {
                             if (ScanPaths != null && ScanPaths.Count > 0)
                             {
                                 foreach (String Path in ScanPaths)
                                 {
-                                    ScanQueueManager.removeScanItem(Path);
+                                    ScanQueueManager.ClearScanQueueHandled(Path);
                                 }
                             }
                         }
                     } catch (Exception ex) { LogManager.logError("Main", "ScanManager", "ScanRunner", "Can not remove finished scanning targets from the scan queue.", ex); }
 
-                    // Invoke blocks this worker until ScanComplete has run on the UI thread, so
+                    // Invoke blocks this worker until CompleteScan has run on the UI thread, so
                     // completion handling finishes before the pool thread ends.
-                    if (!IsDisposed) this.Invoke(new DelegateScanComplete(ScanComplete));
+                    if (!IsDisposed) this.Invoke(new DelegateScanComplete(CompleteScan));
                 }
                 catch (Exception ex) { LogManager.logError("Main", "ScanManager", "ScanRunner", "Can not finish the scan.", ex); }
             });

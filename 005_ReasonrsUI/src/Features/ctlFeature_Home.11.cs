@@ -1,7 +1,6 @@
 namespace Reason.rsUI.Features
 {
     using System.Windows.Forms;
-    using Reason.rsEngine.Scanners;
     using Reason.rsUI.Managers;
 
     public partial class ctlFeature_Home : UserControl

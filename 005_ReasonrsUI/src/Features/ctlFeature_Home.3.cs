@@ -1,7 +1,7 @@
 using Reason.rsEngine;
-using Reason.rsInterface;
 using Reason.rsUICtls;
 using Reason.rsUICtls.BaseControls;
+using Reason.rsUI.Managers;
 using System;
 using System.Windows.Forms;
 
@@ -15,14 +15,14 @@ namespace Reason.rsUI.Features
         /// through Invoke once it has one. Any exception is caught and logged, so a failed refresh
         /// leaves the panel as it last was.
         /// </summary>
-        private void RefreshStatus()
+        internal void RefreshStatus()
         {
             try
             {
-                // A LastUpdateTime equal to DateTime.MinValue counts as "no update time recorded
+                // A LastUpdateStatus equal to DateTime.MinValue counts as "no update time recorded
                 // yet". In that case the header text is tinted with the background colour and the
                 // method returns before any status, text or button is applied.
-                if (rsEngineUtils.rsDateUtils.datetime_diff(FrmSplashUpdater.LastUpdateTime, DateTime.MinValue) == 0)
+                if (Program.LastUpdateStatus == DateTime.MinValue)
                 {
                     if (!this.IsHandleCreated)
                     {
@@ -37,7 +37,7 @@ namespace Reason.rsUI.Features
                 // The header and details share one colour and the shield matches it: Good gives
                 // green, Medium orange, Risk red. A status outside these three changes neither
                 // colour nor icon.
-                switch (Program.GetDisplayStatus())
+                switch (Program.LastDisplayStatus)
                 {
                     case Program.DisplayStatues.Good:
                         if (!this.lblStatusHeader.IsHandleCreated)
@@ -49,9 +49,9 @@ namespace Reason.rsUI.Features
                         else
                             this.lblStatusDetails.Invoke(new MethodInvoker(() => this.lblStatusDetails.ForeColor = ColorTable.ColorGood));
                         if (!this.pictStatusIcon.IsHandleCreated)
-                            this.pictStatusIcon.Image = Res.GREEN_SHIELD;
+                            this.pictStatusIcon.Image = Properties.Resources._511;
                         else
-                            this.pictStatusIcon.Invoke(new MethodInvoker(() => this.pictStatusIcon.Image = Res.GREEN_SHIELD));
+                            this.pictStatusIcon.Invoke(new MethodInvoker(() => this.pictStatusIcon.Image = Properties.Resources._511));
                         break;
                     case Program.DisplayStatues.Medium:
                         if (!this.lblStatusHeader.IsHandleCreated)
@@ -63,9 +63,9 @@ namespace Reason.rsUI.Features
                         else
                             this.lblStatusDetails.Invoke(new MethodInvoker(() => this.lblStatusDetails.ForeColor = ColorTable.ColorMedium));
                         if (!this.pictStatusIcon.IsHandleCreated)
-                            this.pictStatusIcon.Image = Res.ORANGE_SHIELD;
+                            this.pictStatusIcon.Image = Properties.Resources._562;
                         else
-                            this.pictStatusIcon.Invoke(new MethodInvoker(() => this.pictStatusIcon.Image = Res.ORANGE_SHIELD));
+                            this.pictStatusIcon.Invoke(new MethodInvoker(() => this.pictStatusIcon.Image = Properties.Resources._562));
                         break;
                     case Program.DisplayStatues.Risk:
                         if (!this.lblStatusHeader.IsHandleCreated)
@@ -77,9 +77,9 @@ namespace Reason.rsUI.Features
                         else
                             this.lblStatusDetails.Invoke(new MethodInvoker(() => this.lblStatusDetails.ForeColor = ColorTable.ColorRisk));
                         if (!this.pictStatusIcon.IsHandleCreated)
-                            this.pictStatusIcon.Image = Res.RED_SHIELD;
+                            this.pictStatusIcon.Image = Properties.Resources._507;
                         else
-                            this.pictStatusIcon.Invoke(new MethodInvoker(() => this.pictStatusIcon.Image = Res.RED_SHIELD));
+                            this.pictStatusIcon.Invoke(new MethodInvoker(() => this.pictStatusIcon.Image = Properties.Resources._507));
                         break;
                 }
                 // str1 is the header text, str2 the details text and str3 the button caption. An
@@ -91,7 +91,7 @@ namespace Reason.rsUI.Features
                 // width left over for the details label, so a longer caption needs a larger value
                 // here. The default is 140, detections use 180 and file protection uses 160.
                 int num = 140;
-                switch (Program.GetDisplayStatusReason())
+                switch (Program.LastDisplayStatusReason)
                 {
                     case Program.DisplayStatusReasons.UnhandledDetections:
                         str1 = LanguageManager.GetString("DisplayStatusReason.UnhandledDetections.Header");
@@ -99,10 +99,10 @@ namespace Reason.rsUI.Features
                         // With exactly one item the singular strings replace the plural ones. For
                         // any other count the plural caption is built by appending the count to
                         // the text.
-                        if (Program.NumberToBeRemoved == 1)
+                        if (Program.LastCountUnhandledDetections == 1)
                             str2 = LanguageManager.GetString("DisplayStatusReason.UnhandledDetections.Details1");
-                        str3 = LanguageManager.GetString("DisplayStatusReason.UnhandledDetections.ButtonText") + "(" + Program.NumberToBeRemoved.ToString();
-                        if (Program.NumberToBeRemoved == 1)
+                        str3 = LanguageManager.GetString("DisplayStatusReason.UnhandledDetections.ButtonText") + "(" + Program.LastCountUnhandledDetections.ToString();
+                        if (Program.LastCountUnhandledDetections == 1)
                             str3 = LanguageManager.GetString("DisplayStatusReason.UnhandledDetections.ButtonText1");
                         num = 180;
                         break;
@@ -206,16 +206,16 @@ namespace Reason.rsUI.Features
                         // The button style follows the same Good, Medium or Risk status used for
                         // the colours above. The status is read again here rather than reused from
                         // the first switch.
-                        switch (Program.GetDisplayStatus())
+                        switch (Program.LastDisplayStatus)
                         {
                             case Program.DisplayStatues.Good:
-                                this.cmdStatus.SetGoodStyle();
+                                this.cmdStatus.setButtonOKGood();
                                 break;
                             case Program.DisplayStatues.Medium:
-                                this.cmdStatus.SetMediumStyle();
+                                this.cmdStatus.setButtonOKMedium();
                                 break;
                             case Program.DisplayStatues.Risk:
-                                this.cmdStatus.SetRiskStyle();
+                                this.cmdStatus.setButtonOKRisk();
                                 break;
                         }
                         // The button is right-aligned with a 24 px margin. For example, a 600 px
@@ -228,16 +228,16 @@ namespace Reason.rsUI.Features
                         this.cmdStatus.Invoke(new MethodInvoker(() =>
                         {
                             this.cmdStatus.Text = str3;
-                            switch (Program.GetDisplayStatus())
+                            switch (Program.LastDisplayStatus)
                             {
                                 case Program.DisplayStatues.Good:
-                                    this.cmdStatus.SetGoodStyle();
+                                    this.cmdStatus.setButtonOKGood();
                                     break;
                                 case Program.DisplayStatues.Medium:
-                                    this.cmdStatus.SetMediumStyle();
+                                    this.cmdStatus.setButtonOKMedium();
                                     break;
                                 case Program.DisplayStatues.Risk:
-                                    this.cmdStatus.SetRiskStyle();
+                                    this.cmdStatus.setButtonOKRisk();
                                     break;
                             }
                             this.cmdStatus.Width = num;
@@ -259,7 +259,7 @@ namespace Reason.rsUI.Features
                 // the background colour. With a handle, only the background colour is applied.
                 if (!this.panelStatus.IsHandleCreated)
                 {
-                    switch (Program.GetDisplayStatus())
+                    switch (Program.LastDisplayStatus)
                     {
                         case Program.DisplayStatues.Good:
                             this.panelStatus.BackColor = ColorTable.ColorGoodLight;
@@ -312,7 +312,7 @@ namespace Reason.rsUI.Features
             {
                 // The logged file name differs from this file's name. Search logs for
                 // "ctlFP_Home.cs" with method "RefreshStatus".
-                RuntimeError.LogData_Error("ctlFP_Home.cs", "", "RefreshStatus", "0", ex);
+                LogManager.logError("ctlFP_Home.cs", "", "RefreshStatus", "0", ex);
             }
         }
     }

@@ -1,6 +1,7 @@
 using Reason.rsEngine;
 using Reason.rsUICtls;
 using Reason.rsUtils;
+using Reason.rsUI.Managers;
 using PRyNfW6mjuaTGj2S0j;
 using System;
 using System.Collections.Generic;
@@ -23,8 +24,8 @@ namespace Reason.rsUI.Features
             {
                 // Both Program checks run before anything else, and either one can stop the scan
                 // silently with no message or log.
-                if (Program.q2HDQ36hUW()) return;
-                if (Program.PfdDzqJkaF()) return;
+                if (Program.IsWorkingBlock) return;
+                if (Program.IsWorking) return;
 
                 if (SelectedScanType == ScanManager.ScanTypes.None) SelectedScanType = ScanManager.ScanTypes.Quick;
 
@@ -33,13 +34,13 @@ namespace Reason.rsUI.Features
                 switch (SelectedScanType)
                 {
                     case ScanManager.ScanTypes.Quick:
-                        FUBRRJ6voM(ScanManager.ScanTypes.Quick, null);
+                        StartAScan(ScanManager.ScanTypes.Quick, null);
                         break;
                     case ScanManager.ScanTypes.Full:
-                        FUBRRJ6voM(ScanManager.ScanTypes.Full, null);
+                        StartAScan(ScanManager.ScanTypes.Full, null);
                         break;
                     case ScanManager.ScanTypes.Boot:
-                        FUBRRJ6voM(ScanManager.ScanTypes.Boot, null);
+                        StartAScan(ScanManager.ScanTypes.Boot, null);
                         break;
                     case ScanManager.ScanTypes.Custom:
                         RunCustomScan();
@@ -62,8 +63,8 @@ namespace Reason.rsUI.Features
         {
             try
             {
-                if (Program.q2HDQ36hUW()) return;
-                if (Program.PfdDzqJkaF()) return;
+                if (Program.IsWorkingBlock) return;
+                if (Program.IsWorking) return;
 
                 ScanPaths = paths;
 
@@ -79,8 +80,8 @@ namespace Reason.rsUI.Features
         {
             try
             {
-                if (Program.q2HDQ36hUW()) return;
-                if (Program.PfdDzqJkaF()) return;
+                if (Program.IsWorkingBlock) return;
+                if (Program.IsWorking) return;
 
                 // This flag is set before the type is chosen and is never reset here, so it stays
                 // true for anything that reads it later.
@@ -88,7 +89,7 @@ namespace Reason.rsUI.Features
                 // Only an exact match with the stored setting picks Full. Any other value,
                 // including one that is missing or changed, runs Quick. Boot and Custom can never
                 // come from a scheduled scan.
-                if (Program.GetSetting(x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(186736)).ToString() == x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(186772))
+                if (Settings.getSettingString(x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(186736)) == x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(186772))
                     SelectedScanType = ScanManager.ScanTypes.Full;
                 else
                     SelectedScanType = ScanManager.ScanTypes.Quick;
@@ -96,10 +97,10 @@ namespace Reason.rsUI.Features
                 switch (SelectedScanType)
                 {
                     case ScanManager.ScanTypes.Quick:
-                        FUBRRJ6voM(ScanManager.ScanTypes.Quick, null);
+                        StartAScan(ScanManager.ScanTypes.Quick, null);
                         break;
                     case ScanManager.ScanTypes.Full:
-                        FUBRRJ6voM(ScanManager.ScanTypes.Full, null);
+                        StartAScan(ScanManager.ScanTypes.Full, null);
                         break;
                     default:
                         break;
@@ -134,9 +135,9 @@ namespace Reason.rsUI.Features
             {
                 // When this check is true, the status is not handled and only an information box
                 // is shown. The event log entry below is also skipped.
-                if (Program.q2HDQ36hUW())
+                if (Program.IsWorkingBlock)
                 {
-                    rsMessageBox.Show(ParentForm,
+                    Program.Question(ParentForm,
                         string.Concat(new string[]
                         {
                             x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(197972),
@@ -150,10 +151,10 @@ namespace Reason.rsUI.Features
                     return;
                 }
 
-                switch (frmMain.GetProductDisplayStatus())
+                switch (Program.LastDisplayStatusReason)
                 {
                     case Program.DisplayStatusReasons.UnhandledDetections:
-                        frmMain.LoadFeature(frmMain.Features.ScanResults_Unhandled, null);
+                        Program.ofrmMain.LoadFeature(frmMain.Features.ScanResults_Unhandled, null, false);
                         break;
                     case Program.DisplayStatusReasons.TrialExpired:
                     case Program.DisplayStatusReasons.RegisteredExpired:
@@ -171,7 +172,7 @@ namespace Reason.rsUI.Features
                     case Program.DisplayStatusReasons.RebootRequired:
                         // The restart happens only on an explicit Yes. Closing the box or choosing
                         // No leaves the status unchanged.
-                        if (rsMessageBox.Show(ParentForm,
+                        if (Program.Question(ParentForm,
                             x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198482) + x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198568),
                             x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198686) + x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198768),
                             MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button1, MessageBoxIcon.Question, false) == DialogResult.Yes)
@@ -179,16 +180,16 @@ namespace Reason.rsUI.Features
                         break;
                     case Program.DisplayStatusReasons.ProtectionInactive:
                     case Program.DisplayStatusReasons.FileProtectionInactive:
-                        frmMain.LoadFeature(frmMain.Features.Settings_Protection, null);
+                        Program.ofrmMain.LoadFeature(frmMain.Features.Settings_Protection, null, false);
                         break;
                     case Program.DisplayStatusReasons.CannotConnectAPI:
-                        frmMain.LoadFeature(frmMain.Features.Settings_Additional, null);
+                        Program.ofrmMain.LoadFeature(frmMain.Features.Settings_Additional, null, false);
                         break;
                     case Program.DisplayStatusReasons.ScheduleScanInactive:
-                        frmMain.LoadFeature(frmMain.Features.Settings_Scanning, null);
+                        Program.ofrmMain.LoadFeature(frmMain.Features.Settings_Scanning, null, false);
                         break;
                     case Program.DisplayStatusReasons.AutoStartInactive:
-                        frmMain.LoadFeature(frmMain.Features.Settings_General, null);
+                        Program.ofrmMain.LoadFeature(frmMain.Features.Settings_General, null, false);
                         break;
                     default:
                         break;
@@ -196,7 +197,7 @@ namespace Reason.rsUI.Features
 
                 // The status is read again here after the action ran, so the logged value can
                 // differ from the one the switch acted on, for example once a scan has started.
-                EventLogManager.AddEventLog(new EventLogManager.EventLog(x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198806), "", "", x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(151140), frmMain.GetProductDisplayStatus().ToString(), 0, 0, 0, 0, 0, 0, 0, VersionDetails.GetProductVersion(), VersionDetails.GetProductDisplayName()));
+                EventLogManager.addQueuedEventLog(new EventLogManager.EventLog(x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198806), "", "", x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(151140), Program.LastDisplayStatusReason.ToString(), 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive));
             }
             catch (Exception ex) { LogManager.logError(x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(86), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(192114), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198830), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(116), ex); }
         }
@@ -206,7 +207,7 @@ namespace Reason.rsUI.Features
 
         private void RefreshScanStatus()
         {
-            YdxoGeb0VU();
+            UpdateScanStatus();
         }
 
         private void panelLeft_SizeChanged()
@@ -215,7 +216,7 @@ namespace Reason.rsUI.Features
             {
                 // Resize events can fire while the designer layout is still being built.
                 // Refreshing before loaded is set could touch controls that are not ready.
-                if (loaded) YdxoGeb0VU();
+                if (loaded) UpdateScanStatus();
             }
             catch { }
         }
@@ -224,7 +225,7 @@ namespace Reason.rsUI.Features
         {
             try
             {
-                if (loaded) YdxoGeb0VU();
+                if (loaded) UpdateScanStatus();
             }
             catch { }
         }
@@ -237,7 +238,7 @@ namespace Reason.rsUI.Features
                 // control throws and this callback can arrive while the control is closing.
                 if (disposing) return;
                 if (IsDisposed) return;
-                if (Program.q2HDQ36hUW()) return;
+                if (Program.IsWorkingBlock) return;
 
                 // Progress only ever moves forward. A repeated or lower percentage (e.g. 40 after
                 // 45) is dropped, so the label never steps back and redundant UI calls are
@@ -248,7 +249,7 @@ namespace Reason.rsUI.Features
 
                     // The callback runs off the UI thread, so the label update is marshalled.
                     // Invoke blocks this thread until the UI thread has run it.
-                    lblScanType.Invoke(new MethodInvoker(PeuyOXkG3Q));
+                    lblScanType.Invoke(new MethodInvoker(SetBootScanText));
                 }
             }
             catch (Exception) { }
@@ -260,9 +261,9 @@ namespace Reason.rsUI.Features
             {
                 if (disposing) return;
                 if (IsDisposed) return;
-                if (Program.q2HDQ36hUW()) return;
+                if (Program.IsWorkingBlock) return;
 
-                lblScanType.Invoke(new MethodInvoker(Q6VyaCevMc));
+                lblScanType.Invoke(new MethodInvoker(AnimateMonitoring));
             }
             catch (Exception ex) { LogManager.logError(x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(86), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(186670), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198864), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(116), ex); }
         }
@@ -273,13 +274,13 @@ namespace Reason.rsUI.Features
             {
                 if (disposing) return;
                 if (IsDisposed) return;
-                if (Program.q2HDQ36hUW()) return;
+                if (Program.IsWorkingBlock) return;
 
                 // This acts only while the recorded progress is exactly 1. Any other value,
                 // including 0 before the first report, does nothing.
                 if (bootscanpercent == 1)
                 {
-                    Invoke(new MethodInvoker(qExyeTTVMO));
+                    Invoke(new MethodInvoker(AnimateScanningFile));
                 }
             }
             catch (Exception ex) { LogManager.logError(x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(86), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(186670), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198934), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(116), ex); }
@@ -334,7 +335,7 @@ namespace Reason.rsUI.Features
                 Pen pen = new Pen(ColorTable.ColorSeparatorLightDefault, 1);
                 using (pen) e.Graphics.DrawLine(pen, panelLeft.Width - 1, 0, panelLeft.Width - 1, 12);
 
-                DrawImageTintedColor(e.Graphics, Width);
+                Common.paintFeatureBackground(e.Graphics, Width);
             }
             catch { }
 
@@ -342,7 +343,7 @@ namespace Reason.rsUI.Features
 
         private void txtStatusLinkOptionOne_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            frmMain.LoadFeature(frmMain.Features.Settings_Scanning, null);
+            Program.ofrmMain.LoadFeature(frmMain.Features.Settings_Scanning, null, false);
         }
 
         private void txtStatusLinkOptionOne_LinkClicked_Store(object sender, LinkLabelLinkClickedEventArgs e)
@@ -370,18 +371,19 @@ namespace Reason.rsUI.Features
                     // The main window is minimized while the picker is open and restored
                     // afterwards. If the picker throws, Restore is skipped and the window stays
                     // minimized.
-                    Program.ofrmMain.Minimize();
+                    Program.ofrmMain.WindowState = FormWindowState.Minimized;
                     using (frmScanCustom frm = new frmScanCustom())
                     {
                         frm.Owner = ParentForm;
-                        ScanPaths = frm.iJjTB6TXQE();
+                        frm.ShowDialog(ParentForm);
+                        ScanPaths = frm.GetScanPaths();
                     }
-                    Program.ofrmMain.Restore();
+                    Program.ofrmMain.WindowState = FormWindowState.Normal;
                     // A cancelled or empty selection ends here without starting a scan.
                     if (ScanPaths == null || ScanPaths.Count == 0) return;
                 }
 
-                FUBRRJ6voM(ScanManager.ScanTypes.Custom, ScanPaths);
+                StartAScan(ScanManager.ScanTypes.Custom, ScanPaths);
             }
             catch (Exception ex) { LogManager.logError(x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(86), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(199026), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(199124), x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(116), ex); }
         }

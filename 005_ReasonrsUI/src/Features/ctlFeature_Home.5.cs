@@ -6,18 +6,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32.TaskScheduler;
 using Reason.rsEngine;
-using Reason.rsEngine.Alerting;
-using Reason.rsEngine.Remediation_TO_CLEAN;
-using Reason.rsEngine.ThreatDetectionManager;
 using Reason.rsUI.Managers;
-using Reason.rsUI.Messaging;
 using Reason.rsUICtls;
 using Reason.rsUICtls.BaseControls;
-using Reason.rsUICtls.ChartControls;
-using Reason.rsUICtls.ChartControls.LineChart;
-using Reason.rsUICtls.SecondaryMessaging;
-using Reason.rsUICtls.SelectionControls;
-using Reason.rsUTIL;
 using UI = Reason.rsUI.Properties;
 
 namespace Reason.rsUI.Features
@@ -135,7 +126,7 @@ namespace Reason.rsUI.Features
                 cmdScanPause.Image = UI.Resources.icon_pause_scan_gray;
                 cmdScanPause.BringToFront();
 
-                RefreshScanProgress();
+                ScanProgressControl();
 
                 // The main form can be absent or disposed, for example during shutdown, so the
                 // tray is only reset when it exists.
@@ -158,13 +149,13 @@ namespace Reason.rsUI.Features
                 Program.SetScanSavingTmpForUI(false);
                 Program.SetScanDetectionCount(0);
 
-                // The scan runs on a thread-pool thread so the form stays responsive. Exceptions
-                // there are not caught by the try block here.
-                ThreadPool.QueueUserWorkItem(delegate { ScanManager.ScanForThreats(pScanType, Paths); });
+                // ScanRunner runs the pre-scan steps and the scan on a thread-pool thread so the form
+                // stays responsive; it logs its own errors.
+                ScanRunner(pScanType, Paths);
             }
             catch (Exception ex)
             {
-                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", ex);
+                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", "", ex);
             }
         }
         #endregion
@@ -200,7 +191,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", ex);
+                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", "", ex);
             }
         }
         #endregion
@@ -224,14 +215,14 @@ namespace Reason.rsUI.Features
 
                     // Button2 (No) is the default, so pressing Enter resumes the scan instead of
                     // cancelling it.
-                    DialogResult confirm = rsUI.Messaging.MessageBox.Show(new string[]
+                    DialogResult confirm = Program.Question(ParentForm, string.Join(Environment.NewLine, new string[]
                         {LanguageManager.TXT(LanguageItemType.Scan,
                                 LanguageItemName.msgScanCancelConfirmBeforeCancelMsg1_FullScan),
                             LanguageManager.TXT(LanguageItemType.Scan,
                                 LanguageItemName.msgScanCancelConfirmBeforeCancelMsg2_CancelScan),
                             LanguageManager.TXT(LanguageItemType.Scan,
                                 LanguageItemName.msgScanCancelConfirmBeforeCancelMsg3_ResumeScan)
-                        },
+                        }),
                         LanguageManager.TXT(LanguageItemType.Scan,
                             LanguageItemName.msgScanCancelConfirmBeforeCancelTitle),
                         MessageBoxButtons.YesNo,
@@ -249,7 +240,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", ex);
+                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", "", ex);
             }
         }
 
@@ -279,7 +270,7 @@ namespace Reason.rsUI.Features
                 lblScanDetected.Visible = false;
                 lblScanDetectedHeader.Visible = false;
 
-                ClearScanDetections();
+                ResetScanDisplay();
 
                 cmdScanPause.Visible = false;
                 cmdScanCancel.Visible = false;
@@ -304,7 +295,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", ex);
+                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", "", ex);
             }
         }
         #endregion
@@ -327,7 +318,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", ex);
+                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", "", ex);
             }
         }
 
@@ -342,12 +333,12 @@ namespace Reason.rsUI.Features
                 {
                     // This may be called off the UI thread. Invoke marshals the reset onto it and
                     // blocks until the reset is done.
-                    Invoke(new MethodInvoker(ResetScanControls));
+                    Invoke(new MethodInvoker(ScanFinished));
                 }
             }
             catch (Exception ex)
             {
-                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", ex);
+                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", "", ex);
             }
         }
 
@@ -377,7 +368,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", ex);
+                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", "", ex);
             }
         }
 
@@ -401,7 +392,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", ex);
+                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", "", ex);
             }
         }
         #endregion
@@ -478,7 +469,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "ugh", ex);
+                LogManager.logError(sourceFile, MethodBase.GetCurrentMethod().Name, "", "ugh", ex);
             }
         }
         #endregion

@@ -1,19 +1,11 @@
 using System;
 using Reason.rsEngine;
 using System.Linq;
-using Reason.rsEngine.Global;
-using Reason.rsEngine.Settings;
-using Reason.rsEngine.UserSettings;
-using Reason.rsUICtls.Dialogs;
 using System.Windows.Forms;
-using Reason.rsUI.BaseFeatures;
-using Reason.rsUI.Global;
-using Reason.rsUI.Utils;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUtils;
+using Reason.rsUI.Managers;
 using static Reason.rsEngine.ScanManager;
-using Reason.rsEngine.ScanManager.Signatures;
-using Reason.rsUI.Properties;
 
 namespace Reason.rsUI.Features
 {
@@ -38,9 +30,9 @@ namespace Reason.rsUI.Features
                     // duplicates slip through.
                     if (currentCountDetections.Contains(DetectionObject.DetectionObjectPath.ToLower()))
                         return;
-                    // Entries found by the threat-key lookup, such as known or ignored items, are
+                    // Entries the user excluded (by path, or by content with checkHash) are
                     // skipped before they are recorded, so they never raise the count.
-                    if (EngineSettings.IsThreatKeyFound(new FileObject(DetectionObject.DetectionObjectPath), true))
+                    if (ScanManager.IsExcludedEntriesSection(DetectionObject, true))
                         return;
                     // The path is recorded before the disposed check, so the set stays complete
                     // even when the label can no longer be updated.
@@ -53,7 +45,7 @@ namespace Reason.rsUI.Features
                     lblScanDetected.BeginInvoke(new MethodInvoker(() => lblScanDetected.Text = currentCountDetections.Count.ToString()));
                 }
             }
-            catch (Exception ex) { WriteLog("Home", "ScanCategory", "Error detecting events", Log.MessageTypes.Error, ex); }
+            catch (Exception ex) { LogManager.logError("Home", "ScanCategory", "Error detecting events", "", ex); }
         }
 
         void EngineScanProgress(int percent)
@@ -81,7 +73,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                WriteLog("Home", "ScanProgress", "Could not update the scan progress bar", Log.MessageTypes.Error, ex);
+                LogManager.logError("Home", "ScanProgress", "Could not update the scan progress bar", "", ex);
             }
         }
 
@@ -100,10 +92,10 @@ namespace Reason.rsUI.Features
                 switch (scanCategory)
                 {
                     case ScanCategories.Preparing:
-                        category = Res.HomeScanCategoryPreparing;
+                        category = LanguageManager.GetText("HomeScanCategoryPreparing");
                         break;
                     case ScanCategories.DownloadDefinitions:
-                        category = Res.HomeScanCategoryDownload;
+                        category = LanguageManager.GetText("HomeScanCategoryDownload");
                         break;
                     case ScanCategories.Processes:
                         category = FormatScanCategory("processes");
@@ -127,13 +119,13 @@ namespace Reason.rsUI.Features
                         category = FormatScanCategory("drivers");
                         break;
                     case ScanCategories.ProcessingDefinitions:
-                        category = Res.HomeScanCategoryRemote;
+                        category = LanguageManager.GetText("HomeScanCategoryRemote");
                         break;
                     case ScanCategories.DefinitionsZip:
-                        category = Res.HomeScanCategoryDefinitions;
+                        category = LanguageManager.GetText("HomeScanCategoryDefinitions");
                         break;
                     case ScanCategories.UpdatingData:
-                        category = Res.HomeScanCategoryUpdating;
+                        category = LanguageManager.GetText("HomeScanCategoryUpdating");
                         break;
                     case ScanCategories.ProtectedServices:
                         category = FormatScanCategory("protected services");
@@ -173,10 +165,10 @@ namespace Reason.rsUI.Features
                     case ScanCategories.Completed:
                     case ScanCategories.Cancelled:
                     case ScanCategories.Aborted:
-                        category = Res.HomeScanCategoryCompleted;
+                        category = LanguageManager.GetText("HomeScanCategoryCompleted");
                         break;
                     default:
-                        category = Res.HomeScanCategoryDefault;
+                        category = LanguageManager.GetText("HomeScanCategoryDefault");
                         break;
                 }
 
@@ -189,7 +181,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                WriteLog("Home", "ScanCategory", "Scan category update error", Log.MessageTypes.Error, ex);
+                LogManager.logError("Home", "ScanCategory", "Scan category update error", "", ex);
             }
         }
 
@@ -198,7 +190,7 @@ namespace Reason.rsUI.Features
             // The area name is inserted only when the current language string contains "en"; other
             // languages get an empty argument, so the localized format should still read correctly
             // without it.
-            return string.Format(Res.HomeScanCategoryScanning, GetCurrentLanguage().ToLower().Contains("en") ? name : "");
+            return string.Format(LanguageManager.GetText("HomeScanCategoryScanning"), Convert.ToString(Program.GetCurrentLanguage()).ToLower().Contains("en") ? name : "");
         }
 
         void EngineScanError(ScanErrors kind, string filepath, bool fatal)
@@ -209,11 +201,11 @@ namespace Reason.rsUI.Features
                 if (!fatal)
                     return;
 
-                HelperFeatures.MessageBox(ParentForm, Res.HomeScanErrors, Res.HomeScanErrorsTitle, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Error, false);
+                Program.Question(ParentForm, LanguageManager.GetText("HomeScanErrors"), LanguageManager.GetText("HomeScanErrorsTitle"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Error, false);
             }
             catch (Exception ex)
             {
-               WriteLog("Home", "ScanCategory", "A problem occurred during the analysis.", Log.MessageTypes.Error, ex);
+               LogManager.logError("Home", "ScanCategory", "A problem occurred during the analysis.", "", ex);
             }
         }
 
@@ -241,7 +233,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                WriteLog("Home", "ScanProgress", "Could not update the scan progress bar", Log.MessageTypes.Error, ex);
+                LogManager.logError("Home", "ScanProgress", "Could not update the scan progress bar", "", ex);
             }
         }
     }

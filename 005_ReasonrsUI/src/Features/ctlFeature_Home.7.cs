@@ -19,7 +19,7 @@ namespace Reason.rsUI.Features
         {
             try
             {
-                LoadTexts(true, true, false);
+                LoadTexts();
                 UpdateStatusPanel();
                 // Set only after both steps succeed. If either throws, the error is logged and
                 // loaded stays false.
@@ -103,7 +103,7 @@ namespace Reason.rsUI.Features
 
         private void InvokeSetCountDetections()
         {
-            SetCountDetections();
+            UpdateDetectionCountText();
         }
 
         private void SetStatusColorsDefault()
@@ -165,7 +165,7 @@ namespace Reason.rsUI.Features
 
         private void SetStatusBackColor()
         {
-            Program.DisplayStatues CurrentStatue = Program.CurrentStatue;
+            Program.DisplayStatues CurrentStatue = Program.LastDisplayStatus;
 
             if (CurrentStatue == Program.DisplayStatues.Good) panelStatus.BackColor = ColorTable.ColorGoodLight;
             else if (CurrentStatue == Program.DisplayStatues.Medium) panelStatus.BackColor = ColorTable.ColorMediumLight;
@@ -215,10 +215,10 @@ namespace Reason.rsUI.Features
             animationManager.AnimateAsync(
                 new AnimationSequence(
                     new DelayAnimation(TimeSpan.FromSeconds(2)),
-                    new PropertyAnimation("Color", lblScanType, this.panelMain.BackColor, TimeSpan.FromMilliseconds(350), new ColorAnimator()),
+                    new PropertyAnimation("ForeColor", lblScanType, this.panelMain.BackColor, TimeSpan.FromMilliseconds(350), new ColorAnimator()),
                     new DelayAnimation(TimeSpan.FromSeconds(0.5)),
                     new PropertyAnimation("Visible", lblScanType, false),
-                    new PropertyAnimation("Color", lblScanType, ColorTable.ColorFaceOnWhiteDefault)
+                    new PropertyAnimation("ForeColor", lblScanType, ColorTable.ColorFaceOnWhiteDefault)
                 ));
         }
 
@@ -251,13 +251,13 @@ namespace Reason.rsUI.Features
             // Fades the label from its current colour to the default text colour over 350 ms.
             animationManager.AnimateAsync(
                 new AnimationSequence(
-                    new PropertyAnimation("Color", lblScanType, ColorTable.ColorFaceOnWhiteDefault, TimeSpan.FromMilliseconds(350), new ColorAnimator())
+                    new PropertyAnimation("ForeColor", lblScanType, ColorTable.ColorFaceOnWhiteDefault, TimeSpan.FromMilliseconds(350), new ColorAnimator())
                 ));
         }
 
         private void InvokeSetScanAnimation()
         {
-            SetScanAnimation();
+            AnimateScanningFile();
         }
 
         private void UpdateScanCountText()
@@ -298,7 +298,7 @@ namespace Reason.rsUI.Features
             try
             {
                 Thread.Sleep(1500);
-                AlertManager.ShowAlert(AlertManager.AlertTypes.ScanFirstComplete, ScanManager.currentScanResults.Count());
+                AlertManager.AddAlert(AlertManager.AlertTypes.ScanFirstComplete, ScanManager.currentScanResults.totalDetections);
                 AlertManager.CloseByKey("ScanFailed", "");
             }
             catch { }
@@ -313,7 +313,7 @@ namespace Reason.rsUI.Features
             try
             {
                 Thread.Sleep(1000);
-                AlertManager.ShowAlert(AlertManager.AlertTypes.ScanFirstComplete, ScanManager.currentScanResults.Count());
+                AlertManager.AddAlert(AlertManager.AlertTypes.ScanFirstComplete, ScanManager.currentScanResults.totalDetections);
                 AlertManager.CloseByKey("ScanFailed", "");
             }
             catch { }

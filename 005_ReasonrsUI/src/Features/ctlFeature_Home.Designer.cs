@@ -143,7 +143,7 @@ this.lnkNextScheduledScan.TabIndex=5;
 this.lnkNextScheduledScan.TabStop=true;
 this.lnkNextScheduledScan.Text="lnkNextScheduledScan";
 this.lnkNextScheduledScan.VisitedLinkColor=System.Drawing.Color.FromArgb(((int)(((byte)(29)))),((int)(((byte)(116)))),((int)(((byte)(225)))));
-this.lnkNextScheduledScan.LinkClicked+=new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkNextScheduledScan_LinkClicked);
+this.lnkNextScheduledScan.LinkClicked+=new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.txtStatusLinkOptionOne_LinkClicked);
 // 
 // lblLastScanQuick
 // 
@@ -176,10 +176,10 @@ this.cmdScanPause.TabStop=false;
 this.cmdScanPause.Visible=false;
 this.cmdScanPause.Click+=new System.EventHandler(this.cmdScanPause_Click);
 this.cmdScanPause.Paint+=new System.Windows.Forms.PaintEventHandler(this.cmdScanPause_Paint);
-this.cmdScanPause.MouseDown+=new System.Windows.Forms.MouseEventHandler(this.cmdScanPause_MouseDown);
-this.cmdScanPause.MouseEnter+=new System.EventHandler(this.cmdScanPause_MouseEnter);
-this.cmdScanPause.MouseLeave+=new System.EventHandler(this.cmdScanPause_MouseLeave);
-this.cmdScanPause.MouseUp+=new System.Windows.Forms.MouseEventHandler(this.cmdScanPause_MouseUp);
+this.cmdScanPause.MouseDown+=new System.Windows.Forms.MouseEventHandler(this.ScanButton_MouseDown);
+this.cmdScanPause.MouseEnter+=new System.EventHandler(this.ScanButton_MouseEnter);
+this.cmdScanPause.MouseLeave+=new System.EventHandler(this.ScanButton_MouseLeave);
+this.cmdScanPause.MouseUp+=new System.Windows.Forms.MouseEventHandler(this.ScanButton_MouseUp);
 // 
 // ScanProgress
 // 
@@ -203,12 +203,12 @@ this.cmdScanCancel.Size=new System.Drawing.Size(48,48);
 this.cmdScanCancel.TabIndex=13;
 this.cmdScanCancel.TabStop=false;
 this.cmdScanCancel.Visible=false;
-this.cmdScanCancel.Click+=new System.EventHandler(this.cmdScanCancel_Click);
+this.cmdScanCancel.Click+=new System.EventHandler(this.ScanButtonCancel_Click);
 this.cmdScanCancel.Paint+=new System.Windows.Forms.PaintEventHandler(this.cmdScanCancel_Paint);
-this.cmdScanCancel.MouseDown+=new System.Windows.Forms.MouseEventHandler(this.cmdScanCancel_MouseDown);
-this.cmdScanCancel.MouseEnter+=new System.EventHandler(this.cmdScanCancel_MouseEnter);
-this.cmdScanCancel.MouseLeave+=new System.EventHandler(this.cmdScanCancel_MouseLeave);
-this.cmdScanCancel.MouseUp+=new System.Windows.Forms.MouseEventHandler(this.cmdScanCancel_MouseUp);
+this.cmdScanCancel.MouseDown+=new System.Windows.Forms.MouseEventHandler(this.ScanButton_MouseDown);
+this.cmdScanCancel.MouseEnter+=new System.EventHandler(this.ScanButton_MouseEnter);
+this.cmdScanCancel.MouseLeave+=new System.EventHandler(this.ScanButton_MouseLeave);
+this.cmdScanCancel.MouseUp+=new System.Windows.Forms.MouseEventHandler(this.ScanButton_MouseUp);
 // 
 // lblScanCount
 // 
@@ -288,7 +288,7 @@ this.lnkBuy.TabIndex=10;
 this.lnkBuy.TabStop=true;
 this.lnkBuy.Text="lnkBuy";
 this.lnkBuy.VisitedLinkColor=System.Drawing.Color.FromArgb(((int)(((byte)(29)))),((int)(((byte)(116)))),((int)(((byte)(225)))));
-this.lnkBuy.LinkClicked+=new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkBuy_LinkClicked);
+this.lnkBuy.LinkClicked+=new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.txtStatusLinkOptionOne_LinkClicked_Store);
 // 
 // ScanButton
 // 
@@ -330,7 +330,7 @@ this.cmdStatus.Size=new System.Drawing.Size(118,34);
 this.cmdStatus.TabIndex=5;
 this.cmdStatus.Text="cmdStatus";
 this.cmdStatus.Visible=false;
-this.cmdStatus.Click+=new System.EventHandler(this.cmdStatus_Click);
+this.cmdStatus.Click+=new System.EventHandler(this.FixStatus_Click);
 // 
 // lblStatusHeader
 // 
@@ -650,5 +650,55 @@ this.panel1.PerformLayout();
 this.ResumeLayout(false);
 }
         #endregion
+
+        private Reason.rsUICtls.BaseControls.Panel panelRight;
+        private Reason.rsUICtls.BaseControls.Panel panelMain;
+        private Reason.rsUICtls.BaseControls.Panel panelScanProgress;
+        private System.Windows.Forms.Label lblScanDetectedHeader;
+        private System.Windows.Forms.Label lblScanDetected;
+        private System.Windows.Forms.Label lblScanCategory;
+        private System.Windows.Forms.Label lblScanDetail;
+        private Reason.rsUICtls.BaseControls.Panel panelScansHistory;
+        private Reason.rsUICtls.BaseControls.FlowLayoutPanel flowLayoutPanel1;
+        private System.Windows.Forms.Label lblNextScheduledScan;
+        private Reason.rsUICtls.BaseControls.LinkLabel lnkNextScheduledScan;
+        private System.Windows.Forms.Label lblLastScanQuick;
+        private System.Windows.Forms.Label lblLastScanFull;
+        private Reason.rsUICtls.BaseControls.PictureBox cmdScanPause;
+        private Reason.rsUICtls.BaseControls.PictureBox ScanProgress;
+        private Reason.rsUICtls.BaseControls.PictureBox cmdScanCancel;
+        private System.Windows.Forms.Label lblScanCount;
+        private System.Windows.Forms.Label lblScanType;
+        private Reason.rsUICtls.BaseControls.FlowLayoutPanel panelBuyActivate;
+        private Reason.rsUICtls.BaseControls.LinkLabel lnkActivate;
+        private System.Windows.Forms.Label lblBuyActivateSep;
+        private Reason.rsUICtls.BaseControls.LinkLabel lnkBuy;
+        private Reason.rsUICtls.BaseControls.PictureBox ScanButton;
+        private Reason.rsUICtls.BaseControls.Panel panelStatus;
+        private Reason.rsUICtls.BaseControls.Button cmdStatus;
+        private System.Windows.Forms.Label lblStatusHeader;
+        private System.Windows.Forms.Label lblStatusDetails;
+        private Reason.rsUICtls.BaseControls.PictureBox pictStatusIcon;
+        private Reason.rsUICtls.BaseControls.Panel panelLeft;
+        private Reason.rsUICtls.BaseControls.Panel panelLeftInner;
+        private Reason.rsUICtls.BaseControls.Panel penlLeftInnerTop;
+        private Reason.rsUICtls.BaseControls.FlowLayoutPanel panelProtectionInner;
+        private Reason.rsUICtls.BaseControls.LinkLabel lnkProtection;
+        private System.Windows.Forms.Label lblProtectionDetails;
+        private Reason.rsUICtls.BaseControls.Panel panelLeftHeaderProtection;
+        private System.Windows.Forms.Label lblProtectionHeader;
+        private Reason.rsUICtls.BaseControls.PictureBox pictProtection;
+        private Reason.rsUICtls.BaseControls.Panel penlLeftInnerMiddle;
+        private Reason.rsUICtls.BaseControls.Panel panel3;
+        private System.Windows.Forms.Label lblDetectionsHeader;
+        private Reason.rsUICtls.BaseControls.PictureBox pictDetections;
+        private System.Windows.Forms.Label lblDetectionsDetails;
+        private Reason.rsUICtls.BaseControls.Panel penlLeftInnerBottom;
+        private Reason.rsUICtls.BaseControls.FlowLayoutPanel panelLicenseInner;
+        private Reason.rsUICtls.BaseControls.Panel panel1;
+        private Reason.rsUICtls.BaseControls.PictureBox pictLicense;
+        private System.Windows.Forms.Label lblLicenseHeader;
+        private System.Windows.Forms.Label lblLicenseDetails;
+        private Reason.rsUICtls.BaseControls.LinkLabel lnkLicense;
     }
 }

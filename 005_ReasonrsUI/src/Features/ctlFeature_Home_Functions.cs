@@ -27,7 +27,7 @@ namespace Reason.rsUI.Features
                     if (ScanManager.currentScanResults == null)
                     {
                         ScanFinished();
-                        OpenFeature(frmMain.Features.Home, null);
+                        UIManager.showFeature(frmMain.Features.Home, null);
                         return;
                     }
 
@@ -38,8 +38,8 @@ namespace Reason.rsUI.Features
                     bool firstScan = false;
 
                     // FirstScanTime is written only once, so firstScan is true only on the run
-                    // that writes it. Custom scans and ReducedMode never set it.
-                    if (GetFlag("FirstScanTime") == "" && ScanManager.currentScanResults.ScanType != ScanManager.ScanTypes.Custom && !Program.OptionsManager.ReducedMode)
+                    // that writes it. Custom scans and quiet mode never set it.
+                    if (GetFlag("FirstScanTime") == "" && ScanManager.currentScanResults.ScanType != ScanManager.ScanTypes.Custom && !Program.QuiteMode)
                     {
                         SetFlag("FirstScanTime", DateTime.Now.Ticks.ToString());
                         firstScan = true;
@@ -100,23 +100,23 @@ namespace Reason.rsUI.Features
                         }
                     }
 
-                    // These are three exclusive outcomes: canceled, clean, and everything else
-                    // (detections or errors). Each branch resets the display on its own path.
+                    // These are three exclusive outcomes: canceled, objects to clean (ScanIsClean), and
+                    // everything else (no detections, or errors). Each branch resets the display on its own path.
                     if (ScanManager.currentScanResults.ScanCanceled)
                     {
                         ScanFinished();
 
                         // EventLog: Scan Canceled
-                        EventLogManager.AddEventLog(new EventLogManager.EventLog(UserEventLogs.Log,
+                        EventLogManager.addQueuedEventLog(new EventLogManager.EventLog("Log",
                             "", "", 
-                            EventLogManager.HelperCodeBlockName_ScanCanceled, 
+                            "ScanCanceled", 
                                 ScanManager.currentScanResults.ScanType.ToString(), 0, 0, 0, 0, 0, 0, 0, 
-                                    Program.Options.CPL_BaseOptions.VirusEncyclopediaBaseCommunicatorURL, 
-                                        Program.Options.CPL_BaseOptions.VirusEncyclopediaResultURLBase));
+                                    Program.CurrentVersion, 
+                                        ConfigurationManager.FeaturesActive));
 
                         // The home view opens directly; ScanResults is never shown for a canceled
                         // scan.
-                        OpenFeature(frmMain.Features.Home, null);
+                        UIManager.showFeature(frmMain.Features.Home, null);
                     }
                     else if (!ScanManager.currentScanResults.ScanCanceled && ScanIsClean(ScanManager.currentScanResults))
                     {
@@ -125,10 +125,10 @@ namespace Reason.rsUI.Features
                         try
                         {
                             // EventLog: Scan Finished, Clean
-                            EventLogManager.AddEventLog(new EventLogManager.EventLog(UserEventLogs.Log,
+                            EventLogManager.addQueuedEventLog(new EventLogManager.EventLog("Log",
                                 "", 
                                 "",
-                                EventLogManager.HelperCodeBlockName_ScanFinished,
+                                "ScanFinished",
                                     ScanManager.currentScanResults.ScanType.ToString(),
                                         ScanManager.currentScanResults.ScanCount,
                                             ScanManager.currentScanResults.totalDetections,
@@ -136,8 +136,8 @@ namespace Reason.rsUI.Features
                                                     ScanManager.currentScanResults.simpleDetectionCount(ScanObject.Risks.Suspicious),
                                                         ScanManager.currentScanResults.simpleDetectionCount(ScanObject.Risks.Unknown),
                                                             ScanManager.currentScanResults.simpleDetectionCount(ScanObject.Risks.Low), 0,
-                                                                Program.Options.CPL_BaseOptions.VirusEncyclopediaBaseCommunicatorURL, 
-                                                                    Program.Options.CPL_BaseOptions.VirusEncyclopediaResultURLBase));
+                                                                Program.CurrentVersion, 
+                                                                    ConfigurationManager.FeaturesActive));
 
                             // EventLog: Scan Finished Clean, Configuration Suggestions
                             List<ScanManager.ScanDetectionObject> list = ScanManager.currentScanResults.ScanDetectionObjects.FindAll(x => (x.ObjectType == ScanManager.ScanDetectionObject.ObjectTypes.Cookie || x.ObjectType == ScanManager.ScanDetectionObject.ObjectTypes.Browser_Search_Settings || x.ObjectType == ScanManager.ScanDetectionObject.ObjectTypes.Browser_Shortcuts || x.ObjectType == ScanManager.ScanDetectionObject.ObjectTypes.Browser_Extension));
@@ -148,22 +148,18 @@ namespace Reason.rsUI.Features
                                 {
                                     foreach (ScanManager.ScanDetectionObject o in list)
                                     {
-                                        // Every matched object is cast to DetectionBrowserObject.
-                                        // If one cast throws, the empty catch below ends the loop
-                                        // and the suggestions after it are not logged.
-                                        ScanManager.ScanDetectionObject.DetectionBrowserObject browserDetection = (ScanManager.ScanDetectionObject.DetectionBrowserObject)ObjectTool.DeepCopy(o);
 
                                         // EventLog: Scan Clean, Configuration Suggestion
-                                        EventLogManager.AddEventLog(new EventLogManager.EventLog(UserEventLogs.Suggestion,
-                                            browserDetection.URL, 
+                                        EventLogManager.addQueuedEventLog(new EventLogManager.EventLog("Suggestion",
+                                            o.DetectionObjectPath, 
                                             "", 
-                                            CommonTool.GetDetectedType(browserDetection),
-                                            browserDetection.VirusName,
+                                            o.ObjectType.ToString(),
+                                            o.DetectionName,
                                             ScanManager.currentScanResults.ScanCount, 
                                             list.Count,
                                             list.Count, 0, 0, 0, 0,
-                                            Program.Options.CPL_BaseOptions.VirusEncyclopediaBaseCommunicatorURL, 
-                                            Program.Options.CPL_BaseOptions.VirusEncyclopediaResultURLBase));
+                                            Program.CurrentVersion, 
+                                            ConfigurationManager.FeaturesActive));
                                     }
                                 }
                             }
@@ -172,11 +168,11 @@ namespace Reason.rsUI.Features
                         { }
 
                         // The clean branch clears ScanRunning and CancelActions and calls
-                        // SetScanInfo itself, instead of calling ScanFinished.
+                        // UpdateStatusPanel itself, instead of calling ScanFinished.
                         Thread.Sleep(60);
                         ScanRunning = false;
                         CancelActions = false;
-                        SetScanInfo();
+                        UpdateStatusPanel();
 
                         // Scheduled scans never overwrite LastScanID, so it keeps pointing at the
                         // last scan the user started.
@@ -185,11 +181,11 @@ namespace Reason.rsUI.Features
                             SetFlag("LastScanID", ScanManager.currentScanResults.id);
                         }
 
-                        if (Program.OptionsManager.ReducedMode)
+                        if (Program.QuiteMode)
                         {
-                            // In ReducedMode the home panel is switched to show the results
+                            // In quiet mode the status panel is refreshed so it shows the results
                             // button.
-                            SetHomePanel(true, true, true, Constants.CPL_Main_Panel_ResultsButton);
+                            RefreshStatus();
                         }
 
                         // The alert and the first-detection notice are gated on residue, but the
@@ -197,7 +193,7 @@ namespace Reason.rsUI.Features
                         int residueCount = ScanManager.currentScanResults != null ? ScanManager.currentScanResults.totalResidue : 0;
 
                         // The in-app alert is raised only while the main window is not TopMost.
-                        if (residueCount > 0 && !Program.ofrmMain.TopMost && !Program.OptionsManager.ReducedMode)
+                        if (residueCount > 0 && !Program.ofrmMain.TopMost && !Program.QuiteMode)
                         {
                             AlertManager.AddAlert(AlertManager.AlertTypes.ScanDetections, ScanManager.currentScanResults.totalDetections);
                         }
@@ -208,7 +204,7 @@ namespace Reason.rsUI.Features
                             {
                                 try
                                 {
-                                    ThreadPool.QueueUserWorkItem(NotifyFirstScanDetections);
+                                    ThreadPool.QueueUserWorkItem(ShowSpamAlert);
                                 }
                                 catch
                                 { }
@@ -221,17 +217,17 @@ namespace Reason.rsUI.Features
 
                         // The clean branch always ends on the ScanResults view, whether or not
                         // residue was found.
-                        Program.ofrmMain.OpenFeature(frmMain.Features.ScanResults, ScanManager.currentScanResults);
+                        UIManager.showFeature(frmMain.Features.ScanResults, ScanManager.currentScanResults);
                     }
                     else
                     {
                         // EventLog: Scan Finished, Detection
                         try
                         {
-                            EventLogManager.AddEventLog(new EventLogManager.EventLog(UserEventLogs.Log,
+                            EventLogManager.addQueuedEventLog(new EventLogManager.EventLog("Log",
                                 "", 
                                 "", 
-                                EventLogManager.HelperCodeBlockName_ScanFinished, 
+                                "ScanFinished", 
                                     ScanManager.currentScanResults.ScanType.ToString(), 
                                         ScanManager.currentScanResults.ScanCount, 
                                             ScanManager.currentScanResults.totalDetections, 
@@ -239,8 +235,8 @@ namespace Reason.rsUI.Features
                                                     ScanManager.currentScanResults.simpleDetectionCount(ScanObject.Risks.Suspicious), 
                                                         ScanManager.currentScanResults.simpleDetectionCount(ScanObject.Risks.Unknown), 
                                                             ScanManager.currentScanResults.simpleDetectionCount(ScanObject.Risks.Low), 0,
-                                                                Program.Options.CPL_BaseOptions.VirusEncyclopediaBaseCommunicatorURL, 
-                                                                    Program.Options.CPL_BaseOptions.VirusEncyclopediaResultURLBase));
+                                                                Program.CurrentVersion, 
+                                                                    ConfigurationManager.FeaturesActive));
                         }
                         catch
                         { }
@@ -257,15 +253,15 @@ namespace Reason.rsUI.Features
 
                             // The error alert is shown only for interactive, non-reduced runs.
                             // Otherwise the home view is reopened without a message.
-                            if (!Program.OptionsManager.ReducedMode && !ScheduledScan)
+                            if (!Program.QuiteMode && !ScheduledScan)
                             {
-                                Program.ofrmMain.ShowTimedAlert("<b>" + Language.GetText("MessageScanErrorBlockingText1", "Scan encountered an error that could not be resolved.") + "</b><br>" + Language.GetText("MessageScanErrorBlockingText2", "Please try the scan again."),
-                                    Language.GetText("MessageScanErrorBlockingHeader1", "Scan Error"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
+                                Program.ofrmMain.ShowTimedAlert("<b>" + LanguageManager.GetText("MessageScanErrorBlockingText1", "Scan encountered an error that could not be resolved.") + "</b><br>" + LanguageManager.GetText("MessageScanErrorBlockingText2", "Please try the scan again."),
+                                    LanguageManager.GetText("MessageScanErrorBlockingHeader1", "Scan Error"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
                                         MessageBoxIcon.Error, false, 250);
                             }
                             else
                             {
-                                OpenFeature(frmMain.Features.Home, null);
+                                UIManager.showFeature(frmMain.Features.Home, null);
                             }
                         }
                         else
@@ -284,17 +280,17 @@ namespace Reason.rsUI.Features
                             // 3. Rescan is now available." With 0 files the tooltip stays empty.
                             if (filesCount > 0)
                             {
-                                rescanTooltip = Language.GetText("Files remaining: {count}", "Files remaining: {count}").Replace("{count}", filesCount.ToString());
+                                rescanTooltip = LanguageManager.GetText("Files remaining: {count}", "Files remaining: {count}").Replace("{count}", filesCount.ToString());
 
-                                // RescanReady decides whether the tooltip asks for a system
+                                // A pending reboot decides whether the tooltip asks for a system
                                 // restart or says rescan is available.
-                                if (!RescanReady())
+                                if (Program.RebootRequired)
                                 {
-                                    rescanTooltip = rescanTooltip + ". " + Language.GetText("ScanRescan_RequireRestart_Tooltip", "A system restart is required before performing a rescan.");
+                                    rescanTooltip = rescanTooltip + ". " + LanguageManager.GetText("ScanRescan_RequireRestart_Tooltip", "A system restart is required before performing a rescan.");
                                 }
                                 else
                                 {
-                                    rescanTooltip = rescanTooltip + ". " + Language.GetText("ScanRescan_NowAvailable_Tooltip", "Rescan is now available.");
+                                    rescanTooltip = rescanTooltip + ". " + LanguageManager.GetText("ScanRescan_NowAvailable_Tooltip", "Rescan is now available.");
                                 }
                             }
 
@@ -314,7 +310,7 @@ namespace Reason.rsUI.Features
                                     // longer exists, is labelled as a folder.
                                     if (ScanPaths.Count == 1 && File.Exists(ScanPaths[0]))
                                     {
-                                        scanResult = Language.GetText("ScanResult_CustomFile", "Scanned file: {path}").Replace("{path}", ScanPaths[0]);
+                                        scanResult = LanguageManager.GetText("ScanResult_CustomFile", "Scanned file: {path}").Replace("{path}", ScanPaths[0]);
                                         // In every custom case, warningIcon is set only when no
                                         // rescan files remain.
                                         if (filesCount == 0)
@@ -324,7 +320,7 @@ namespace Reason.rsUI.Features
                                     }
                                     else if (ScanPaths.Count == 1 && !File.Exists(ScanPaths[0]))
                                     {
-                                        scanResult = Language.GetText("ScanResult_CustomFolder", "Scanned folder: {path}").Replace("{path}", ScanPaths[0]);
+                                        scanResult = LanguageManager.GetText("ScanResult_CustomFolder", "Scanned folder: {path}").Replace("{path}", ScanPaths[0]);
                                         if (filesCount == 0)
                                         {
                                             warningIcon = true;
@@ -332,7 +328,7 @@ namespace Reason.rsUI.Features
                                     }
                                     else
                                     {
-                                        scanResult = Language.GetText("ScanResult_CustomItems", "Scanned the selected items.");
+                                        scanResult = LanguageManager.GetText("ScanResult_CustomItems", "Scanned the selected items.");
                                         if (filesCount == 0)
                                         {
                                             warningIcon = true;
@@ -341,7 +337,7 @@ namespace Reason.rsUI.Features
                                 }
                                 else
                                 {
-                                    scanResult = Language.GetText("ScanResult_CustomItems", "Scanned the selected items.");
+                                    scanResult = LanguageManager.GetText("ScanResult_CustomItems", "Scanned the selected items.");
                                     if (filesCount == 0)
                                     {
                                         warningIcon = true;
@@ -354,11 +350,11 @@ namespace Reason.rsUI.Features
                                 // threats found" text.
                                 if (filesCount > 0)
                                 {
-                                    scanResult = Language.GetText("ScanResult_RescanRequired", "Some items require a rescan.");
+                                    scanResult = LanguageManager.GetText("ScanResult_RescanRequired", "Some items require a rescan.");
                                 }
                                 else
                                 {
-                                    scanResult = "<b>" + Language.GetText("ScanResult_NoThreats", "No threats found.") + "</b>";
+                                    scanResult = "<b>" + LanguageManager.GetText("ScanResult_NoThreats", "No threats found.") + "</b>";
                                     warningIcon = true;
                                 }
 
@@ -366,7 +362,7 @@ namespace Reason.rsUI.Features
                                 // so it follows either message.
                                 if (ScanManager.currentScanResults != null && ScanManager.currentScanResults.ScanType == ScanManager.ScanTypes.Quick)
                                 {
-                                    scanResult = scanResult + "<a style=\"color:" + ColorTable.ColorFaceOnWhiteLight + "\"> (" + Language.GetText("Common_Results_QuickScan_Click", "") + ")</a>";
+                                    scanResult = scanResult + "<a style=\"color:" + ColorTable.ColorFaceOnWhiteLight + "\"> (" + LanguageManager.GetText("Common_Results_QuickScan_Click", "") + ")</a>";
                                 }
                             }
 
@@ -379,34 +375,34 @@ namespace Reason.rsUI.Features
                             }
 
                             // at logon
-                            if (!Program.OptionsManager.ReducedMode && ScanQueueScan && Program.ofrmMain.TopMost)
+                            if (!Program.QuiteMode && ScanQueueScan && Program.ofrmMain.TopMost)
                             {
                                 // Completion alerts depend on the NotifyScanComplete flag;
                                 // scheduled scans check NotifyScheduledScanComplete instead. An
                                 // empty flag suppresses the alert.
                                 if (GetFlag("NotifyScanComplete") != "")
                                 {
-                                    AlertManager.AddAlert(AlertManager.AlertTypes.ScanCompleteClean, Language.GetText("Common_MessageScanComplete1", "Scan Complete"));
+                                    AlertManager.AddAlert(AlertManager.AlertTypes.ScanCompleteClean, LanguageManager.GetText("Common_MessageScanComplete1", "Scan Complete"));
                                 }
                             }
                             // custom
-                            else if (!Program.OptionsManager.ReducedMode && !ScanQueueScan && ScanManager.currentScanResults != null && ScanManager.currentScanResults.ScanType == ScanManager.ScanTypes.Custom)
+                            else if (!Program.QuiteMode && !ScanQueueScan && ScanManager.currentScanResults != null && ScanManager.currentScanResults.ScanType == ScanManager.ScanTypes.Custom)
                             {
                                 if (GetFlag("NotifyScanComplete") != "")
                                 {
-                                    AlertManager.AddAlert(AlertManager.AlertTypes.ScanCompleteClean, Language.GetText("Common_MessageScanComplete1", "Scan Complete"));
+                                    AlertManager.AddAlert(AlertManager.AlertTypes.ScanCompleteClean, LanguageManager.GetText("Common_MessageScanComplete1", "Scan Complete"));
                                 }
                             }
                             // scheduled
-                            else if (!Program.OptionsManager.ReducedMode && ScheduledScan && !ScanQueueScan)
+                            else if (!Program.QuiteMode && ScheduledScan && !ScanQueueScan)
                             {
                                 if (GetFlag("NotifyScheduledScanComplete") != "")
                                 {
-                                    AlertManager.AddAlert(AlertManager.AlertTypes.ScanCompleteClean, Language.GetText("Common_MessageScanComplete1", "Scan Complete"));
+                                    AlertManager.AddAlert(AlertManager.AlertTypes.ScanCompleteClean, LanguageManager.GetText("Common_MessageScanComplete1", "Scan Complete"));
                                 }
                             }
                             // normal
-                            else if (!Program.OptionsManager.ReducedMode && !ScheduledScan && !ScanQueueScan)
+                            else if (!Program.QuiteMode && !ScheduledScan && !ScanQueueScan)
                             {
                                 // When the window is TopMost a timed message box is shown.
                                 // Otherwise a background notice or an alert is used.
@@ -417,14 +413,14 @@ namespace Reason.rsUI.Features
                                     // appended.
                                     if (firstScan)
                                     {
-                                        Program.ofrmMain.ShowTimedAlert(Language.GetText("MessageFirstScanComplete", "Your first scan is complete.") + ". " + rescanTooltip,
-                                            Language.GetText("MessageFirstScanCompleteHeader", "First Scan Complete"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
+                                        Program.ofrmMain.ShowTimedAlert(LanguageManager.GetText("MessageFirstScanComplete", "Your first scan is complete.") + ". " + rescanTooltip,
+                                            LanguageManager.GetText("MessageFirstScanCompleteHeader", "First Scan Complete"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
                                                 warningIcon ? MessageBoxIcon.Warning : MessageBoxIcon.Information, false, 250);
                                     }
                                     else
                                     {
                                         Program.ofrmMain.ShowTimedAlert(scanResult + ". " + rescanTooltip,
-                                            Language.GetText("MessageScanResultHeader", "Scan Result"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
+                                            LanguageManager.GetText("MessageScanResultHeader", "Scan Result"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
                                                 warningIcon ? MessageBoxIcon.Warning : MessageBoxIcon.Information, false, 250);
                                     }
                                 }
@@ -437,24 +433,24 @@ namespace Reason.rsUI.Features
                                     {
                                         try
                                         {
-                                            ThreadPool.QueueUserWorkItem(NotifyFirstScanClean);
+                                            ThreadPool.QueueUserWorkItem(ShowSpamAlert2);
                                         }
                                         catch
                                         { }
                                     }
                                     else
                                     {
-                                        AlertManager.AddAlert(AlertManager.AlertTypes.ScanCompleteClean, Language.GetText("Common_MessageScanComplete1", "Scan Complete"));
+                                        AlertManager.AddAlert(AlertManager.AlertTypes.ScanCompleteClean, LanguageManager.GetText("Common_MessageScanComplete1", "Scan Complete"));
                                     }
                                 }
                             }
 
-                            // Outside ReducedMode the tray notice appears for every detection-path
+                            // Outside quiet mode the tray notice appears for every detection-path
                             // result, in addition to any alert above. The value 5000 is passed as
                             // its timeout.
-                            if (!Program.OptionsManager.ReducedMode)
+                            if (!Program.QuiteMode)
                             {
-                                ShowTrayNotification(Language.GetText("Common_MessageScanComplete1", "Scan Complete"), 5000);
+                                Program.ShowTrayNotification(LanguageManager.GetText("Common_MessageScanComplete1", "Scan Complete"), 5000);
                             }
                         }
                     }
@@ -463,7 +459,7 @@ namespace Reason.rsUI.Features
                 {
                     // Any unexpected failure is reported under "CompleteScan" instead of
                     // propagating to the caller.
-                    ExceptionHandler.ProcessError(ModuleName, CodeBlockName, "CompleteScan", "Function Failure.", ex);
+                    LogManager.logError("ctlFeature_Home", "CompleteScan", "", "Function Failure.", ex);
                 }
             }
             finally
@@ -487,7 +483,7 @@ namespace Reason.rsUI.Features
                 ScanRunning = false;
                 CancelActions = false;
 
-                SetScanInfo();
+                UpdateStatusPanel();
 
                 // The timer may be null. Removing the Tick handler keeps a later Start from firing
                 // timerScanFudge_Tick on a finished scan.
@@ -532,7 +528,7 @@ namespace Reason.rsUI.Features
             {
                 // Failures here are reported under "ScanFinished" and swallowed, so callers
                 // continue with navigation and alerts.
-                ExceptionHandler.ProcessError(ModuleName, CodeBlockName, "ScanFinished", "Function Failure.", ex);
+                LogManager.logError("ctlFeature_Home", "ScanFinished", "", "Function Failure.", ex);
             }
         }
     }

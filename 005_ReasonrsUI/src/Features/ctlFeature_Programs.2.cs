@@ -9,6 +9,8 @@ using System.Linq;
 using System.Windows.Forms;
 using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine;
+using Reason.rsEngine.Utilities;
+using Reason.rsUtils;
 using static Reason.rsUtils.EventLogManager;
 namespace Reason.rsUI.Features
 {
@@ -19,7 +21,7 @@ namespace Reason.rsUI.Features
         /// method can run on a thread other than the UI thread. The steps are: read the installed
         /// programs, rate each one's risk, drop some, then list the rest sorted by risk.
         /// </summary>
-        private void Load()
+        private void LoadListContent(object state)
         {
             try
             {
@@ -31,11 +33,11 @@ namespace Reason.rsUI.Features
                 // The first progress tick is 1, so the bar moves as soon as loading starts.
                 NotifyLoad(++currentpercent);
                 if (!IsDisposed)
-                    this.Invoke(new MethodInvoker(ResetLoaders));
+                    initializeFeature();
                 // This handler receives progress events raised while scanPrograms runs. The
                 // finally block removes it again, so each load leaves no subscription behind.
-                Programs.ProgramScanProgress += new ProgramsManager.ProgressEventHandler(Programs_ProgramScanProgress);
-                EstimatedProgramCount = Programs.getProgamCount(false, false);
+                ProgramsManager.ProgramScanProgress += new ProgramsManager.ProgressEventHandler(Programs_ProgramScanProgress);
+                EstimatedProgramCount = ProgramsManager.getProgramsCount(false, false);
                 int severe = 0;
                 int suspicious = 0;
                 int harmless = 0;
@@ -65,7 +67,7 @@ namespace Reason.rsUI.Features
                     // rating that detections would give.
                     try
                     {
-                        ScanResults scs = (ScanResults)ScanManager.getLastResults(false, true);
+                        ScanManager.ScanResults scs = ScanManager.getLastResults(false, true);
                         // Entries are looked at only when the last results contain at least one
                         // file-type detection object.
                         if (scs != null && scs != null && scs.DetectionObjectsByType(ScanDetectionObject.ObjectTypes.FileObject) > 0)
@@ -92,7 +94,7 @@ namespace Reason.rsUI.Features
                     }
                     catch (Exception er)
                     {
-                        EventLogManager.EventLog(0, 0, er, "", "", 0);
+                        LogManager.logError("rsUI", "ctlFeature_Programs", "LoadListContent", "", er);
                     }
                     // Holds ToSafeString keys of programs that are set aside. The trusted-program
                     // section never rates these again, and the listing step never shows them.
@@ -737,7 +739,7 @@ namespace Reason.rsUI.Features
                                             // has no image.
                                             try
                                             {
-                                                imageListIcons.Images.Add(oProgram.ToSafeString(), ((System.Drawing.Icon)(global::Reason.rsUI.Properties.Resources.Default_File_Icon)).ToBitmap());
+                                                imageListIcons.Images.Add(oProgram.ToSafeString(), global::Reason.rsUI.Properties.Resources.Default_File_Icon);
                                             }
                                             catch
                                             {
@@ -787,7 +789,7 @@ namespace Reason.rsUI.Features
                                         {
                                             tooltip += "<tr>";
                                             tooltip += "<td class=\"label\" width=\"1%\" nowrap valign=\"top\">Est. Size: </td>";
-                                            tooltip += "<td class=\"value black\" valign=\"top\">" + oProgram.EstimatedSize.SizeHumanString() + "</td>";
+                                            tooltip += "<td class=\"value black\" valign=\"top\">" + (oProgram.EstimatedSize * 1024).SizeHumanString() + "</td>";
                                             tooltip += "</tr>";
                                         }
                                         // The install date is shown only when it falls within the
@@ -866,7 +868,7 @@ namespace Reason.rsUI.Features
                 // The summary uses the number of programs scanned and the four counters. The
                 // wording differs from the variable names: "harmless" is logged as harmful
                 // programs, and "legit" as harmless ones.
-                EventLogManager.EventLog(new EventLog("Produck Scan Complete", "", "", "The produck scan has completed at " + DateTime.Now.ToString() + ".\r\n\r\n\t" + programs.Count.ToString() + " Programs Scanned.\r\n\t" + suspicious.ToString() + " Suspicious Programs Found.\r\n\t" + harmless.ToString() + " Harmful Programs Found.\r\n\t" + severe.ToString() + " Severe Programs Found.\r\n\t" + legit.ToString() + " Harmless Programs Found.\r\n", "", 0, programs.Count, severe, suspicious, harmless, legit, 0, Environment.MachineName, Settings.Default.AppVersionStripped));
+                EventLogManager.addQueuedEventLog(new EventLog("Produck Scan Complete", "", "", "The produck scan has completed at " + DateTime.Now.ToString() + ".\r\n\r\n\t" + programs.Count.ToString() + " Programs Scanned.\r\n\t" + suspicious.ToString() + " Suspicious Programs Found.\r\n\t" + harmless.ToString() + " Harmful Programs Found.\r\n\t" + severe.ToString() + " Severe Programs Found.\r\n\t" + legit.ToString() + " Harmless Programs Found.\r\n", "", 0, programs.Count, severe, suspicious, harmless, legit, 0, Environment.MachineName, Program.CurrentVersion));
                 // These flags are set here and again in the finally block, which runs on every
                 // exit path.
                 didload = true;
@@ -876,7 +878,7 @@ namespace Reason.rsUI.Features
             {
                 // Any failure during loading is logged, not rethrown. The finally block still
                 // restores the controls.
-                EventLogManager.EventLog(0, 0, ex, "", "", 0);
+                LogManager.logError("rsUI", "ctlFeature_Programs", "LoadListContent", "", ex);
             }
             finally
             {
@@ -900,7 +902,7 @@ namespace Reason.rsUI.Features
                 // Removing a new delegate instance works because delegates built from the same
                 // method and target compare equal. This removes the subscription added at the
                 // start.
-                Programs.ProgramScanProgress -= new ProgramsManager.ProgressEventHandler(Programs_ProgramScanProgress);
+                ProgramsManager.ProgramScanProgress -= new ProgramsManager.ProgressEventHandler(Programs_ProgramScanProgress);
             }
         }
 

@@ -6,26 +6,10 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Reason;
-using Reason.rsEngine.ProgramsManager;
-using Reason.rsEngine.RiskModulesManager;
-using Reason.rsEngine.RiskModulesManager.Dialogs;
-using Reason.rsEngine.Session;
+using Reason.rsEngine;
+using static Reason.rsEngine.ProgramsManager;
 using Reason.rsEngine.Utilities;
-using Reason.rsUI.ControlFactory;
-using Reason.rsUI.controls;
-using Reason.rsUI.Dialogs;
-using Reason.rsUI.Properties;
 using Reason.rsUICtls;
-using Reason.rsUtilities.BaseClasses;
-using Reason.rsUtilities.ExceptionManagement;
-using Reason.rsUtilities.FilterControlStrip;
-using Reason.rsUtilities.MiscCode;
-using Reason.rsUtilities.PropertyDispatcher;
-using Reason.rsUtilities.SplashScreen;
-using Reason.rsUtilities.SQLManager;
-using Reason.rsUtilities.UserUI;
-using Reason.rsUtilities.Windows;
-using Reason.rsUtilities.XMLManager;
 
 namespace Reason.rsUI.Features
 {
@@ -55,7 +39,7 @@ namespace Reason.rsUI.Features
 						this.loadcount++;
 						// Scales programs counted so far into the first 40 units of the bar. For
 						// example, 25 of an estimated 50 programs gives 20.
-						this.SetLoadProgress((int)((double)this.loadcount / (double)this.EstimatedProgramCount * 40d));
+						this.NotifyLoad((int)((double)this.loadcount / (double)this.EstimatedProgramCount * 40d));
 					}
 					// Progress may arrive from a worker thread. The label must only be set on the
 					// UI thread, so the update is marshalled there.
@@ -146,53 +130,30 @@ namespace Reason.rsUI.Features
 				{
 					Color riskColor = ColorTable.ColorFaceOnWhiteDefault;
 					string riskText = "";
-					if (e.SubItem.Text == "")
+					if (e.SubItem.Text == ScanObject.Risks.HIGH.ToString())
 					{
-						riskText = "";
+						riskText = e.SubItem.Text;
 						riskColor = ColorTable.ColorRisk;
 					}
-					else if (e.SubItem.Text == "")
+					else if (e.SubItem.Text == ScanObject.Risks.MEDIUM.ToString())
 					{
-						riskText = "";
+						riskText = e.SubItem.Text;
 						riskColor = ColorTable.ColorMedium;
 					}
-					else if (e.SubItem.Text == "")
+					else if (e.SubItem.Text == ScanObject.Risks.LOW.ToString())
 					{
-						riskText = "";
+						riskText = e.SubItem.Text;
 						riskColor = ColorTable.ColorLow;
 					}
-					else if (e.SubItem.Text == "")
+					else if (e.SubItem.Text == ScanObject.Risks.MINOR.ToString())
 					{
-						riskText = "";
+						riskText = e.SubItem.Text;
 						riskColor = ColorTable.ColorLow;
 					}
 					else
 					{
-						riskText = "";
+						riskText = e.SubItem.Text;
 						riskColor = ColorTable.ColorGood;
-					}
-					if (!GlobalData.UseDefaultRiskColors)
-					{
-						if (riskText == "")
-						{
-							riskText = (string)Localization.GetString("", "");
-						}
-						else if (riskText == "")
-						{
-							riskText = (string)Localization.GetString("", "");
-						}
-						else if (riskText == "")
-						{
-							riskText = (string)Localization.GetString("", "");
-						}
-						else if (riskText == "")
-						{
-							riskText = (string)Localization.GetString("", "");
-						}
-						else if (riskText == "")
-						{
-							riskText = (string)Localization.GetString("", "");
-						}
 					}
 					using (SolidBrush riskBrush = new SolidBrush(riskColor))
 					{
@@ -248,10 +209,10 @@ namespace Reason.rsUI.Features
 				{
 					return;
 				}
-				if (this.listViewItems.SelectedItems[0].Tag is Program)
+				if (this.listViewItems.SelectedItems[0].Tag is ProgramsManager.Program)
 				{
 					this.SelectedIndex = this.listViewItems.SelectedItems[0].Index;
-					this.SelectedProgram = (Program)this.listViewItems.SelectedItems[0].Tag;
+					this.SelectedProgram = (ProgramsManager.Program)this.listViewItems.SelectedItems[0].Tag;
 					this.ShowSelectedProgram();
 					this.listViewItems.Refresh();
 				}

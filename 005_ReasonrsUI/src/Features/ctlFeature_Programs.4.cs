@@ -5,7 +5,8 @@ using System.Text;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Reason.rsEngine;
-using Reason.rsEngine.ProgramsManager;
+using static Reason.rsEngine.ProgramsManager;
+using Reason.rsEngine.Utilities;
 using Reason.rsUICtls;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUtils;
@@ -66,7 +67,7 @@ namespace Reason.rsUI.Features
                 // A size of zero or below means unknown and adds no line.
                 if (SelectedProgram.EstimatedSize > 0)
                 {
-                    strInfo.Append("<p><span style='color:" + ColorTable.HTMLFaceOnWhiteLight + ";'><u>" + "Size" + "</u></span>: " + (Utilities.FormatFileSize(SelectedProgram.EstimatedSize)) + "</p>");
+                    strInfo.Append("<p><span style='color:" + ColorTable.HTMLFaceOnWhiteLight + ";'><u>" + "Size" + "</u></span>: " + ((SelectedProgram.EstimatedSize * 1024).SizeHumanString()) + "</p>");
                 }
 
                 // Entries whose install date is ten years or more before now, including a default
@@ -98,16 +99,16 @@ namespace Reason.rsUI.Features
                     strInfo.Append("<p><span style='color:" + ColorTable.HTMLFaceOnWhiteLight + ";'><u>" + "Update link" + "</u></span>: <a href=\"" + (SelectedProgram.URLUpdateInfo.StartsWith("http") ? SelectedProgram.URLUpdateInfo : "http://" + SelectedProgram.URLUpdateInfo) + "\">" + SelectedProgram.URLUpdateInfo + "</a></p>");
                 }
 
-                // The markup is passed to MessageBox.Show with FindForm() as owner, so the dialog
+                // The markup is passed to frmMain.ShowMessageBox with FindForm() as owner, so the dialog
                 // is modal to the hosting form; FindForm() returns null when the control is not
                 // yet on a form.
-                MessageBox.Show(FindForm(), strInfo.ToString(), @"Program information", MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.None, false);
+                frmMain.ShowMessageBox(FindForm(), strInfo.ToString(), @"Program information", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
             }
             catch (Exception e)
             {
                 // Any failure while building or showing the window is logged and swallowed, so the
                 // user sees nothing.
-                Diagnostics.SaveLog("ctlFeature_Programs", "ERROR 03:", ErrorLogLevel.Minimal, e);
+                LogManager.logError("rsUI", "ctlFeature_Programs", "BuildInfoWindow", "ERROR 03", e);
             }
         }
 
@@ -153,7 +154,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception f)
             {
-                Diagnostics.SaveLog("ctlFeature_Programs", "ERROR 04:", ErrorLogLevel.Minimal, f);
+                LogManager.logError("rsUI", "ctlFeature_Programs", "contextMenu1_Opening", "ERROR 04", f);
             }
         }
 
@@ -177,7 +178,7 @@ namespace Reason.rsUI.Features
                     return;
                 }
 
-                if (!(listViewItems.SelectedItems[0].Tag is Program))
+                if (!(listViewItems.SelectedItems[0].Tag is ProgramsManager.Program))
                 {
                     return;
                 }
@@ -185,10 +186,10 @@ namespace Reason.rsUI.Features
                 // The selection is compared to the current program by DisplayName only, so two
                 // entries with the same name count as the same and no refresh happens between
                 // them.
-                if (((Program)listViewItems.SelectedItems[0].Tag).DisplayName != SelectedProgram.DisplayName)
+                if (((ProgramsManager.Program)listViewItems.SelectedItems[0].Tag).DisplayName != SelectedProgram.DisplayName)
                 {
-                    SelectedProgram = (Program)listViewItems.SelectedItems[0].Tag;
-                    RefreshSelectedProgram();
+                    SelectedProgram = (ProgramsManager.Program)listViewItems.SelectedItems[0].Tag;
+                    ShowSelectedProgram();
                 }
 
                 // The info window opens on every single-item selection change, not only on an
@@ -197,7 +198,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception f)
             {
-                Diagnostics.SaveLog("ctlFeature_Programs", "ERROR 02: ", ErrorLogLevel.Minimal, f);
+                LogManager.logError("rsUI", "ctlFeature_Programs", "listViewItems_SelectionChanged", "ERROR 02", f);
             }
         }
 
@@ -221,25 +222,25 @@ namespace Reason.rsUI.Features
                     return;
                 }
 
-                if (!(listViewItems.SelectedItems[0].Tag is Program))
+                if (!(listViewItems.SelectedItems[0].Tag is ProgramsManager.Program))
                 {
                     return;
                 }
 
                 // Switching to a new program refreshes it first, so the details below show the
                 // entry that was clicked.
-                if (((Program)listViewItems.SelectedItems[0].Tag).DisplayName != SelectedProgram.DisplayName)
+                if (((ProgramsManager.Program)listViewItems.SelectedItems[0].Tag).DisplayName != SelectedProgram.DisplayName)
                 {
-                    SelectedProgram = (Program)listViewItems.SelectedItems[0].Tag;
-                    RefreshSelectedProgram();
+                    SelectedProgram = (ProgramsManager.Program)listViewItems.SelectedItems[0].Tag;
+                    ShowSelectedProgram();
                 }
 
                 // The details come from the item's Tag directly, not from SelectedProgram.
-                ShowProgramDetails((Program)listViewItems.SelectedItems[0].Tag);
+                ShowProgramDetails((ProgramsManager.Program)listViewItems.SelectedItems[0].Tag);
             }
             catch (Exception f)
             {
-                Diagnostics.SaveLog("ctlFeature_Programs", "ERROR 02: ", ErrorLogLevel.Minimal, f);
+                LogManager.logError("rsUI", "ctlFeature_Programs", "menuItem_Info_Click", "ERROR 02", f);
             }
         }
 
@@ -265,16 +266,16 @@ namespace Reason.rsUI.Features
                     return;
                 }
 
-                if (!(listViewItems.SelectedItems[0].Tag is Program))
+                if (!(listViewItems.SelectedItems[0].Tag is ProgramsManager.Program))
                 {
                     return;
                 }
 
                 // Unlike the info handler, this one does not call RefreshSelectedProgram after
                 // switching, because only the file path is needed.
-                if (((Program)listViewItems.SelectedItems[0].Tag).DisplayName != SelectedProgram.DisplayName)
+                if (((ProgramsManager.Program)listViewItems.SelectedItems[0].Tag).DisplayName != SelectedProgram.DisplayName)
                 {
-                    SelectedProgram = (Program)listViewItems.SelectedItems[0].Tag;
+                    SelectedProgram = (ProgramsManager.Program)listViewItems.SelectedItems[0].Tag;
                 }
 
                 // The executable path is preferred; the uninstaller path is the fallback when
@@ -297,7 +298,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception f)
             {
-                Diagnostics.SaveLog("ctlFeature_Programs", "ERROR 03: ", ErrorLogLevel.Minimal, f);
+                LogManager.logError("rsUI", "ctlFeature_Programs", "menuItem_ViewItemLocation_Click", "ERROR 03", f);
             }
         }
     }

@@ -36,7 +36,7 @@ namespace Reason.rsUI.Features
                 }
                 this.imageListIcons.Images.Clear();
                 // currentpercent is always 0 here, so the bar starts at 1 rather than empty.
-                this.setProgress(currentpercent + 1);
+                this.NotifyLoad(currentpercent + 1);
                 this.progressBar.Visible = true;
                 // Removal stays disabled while entries are being rebuilt.
                 this.cmdRemove.Enabled = false;

@@ -7,18 +7,7 @@ namespace Reason.rsUI.Features
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        /// <summary> 
-        /// Clean up any resources being used.
-        /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
+        // Dispose is in ctlFeature_Programs.cs.
 
         #region Component Designer generated code
 
@@ -132,24 +121,21 @@ namespace Reason.rsUI.Features
             listViewItems.BorderStyle = System.Windows.Forms.BorderStyle.None;
             listViewItems.CheckBoxes = true;
             listViewItems.ColumnPadding = 0;
-            listViewItems.ColumnSortIndex = -1;
+            listViewItems.ColumnIndexSort = -1;
             listViewItems.ContextMenuStrip = menuItems;
             listViewItems.Dock = System.Windows.Forms.DockStyle.Fill;
             listViewItems.ForeColor = System.Drawing.Color.FromArgb(40, 48, 46);
             listViewItems.FullRowSelect = true;
-            listViewItems.GridLineColor = System.Drawing.Color.FromArgb(242, 244, 243);
+            listViewItems.SeparatorColor = System.Drawing.Color.FromArgb(242, 244, 243);
             listViewItems.HeaderBackColor = System.Drawing.Color.FromArgb(40, 48, 46);
             listViewItems.HeaderForeColor = System.Drawing.Color.FromArgb(239, 239, 239);
-            listViewItems.HeaderLineColor = System.Drawing.Color.FromArgb(40, 48, 46);
             listViewItems.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
             listViewItems.Location = new System.Drawing.Point(0, 50);
-            listViewItems.MouseTracking = false;
+            listViewItems.MouseHoverSelect = false;
             listViewItems.MultiSelect = false;
             listViewItems.Name = "listViewItems";
             listViewItems.OwnerDraw = true;
-            listViewItems.RowBackColor = System.Drawing.Color.FromArgb(229, 229, 229);
-            listViewItems.RowBorder = false;
-            listViewItems.RowPadding = 0;
+            listViewItems.BackColor = System.Drawing.Color.FromArgb(229, 229, 229);
             listViewItems.ShowGroups = false;
             listViewItems.ShowItemToolTips = true;
             listViewItems.Size = new System.Drawing.Size(610, 243);
@@ -159,7 +145,8 @@ namespace Reason.rsUI.Features
             listViewItems.View = System.Windows.Forms.View.Details;
             listViewItems.DrawItem += listViewItems_DrawItem;
             listViewItems.DrawSubItem += listViewItems_DrawSubItem;
-            listViewItems.ItemActivate += listViewItems_ItemActivate;
+            listViewItems.ItemActivate += listViewItems_SelectionChanged;
+            listViewItems.SelectedIndexChanged += listViewItems_SelectedIndexChanged;
             listViewItems.MouseUp += listViewItems_MouseUp;
             // 
             // menuItems
@@ -176,7 +163,7 @@ namespace Reason.rsUI.Features
             menuItems.Name = "contextMenuStrip1";
             menuItems.ShowImageMargin = false;
             menuItems.Size = new System.Drawing.Size(158, 104);
-            menuItems.Opening += menuItems_Opening;
+            menuItems.Opening += contextMenu1_Opening;
             // 
             // menuItemUninstall
             // 
@@ -195,14 +182,14 @@ namespace Reason.rsUI.Features
             menuItemDetails.Name = "menuItemDetails";
             menuItemDetails.Size = new System.Drawing.Size(157, 22);
             menuItemDetails.Text = "View Details";
-            menuItemDetails.Click += menuItemDetails_Click;
+            menuItemDetails.Click += menuItem_Info_Click;
             // 
             // menuItemViewLocation
             // 
             menuItemViewLocation.Name = "menuItemViewLocation";
             menuItemViewLocation.Size = new System.Drawing.Size(157, 22);
             menuItemViewLocation.Text = "View Location";
-            menuItemViewLocation.Click += menuItemViewLocation_Click;
+            menuItemViewLocation.Click += menuItem_ViewItemLocation_Click;
             // 
             // toolStripMenuItem2
             // 

@@ -6,18 +6,14 @@ using Reason.rsUICtls.BaseControls;
 using Reason.rsUICtls.CommonControls;
 using Reason.rsUICtls.HtmlRenderer;
 using Reason.rsUICtls.HtmlRenderer.Core.Entities;
-using Reason.rsUICtls.HtmlRenderer.WebBrowser;
-
-using rsa.IERLib;
-using rsa.DebugLib;
 
 using Reason.rsUI.Features;
 
 using Reason.rsEngine;
-using Reason.rsEngine.ProgramsManager;
-using Reason.rsEngine.ScanObject;
+using Reason.rsUI.Managers;
+using static Reason.rsEngine.ProgramsManager;
+using static Reason.rsEngine.ScanObject;
 
-using Reason.rsUI.Forms;
 using Reason.rsUICtls;
 
 namespace Reason.rsUI.Features
@@ -41,36 +37,7 @@ namespace Reason.rsUI.Features
         int loadcount;
         int currentLoadPercent;
 
-        System.ComponentModel.IContainer components;
-        Reason.rsUICtls.BaseControls.ListView listViewItems;
-        System.Windows.Forms.ImageList imageListView;
-        Reason.rsUICtls.BaseControls.Panel panelListHeader;
-        System.Windows.Forms.Label lblListHeaderPublisher;
-        Reason.rsUICtls.BaseControls.ContextMenuStrip menuItems;
-        Reason.rsUICtls.BaseControls.Button cmdRemove;
-        Reason.rsUICtls.BaseControls.Panel panelFooter;
-        System.Windows.Forms.Label lblProgress;
-        System.Windows.Forms.ImageList imageListIcons;
-        System.Windows.Forms.Label lblListHeaderRisk;
-        System.Windows.Forms.Label lblListHeaderName;
-        Reason.rsUICtls.BaseControls.Panel panelDetails;
-        Reason.rsUICtls.BaseControls.PictureBox pictDetails;
-        System.Windows.Forms.ToolStripMenuItem menuItemUninstall;
-        Reason.rsUICtls.HtmlRenderer.HtmlLabel htmlDetails;
-        System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
-        System.Windows.Forms.ToolStripMenuItem menuItemDetails;
-        System.Windows.Forms.ToolStripMenuItem menuItemViewLocation;
-        System.Windows.Forms.ToolStripSeparator toolStripMenuItem2;
-        System.Windows.Forms.ToolStripMenuItem menuItemRefresh;
-        Reason.rsUICtls.BaseControls.Panel panelHeader;
-        Reason.rsUICtls.CommonControls.Help help;
-        System.Windows.Forms.Label lblSubHeader;
-        System.Windows.Forms.Label lblHeader;
-        Reason.rsUICtls.BaseControls.ProgressBar progressBar;
-        Reason.rsUICtls.BaseControls.Panel panelList;
-        Reason.rsUICtls.BaseControls.PictureBox pictureBox1;
-        Reason.rsUICtls.BaseControls.PictureBox pictLoading;
-        System.Windows.Forms.Label lblLoading;
+        // The designer part declares the page's controls.
 
 //------------------------------------------------------------------------------
 
@@ -92,37 +59,37 @@ namespace Reason.rsUI.Features
 
                 lblHeader.Font = FontTable.FontHeader;
                 lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                this.lblHeader.Text = UiStrings.String("heading.program.header");
+                this.lblHeader.Text = LanguageManager.GetString("heading.program.header");
 
                 lblSubHeader.Font = FontTable.FontDefault;
                 lblSubHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                this.lblSubHeader.Text = UiStrings.String("heading.program.subheader");
+                this.lblSubHeader.Text = LanguageManager.GetString("heading.program.subheader");
 
                 lblProgress.Font = FontTable.FontDefault;
                 lblProgress.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                this.lblProgress.Text = UiStrings.String("heading.loading.message");
+                this.lblProgress.Text = LanguageManager.GetString("heading.loading.message");
                 this.lblProgress.Visible = false;
 
                 this.lblListHeaderName.Font = FontTable.FontListHeader;
                 this.lblListHeaderName.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                this.lblListHeaderName.Text = UiStrings.String("heading.program.name");
+                this.lblListHeaderName.Text = LanguageManager.GetString("heading.program.name");
 
                 this.lblListHeaderPublisher.Font = FontTable.FontListHeader;
                 this.lblListHeaderPublisher.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                this.lblListHeaderPublisher.Text = UiStrings.String("heading.program.publisher");
+                this.lblListHeaderPublisher.Text = LanguageManager.GetString("heading.program.publisher");
 
                 this.lblListHeaderRisk.Font = FontTable.FontListHeader;
                 this.lblListHeaderRisk.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                this.lblListHeaderRisk.Text = UiStrings.String("heading.program.risk");
+                this.lblListHeaderRisk.Text = LanguageManager.GetString("heading.program.risk");
 
                 this.panelListHeader.BackColor = ColorTable.ColorListGroupBackDefault;
                 this.panelList.BackColor = ColorTable.ColorControlBorderDefault;
 
                 this.listViewItems.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 // The column widths total 601 pixels (320 + 181 + 100).
-                this.listViewItems.Columns.Add(UiStrings.String("heading.program.name"), 320);
-                this.listViewItems.Columns.Add(UiStrings.String("heading.program.publisher"), 181, System.Windows.Forms.HorizontalAlignment.Left);
-                this.listViewItems.Columns.Add(UiStrings.String("heading.program.risk"), 100, HorizontalAlignment.Left);
+                this.listViewItems.Columns.Add(LanguageManager.GetString("heading.program.name"), 320);
+                this.listViewItems.Columns.Add(LanguageManager.GetString("heading.program.publisher"), 181, System.Windows.Forms.HorizontalAlignment.Left);
+                this.listViewItems.Columns.Add(LanguageManager.GetString("heading.program.risk"), 100, HorizontalAlignment.Left);
                 this.listViewItems.FullRowSelect = true;
                 // BeginUpdate and EndUpdate batch these property changes so the list view repaints
                 // once.
@@ -137,7 +104,7 @@ namespace Reason.rsUI.Features
 
                 this.cmdRemove.Font = FontTable.FontButton;
                 this.cmdRemove.BringToFront();
-                this.cmdRemove.Text = UiStrings.String("heading.program.remove");
+                this.cmdRemove.Text = LanguageManager.GetString("heading.program.remove");
                 // The remove button starts hidden. BringToFront keeps it above sibling controls
                 // once it is shown.
                 this.cmdRemove.Visible = false;
@@ -149,11 +116,11 @@ namespace Reason.rsUI.Features
                 this.menuItems.Font = FontTable.FontDefault;
                 this.menuItems.BackColor = ColorTable.ColorFaceOnWhiteDefault;
 
-                this.menuItemUninstall.Text = UiStrings.String("menu.uninstall");
+                this.menuItemUninstall.Text = LanguageManager.GetString("menu.uninstall");
                 this.menuItemUninstall.Font = FontTable.FontDefault;
-                this.menuItemDetails.Text = UiStrings.String("menu.details");
+                this.menuItemDetails.Text = LanguageManager.GetString("menu.details");
                 this.menuItemDetails.Font = FontTable.FontDefault;
-                this.menuItemViewLocation.Text = UiStrings.String("menu.viewlocation");
+                this.menuItemViewLocation.Text = LanguageManager.GetString("menu.viewlocation");
                 this.menuItemViewLocation.Font = FontTable.FontDefault;
 
                 this.pictLoading.BackColor = System.Drawing.Color.Transparent;
@@ -163,7 +130,7 @@ namespace Reason.rsUI.Features
 
                 this.lblLoading.Font = FontTable.FontDefault;
                 this.lblLoading.ForeColor = ColorTable.ColorAccentDefault;
-                this.lblLoading.Text = UiStrings.String("heading.loading.message");
+                this.lblLoading.Text = LanguageManager.GetString("heading.loading.message");
                 this.lblLoading.BackColor = System.Drawing.Color.Transparent;
                 this.lblLoading.Visible = true;
 
@@ -180,7 +147,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsUtils.ErrorLib.ErrorEx.ShowException( ex );
+                LogManager.logError("rsUI", "ctlFeature_Programs", "ctlFeature_Programs", "", ex);
             }
         }
 
@@ -194,6 +161,7 @@ namespace Reason.rsUI.Features
             {
                 if( disposing )
                 {
+                    destroy = true;
                     if( components != null )
                         components.Dispose();
 
@@ -226,7 +194,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsUtils.ErrorLib.ErrorEx.ShowException( ex );
+                LogManager.logError("rsUI", "ctlFeature_Programs", "Dispose", "", ex);
             }
             finally
             {
@@ -258,7 +226,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsUtils.ErrorLib.ErrorEx.ShowException(ex);
+                LogManager.logError("rsUI", "ctlFeature_Programs", "this_VisibleChanged", "", ex);
             }
         }
 
@@ -276,7 +244,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsUtils.ErrorLib.ErrorEx.ShowException(ex);
+                LogManager.logError("rsUI", "ctlFeature_Programs", "FeatureLoad", "", ex);
             }
             finally
             {

@@ -57,46 +57,46 @@ namespace Reason.rsUI.Features
 
             // Fonts, colours and localized texts replace the designer defaults, so they must come
             // after InitializeComponent.
-            lblScanFullDate.Font = ResourceManager.kD7qn9pTMc();
+            lblScanFullDate.Font = ResourceManager.Font_Default_Numbers;
             lblProtectionRemovedHeader.Text = LanguageManager.zd94RQp3kH("ReportsOverview_ProtectionRemovedHeader", "Threats removed");
-            lblScanQuickDate.Font = ResourceManager.kD7qn9pTMc();
+            lblScanQuickDate.Font = ResourceManager.Font_Default_Numbers;
             lblScanIdleHeader.Text = LanguageManager.zd94RQp3kH("ReportsOverview_ScanIdleHeader", "Idle scan");
-            lblScanIdleDate.Font = ResourceManager.kD7qn9pTMc();
+            lblScanIdleDate.Font = ResourceManager.Font_Default_Numbers;
             lblProtectionBlockedHeader.Text = LanguageManager.zd94RQp3kH("ReportsOverview_ProtectionBlockedHeader", "Threats blocked");
             lblScanQuickHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
             lblScanQuickHeader.Text = LanguageManager.zd94RQp3kH("ReportsOverview_ScanQuickHeader", "Quick scan");
-            lblScanQuickHeader.Font = ResourceManager.EEcq3s4ssy();
+            lblScanQuickHeader.Font = ResourceManager.Font_Default_Semibold;
             lblScanFullHeader.Text = LanguageManager.zd94RQp3kH("ReportsOverview_ScanFullHeader", "Full scan");
-            lblScanFullHeader.Font = ResourceManager.EEcq3s4ssy();
+            lblScanFullHeader.Font = ResourceManager.Font_Default_Semibold;
             lblHeader.Text = LanguageManager.zd94RQp3kH("ReportsOverview_Header", "Overview");
-            lblHeader.Font = ResourceManager.bEcq1LcYQx();
+            lblHeader.Font = ResourceManager.Font_Default_Header;
             lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
             lblHeaderScan.Text = LanguageManager.zd94RQp3kH("ReportsOverview_HeaderScan", "Scan");
-            lblHeaderScan.Font = ResourceManager.tq7q4E4G12();
-            lblSubHeader.Font = ResourceManager.WPOqm0lRPw();
+            lblHeaderScan.Font = ResourceManager.Font_Default_Plus1_Semibold;
+            lblSubHeader.Font = ResourceManager.Font_Default;
 
-            lblProtectionBlockedHeader.Font = ResourceManager.EEcq3s4ssy();
+            lblProtectionBlockedHeader.Font = ResourceManager.Font_Default_Semibold;
             lblProtectionBlockedHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-            lblProtectionBlocked.Font = ResourceManager.kD7qn9pTMc();
+            lblProtectionBlocked.Font = ResourceManager.Font_Default_Numbers;
 
             lblHeaderProtection.Text = LanguageManager.zd94RQp3kH("ReportsOverview_HeaderProtection", "Protection");
-            lblHeaderProtection.Font = ResourceManager.tq7q4E4G12();
+            lblHeaderProtection.Font = ResourceManager.Font_Default_Plus1_Semibold;
             lblHeaderProtection.ForeColor = ColorTable.ColorFaceOnWhiteMedium;
             lblHeaderScan.ForeColor = ColorTable.ColorFaceOnWhiteMedium;
-            lblProtectionRemovedHeader.Font = ResourceManager.EEcq3s4ssy();
+            lblProtectionRemovedHeader.Font = ResourceManager.Font_Default_Semibold;
             lblProtectionRemovedHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-            lblProtectionRemoved.Font = ResourceManager.kD7qn9pTMc();
+            lblProtectionRemoved.Font = ResourceManager.Font_Default_Numbers;
             
-            lblScanIdleHeader.Font = ResourceManager.EEcq3s4ssy();
+            lblScanIdleHeader.Font = ResourceManager.Font_Default_Semibold;
             lblScanIdleHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-            lblScanIdleTime.Font = ResourceManager.WPOqm0lRPw();
+            lblScanIdleTime.Font = ResourceManager.Font_Default;
             lblScanIdleTime.ForeColor = ColorTable.ColorFaceOnWhiteLight;
-            lblScanQuickTime.Font = ResourceManager.WPOqm0lRPw();
+            lblScanQuickTime.Font = ResourceManager.Font_Default;
             lblScanQuickTime.ForeColor = ColorTable.ColorFaceOnWhiteLight;
             lblSubHeader.Text = LanguageManager.zd94RQp3kH("ReportsOverview_SubHeader", "Summary of protection and scan activity");
             lblSubHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 
-            lblScanFullTime.Font = ResourceManager.WPOqm0lRPw();
+            lblScanFullTime.Font = ResourceManager.Font_Default;
             lblScanFullTime.ForeColor = ColorTable.ColorFaceOnWhiteLight;
             lblScanFullHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
             lblScanFullDate.ForeColor = ColorTable.ColorFaceOnWhiteDefault;

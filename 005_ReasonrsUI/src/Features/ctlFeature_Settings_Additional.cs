@@ -7,10 +7,8 @@ using Reason.rsUICtls;
 using Reason.rsUI;
 using System.Threading;
 using Reason.rsUI.Managers;
-using Reason.rsUI.Managers.OptionsManager;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUICtls.CommonControls;
-using Reason.rsUI.Features.Forms;
 
 namespace Reason.rsUI.Features
 {
@@ -405,7 +403,7 @@ namespace Reason.rsUI.Features
                 APIManager.canConnectToAPI_Errors canConnectToAPI_Errors = APIManager.canConnectToAPI_Errors.none;
                 // The specific messages exist only for no_dns and bad_api_access. Other error
                 // codes leave msg empty and fall through to the generic failure text below.
-                if (APIManager.canConnectToAPI(ref canConnectToAPI_Errors, true, true) == false)
+                if (APIManager.canConnectToAPI(out canConnectToAPI_Errors, true, true) == false)
                 {
                     connectionFailed = true;
                     if (canConnectToAPI_Errors == APIManager.canConnectToAPI_Errors.no_dns)

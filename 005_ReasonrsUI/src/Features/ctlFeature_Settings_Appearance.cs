@@ -63,13 +63,13 @@ namespace Reason.rsUI.Features {
 
 				#region Configure control language
 
-				lblHeader.Font = ResourceManager.bEcq1LcYQx();
+				lblHeader.Font = ResourceManager.Font_Default_Header;
 				lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 				lblHeader.Text = LanguageManager.zd94RQp3kH( "settings_appearance", "feature_title" );
-				lblLanguageHeader.Font = ResourceManager.KpqqTHDWU2();
+				lblLanguageHeader.Font = ResourceManager.Font_Default_Plus1_Semibold;
 				lblLanguageHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 				lblLanguageHeader.Text = LanguageManager.zd94RQp3kH( "settings_appearance", "group_language" );
-				cmbLanguage.Font = ResourceManager.WPOqm0lRPw();
+				cmbLanguage.Font = ResourceManager.Font_Default;
 				cmbLanguage.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 
 				cmbLanguage.Items.Clear();
@@ -77,34 +77,34 @@ namespace Reason.rsUI.Features {
 				// leaves room for it plus the nine languages below (10 rows) without a scrollbar.
 				cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "global", "system_default" ), "" ) );
 				if( ConfigurationManager.Noy30Gj3F7() ) {
-					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_en", "language_title" ), "" ) );
-					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_bg", "language_title" ), "" ) );
-					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_de", "language_title" ), "" ) );
-					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_el", "language_title" ), "" ) );
-					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_es", "language_title" ), "" ) );
-					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_fr", "language_title" ), "" ) );
-					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_it", "language_title" ), "" ) );
-					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_pt", "language_title" ), "" ) );
-					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_dk", "language_title" ), "" ) );
+					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_en", "language_title" ), "en" ) );
+					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_bg", "language_title" ), "bg" ) );
+					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_de", "language_title" ), "de" ) );
+					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_el", "language_title" ), "el" ) );
+					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_es", "language_title" ), "es" ) );
+					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_fr", "language_title" ), "fr" ) );
+					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_it", "language_title" ), "it" ) );
+					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_pt", "language_title" ), "pt" ) );
+					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_dk", "language_title" ), "dk" ) );
 				}
 				cmbLanguage.MaxDropDownItems = 12;
 
-				lblTransitionsHeader.Font = ResourceManager.KpqqTHDWU2();
+				lblTransitionsHeader.Font = ResourceManager.Font_Default_Plus1_Semibold;
 				lblTransitionsHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 				lblTransitionsHeader.Text = LanguageManager.zd94RQp3kH( "settings_appearance", "group_transisitons" );
-				rdoTransitionsResources.Font = ResourceManager.WPOqm0lRPw();
+				rdoTransitionsResources.Font = ResourceManager.Font_Default;
 				rdoTransitionsResources.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 				rdoTransitionsResources.Text = LanguageManager.zd94RQp3kH( "settings_appearance", "transisitons_type_resources" );
-				rdoTransitionsAlways.Font = ResourceManager.WPOqm0lRPw();
+				rdoTransitionsAlways.Font = ResourceManager.Font_Default;
 				rdoTransitionsAlways.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 				rdoTransitionsAlways.Text = LanguageManager.zd94RQp3kH( "settings_appearance", "transisitons_type_always" );
-				rdoTransitionsNever.Font = ResourceManager.WPOqm0lRPw();
+				rdoTransitionsNever.Font = ResourceManager.Font_Default;
 				rdoTransitionsNever.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 				rdoTransitionsNever.Text = LanguageManager.zd94RQp3kH( "settings_appearance", "transisitons_type_never" );
-				lblIconsHeader.Font = ResourceManager.KpqqTHDWU2();
+				lblIconsHeader.Font = ResourceManager.Font_Default_Plus1_Semibold;
 				lblIconsHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 				lblIconsHeader.Text = LanguageManager.zd94RQp3kH( "settings_appearance", "group_icons" );
-				ckIconsAnimate.Font = ResourceManager.WPOqm0lRPw();
+				ckIconsAnimate.Font = ResourceManager.Font_Default;
 				ckIconsAnimate.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 				ckIconsAnimate.setImage( Resources.check );
 				ckIconsAnimate.Text = LanguageManager.zd94RQp3kH( "settings_appearance", "transisitons_type_icons_animated" );

@@ -6,6 +6,7 @@ using Reason.rsEngine;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUICtls;
 using Reason.rsUtils;
+using ComboBoxItem = Reason.rsUI.Features.ctlFeature_Settings_Appearance.ComboBoxItem;
 
 namespace Reason.rsUI.Features
 {
@@ -29,7 +30,7 @@ namespace Reason.rsUI.Features
                 // The clock format is checked only once, during construction. If the system
                 // setting changes while this control exists, the list keeps its old display form
                 // until a new instance is created.
-                if (Utilities.Is24HourClock())
+                if (!System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern.Contains("t"))
                 {
                     // Both branches add 48 entries in half-hour steps, in the same order and with
                     // the same second argument, always in 24-hour "HH:mm" form. A given index
@@ -292,7 +293,7 @@ namespace Reason.rsUI.Features
                 // The exception is logged and not rethrown. Every step after the one that threw is
                 // skipped. For example, if a localization lookup fails, the event handlers and the
                 // scroll bar are never set up, and the control is still returned to the caller.
-                ErrorInformation.LogException("1.000.000.000", "initialize control", "initialize control", "", ex);
+                LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "ctlFeature_Settings_Scanning", "", ex);
             }
         }
     }

@@ -5,7 +5,9 @@ using System.Windows.Forms;
 using Reason;
 using Reason.rsUI;
 using Reason.rsUI.Managers;
-using Reason.rsUI.Utils;
+using Reason.rsEngine;
+using Reason.rsUI.BaseControls;
+using ComboBoxItem = Reason.rsUI.Features.ctlFeature_Settings_Appearance.ComboBoxItem;
 using Reason.rsUICtls;
 namespace Reason.rsUI.Features
 {
@@ -32,7 +34,7 @@ namespace Reason.rsUI.Features
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2550), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "Dispose", Program.GetString(2550), ex);
 			}
 			finally
 			{
@@ -52,10 +54,10 @@ namespace Reason.rsUI.Features
 			{
 				// All radio buttons are cleared first so that only the one chosen below ends up
 				// checked.
-				SetChecked(this.rdoScanTypeFull, false);
-				SetChecked(this.rdoScanTypeQuick, false);
-				SetChecked(this.rdoDaysEvery, false);
-				SetChecked(this.rdoDaysOther, false);
+				this.rdoScanTypeFull.Checked = false;
+				this.rdoScanTypeQuick.Checked = false;
+				this.rdoDaysEvery.Checked = false;
+				this.rdoDaysOther.Checked = false;
 				int num = 1;
 				int interval = -1;
 				int num3 = -1;
@@ -69,14 +71,14 @@ namespace Reason.rsUI.Features
 				{
 					this.panelSchedule.Visible = true;
 					this.panelScheduleScans.Height = 335;
-					UtilFunctions.CheckBoxSetChecked(this.ckScanning, true);
-					if (Convert.ToString(Settings.Get("ActicoreScanType")) == "Full")
+					this.ckScanning.Checked = true;
+					if (Convert.ToString(Settings.getSettingString("ActicoreScanType")) == "Full")
 					{
-						SetChecked(this.rdoScanTypeFull, true);
+						this.rdoScanTypeFull.Checked = true;
 					}
 					else
 					{
-						SetChecked(this.rdoScanTypeQuick, true);
+						this.rdoScanTypeQuick.Checked = true;
 					}
 					// Out-of-range values from the task schedule are replaced by the defaults so
 					// the time list always has something to match against.
@@ -95,7 +97,7 @@ namespace Reason.rsUI.Features
 							// Index of the first time entry not earlier than the stored hour and
 							// minute; if every entry is earlier it ends at Items.Count. Entries
 							// with an empty Value are skipped without advancing the index.
-							// Example: stored 14:30 with values "1400","1430" selects the "1430"
+							// Example: stored 14:30 with values "14:00","14:30" selects the "14:30"
 							// entry.
 							int selectedIndex = 0;
 							foreach (ComboBoxItem comboBoxItem in this.cmbScanTime.Items)
@@ -105,12 +107,12 @@ namespace Reason.rsUI.Features
 									continue;
 								}
 								int num4 = 0;
-								// Each entry's Value is read as a four-digit HHMM string: first
-								// two characters are the hour, next two the minute. A failed parse
+								// Each entry's Value is read as an "HH:mm" string: first
+								// two characters are the hour, the two after the colon the minute. A failed parse
 								// leaves 0.
 								int.TryParse(comboBoxItem.Value.Substring(0, 2), out num4);
 								int num5 = 0;
-								int.TryParse(comboBoxItem.Value.Substring(2, 2), out num5);
+								int.TryParse(comboBoxItem.Value.Substring(3, 2), out num5);
 								// True once the entry is at or after the stored time, compared
 								// hour first and minute only when the hours are equal.
 								if (interval <= num4 && (interval != num4 || num3 <= num5))
@@ -123,24 +125,24 @@ namespace Reason.rsUI.Features
 						}
 						catch
 						{
-							// A Value shorter than four characters or an index past the last item
+							// A Value shorter than five characters or an index past the last item
 							// throws here, so the list falls back to its first entry.
 							this.cmbScanTime.SelectedIndex = 0;
 						}
 					}
 					if (num == 2)
 					{
-						SetChecked(this.rdoDaysOther, true);
+						this.rdoDaysOther.Checked = true;
 					}
 					else
 					{
-						SetChecked(this.rdoDaysEvery, true);
+						this.rdoDaysEvery.Checked = true;
 					}
 				}
 				else
 				{
-					SetChecked(this.rdoScanTypeFull, true);
-					SetChecked(this.rdoDaysOther, true);
+					this.rdoScanTypeFull.Checked = true;
+					this.rdoDaysOther.Checked = true;
 					// With no schedule, a random entry from index 2 to 5 is preselected, so the
 					// list must hold at least six items or the assignment throws into the outer
 					// catch.
@@ -148,37 +150,38 @@ namespace Reason.rsUI.Features
 					this.cmbScanTime.SelectedIndex = num6;
 					this.panelSchedule.Visible = false;
 					this.panelScheduleScans.Height = 110;
-					UtilFunctions.CheckBoxSetChecked(this.ckScanning, false);
+					this.ckScanning.Checked = false;
 				}
 				// Each of these options counts as on unless the stored value is exactly the string
 				// "false", so a missing setting reads as on.
-				UtilFunctions.CheckBoxSetChecked(this.ckNoificationScan, !object.Equals(Settings.Get("NotificationAntivirusScan"), "false"));
-				UtilFunctions.CheckBoxSetChecked(this.ckNoificationScanScheduled, !object.Equals(Settings.Get("NotificationAntivirusScanScheduled"), "false"));
-				UtilFunctions.CheckBoxSetChecked(this.ckOptimizeScan, !object.Equals(Settings.Get("AntivirusOptimizeScan"), "false"));
-				string a = (string)Settings.Get("AntivirusScanFileTypes");
+				this.ckNoificationScan.Checked = !object.Equals(Settings.getSettingString("NotificationAntivirusScan"), "false");
+				this.ckNoificationScanScheduled.Checked = !object.Equals(Settings.getSettingString("NotificationAntivirusScanScheduled"), "false");
+				this.ckOptimizeScan.Checked = !object.Equals(Settings.getSettingString("AntivirusOptimizeScan"), "false");
+				string a = (string)Settings.getSettingString("AntivirusScanFileTypes");
 				if (a == "EXTENSION")
 				{
-					SetChecked(this.rdoFileTypesExtension, true);
+					this.rdoFileTypesExtension.Checked = true;
 				}
 				else if (a == "FORMAT")
 				{
-					SetChecked(this.rdoFileTypesFormat, true);
+					this.rdoFileTypesFormat.Checked = true;
 				}
 				else
 				{
 					// Any stored value other than EXTENSION or FORMAT, including a missing one,
 					// shows as "all"; the all option saves INFECTABLE.
-					SetChecked(this.rdoFileTypesAll, true);
+					this.rdoFileTypesAll.Checked = true;
 				}
-				UtilFunctions.CheckBoxSetChecked(this.ckCompoundArchives, !object.Equals(Settings.Get("AntivirusScanArchives"), "false"));
-				UtilFunctions.CheckBoxSetChecked(this.ckCompoundInstallers, !object.Equals(Settings.Get("AntivirusScanOLEInstaller"), "false"));
-				UtilFunctions.CheckBoxSetChecked(this.ckCompoundOLE, !object.Equals(Settings.Get("AntivirusScanOLEFiles"), "false"));
-				UtilFunctions.CheckBoxSetChecked(this.ckMethodsHeuristics, !object.Equals(Settings.Get("AntivirusMethodsHeuristics"), "false"));
-				UtilFunctions.CheckBoxSetChecked(this.ckMethodsCloud, !object.Equals(Settings.Get("AntivirusMethodsCloud"), "false"));
+				this.ckCompoundArchives.Checked = !object.Equals(Settings.getSettingString("AntivirusScanArchives"), "false");
+				this.ckCompoundInstallers.Checked = !object.Equals(Settings.getSettingString("AntivirusScanOLEInstaller"), "false");
+				this.ckCompoundOLE.Checked = !object.Equals(Settings.getSettingString("AntivirusScanOLEFiles"), "false");
+				this.ckMethodsHeuristics.Checked = !object.Equals(Settings.getSettingString("AntivirusMethodsHeuristics"), "false");
+				this.ckMethodsCloud.Checked = !object.Equals(Settings.getSettingString("AntivirusMethodsCloud"), "false");
+				this.ckMethodsSignatures.Checked = !object.Equals(Settings.getSettingString("AntivirusMethodsSignatures"), "false");
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2551), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "SetupProperties", Program.GetString(2551), ex);
 			}
 		}
 		/// <summary>
@@ -196,7 +199,7 @@ namespace Reason.rsUI.Features
 					obj = new dd();
 					// Panel height follows the checkbox: 335 when scheduling is on, 110 when off,
 					// matching the heights used when loading.
-					if (!UtilFunctions.CheckBoxIsChecked(this.ckScanning))
+					if (!this.ckScanning.Checked)
 					{
 						this.panelSchedule.Visible = false;
 						this.panelScheduleScans.Height = 110;
@@ -206,24 +209,24 @@ namespace Reason.rsUI.Features
 						this.panelSchedule.Visible = true;
 						this.panelScheduleScans.Height = 335;
 					}
-					obj.EnableSchedule = UtilFunctions.CheckBoxIsChecked(this.ckScanning);
-					if (!IsChecked(this.rdoScanTypeFull))
+					obj.EnableSchedule = this.ckScanning.Checked;
+					if (!this.rdoScanTypeFull.Checked)
 					{
-						Settings.save("ActicoreScanType", "Quick");
+						Settings.setSetting("ActicoreScanType", "Quick");
 					}
 					else
 					{
-						Settings.save("ActicoreScanType", "Full");
+						Settings.setSetting("ActicoreScanType", "Full");
 					}
 					// Two days only for the "every other day" option; anything else schedules
 					// daily.
 					obj.daysInterval = 1;
-					if (IsChecked(this.rdoDaysOther))
+					if (this.rdoDaysOther.Checked)
 					{
 						obj.daysInterval = 2;
 					}
 					obj.hour = 0;
-					// With nothing selected the job runs at 00:00; a Value shorter than four
+					// With nothing selected the job runs at 00:00; a Value shorter than five
 					// characters throws and is logged, and nothing is queued.
 					if (this.cmbScanTime.SelectedItem != null)
 					{
@@ -232,14 +235,14 @@ namespace Reason.rsUI.Features
 					obj.minute = 0;
 					if (this.cmbScanTime.SelectedItem != null)
 					{
-						int.TryParse(((ComboBoxItem)this.cmbScanTime.SelectedItem).Value.Substring(2, 2), out obj.minute);
+						int.TryParse(((ComboBoxItem)this.cmbScanTime.SelectedItem).Value.Substring(3, 2), out obj.minute);
 					}
 					ThreadPool.QueueUserWorkItem(new WaitCallback(obj.wk));
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2552), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "SaveScheduler", Program.GetString(2552), ex);
 			}
 		}
 		/// <summary>
@@ -252,27 +255,27 @@ namespace Reason.rsUI.Features
 				if (didload)
 				{
 					SaveScheduler();
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2553), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "ctlFeature_Settings_Scanning_Click", Program.GetString(2553), ex);
 			}
 		}
-		private void cmbTime_SelectedIndexChanged(object sender, EventArgs e)
+		private void cmbScanTime_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			try
 			{
 				if (didload)
 				{
 					this.SaveScheduler();
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2554), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "cmbScanTime_SelectedIndexChanged", Program.GetString(2554), ex);
 			}
 		}
 		/// <summary>
@@ -286,12 +289,12 @@ namespace Reason.rsUI.Features
 				if (didload)
 				{
 					this.SaveScheduler();
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2554), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "rdoScanTypeFull_CheckedChanged", Program.GetString(2554), ex);
 			}
 		}
 		private void rdoScanTypeQuick_CheckedChanged(object sender, EventArgs e)
@@ -301,12 +304,12 @@ namespace Reason.rsUI.Features
 				if (didload)
 				{
 					this.SaveScheduler();
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2554), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "rdoScanTypeQuick_CheckedChanged", Program.GetString(2554), ex);
 			}
 		}
 		private void rdoDaysEvery_CheckedChanged(object sender, EventArgs e)
@@ -316,12 +319,12 @@ namespace Reason.rsUI.Features
 				if (didload)
 				{
 					this.SaveScheduler();
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2554), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "rdoDaysEvery_CheckedChanged", Program.GetString(2554), ex);
 			}
 		}
 		private void rdoDaysOther_CheckedChanged(object sender, EventArgs e)
@@ -331,12 +334,12 @@ namespace Reason.rsUI.Features
 				if (didload)
 				{
 					this.SaveScheduler();
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2554), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "rdoDaysOther_CheckedChanged", Program.GetString(2554), ex);
 			}
 		}
 		private void ckOptimizeScan_CheckedChanged(object sender, EventArgs e)
@@ -347,88 +350,88 @@ namespace Reason.rsUI.Features
 				{
 					// Stored as the strings "true" or "false", the form SetupProperties reads
 					// back.
-					Settings.save("AntivirusOptimizeScan", (!this.ckOptimizeScan.Checked) ? "false" : "true");
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					Settings.setSetting("AntivirusOptimizeScan", (!this.ckOptimizeScan.Checked) ? "false" : "true");
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2559), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "ckOptimizeScan_CheckedChanged", Program.GetString(2559), ex);
 			}
 		}
-		private void ckFileTypesAll_CheckedChanged(object sender, EventArgs e)
+		private void rdoFileTypesAll_CheckedChanged(object sender, EventArgs e)
 		{
 			try
 			{
 				if (didload)
 				{
-					Settings.save("AntivirusScanFileTypes", "INFECTABLE");
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					Settings.setSetting("AntivirusScanFileTypes", "INFECTABLE");
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2568), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "rdoFileTypesAll_CheckedChanged", Program.GetString(2568), ex);
 			}
 		}
-		private void ckFileTypesExtension_CheckedChanged(object sender, EventArgs e)
+		private void rdoFileTypesExtension_CheckedChanged(object sender, EventArgs e)
 		{
 			try
 			{
 				if (didload)
 				{
-					Settings.save("AntivirusScanFileTypes", "EXTENSION");
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					Settings.setSetting("AntivirusScanFileTypes", "EXTENSION");
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2560), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "rdoFileTypesExtension_CheckedChanged", Program.GetString(2560), ex);
 			}
 		}
-		private void ckFileTypesFormat_CheckedChanged(object sender, EventArgs e)
+		private void rdoFileTypesFormat_CheckedChanged(object sender, EventArgs e)
 		{
 			try
 			{
 				if (didload)
 				{
-					Settings.save("AntivirusScanFileTypes", "FORMAT");
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					Settings.setSetting("AntivirusScanFileTypes", "FORMAT");
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2561), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "rdoFileTypesFormat_CheckedChanged", Program.GetString(2561), ex);
 			}
 		}
-		private void ckOptionCompoundArchives_CheckedChanged(object sender, EventArgs e)
+		private void ckCompoundArchives_CheckedChanged(object sender, EventArgs e)
 		{
 			try
 			{
 				if (didload)
 				{
-					Settings.save("AntivirusScanArchives", (!this.ckCompoundArchives.Checked) ? "false" : "true");
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					Settings.setSetting("AntivirusScanArchives", (!this.ckCompoundArchives.Checked) ? "false" : "true");
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2562), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "ckCompoundArchives_CheckedChanged", Program.GetString(2562), ex);
 			}
 		}
-		private void ckOptionCompoundInstallers_CheckedChanged(object sender, EventArgs e)
+		private void ckCompoundInstallers_CheckedChanged(object sender, EventArgs e)
 		{
 			try
 			{
 				if (didload)
 				{
-					Settings.save("AntivirusScanOLEInstaller", (!this.ckCompoundInstallers.Checked) ? "false" : "true");
-					Commons.ShowToast_Settings(GlobalInstances.param(2507));
+					Settings.setSetting("AntivirusScanOLEInstaller", (!this.ckCompoundInstallers.Checked) ? "false" : "true");
+					frmBase.Note(Program.GetString(2507), 3000);
 				}
 			}
 			catch (Exception ex)
 			{
-				Logger.LogInsert(GlobalInstances.__LINE__(), GlobalInstances.__FILE__(1), GlobalInstances.param(2563), GlobalInstances.__METH__(0), ex);
+				LogManager.logError("rsUI", "ctlFeature_Settings_Scanning", "ckCompoundInstallers_CheckedChanged", Program.GetString(2563), ex);
 			}
 		}
 	}

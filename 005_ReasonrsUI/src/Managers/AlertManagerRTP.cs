@@ -259,7 +259,7 @@ namespace Reason.rsUI.Managers
                 // goes to the thread pool so this thread is not blocked; otherwise nothing is
                 // shown, so the path is dropped from the active list, letting it alert again
                 // later.
-                if (Program.ofrmAlertsRTP.DoesHeaderExist((String)a))
+                if (Program.ofrmAlertsRTP.AlertsAdd((String)a))
                 {
                     if (executeOnHeader == null)
                     {
@@ -286,7 +286,7 @@ namespace Reason.rsUI.Managers
         {
             try
             {
-                Program.RefreshAlertsRTP(false);
+                Program.ofrmAlertsRTP.BeginInvoke(new MethodInvoker(delegate { Program.ofrmAlertsRTP.SetFormLocation(false); }));
             }
             catch (Exception e)
             {
@@ -388,7 +388,7 @@ namespace Reason.rsUI.Managers
             {
                 // Nothing to update when no live form exists.
                 if (Program.ofrmAlertsRTP == null || Program.ofrmAlertsRTP.IsDisposed) { return; }
-                Program.ofrmAlertsRTP.RemoveTheseNRTP((String)a, b);
+                Program.ofrmAlertsRTP.AlertsRemove((String)a, b);
             }
             catch (Exception e)
             {

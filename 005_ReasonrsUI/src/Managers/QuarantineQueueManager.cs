@@ -7,6 +7,7 @@ using Reason.rsEngine;
 using static Reason.rsEngine.ScanManager;
 using Reason.rsEngine.Utilities;
 using Reason.rsUtils;
+using Quarantine = Reason.rsEngine.ScanManager.Quarantine;
 
 namespace Reason.rsUI.Managers;
 
@@ -228,7 +229,7 @@ internal class QuarantineQueueManager
 			// never in quiet mode.
 			if (IsQuarantiningProtection && !quarantineQueuedSafeModeRebootRequired && !quarantineQueuedRebootRequired && !Program.QuiteMode)
 			{
-				AlertManager.setAlert(AlertManager.AlertTypes.PostProtectionScan, QuarantiningCountTotal);
+				AlertManager.AddAlert(AlertManager.AlertTypes.PostProtectionScan, QuarantiningCountTotal);
 			}
 			Program.ofrmMain.refreshStatus();
 			if (quarantineQueuedSafeModeRebootRequired)
@@ -382,11 +383,11 @@ internal class QuarantineQueueManager
 					// Failures are swallowed so that history and counts are still updated.
 					Program.ofrmMain.Invoke((MethodInvoker)delegate
 					{
-						AlertManager.removeAlert(scanDetectionObject.DetectionObjectPath, true);
+						AlertManager.CloseByKey(scanDetectionObject.DetectionObjectPath, "");
 					});
 					Program.ofrmMain.Invoke((MethodInvoker)delegate
 					{
-						AlertManagerRTP.removeAlert(scanDetectionObject.DetectionObjectPath, true, true);
+						AlertManagerRTP.RemoveActiveAlert(scanDetectionObject.DetectionObjectPath, true, true);
 					});
 				}
 				catch
@@ -394,7 +395,7 @@ internal class QuarantineQueueManager
 				}
 			}
 			// History is written for every completed object, whatever the reboot outcome.
-			HistoryManager.addHistory(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.Removal_ScanDetectionObject, ((int)scanDetectionObject.ObjectType).ToString(), scanDetectionObject.DetectionObjectPath, (string)message));
+			HistoryManager.AddHistory(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.Removal_ScanDetectionObject, ((int)scanDetectionObject.ObjectType).ToString(), scanDetectionObject.DetectionObjectPath, (string)message));
 			// Clamp the count in the same way as when adding to the queue. If total is 4 and a
 			// fifth completion arrives, removed stays at 4.
 			QuarantiningCountRemoved++;

@@ -1062,6 +1062,17 @@ namespace Reason.rsUI.Managers
         }
 
         #endregion
+        #region Hidden strings
+
+        // Stand-ins for the hidden string table's accessors that take no id (frmRegisterUser's texts): each returns
+        // "#" and its own name, decoded from nothing.
+        internal static string WPOqm0lRPw() => "#WPOqm0lRPw";
+        internal static string KpqqTHDWU2() => "#KpqqTHDWU2";
+        internal static string Kpqq2dgThU() => "#Kpqq2dgThU";
+        internal static string DXYqM86CUc() => "#DXYqM86CUc";
+        internal static string bEcq1LcYQx() => "#bEcq1LcYQx";
+
+        #endregion
     }
     #endregion
 }

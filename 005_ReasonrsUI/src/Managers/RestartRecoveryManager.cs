@@ -8,6 +8,9 @@ namespace Reason.rsUI.Managers
   using Reason.rsEngine.Utilities;
   using HResult = Reason.rsEngine.Utilities.NativeMethods.HResult;
 
+  /// <summary>The application's recovery routine; its result goes back to the recovery manager.</summary>
+  internal delegate int RecoveryCallback(object state);
+
   /// <summary>
   /// Provides methods to restart the application on a crash/reboot.
   /// </summary>
@@ -142,7 +145,7 @@ namespace Reason.rsUI.Managers
       {
         // These kernel32 exports exist only from Vista on. On older systems the call is skipped so
         // it never fails with a missing entry point.
-        if (OSVersion.IsAboveOrEqual(WindowsVersion.WinVista))
+        if (OSVersion.IsAbove(WindowsVersion.WinVista))
         {
           // Checked before GCHandle.Alloc so a null settings object never allocates a handle.
           if (settings == null)
@@ -179,7 +182,7 @@ namespace Reason.rsUI.Managers
     {
       try
       {
-        if (OSVersion.IsAboveOrEqual(WindowsVersion.WinVista))
+        if (OSVersion.IsAbove(WindowsVersion.WinVista))
         {
           HResult result = AppRestartRecoveryNativeMethods.UnregisterApplicationRecoveryCallback();
 
@@ -200,7 +203,7 @@ namespace Reason.rsUI.Managers
     {
       try
       {
-        if (OSVersion.IsAboveOrEqual(WindowsVersion.WinVista))
+        if (OSVersion.IsAbove(WindowsVersion.WinVista))
         {
           HResult result = AppRestartRecoveryNativeMethods.UnregisterApplicationRestart();
 
@@ -224,7 +227,7 @@ namespace Reason.rsUI.Managers
     {
       try
       {
-        if (OSVersion.IsAboveOrEqual(WindowsVersion.WinVista))
+        if (OSVersion.IsAbove(WindowsVersion.WinVista))
         {
           bool canceled = false;
           HResult result = AppRestartRecoveryNativeMethods.ApplicationRecoveryInProgress(out canceled);
@@ -255,7 +258,7 @@ namespace Reason.rsUI.Managers
     {
       try
       {
-        if (OSVersion.IsAboveOrEqual(WindowsVersion.WinVista))
+        if (OSVersion.IsAbove(WindowsVersion.WinVista))
         {
           AppRestartRecoveryNativeMethods.ApplicationRecoveryFinished(success);
         }
@@ -270,7 +273,7 @@ namespace Reason.rsUI.Managers
     {
       try
       {
-        if (OSVersion.IsAboveOrEqual(WindowsVersion.WinVista))
+        if (OSVersion.IsAbove(WindowsVersion.WinVista))
         {
           // Command and Restrictions go to the system unchanged. Restrictions must be a
           // combination of the RestartRestrictions flags, since it is marshaled as the raw flag

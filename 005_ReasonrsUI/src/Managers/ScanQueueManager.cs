@@ -8,6 +8,7 @@ using Reason.rsEngine.Utilities;
 
 namespace Reason.rsUI.Managers {
   class ScanQueueManager {
+    internal enum ScanTypes { None, AutoScan, DeepScan }
     private static RegistryUtils.RegistryMonitor monitorRegistry;
     internal static string REGISTRYSCANQUEUE = @"SOFTWARE\Reason\QueUpdate";
 

@@ -272,7 +272,7 @@ namespace Reason.rsUI.Managers
                         try
                         {
                             Thread.Sleep(delaySeconds * 1000);
-                            AlertManager.showAlert(AlertManager.AlertTypes.SubscriptionTrialExpired, null);
+                            AlertManager.AddAlert(AlertManager.AlertTypes.SubscriptionTrialExpired, null);
                         }
                         catch (Exception ex)
                         {
@@ -282,7 +282,7 @@ namespace Reason.rsUI.Managers
                 }
                 else
                 {
-                    AlertManager.showAlert(AlertManager.AlertTypes.SubscriptionTrialExpired, null);
+                    AlertManager.AddAlert(AlertManager.AlertTypes.SubscriptionTrialExpired, null);
                 }
                 // The count goes up even when the alert is still waiting on its delay, so it
                 // counts alerts scheduled, not alerts seen.
@@ -507,7 +507,7 @@ namespace Reason.rsUI.Managers
                     // restore the scheduled scan removed on expiration
                     if (Settings.getSettingString("ScheduledScanRemoved") == "SubscriptionExpired" && !AutomationManager.checkTaskScheduler(AutomationManager.ScheduledScanName))
                     {
-                        AutomationManager.setTaskScan(AutomationManager.ScheduledScanName, AutomationManager.ScheduledScanDescription, 2, AutomationManager.getTaskScanFrequency(), AutomationManager.ScheduledScanDefaultMinute, 0);
+                        AutomationManager.createScheduledScan(AutomationManager.ScheduledScanName, AutomationManager.ScheduledScanDescription, 2, AutomationManager.ScheduledScanHour, AutomationManager.ScheduledScanDefaultMinute, 0);
                     }
                 }
                 SetLastSubscriptionStatus(stype);

@@ -158,7 +158,7 @@ namespace Reason.rsUI.Network
                 // GetAddressBytes returns network (big-endian) order. On little-endian machines
                 // the mask bytes must be reversed so that byte 0 lines up with the first octet.
                 if (BitConverter.IsLittleEndian)
-                    subnetMaskBytes = ipDotAddress.Reverse().ToArray();
+                    subnetMaskBytes = Enumerable.Reverse(ipDotAddress).ToArray();
                 else
                     subnetMaskBytes = ipDotAddress.ToArray();
 

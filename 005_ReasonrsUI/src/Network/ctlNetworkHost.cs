@@ -62,29 +62,29 @@ namespace Reason.rsUI.Network
                 // Format the control
                 base.BackColor = System.Drawing.Color.White;
 
-                lblName.Font = Reason.rsUI.Managers.ResourceManager.FontRegular;
+                lblName.Font = Reason.rsUI.Managers.ResourceManager.Font_Default;
                 lblName.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblName.Text = Resources.ResourceManager.GetString("lblNetworkHostNameLoading");
 
-                lblIPAddress.Font = Reason.rsUI.Managers.ResourceManager.FontSmall;
+                lblIPAddress.Font = Reason.rsUI.Managers.ResourceManager.Font_Default_Minus1;
                 lblIPAddress.ForeColor = ColorTable.ColorFaceOnWhiteMedium;
                 // IPAddress must be set whenever a host is passed in, or the error is caught and
                 // logged and the rest of the setup is skipped.
                 lblIPAddress.Text = oNetworkHost != null ? Resources.ResourceManager.GetString("hIPAddress") + oNetworkHost.IPAddress.ToString() : "";
 
-                lblManufacturer.Font = Reason.rsUI.Managers.ResourceManager.FontRegular;
+                lblManufacturer.Font = Reason.rsUI.Managers.ResourceManager.Font_Default;
                 lblManufacturer.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblManufacturer.Text = "";
 
-                lblModel.Font = Reason.rsUI.Managers.ResourceManager.FontSmall;
+                lblModel.Font = Reason.rsUI.Managers.ResourceManager.Font_Default_Minus1;
                 lblModel.ForeColor = ColorTable.ColorFaceOnWhiteMedium;
                 lblModel.Text = "";
 
-                lnkRisk.Font = Reason.rsUI.Managers.ResourceManager.FontRegular;
+                lnkRisk.Font = Reason.rsUI.Managers.ResourceManager.Font_Default;
                 lnkRisk.ForeColor = ColorTable.ColorFaceOnWhiteMedium;
                 lnkRisk.Text = "";
 
-                contextMenu.Font = Reason.rsUI.Managers.ResourceManager.FontSmall;
+                contextMenu.Font = Reason.rsUI.Managers.ResourceManager.Font_Default_Minus1;
                 contextMenu.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
 
                 menuItemDetails.Text = LanguageManager.TranslateString("ctlNetworkHost", "");
@@ -311,7 +311,7 @@ namespace Reason.rsUI.Network
                         this.lnkRisk.Top = this.lnkRisk.Top - 8;
                         this.lnkExcluded.Top = this.lnkExcluded.Top - 8;
 
-                        this.lnkExcluded.Font = Reason.rsUI.Managers.ResourceManager.FontLink;
+                        this.lnkExcluded.Font = Reason.rsUI.Managers.ResourceManager.Font_Default;
                         this.lnkExcluded.Text = LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_Excluded");
                         this.lnkExcluded.ForeColor = ColorTable.ColorFaceOnWhiteLight;
                         this.lnkExcluded.LinkColor = ColorTable.ColorFaceOnWhiteLight;

@@ -57,7 +57,8 @@ namespace Reason.rsEngine.Utilities {
 
             /// <summary>An extension's manifest.json: its name and the search and new-tab pages it overrides.</summary>
             internal sealed class Maifest {
-                internal string Name = "", searchURL = "", newTabOverride = "";
+                internal string Name = "", searchURL = "", newTabOverride = "", webURL = "", pathBackgroundPage = "";
+                internal List<string> Permissions = new List<string>();
                 internal bool IsLoaded;
 
                 internal Maifest(string manifestPath) {
@@ -66,6 +67,9 @@ namespace Reason.rsEngine.Utilities {
                         Name = manifest["name"]?.Value ?? "";
                         searchURL = manifest.getNode("/chrome_settings_overrides/search_provider/search_url")?.Value ?? "";
                         newTabOverride = manifest.getNode("/chrome_url_overrides/newtab")?.Value ?? "";
+                        webURL = manifest["homepage_url"]?.Value ?? "";
+                        pathBackgroundPage = manifest.getNode("/background/page")?.Value ?? manifest.getNode("/background/service_worker")?.Value ?? "";
+                        foreach (JSONNode permission in manifest["permissions"]?.Childs ?? Enumerable.Empty<JSONNode>()) Permissions.Add(permission.Value ?? "");
                         IsLoaded = Name.Length > 0;
                     }
                     catch (Exception ex) {

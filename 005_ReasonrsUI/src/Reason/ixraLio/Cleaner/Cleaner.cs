@@ -3,7 +3,7 @@
 using Microsoft.Win32;
 using Reason.rsEngine;
 using Reason.rsEngine.Utilities;
-using Reason.ixraLio.Managers;
+using Reason.rsUI.Managers;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -14,7 +14,7 @@ using System;
 
 #endregion
 
-namespace Reason.ixraLio.Cleaner {
+namespace Reason.rsUI.Cleaner {
     internal partial class Cleaner {
         #region Internet Explorer
 
@@ -32,12 +32,12 @@ namespace Reason.ixraLio.Cleaner {
                     foreach (var name in names) {
                         try {
                             if (name != null && name.Length > 0) {
-                                var val = RegistryUtils.GetRegistryValue(Registry.CurrentUser,
+                                var val = RegistryHelper.GetValue(Registry.CurrentUser,
                                     @"SOFTWARE\Microsoft\Internet Explorer\TypedURLs", name);
                                 if (val.Length > 2) {
-                                    analysisResult.addPath(Registry.CurrentUser,
+                                    analysisResult.AddPath(Registry.CurrentUser,
                                         @"SOFTWARE\Microsoft\Internet Explorer\TypedURLs", name);
-                                    analysisResult.addPathToName(Registry.CurrentUser,
+                                    analysisResult.SetPathName(Registry.CurrentUser,
                                         @"SOFTWARE\Microsoft\Internet Explorer\TypedURLs", name, val);
                                 }
                             }
@@ -82,11 +82,11 @@ namespace Reason.ixraLio.Cleaner {
                                 foreach (var file in Directory.GetFiles(subFolder, "*", SearchOption.AllDirectories)) {
                                     try {
                                         if (!file.EndsWith(".cookie")) {
-                                            var host = EdgeCookieHost(file);
-                                            if (!IsHostProtected(host, wildCards)) {
-                                                analysisResult.addPath(file);
+                                            var host = GetDomain(file);
+                                            if (!ContainsDomain(host, wildCards)) {
+                                                analysisResult.AddPath(file);
                                                 if (host.Length > 0) {
-                                                    analysisResult.addPathToName(file, host);
+                                                    analysisResult.SetPathName(file, host);
                                                 }
                                             }
                                         }
@@ -117,11 +117,11 @@ namespace Reason.ixraLio.Cleaner {
                     "Erases cookies that track your visits to websites");
                 if (cookies == null || ((AnalysisResult) cookies).PathsToNames == null ||
                     ((AnalysisResult) cookies).PathsToNames.Count == 0) return analysisResult;
-                var trackingCookies = GetTrackingCookiesList();
+                var trackingCookies = GetExclusionsTracking();
                 foreach (var path in ((AnalysisResult) cookies).PathsToNames)
-                    if (path.Value.Length > 0 && IsTracking(path.Value, trackingCookies)) {
-                        analysisResult.addPath(path.Key);
-                        analysisResult.addPathToName(path.Key, path.Value);
+                    if (path.Value.Length > 0 && ContainsDomainTracking(path.Value, trackingCookies)) {
+                        analysisResult.AddPath(path.Key);
+                        analysisResult.SetPathName(path.Key, path.Value);
                     }
             } catch (Exception e) {
                 LogManager.logError("Cleaner::InternetExplorerRecentlyTypedURLs", "634",
@@ -155,7 +155,7 @@ namespace Reason.ixraLio.Cleaner {
                             if (Directory.Exists(subFolder)) {
                                 foreach (var file in Directory.GetFiles(subFolder, "*", SearchOption.AllDirectories)) {
                                     try {
-                                        analysisResult.addPath(file);
+                                        analysisResult.AddPath(file);
                                     } catch {
                                     }
                                 }
@@ -188,15 +188,15 @@ namespace Reason.ixraLio.Cleaner {
                 var files = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                     @"Google\Chrome\User Data\" + WebBrowserUtils.Chrome.defaultProfile() + @"\Local Storage");
                 if (Directory.Exists(files)) {
-                    var trackingCookies = GetTrackingCookiesList();
+                    var trackingCookies = GetExclusionsTracking();
                     foreach (var file in Directory.GetFiles(files, @"*.localstorage", SearchOption.AllDirectories))
                         try {
                             var host = ChromeLocalStorageHost(file);
-                            if (!IsHostProtected(host, wildCards)
-                                && IsTracking(host, trackingCookies)) {
-                                analysisResult.addPath(file);
+                            if (!ContainsDomain(host, wildCards)
+                                && ContainsDomainTracking(host, trackingCookies)) {
+                                analysisResult.AddPath(file);
                                 if (host.Length > 0) {
-                                    analysisResult.addPathToName(file, host);
+                                    analysisResult.SetPathName(file, host);
                                 }
                             }
                         } catch {
@@ -231,7 +231,7 @@ namespace Reason.ixraLio.Cleaner {
                             if (Directory.Exists(subFolder)) {
                                 foreach (var file in Directory.GetFiles(subFolder, "*", SearchOption.AllDirectories))
                                     try {
-                                        analysisResult.addPath(file);
+                                        analysisResult.AddPath(file);
                                     } catch {
                                     }
                             }
@@ -264,8 +264,8 @@ namespace Reason.ixraLio.Cleaner {
                         if (host.Length > 0 && !hosts.Contains(host)) hosts.Add(host);
                     }
                     foreach (var host in hosts)
-                        if (!IsHostProtected(host, wildCards))
-                            analysisResult.addPath(host);
+                        if (!ContainsDomain(host, wildCards))
+                            analysisResult.AddPath(host);
                 }
             } catch (Exception e) {
                 LogManager.logError("Cleaner::InternetExplorerRecentlyTypedURLs", "634",
@@ -286,10 +286,10 @@ namespace Reason.ixraLio.Cleaner {
                     "Erases cookies that track your visits to websites");
                 if (cookies == null || ((AnalysisResult) cookies).Paths == null ||
                     ((AnalysisResult) cookies).Paths.Count == 0) return analysisResult;
-                var trackingCookies = GetTrackingCookiesList();
+                var trackingCookies = GetExclusionsTracking();
                 foreach (var name in ((AnalysisResult) cookies).Paths.Keys.ToList())
-                    if (name.Length > 0 && IsTracking(name, trackingCookies))
-                        analysisResult.addPath(name);
+                    if (name.Length > 0 && ContainsDomainTracking(name, trackingCookies))
+                        analysisResult.AddPath(name);
             } catch (Exception e) {
                 LogManager.logError("Cleaner::InternetExplorerRecentlyTypedURLs", "634",
                     "095e34f9-mlpi-qel4-qgb3-d6df815c993a", "1.6.0015.5946", e);
@@ -313,7 +313,7 @@ namespace Reason.ixraLio.Cleaner {
                     foreach (var item in data.OrderBy(item => item)
                     ) {
                         if (!item.Contains("profiles_data_key")) {
-                            analysisResult.addPath(item);
+                            analysisResult.AddPath(item);
                         }
                     }
             } catch (Exception e) {
@@ -337,7 +337,7 @@ namespace Reason.ixraLio.Cleaner {
                     @"HistoryData"), "History", "keyword_search_terms", true);
                 if (data != null && data.Count > 0)
                     foreach (var item in data.OrderBy(item => item)) {
-                        analysisResult.addPath(item);
+                        analysisResult.AddPath(item);
                     }
             } catch (Exception e) {
                 LogManager.logError("Cleaner::InternetExplorerRecentlyTypedURLs", "634",
@@ -359,7 +359,7 @@ namespace Reason.ixraLio.Cleaner {
                     @"HistoryData_predictor"), "History_predictor", "pe_keyword_search_terms", true);
                 if (data != null && data.Count > 0)
                     foreach (var item in data.OrderBy(item => item)) {
-                        analysisResult.addPath(item);
+                        analysisResult.AddPath(item);
                     }
             } catch (Exception e) {
                 LogManager.logError("Cleaner::InternetExplorerRecentlyTypedURLs", "634",
@@ -382,7 +382,7 @@ namespace Reason.ixraLio.Cleaner {
                     @"HistoryData"), "History", "favicons", true);
                 if (data != null && data.Count > 0)
                     foreach (var item in data.OrderBy(item => item)) {
-                        analysisResult.addPath(item);
+                        analysisResult.AddPath(item);
                     }
             } catch (Exception e) {
                 LogManager.logError("Cleaner::InternetExplorerRecentlyTypedURLs", "634",

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using Symetra.rsEngine;
-using Symetra.rsEngine.Utilities.WebBrowserUtils;
+using Reason.rsEngine;
+using static Reason.rsEngine.Utilities.WebBrowserUtils;
 
-namespace Symetra.rsUI.Cleaner
+namespace Reason.rsUI.Cleaner
 {
     partial class Cleaner
     {
@@ -25,13 +25,13 @@ namespace Symetra.rsUI.Cleaner
 
                 // Only the "Default" profile folder is scanned, so other Chrome profiles are never
                 // examined.
-                List<String> files = listAllAxiFiles(Path.Combine(Chrome.pathGoogleChromeUserData(), "Default"), "downloads", "url", true);
+                List<String> files = GetDatabaseEntries(Path.Combine(Chrome.pathGoogleChromeUserData(), "Default"), "downloads", "url", true);
 
                 // Paths are added in ordinal-independent default string order, which gives the
                 // user a stable sorted list.
                 if (files != null && files.Count > 0)
                     foreach (String path in files.OrderBy(item => item))
-                        result.addPath(path);
+                        result.AddPath(path);
             }
             catch (Exception ex)
             {
@@ -59,7 +59,7 @@ namespace Symetra.rsUI.Cleaner
 
                 // The "raw" column lookup yields file paths on disk, unlike the SQL-field groups,
                 // so this group uses PathTypes.File.
-                List<String> files = listAllAxiFiles(Path.Combine(Chrome.pathGoogleChromeUserData(), "Default"), "downloads", "raw", true);
+                List<String> files = GetDatabaseEntries(Path.Combine(Chrome.pathGoogleChromeUserData(), "Default"), "downloads", "raw", true);
 
                 if (files != null && files.Count > 0)
                 {
@@ -73,7 +73,7 @@ namespace Symetra.rsUI.Cleaner
                             // entries must be stored lower-case to match; a path that no longer
                             // exists on disk is dropped here.
                             if (!filesToIgnore.Contains(path.ToLower()) && File.Exists(path))
-                                result.addPath(path);
+                                result.AddPath(path);
                         }
                         catch
                         {
@@ -108,19 +108,19 @@ namespace Symetra.rsUI.Cleaner
                 // Login Data is read twice, once for origin_url and once for action_url, and both
                 // sets go into the same result, each sorted on its own rather than merged into one
                 // order.
-                List<String> files = listAllAxiFiles(path, "Login Data", "origin_url", true);
+                List<String> files = GetDatabaseEntries(path, "Login Data", "origin_url", true);
 
                 if (files != null && files.Count > 0)
                     foreach (String tempPath in files.OrderBy(item => item))
-                        result.addPath(tempPath);
+                        result.AddPath(tempPath);
 
                 // The same site can appear in both columns, so whether it shows up twice depends
                 // on how addPath treats a path that is already present.
-                List<String> filesAction = listAllAxiFiles(path, "Login Data", "action_url", true);
+                List<String> filesAction = GetDatabaseEntries(path, "Login Data", "action_url", true);
 
                 if (filesAction != null && filesAction.Count > 0)
                     foreach (String tempPath in filesAction.OrderBy(item => item))
-                        result.addPath(tempPath);
+                        result.AddPath(tempPath);
             }
             catch (Exception ex)
             {
@@ -144,11 +144,11 @@ namespace Symetra.rsUI.Cleaner
                 result.PathType = Cleaner.AnalysisResult.PathTypes.SQLField;
                 result.Description = Managers.LanguageManager.getString("Files_components", "Google_Chrome_Top_Sites_description");
 
-                List<String> files = listAllAxiFiles(Path.Combine(Chrome.pathGoogleChromeUserData(), "Default"), "Top Sites", "url", true);
+                List<String> files = GetDatabaseEntries(Path.Combine(Chrome.pathGoogleChromeUserData(), "Default"), "Top Sites", "url", true);
 
                 if (files != null && files.Count > 0)
                     foreach (String path in files.OrderBy(item => item))
-                        result.addPath(path);
+                        result.AddPath(path);
             }
             catch (Exception ex)
             {
@@ -174,21 +174,21 @@ namespace Symetra.rsUI.Cleaner
                 
                 String defaultDatabase = Path.Combine(Chrome.pathGoogleChromeUserData(), "Default");
 
-                List<String> files = listAllAxiFiles(defaultDatabase, "Web Data", "value", true);
+                List<String> files = GetDatabaseEntries(defaultDatabase, "Web Data", "value", true);
                 // AddRange assumes listAllAxiFiles returned a list; if it returns null, the
                 // exception is caught below and this group comes back empty.
-                files.AddRange(listAllAxiFiles(defaultDatabase, "Web Data", "street_address", true));
-                files.AddRange(listAllAxiFiles(defaultDatabase, "Web Data", "name", true));
-                files.AddRange(listAllAxiFiles(defaultDatabase, "Web Data", "credit_cards", true));
-                files.AddRange(listAllAxiFiles(defaultDatabase, "Web Data", "credit_card_name", true));
-                files.AddRange(listAllAxiFiles(defaultDatabase, "Web Data", "credit_card_number_encrypted", true));
-                files.AddRange(listAllAxiFiles(defaultDatabase, "Web Data", "credit_billing_name", true));
+                files.AddRange(GetDatabaseEntries(defaultDatabase, "Web Data", "street_address", true));
+                files.AddRange(GetDatabaseEntries(defaultDatabase, "Web Data", "name", true));
+                files.AddRange(GetDatabaseEntries(defaultDatabase, "Web Data", "credit_cards", true));
+                files.AddRange(GetDatabaseEntries(defaultDatabase, "Web Data", "credit_card_name", true));
+                files.AddRange(GetDatabaseEntries(defaultDatabase, "Web Data", "credit_card_number_encrypted", true));
+                files.AddRange(GetDatabaseEntries(defaultDatabase, "Web Data", "credit_billing_name", true));
 
                 // The null check cannot matter here because files has already been dereferenced by
                 // AddRange above.
                 if (files != null && files.Count > 0)
                     foreach (String path in files.OrderBy(item => item))
-                        result.addPath(path);
+                        result.AddPath(path);
             }
             catch (Exception ex)
             {
@@ -212,11 +212,11 @@ namespace Symetra.rsUI.Cleaner
                 result.PathType = Cleaner.AnalysisResult.PathTypes.SQLField;
                 result.Description = Managers.LanguageManager.getString("Files_components", "Google_Chrome_Keywords_History_description");
 
-                List<String> files = listAllAxiFiles(Path.Combine(Chrome.pathGoogleChromeUserData(), "Default"), "History", "keyword_url", true);
+                List<String> files = GetDatabaseEntries(Path.Combine(Chrome.pathGoogleChromeUserData(), "Default"), "History", "keyword_url", true);
 
                 if (files != null && files.Count > 0)
                     foreach (String path in files.OrderBy(item => item))
-                        result.addPath(path);
+                        result.AddPath(path);
             }
             catch (Exception ex)
             {
@@ -245,7 +245,7 @@ namespace Symetra.rsUI.Cleaner
                 {
                     // The return value is discarded here, so this call is made only for what it
                     // does to the tracking-cookie list as a side effect.
-                    cleanTrackingCookiesList();
+                    GetExclusionsTracking();
 
                     foreach (String file in Directory.GetFiles(cookiesPath, "*.*", SearchOption.AllDirectories))
                     {
@@ -255,10 +255,10 @@ namespace Symetra.rsUI.Cleaner
                             // case; other files in the folder are left alone.
                             if (file.ToLower().EndsWith(".sol"))
                             {
-                                result.addPath(file);
+                                result.AddPath(file);
                                 // The file name without its extension is attached as the item
                                 // shown under each path.
-                                result.addPathItem(file, Path.GetFileNameWithoutExtension(file));
+                                result.SetPathName(file, Path.GetFileNameWithoutExtension(file));
                             }
                         }
                         catch
@@ -289,7 +289,7 @@ namespace Symetra.rsUI.Cleaner
                 result.PathType = Cleaner.AnalysisResult.PathTypes.File;
                 result.Description = Managers.LanguageManager.getString("Files_components", "Mozilla_Firefox_Cache_description");
 
-                String firefoxPath = Firefox.pathMozillaFirefoxProfile();
+                String firefoxPath = Firefox.TryGetMainProfilePath();
                 List<String> cachePaths = new List<String>();
                 cachePaths.Add(Path.Combine(firefoxPath.ToLower().Replace(@"\roaming\", @"\local\"), "cache"));
                 cachePaths.Add(Path.Combine(firefoxPath.ToLower().Replace(@"\roaming\", @"\local\"), "thumbnails"));
@@ -306,7 +306,7 @@ namespace Symetra.rsUI.Cleaner
                             {
                                 try
                                 {
-                                    result.addPath(file);
+                                    result.AddPath(file);
                                 }
                                 catch
                                 {
@@ -328,7 +328,7 @@ namespace Symetra.rsUI.Cleaner
                         {
                             try
                             {
-                                result.addPath(file);
+                                result.AddPath(file);
                             }
                             catch
                             {
@@ -385,8 +385,8 @@ namespace Symetra.rsUI.Cleaner
                     {
                         // The hostname and the ignore list are passed to isCookieBlacklisted, and
                         // only hostnames for which it returns false are kept.
-                        if (!isCookieBlacklisted(hostnameTemp, filesToIgnore))
-                            result.addPath(hostnameTemp);
+                        if (!ContainsDomain(hostnameTemp, filesToIgnore))
+                            result.AddPath(hostnameTemp);
                     }
                 }
             }
@@ -418,7 +418,7 @@ namespace Symetra.rsUI.Cleaner
                 if (previousResult == null || ((Cleaner.AnalysisResult)previousResult).Paths == null || ((Cleaner.AnalysisResult)previousResult).Paths.Count == 0)
                     return result;
 
-                List<String> listDomainsToPreserve = cleanTrackingCookiesList();
+                List<String> listDomainsToPreserve = GetExclusionsTracking();
 
                 // The keys are copied with ToList before they are sorted, so the loop does not
                 // enumerate the dictionary itself while it is being read.
@@ -429,8 +429,8 @@ namespace Symetra.rsUI.Cleaner
 
                     // Here a host is added when the check returns true against the preserve list.
                     // This is the opposite sense from the plain-cookie scan above.
-                    if (isTrackingCookieBlacklisted(hostname, listDomainsToPreserve))
-                        result.addPath(hostname);
+                    if (ContainsDomainTracking(hostname, listDomainsToPreserve))
+                        result.AddPath(hostname);
                 }
             }
             catch (Exception ex)

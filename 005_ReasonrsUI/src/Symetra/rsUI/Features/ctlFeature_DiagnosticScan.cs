@@ -4,25 +4,25 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 
-namespace Symetra.rsUI.Features
+namespace Reason.rsUI.Features
 {
     public class ctlFeature_DiagnosticScan : UserControl
     {
         private IContainer components;
-        private Symetra.rsUICtls.BaseControls.Panel panelBottom;
-        private Symetra.rsUICtls.BaseControls.Button cmdStart;
-        private Symetra.rsUICtls.BaseControls.Button cmdCopy;
-        private Symetra.rsUICtls.BaseControls.Button cmdSave;
-        private Symetra.rsUICtls.BaseControls.TextBox textBoxReport;
+        private Reason.rsUICtls.BaseControls.Panel panelBottom;
+        private Reason.rsUICtls.BaseControls.Button cmdStart;
+        private Reason.rsUICtls.BaseControls.Button cmdCopy;
+        private Reason.rsUICtls.BaseControls.Button cmdSave;
+        private Reason.rsUICtls.BaseControls.TextBox textBoxReport;
         private SaveFileDialog saveFileDialog1;
-        private Symetra.rsUICtls.BaseControls.PictureBox loadingStart;
-        private Symetra.rsUICtls.BaseControls.Panel panelListOuter;
-        private Symetra.rsUICtls.BaseControls.Panel panelHeader;
-        private Symetra.rsUICtls.CommonControls.Help help;
+        private Reason.rsUICtls.BaseControls.PictureBox loadingStart;
+        private Reason.rsUICtls.BaseControls.Panel panelListOuter;
+        private Reason.rsUICtls.BaseControls.Panel panelHeader;
+        private Reason.rsUICtls.CommonControls.Help help;
         private Label lblHeader;
-        private Symetra.rsUICtls.BaseControls.Panel panelList;
+        private Reason.rsUICtls.BaseControls.Panel panelList;
         private Label lblHeaderSub;
-        private Symetra.rsUICtls.BaseControls.PictureBox pictureBox1;
+        private Reason.rsUICtls.BaseControls.PictureBox pictureBox1;
 
         public ctlFeature_DiagnosticScan()
         {
@@ -34,21 +34,21 @@ namespace Symetra.rsUI.Features
 
                 InitializeComponent();
 
-                lblHeader.Font = (Font)Managers.ResourceManager.getFontHeader();
-                lblHeader.ForeColor = Symetra.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
+                lblHeader.Font = (Font)Managers.ResourceManager.Font_Default_Header;
+                lblHeader.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
                 lblHeader.Text = Managers.LanguageManager.getTranslation((long)1302, "Diagnostic Scan");
 
-                lblHeaderSub.Font = (Font)Managers.ResourceManager.getFontNormal();
-                lblHeaderSub.ForeColor = Symetra.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
+                lblHeaderSub.Font = (Font)Managers.ResourceManager.Font_Default;
+                lblHeaderSub.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
                 lblHeaderSub.Text = Managers.LanguageManager.getTranslation((long)0, "This tool checks your device to see if it is secure. BriraLix will ask it a number of questions and report on all security issues detected.");
 
-                panelList.BackColor = Symetra.rsUICtls.ColorTable.ColorListBorder;
+                panelList.BackColor = Reason.rsUICtls.ColorTable.ColorListBorder;
 
-                textBoxReport.Font = (Font)Managers.ResourceManager.getFontNormal();
-                textBoxReport.ForeColor = Symetra.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
+                textBoxReport.Font = (Font)Managers.ResourceManager.Font_Default;
+                textBoxReport.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
                 textBoxReport.SetInnerMargins(10, 10, 2, 10);
 
-                cmdStart.Font = (Font)Managers.ResourceManager.getFontButton();
+                cmdStart.Font = (Font)Managers.ResourceManager.Font_Default_Plus1;
                 cmdStart.Text = Managers.LanguageManager.getTranslation((long)0, "Start");
                 cmdStart.setButtonOK();
 
@@ -124,14 +124,14 @@ namespace Symetra.rsUI.Features
             try
             {
                 // ADD THE EVENTS
-                Symetra.rsEngine.DiagnosticScan.ReportLineEvent += new Symetra.rsEngine.DiagnosticScan.ReportLineEventHandler(OnReportLine);
-                Symetra.rsEngine.DiagnosticScan.ResumedEvent += new Symetra.rsEngine.DiagnosticScan.ResumedEventHandler(OnReportResumed);
+                Reason.rsEngine.DiagnosticScan.ReportLineEvent += new Reason.rsEngine.DiagnosticScan.ReportLineEventHandler(OnReportLine);
+                Reason.rsEngine.DiagnosticScan.ResumedEvent += new Reason.rsEngine.DiagnosticScan.ResumedEventHandler(OnReportResumed);
 
                 // PERFORM THE SCAN
-                Symetra.rsEngine.DiagnosticScan.scan(true);
+                Reason.rsEngine.DiagnosticScan.scan(true);
 
                 // SEND EVENTLOG FOR THIS
-                Symetra.rsUtils.EventLogManager.addQueuedEventLog(new Symetra.rsUtils.EventLogManager.EventLog("DIAGNOSTIC_SCAN", "", "", "", "", Symetra.rsEngine.EventLogSource.CLIENT, Symetra.rsEngine.EventLogSeverity.INFORMATION, Symetra.rsEngine.EventLogAlertState.NO_SPECIFIC_ALERT, Symetra.rsEngine.EventLogFixState.UNKNOWN, Symetra.rsEngine.EventLogDebugState.NOT_USED, Symetra.rsEngine.EventLogSourceServer.UNKNOWN, 0, "", ""));
+                Reason.rsUtils.EventLogManager.addQueuedEventLog(new Reason.rsUtils.EventLogManager.EventLog("DIAGNOSTIC_SCAN", "", "", "", "", Reason.rsEngine.EventLogSource.CLIENT, Reason.rsEngine.EventLogSeverity.INFORMATION, Reason.rsEngine.EventLogAlertState.NO_SPECIFIC_ALERT, Reason.rsEngine.EventLogFixState.UNKNOWN, Reason.rsEngine.EventLogDebugState.NOT_USED, Reason.rsEngine.EventLogSourceServer.UNKNOWN, 0, "", ""));
             }
             catch (Exception ex)
             {
@@ -140,8 +140,8 @@ namespace Symetra.rsUI.Features
             finally
             {
                 // REMOVE THE EVENTS
-                Symetra.rsEngine.DiagnosticScan.ReportLineEvent -= new Symetra.rsEngine.DiagnosticScan.ReportLineEventHandler(OnReportLine);
-                Symetra.rsEngine.DiagnosticScan.ResumedEvent -= new Symetra.rsEngine.DiagnosticScan.ResumedEventHandler(OnReportResumed);
+                Reason.rsEngine.DiagnosticScan.ReportLineEvent -= new Reason.rsEngine.DiagnosticScan.ReportLineEventHandler(OnReportLine);
+                Reason.rsEngine.DiagnosticScan.ResumedEvent -= new Reason.rsEngine.DiagnosticScan.ResumedEventHandler(OnReportResumed);
 
                 // Runs on the pool thread, so every control change goes through Invoke to reach
                 // the UI thread. IsDisposed is checked before each call because the panel may be
@@ -263,19 +263,19 @@ namespace Symetra.rsUI.Features
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(ctlFeature_DiagnosticScan));
-            this.panelBottom = new Symetra.rsUICtls.BaseControls.Panel();
-            this.loadingStart = new Symetra.rsUICtls.BaseControls.PictureBox();
-            this.cmdCopy = new Symetra.rsUICtls.BaseControls.Button();
-            this.cmdSave = new Symetra.rsUICtls.BaseControls.Button();
-            this.cmdStart = new Symetra.rsUICtls.BaseControls.Button();
-            this.textBoxReport = new Symetra.rsUICtls.BaseControls.TextBox();
+            this.panelBottom = new Reason.rsUICtls.BaseControls.Panel();
+            this.loadingStart = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.cmdCopy = new Reason.rsUICtls.BaseControls.Button();
+            this.cmdSave = new Reason.rsUICtls.BaseControls.Button();
+            this.cmdStart = new Reason.rsUICtls.BaseControls.Button();
+            this.textBoxReport = new Reason.rsUICtls.BaseControls.TextBox();
             this.saveFileDialog1 = new SaveFileDialog();
-            this.panelListOuter = new Symetra.rsUICtls.BaseControls.Panel();
-            this.panelList = new Symetra.rsUICtls.BaseControls.Panel();
-            this.panelHeader = new Symetra.rsUICtls.BaseControls.Panel();
-            this.pictureBox1 = new Symetra.rsUICtls.BaseControls.PictureBox();
+            this.panelListOuter = new Reason.rsUICtls.BaseControls.Panel();
+            this.panelList = new Reason.rsUICtls.BaseControls.Panel();
+            this.panelHeader = new Reason.rsUICtls.BaseControls.Panel();
+            this.pictureBox1 = new Reason.rsUICtls.BaseControls.PictureBox();
             this.lblHeaderSub = new Label();
-            this.help = new Symetra.rsUICtls.CommonControls.Help();
+            this.help = new Reason.rsUICtls.CommonControls.Help();
             this.lblHeader = new Label();
             this.panelBottom.SuspendLayout();
             ((ISupportInitialize)(this.loadingStart)).BeginInit();
@@ -300,7 +300,7 @@ namespace Symetra.rsUI.Features
             // loadingStart
             // 
             this.loadingStart.BackColor = Color.Transparent;
-            this.loadingStart.Image = Symetra.rsUI.Properties.Resources._24_Grey___Loading_page_spinner;
+            this.loadingStart.Image = Reason.rsUI.Properties.Resources._24_Grey___Loading_page_spinner;
             this.loadingStart.Location = new Point(485, 25);
             this.loadingStart.Name = "loadingStart";
             this.loadingStart.Size = new Size(70, 30);

@@ -1,4 +1,4 @@
-namespace Symetra.rsUI.Features
+namespace Reason.rsUI.Features
 {
     public partial class ctlFeature_Remediation : System.Windows.Forms.UserControl
     {
@@ -11,51 +11,51 @@ namespace Symetra.rsUI.Features
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ctlFeature_Remediation));
-            this.panelMain = new Symetra.rsUICtls.BaseControls.FlowLayoutPanel();
-            this.panel3 = new Symetra.rsUICtls.BaseControls.Panel();
-            this.ckWindowsSFC = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckWindowsStartups = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckWindowsExplorer = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckWindowsCommands = new Symetra.rsUICtls.BaseControls.CheckBox();
+            this.panelMain = new Reason.rsUICtls.BaseControls.FlowLayoutPanel();
+            this.panel3 = new Reason.rsUICtls.BaseControls.Panel();
+            this.ckWindowsSFC = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckWindowsStartups = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckWindowsExplorer = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckWindowsCommands = new Reason.rsUICtls.BaseControls.CheckBox();
             this.lblWindowsHeader = new System.Windows.Forms.Label();
-            this.panel2 = new Symetra.rsUICtls.BaseControls.Panel();
-            this.ckRestrictionsAppLocker = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckRestrictionsUserPolicies = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckRestrictionsGroupPolicies = new Symetra.rsUICtls.BaseControls.CheckBox();
+            this.panel2 = new Reason.rsUICtls.BaseControls.Panel();
+            this.ckRestrictionsAppLocker = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckRestrictionsUserPolicies = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckRestrictionsGroupPolicies = new Reason.rsUICtls.BaseControls.CheckBox();
             this.lblRestrictionsHeader = new System.Windows.Forms.Label();
-            this.panelNetwork = new Symetra.rsUICtls.BaseControls.Panel();
-            this.ckInternetResetNameServers = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckInternetResetWinsock = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckInternetResetProxies = new Symetra.rsUICtls.BaseControls.CheckBox();
+            this.panelNetwork = new Reason.rsUICtls.BaseControls.Panel();
+            this.ckInternetResetNameServers = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckInternetResetWinsock = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckInternetResetProxies = new Reason.rsUICtls.BaseControls.CheckBox();
             this.lblInternetHeader = new System.Windows.Forms.Label();
-            this.panelIE = new Symetra.rsUICtls.BaseControls.Panel();
-            this.ckIESearch = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckIEPolicies = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckIEHomepage = new Symetra.rsUICtls.BaseControls.CheckBox();
+            this.panelIE = new Reason.rsUICtls.BaseControls.Panel();
+            this.ckIESearch = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckIEPolicies = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckIEHomepage = new Reason.rsUICtls.BaseControls.CheckBox();
             this.lblIEHeader = new System.Windows.Forms.Label();
-            this.panelFirefox = new Symetra.rsUICtls.BaseControls.Panel();
-            this.ckFirefoxSearch = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckFirefoxHomePage = new Symetra.rsUICtls.BaseControls.CheckBox();
+            this.panelFirefox = new Reason.rsUICtls.BaseControls.Panel();
+            this.ckFirefoxSearch = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckFirefoxHomePage = new Reason.rsUICtls.BaseControls.CheckBox();
             this.lblFirefoxHeader = new System.Windows.Forms.Label();
-            this.panelEdge = new Symetra.rsUICtls.BaseControls.Panel();
-            this.ckEdgeSearch = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckEdgeHomepage = new Symetra.rsUICtls.BaseControls.CheckBox();
+            this.panelEdge = new Reason.rsUICtls.BaseControls.Panel();
+            this.ckEdgeSearch = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckEdgeHomepage = new Reason.rsUICtls.BaseControls.CheckBox();
             this.lblEdgeHeader = new System.Windows.Forms.Label();
-            this.panelChrome = new Symetra.rsUICtls.BaseControls.Panel();
-            this.ckChromeSearch = new Symetra.rsUICtls.BaseControls.CheckBox();
-            this.ckChromeHomepage = new Symetra.rsUICtls.BaseControls.CheckBox();
+            this.panelChrome = new Reason.rsUICtls.BaseControls.Panel();
+            this.ckChromeSearch = new Reason.rsUICtls.BaseControls.CheckBox();
+            this.ckChromeHomepage = new Reason.rsUICtls.BaseControls.CheckBox();
             this.lblChromeHeader = new System.Windows.Forms.Label();
-            this.panelHeader = new Symetra.rsUICtls.BaseControls.Panel();
+            this.panelHeader = new Reason.rsUICtls.BaseControls.Panel();
             this.lblHeaderSub = new System.Windows.Forms.Label();
-            this.help = new Symetra.rsUICtls.CommonControls.Help();
+            this.help = new Reason.rsUICtls.CommonControls.Help();
             this.lblHeader = new System.Windows.Forms.Label();
-            this.pictureBox1 = new Symetra.rsUICtls.BaseControls.PictureBox();
-            this.panelBottom = new Symetra.rsUICtls.BaseControls.Panel();
-            this.panel4 = new Symetra.rsUICtls.BaseControls.Panel();
-            this.cmdApply = new Symetra.rsUICtls.BaseControls.Button();
-            this.progressBar = new Symetra.rsUICtls.BaseControls.ProgressBar();
+            this.pictureBox1 = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.panelBottom = new Reason.rsUICtls.BaseControls.Panel();
+            this.panel4 = new Reason.rsUICtls.BaseControls.Panel();
+            this.cmdApply = new Reason.rsUICtls.BaseControls.Button();
+            this.progressBar = new Reason.rsUICtls.BaseControls.ProgressBar();
             this.lblStatus = new System.Windows.Forms.Label();
-            this.loadingStart = new Symetra.rsUICtls.BaseControls.PictureBox();
+            this.loadingStart = new Reason.rsUICtls.BaseControls.PictureBox();
             this.panelMain.SuspendLayout();
             this.panel3.SuspendLayout();
             this.panel2.SuspendLayout();
@@ -589,7 +589,7 @@ namespace Symetra.rsUI.Features
             // loadingStart
             //
             this.loadingStart.BackColor = System.Drawing.Color.Transparent;
-            this.loadingStart.Image = global::Symetra.rsUI.Properties.Resources.loading;
+            this.loadingStart.Image = global::Reason.rsUI.Properties.Resources.loading;
             this.loadingStart.Location = new System.Drawing.Point(466, 25);
             this.loadingStart.Name = "loadingStart";
             this.loadingStart.Size = new System.Drawing.Size(70, 30);
@@ -633,50 +633,31 @@ namespace Symetra.rsUI.Features
 
         #endregion
 
-        private Symetra.rsUICtls.BaseControls.FlowLayoutPanel panelMain;
-        private System.Windows.Forms.Label lblStatus;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckWindowsStartups;
-        private Symetra.rsUICtls.BaseControls.PictureBox pictureBox1;
-        private Symetra.rsUICtls.BaseControls.Panel panelHeader;
-        private System.Windows.Forms.Label lblHeaderSub;
-        private Symetra.rsUICtls.CommonControls.Help help;
-        private System.Windows.Forms.Label lblHeader;
-        private Symetra.rsUICtls.BaseControls.Button cmdApply;
-        private Symetra.rsUICtls.BaseControls.Panel panel3;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckWindowsExplorer;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckWindowsCommands;
-        private System.Windows.Forms.Label lblWindowsHeader;
-        private Symetra.rsUICtls.BaseControls.Panel panelNetwork;
-        private System.Windows.Forms.Label lblInternetHeader;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckInternetResetProxies;
-        private Symetra.rsUICtls.BaseControls.Panel panel2;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckRestrictionsAppLocker;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckRestrictionsUserPolicies;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckRestrictionsGroupPolicies;
-        private System.Windows.Forms.Label lblRestrictionsHeader;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckIEPolicies;
-        private Symetra.rsUICtls.BaseControls.Panel panelIE;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckIESearch;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckIEHomepage;
-        private System.Windows.Forms.Label lblIEHeader;
-        private Symetra.rsUICtls.BaseControls.Panel panelFirefox;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckFirefoxSearch;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckFirefoxHomePage;
-        private System.Windows.Forms.Label lblFirefoxHeader;
-        private Symetra.rsUICtls.BaseControls.Panel panelEdge;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckEdgeSearch;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckEdgeHomepage;
-        private System.Windows.Forms.Label lblEdgeHeader;
-        private Symetra.rsUICtls.BaseControls.Panel panelChrome;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckChromeSearch;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckChromeHomepage;
-        private System.Windows.Forms.Label lblChromeHeader;
-        private Symetra.rsUICtls.BaseControls.Panel panelBottom;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckInternetResetNameServers;
-        private Symetra.rsUICtls.BaseControls.Panel panel4;
-        private Symetra.rsUICtls.BaseControls.ProgressBar progressBar;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckWindowsSFC;
-        private Symetra.rsUICtls.BaseControls.CheckBox ckInternetResetWinsock;
-        private Symetra.rsUICtls.BaseControls.PictureBox loadingStart;
+        // Handlers the designer wires.
+        private void ctlFeature_Remediation_Load(object sender, System.EventArgs e) { eventCheckedChanged(sender, e); }
+
+        /// <summary>Apply is offered only while at least one repair is ticked.</summary>
+        private void eventCheckedChanged(object sender, System.EventArgs e)
+        {
+            bool any = false;
+            foreach (System.Windows.Forms.Control group in panelMain.Controls)
+                foreach (System.Windows.Forms.Control c in group.Controls)
+                    if (c is System.Windows.Forms.CheckBox && c.Visible && ((System.Windows.Forms.CheckBox)c).Checked) any = true;
+            cmdApply.Enabled = any;
+        }
+
+        private void cmdApply_Click(object sender, System.EventArgs e) { BeginWindowsCommandsProcess(); }
+
+        private void help_Click(object sender, System.EventArgs e) { Managers.HelpManager.show(this.ParentForm, "Remediation", "Remediation"); }
+
+        private void panelMain_Paint(object sender, System.Windows.Forms.PaintEventArgs e) { }
+
+        /// <summary>A separator line along the top of the button bar.</summary>
+        private void panelBottom_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        {
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(Reason.rsUICtls.ColorTable.ColorSeparatorDefault, 1))
+                e.Graphics.DrawLine(pen, 0, 0, panelBottom.Width, 0);
+        }
+
     }
 }

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using Reason.rsEngine;
+
+namespace Reason.rsUI.Managers
+{
+    /// <summary>
+    /// The history the reports show: removals, scans, protection events and cleanups, one line per event
+    /// (time, type and three data fields, tab-separated) in History.txt of the program's data folder.
+    /// </summary>
+    internal static class HistoryManager
+    {
+        internal static string HistoryFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Reason", "History.txt");
+        private static readonly object fileLock = new object();
+
+        internal class HistoryObject
+        {
+            internal enum HistoryTypes
+            {
+                Removal_ScanDetectionObject, Removal_ASEP, Removal_ASEP_Enabled, Removal_Browser, ScanManual_Quick, ScanManual_Full, ScanManual_Custom,
+                ProtectionEvent_DetectionHandled, ProtectionEvent_UnhandledDetection, ProtectionEvent_SuspiciousFileUnhandled, ProtectionEvent_UncheckyNotification,
+                ChromeProtectionEvent_InlineBlocked, ChromeProtectionEvent_InlineDetected, ChromeProtectionEvent_RegistryDetected, ChromeProtectionEvent_ResgitryBlocked, Cleanup
+            }
+
+            internal HistoryTypes HistoryType;
+            internal DateTime Date = DateTime.Now;
+            internal string Data1, Data2, Data3;
+
+            internal HistoryObject(HistoryTypes historyType, string data1, string data2, string data3)
+            {
+                HistoryType = historyType;
+                Data1 = data1 ?? "";
+                Data2 = data2 ?? "";
+                Data3 = data3 ?? "";
+            }
+        }
+
+        internal static void AddHistory(HistoryObject historyObject)
+        {
+            try
+            {
+                string[] fields = { historyObject.Date.Ticks.ToString(), historyObject.HistoryType.ToString(), historyObject.Data1, historyObject.Data2, historyObject.Data3 };
+                lock (fileLock)
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(HistoryFile));
+                    File.AppendAllText(HistoryFile, string.Join("\t", Array.ConvertAll(fields, f => f.Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' '))) + Environment.NewLine);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogManager.logError("HistoryManager", "AddHistory", historyObject.HistoryType.ToString(), historyObject.Data2, ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,161 @@
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using Reason.rsEngine;
+using Reason.rsUI.BaseControls;
+using Reason.rsUI.Managers;
+using Reason.rsUICtls;
+
+namespace Reason.rsUI
+{
+    /// <summary>The members the main window's parts call on it and nothing defined.</summary>
+    internal partial class frmMain : frmBase
+    {
+        private string headerDetailsText = "";
+        private bool headermorehovered, headermoredown;
+        private int scanAnimationFrame;
+
+        /// <summary>The licence text at the right of the header.</summary>
+        internal string HeaderDetailsText
+        {
+            get { return headerDetailsText; }
+            set { headerDetailsText = value ?? ""; HeaderDetails.Invalidate(); }
+        }
+
+        /// <summary>True while a scan started from this window still runs; Main waits for it before it runs the window.</summary>
+        internal bool isFormScanLocked => IsHandleCreated && ScanManager.isScanning;
+
+        /// <summary>True while another window of the program is open over this one.</summary>
+        internal bool OtherFormOpen => OwnedForms.Length > 0;
+
+        internal void LoadFeature(Features Feature, object Args) => LoadFeature(Feature, Args, false);
+
+        /// <summary>Marks a top navigation button as the selected section (or clears it).</summary>
+        private void SetTopNav(Reason.rsUICtls.BaseControls.Button button, bool selected)
+        {
+            button.BackColor = selected ? ColorTable.ColorBackground : ColorTable.ColorGradientBodyBackStartDefault;
+            button.ForeColor = selected ? ColorTable.ColorAccentDefault : Color.White;
+            button.Font = new Font(button.Font, selected ? FontStyle.Bold : FontStyle.Regular);
+        }
+
+        /// <summary>Puts the top navigation back to its first state: the scanning indicator over the Scan button follows the scan.</summary>
+        private void ResetTopNav()
+        {
+            TopNavScanning.Visible = ScanManager.isScanning && LoadedFeature != Features.Home;
+        }
+
+        /// <summary>Releases the selection (release) and brings the window up (show).</summary>
+        internal void NavigateOtherFormNavButtons(bool release, bool show)
+        {
+            if (InvokeRequired) { Invoke(new MethodInvoker(() => NavigateOtherFormNavButtons(release, show))); return; }
+            if (release) ReleaseTopNavAll(true);
+            if (show && !startMinimized) InitialiseFrmMain(false, true);
+        }
+
+        private void LoadCommonControls()
+        {
+            foreach (Control c in panelTopNav.Controls)
+                if (c is Reason.rsUICtls.BaseControls.Button b) SetTopNav(b, false);
+            HeaderDetails.Font = new Font(Font.FontFamily, 9f);
+        }
+
+        /// <summary>Opens the first page and the status of header and tray, then keeps them current.</summary>
+        private void SetupApp()
+        {
+            if (startMinimized) { WindowState = FormWindowState.Minimized; ShowInTaskbar = false; }
+            LoadFeature(startFeature, startArgs, startForceReload);
+            RefreshDisplay();
+            timerStatus.Start();
+        }
+
+        private void RefreshDisplay()
+        {
+            UpdateHeaderDetails();
+            UpdateNotifyIcon();
+        }
+
+        private void ShowUpgradeNow() => contextMenuMoreBuy.Text = "Upgrade now";
+
+        private void ShowStartSubscription() => contextMenuMoreBuy.Text = "Start subscription";
+
+        /// <summary>Asks for a subscription code and validates it (frmSubscriptionActivate), then shows the new state.</summary>
+        private void ActivateSubscription()
+        {
+            using (frmSubscriptionActivate form = new frmSubscriptionActivate())
+                ShowForm(form, this, true, true, true);
+            RefreshDisplay();
+        }
+
+        private void SetHeaderMoreHighlight(bool highlight)
+        {
+            headermorehovered = highlight;
+            btnHeaderMore.Invalidate();
+        }
+
+        /// <summary>The scanning indicator: frames of the loading image, one step a tick; the percent is its tooltip.</summary>
+        private void topNavScanningTick(int percent)
+        {
+            AdvanceScanAnimation();
+            toolTip.SetToolTip(pictTopNavScanning, percent + "%");
+        }
+
+        private void AdvanceScanAnimation()
+        {
+            scanAnimationFrame = (scanAnimationFrame + 1) % 8;
+            pictTopNavScanning.Padding = new Padding(scanAnimationFrame, 0, 0, 0);
+        }
+
+        private void ApplyScanAnimationVisibility()
+        {
+            if (ScanManager.isScanning && LoadedFeature != Features.Home) StartScanAnimation();
+            else StopScanAnimation();
+        }
+
+        private void ReloadProtectionSettings() => LoadFeature(Features.Settings_Protection, null, true);
+
+        /// <summary>Writes the state of protection, scanning and licence to the log (debug menu of the tray).</summary>
+        private void RunDebugRoutine(object state)
+        {
+            LogManager.logDebugEvent("frmMain.Debug", "Protection running: " + ProtectionManager.IsRunning + ", scanning: " + ScanManager.isScanning
+                + ", licence: " + ConfigurationManager.LicenseMode + ", status: " + rsUtils.SubscriptionManager.getSubscriptionStatus()
+                + ", page: " + LoadedFeature + ", version: " + Program.CurrentVersion);
+        }
+
+        /// <summary>Ends the program (from a pool thread): protection stops, the window closes for good.</summary>
+        private void CloseApplication(object state)
+        {
+            try
+            {
+                ProtectionManager.stop(false);
+                Invoke(new MethodInvoker(() => { notifyIconMain.Visible = false; Application.Exit(); }));
+            }
+            catch (Exception ex) { LogManager.logError("rsUI", "frmMain", "CloseApplication", "N/A", ex); }
+        }
+
+        private void SetFeatureBreadCrumb(Form form, string text, Features feature)
+        {
+            form.Text = Manager.Product + (string.IsNullOrEmpty(text) ? "" : " - " + text);
+            form.Invalidate();
+        }
+
+        /// <summary>Scans one file the user picked and shows the verdict.</summary>
+        private void StartFileScan(Features feature, string fileName, bool useCloud)
+        {
+            FileObject file = FileScanManager.scanFile(fileName, useCloud, false, FileScanManager.ScanFileSources.Manual);
+            LoadFeature(feature, null, false);
+            ShowMessage(file.DetectionName.Length > 0 ? "Detected: " + file.DetectionName : "No threat was found in this file.", fileName,
+                MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, file.DetectionName.Length > 0 ? MessageBoxIcon.Warning : MessageBoxIcon.Information, true);
+        }
+
+        private bool IsPerformanceMode() => Settings.getSettingString("PerformanceMode") == Constants.SettingValue_True;
+
+        private void SetPerformanceMode(bool on) => Settings.setSetting("PerformanceMode", on ? Constants.SettingValue_True : Constants.SettingValue_False);
+
+        private void RefreshSubscription()
+        {
+            UpdateHeaderDetailsText();
+            UpdateNotifyIcon();
+        }
+    }
+}
