@@ -248,6 +248,13 @@ namespace Reason.rsUICtls.BaseControls
 
         public string Watermark { get => hint.Text; set { hint.Text = value; UpdateHint(); } }
 
+        /// <summary>Inner margins of the box (kept as its Padding); the watermark is placed inside them.</summary>
+        public void SetInnerMargins(int left, int top, int right, int bottom)
+        {
+            Padding = new Padding(left, top, right, bottom);
+            hint.Location = new Point(2 + left, 2 + top);
+        }
+
         void UpdateHint() => hint.Visible = hint.Text.Length > 0 && TextLength == 0 && !Focused;
     }
 

@@ -334,7 +334,7 @@ namespace Reason.rsUI
                     // branch at the end that applies the max license rule.
                     if (Settings.getSettingInt32("MaxRemovalTrialCount") <= 0)
                     {
-                        if (ConfigurationManager.isFeaturesTrial())
+                        if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.FeaturesTrial)
                         {
                             if (Manager.DebugMode)
                             {
@@ -788,7 +788,7 @@ namespace Reason.rsUI
                             {
                                 // While the language selector is visible, focus is pulled to the
                                 // main form handle so the selector stays in front.
-                                ProcessesUtils.stealFocusClient(new System.Collections.Generic.List<IntPtr> { ofrmMain.Handle });
+                                ofrmMain.Activate();
                             }
                         }
                     }
@@ -977,6 +977,9 @@ namespace Reason.rsUI
             {
                 LogManager.logError("Program.Main", "320", "rstats", "Issue in the classic version set section", ex);
             }
+
+            // The scan queue rsScan fills is watched from here on; its scans show in the main window.
+            ScanQueueManager.SetupScanQueue();
 
             // Application.Run blocks until the main form closes. In paths where no form was
             // created, ofrmMain is used here as it stands.

@@ -139,8 +139,8 @@ namespace Reason.rsUI
                     return true;
                 }
                 return ConfigurationManager.SubscriptionEnabled
-                    && (ConfigurationManager.SubscriptionStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.Active
-                        || ConfigurationManager.SubscriptionStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial);
+                    && (rsUtils.SubscriptionManager.getSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Active
+                        || rsUtils.SubscriptionManager.getSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial);
             }
         }
 
@@ -153,8 +153,8 @@ namespace Reason.rsUI
                     return true;
                 }
                 return ConfigurationManager.SubscriptionEnabled
-                    && (ConfigurationManager.SubscriptionStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.Active
-                        || ConfigurationManager.SubscriptionStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial);
+                    && (rsUtils.SubscriptionManager.getSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Active
+                        || rsUtils.SubscriptionManager.getSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Reason.rsUI
                 if (!startScanType)
                 {
                     bool canStart = true;
-                    if (!ConfigurationManager.IsRegistered
+                    if (rsUtils.SubscriptionManager.getSubscriptionStatus() != rsUtils.SubscriptionManager.SubscriptionStatuses.Registered
                         && (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.FeaturesTrial
                             || ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Trial))
                     {
@@ -311,14 +311,6 @@ namespace Reason.rsUI
                 {
                     Settings.deleteSetting("RebootRequired");
                 }
-            }
-        }
-
-        internal static bool SafeModeRebootRequired
-        {
-            get
-            {
-                return Program._SafeModeRebootRequired;
             }
         }
     }

@@ -13,26 +13,25 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Reason.rsEngine;
 using static Reason.rsEngine.RemediationManager;
-using Reason.rsEngine.ServiceContract;
 using Reason.rsUI;
 using static Reason.rsUtils.EventLogManager;
-using Reason.rsUtils.FileMonitoring;
-using Reason.rsUI.Additions;
 using Reason.rsUI.Managers;
 using Reason.rsUI.Properties;
-using Reason.rsUtils.VirtualDesktop;
+using Reason.rsEngine.Utilities;
 
 namespace Reason.rsUI
 {
     internal static partial class Program
     {
         /// <summary>
-        /// This is write-only. Setting true registers the safe-mode reboot remediation task, and
+        /// Setting true registers the safe-mode reboot remediation task, and
         /// setting false removes it. Setting the same value twice just repeats the add or remove
         /// call.
         /// </summary>
         internal static bool SafeModeRebootRequired
         {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _SafeModeRebootRequired; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -65,12 +64,12 @@ namespace Reason.rsUI
                 }
                 if (Manager.DebugMode)
                 {
-                    BugReporter.ReportString("Program::ScanManager_ScanStartedEvent", scanType.ToString());
+                    LogManager.logDebugEvent("Program::ScanManager_ScanStartedEvent", scanType.ToString());
                 }
             }
             catch (Exception exception1)
             {
-                ExceptionReporter.ReportException("Program::ScanManager_ScanStartedEvent", "Handling an event for ScanManager.ScanStartedEvent", "scanManager.ScanStartedEvent(scanType)", "", exception1);
+                LogManager.logError("Program::ScanManager_ScanStartedEvent", "Handling an event for ScanManager.ScanStartedEvent", "scanManager.ScanStartedEvent(scanType)", "", exception1);
             }
         }
 
@@ -80,21 +79,21 @@ namespace Reason.rsUI
             try
             {
                 ProtectionManager.DetectStrapless = false;
-                if (Program.ScanCompletedEvent != null)
+                if (Program.ScanCompleted != null)
                 {
-                    Program.ScanCompletedEvent();
+                    Program.ScanCompleted();
                 }
                 // This is reset after the subscribers run, so a subscriber that turns whitelist
                 // mode on is overridden when the scan completes.
                 Manager.WhiteListMode = false;
                 if (Manager.DebugMode)
                 {
-                    BugReporter.ReportString("Program::ScanManager_ScanCompletedEvent", "scanManager.ScanCompletedEvent()");
+                    LogManager.logDebugEvent("Program::ScanManager_ScanCompletedEvent", "scanManager.ScanCompletedEvent()");
                 }
             }
             catch (Exception exception1)
             {
-                ExceptionReporter.ReportException("Program::ScanManager_ScanCompletedEvent", "Handling an event for ScanManager.ScanCompletedEvent", "scanManager.ScanCompletedEvent()", "", exception1);
+                LogManager.logError("Program::ScanManager_ScanCompletedEvent", "Handling an event for ScanManager.ScanCompletedEvent", "scanManager.ScanCompletedEvent()", "", exception1);
             }
         }
 
@@ -116,7 +115,7 @@ namespace Reason.rsUI
             }
             catch (Exception exception1)
             {
-                ExceptionReporter.ReportException("Program::ScanManager_ScanProgressEvent", "Handling an event for ScanManager.ScanProgressEvent", "scanManager.ScanProgressEvent(scannedPercentage)", "", exception1);
+                LogManager.logError("Program::ScanManager_ScanProgressEvent", "Handling an event for ScanManager.ScanProgressEvent", "scanManager.ScanProgressEvent(scannedPercentage)", "", exception1);
             }
         }
 
@@ -134,7 +133,7 @@ namespace Reason.rsUI
             }
             catch (Exception exception)
             {
-                ExceptionReporter.ReportException("Program::ProtectionManager_ProtectionUpdateEvent", "Handling an event for ProtectionManager.ProtectionUpdateEvent", "protectionManager.Protection_Disable(rsProCore.ProtectionTypes)", "", exception);
+                LogManager.logError("Program::ProtectionManager_ProtectionUpdateEvent", "Handling an event for ProtectionManager.ProtectionUpdateEvent", "protectionManager.Protection_Disable(rsProCore.ProtectionTypes)", "", exception);
             }
         }
 
@@ -143,14 +142,14 @@ namespace Reason.rsUI
         {
             try
             {
-                if (Program.ProtectionEventOccurredEvent != null)
+                if (Program.ProtectionEventOccurred != null)
                 {
-                    Program.ProtectionEventOccurredEvent();
+                    Program.ProtectionEventOccurred();
                 }
             }
             catch (Exception exception)
             {
-                ExceptionReporter.ReportException("Program::ProtectionManager_ProtectionEventOccurredEvent", "Handling an event for ProtectionManager.ProtectionEventOccurredEvent", "protectionManager.Protection_Disable(rsProCore.ProtectionTypes)", "", exception);
+                LogManager.logError("Program::ProtectionManager_ProtectionEventOccurredEvent", "Handling an event for ProtectionManager.ProtectionEventOccurredEvent", "protectionManager.Protection_Disable(rsProCore.ProtectionTypes)", "", exception);
             }
         }
 
@@ -166,7 +165,7 @@ namespace Reason.rsUI
             }
             catch (Exception exception)
             {
-                ExceptionReporter.ReportException("Program::Utility_LanguageChangeEvent", "Handling an event for Utility.LanguageChangeEvent", "utility.LanguageChangeEvent()", "", exception);
+                LogManager.logError("Program::Utility_LanguageChangeEvent", "Handling an event for Utility.LanguageChangeEvent", "utility.LanguageChangeEvent()", "", exception);
             }
         }
 
@@ -179,7 +178,7 @@ namespace Reason.rsUI
                 {
                     // data.ToString() throws on null data. In debug mode that sends every
                     // null-payload event to the outer catch before any handling happens.
-                    BugReporter.ReportString("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
+                    LogManager.logDebugEvent("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
 					{
 						"protectionEvent:",
 						protectionEvent.ToString(),
@@ -198,9 +197,9 @@ namespace Reason.rsUI
                     {
                         Program.StartProcessAlert(AlertManager.AlertTypes.DetectionHandled, data);
                     }
-                    HistoryManager.Insert(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.ProtectionEvent_DetectionHandled, data.ToString(), "", ""));
+                    HistoryManager.AddHistory(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.ProtectionEvent_DetectionHandled, data.ToString(), "", ""));
                     // For this history type, the "0" object id comes first and the path second.
-                    HistoryManager.Insert(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.Removal_ScanDetectionObject, 0.ToString(), data.ToString(), ""));
+                    HistoryManager.AddHistory(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.Removal_ScanDetectionObject, 0.ToString(), data.ToString(), ""));
                 }
                 else if (protectionEvent == ProtectionManager.ProtectionEvents.UnhandledDetection)
                 {
@@ -223,7 +222,7 @@ namespace Reason.rsUI
                             isDetected = true;
                             if (Manager.DebugMode)
                             {
-                                BugReporter.ReportString("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
+                                LogManager.logDebugEvent("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
 								{
 									"Threat ",
 									data.ToString(),
@@ -237,7 +236,7 @@ namespace Reason.rsUI
                             eventName = "Process_RunningInCMD";
                             if (Manager.DebugMode)
                             {
-                                BugReporter.ReportString("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
+                                LogManager.logDebugEvent("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
 								{
 									"Threat ",
 									data.ToString(),
@@ -249,18 +248,18 @@ namespace Reason.rsUI
 						{
 							if (Manager.DebugMode)
 							{
-								BugReporter.ReportString("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
+								LogManager.logDebugEvent("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
 								{
 									"ReportIncomplete for ",
 									data.ToString(),
 									", because neither shouldRestoreRegistryWOFileMonitoring nor runningInCMD."
 								}));
 							}
-							HistoryManager.Insert(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.ProtectionEvent_UnhandledDetection, data.ToString(), string.Concat(new string[]
+							HistoryManager.AddHistory(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.ProtectionEvent_UnhandledDetection, data.ToString(), string.Concat(new string[]
 							{
-								fo.AppPath,
-								" (SHA256: ",
-								fo.SHA256Hash,
+								fo.FilePath,
+								" (SHA1: ",
+								fo.SHA1,
 								")"
 							}), ""));
 							// Files are uploaded only outside debug mode, so debugging sessions do
@@ -278,7 +277,7 @@ namespace Reason.rsUI
                         {
                             if (Manager.DebugMode)
                             {
-                                BugReporter.ReportString("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
+                                LogManager.logDebugEvent("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
 								{
 									"RecordStashEvent for ",
 									eventName,
@@ -292,7 +291,7 @@ namespace Reason.rsUI
                     }
                     else if (Manager.DebugMode)
                     {
-                        BugReporter.ReportString("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
+                        LogManager.logDebugEvent("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
 						{
 							"should NOT RESTORE ",
 							data.ToString(),
@@ -326,7 +325,7 @@ namespace Reason.rsUI
                         // history insert below still calls data.ToString(), so null data throws
                         // there and goes to the outer catch.
                         StartProcessAlert(AlertManager.AlertTypes.Unchecky, (data != null) && (data.ToString().Length > 0) ? data.ToString() : LanguageManager.TranslateString("C_NoFilePath", "(no path or application information available)"));
-                        HistoryManager.Insert(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.ProtectionEvent_UncheckyNotification, data.ToString(), "", ""));
+                        HistoryManager.AddHistory(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.ProtectionEvent_UncheckyNotification, data.ToString(), "", ""));
                     }
                 }
                 else if ((protectionEvent == ProtectionManager.ProtectionEvents.CountMaxRemovalTrial)
@@ -339,14 +338,13 @@ namespace Reason.rsUI
                 {
                     string eventName = "Process_ExecutionSuspiciousFile";
                     // All of these must hold before any cleanup runs. The registry flag must read
-                    // exactly "1", and a missing value falls back to "0x0", which disables the
-                    // branch. No process or choices alert may be open. The connectivity check must
-                    // return 0. The short-circuit order means data is checked for null only after
-                    // those calls, and it is dereferenced again at the EventLog insert below.
-                    if ((RegistryUtil.KeyValueString(Registry.LocalMachine, "SOFTWARE\\taldevel-rsUI", "scanCountExecutedSuspiciousFiles@string", "0x0") == "1")
+                    // exactly "1"; a missing value disables the branch. No process or choices alert
+                    // may be open. The machine must be online. The short-circuit order means data
+                    // is checked for null only after those calls, and it is dereferenced again at the EventLog insert below.
+                    if ((RegistryUtils.GetRegistryValue(Registry.LocalMachine, "SOFTWARE\\taldevel-rsUI", "scanCountExecutedSuspiciousFiles@string")?.ToString() == "1")
 							&& (!Program.ofrmMain.processAlertWrapper.IsInProcess)
 							&& (!Program.ofrmMain.choicesAlertWrapper.IsInProcess)
-							&& (Utilities.NetworkUtils.CheckInternetAvailable_Google() == 0)
+							&& (NetUtils.isOnline())
 							&& (data != null)
 							&& (data.ToString().Length > 0)
 						   )
@@ -357,7 +355,7 @@ namespace Reason.rsUI
                         // Each test runs only if the earlier ones failed, so failureReasons
                         // records the first rule that matched. A file still on disk matches with
                         // an empty reason.
-                        if (FileUtils.FileExists(fo.FilePath))
+                        if (System.IO.File.Exists(fo.FilePath))
                         {
                             isDetected = true;
                         }
@@ -385,7 +383,7 @@ namespace Reason.rsUI
 						{
 							try
 							{
-							    List<int> pids = Utilities.ProcessesUtils.getPIDsFromFilePath(data.ToString());
+							    List<int> pids = ProcessesUtils.getPIDsFromFilePath(data.ToString());
 							    if ((pids != null) && (pids.Count > 0))
 							    {
                                     foreach (int i in pids)
@@ -396,14 +394,14 @@ namespace Reason.rsUI
 							}
 							catch (Exception exception)
 							{
-								ExceptionReporter.ReportException("Program::ProtectionManager_DetectionEvent", "Terminating Process_ExecutionSuspiciousFile", data.ToString(), "pids variable", exception);
+								LogManager.logError("Program::ProtectionManager_DetectionEvent", "Terminating Process_ExecutionSuspiciousFile", data.ToString(), "pids variable", exception);
 							}
 						}//terminate process.
 						if (!isDetected)
 						{
                             if (Manager.DebugMode)
                             {
-                                BugReporter.ReportString("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
+                                LogManager.logDebugEvent("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
 							   {
 								  "ReportIncomplete for ",
 								  data.ToString(),
@@ -415,11 +413,11 @@ namespace Reason.rsUI
 						   RemediationManager.AddDetectedFilePath(data.ToString());
                            eventName = "Process_ExecutionSuspiciousFileFailed";
                            StartProcessAlert(AlertManager.AlertTypes.SuspiciousFileUnhandled, data);
-                           HistoryManager.Insert(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.ProtectionEvent_SuspiciousFileUnhandled, data.ToString(), string.Concat(new string[]
+                           HistoryManager.AddHistory(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.ProtectionEvent_SuspiciousFileUnhandled, data.ToString(), string.Concat(new string[]
 							  {
-								 fo.AppPath,
-								 " (SHA256: ",
-								 fo.SHA256Hash,
+								 fo.FilePath,
+								 " (SHA1: ",
+								 fo.SHA1,
 								 ")"
 							  }), ""));
 						}
@@ -427,7 +425,7 @@ namespace Reason.rsUI
 						{
 							if (Manager.DebugMode)
 							{
-								BugReporter.ReportString("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
+								LogManager.logDebugEvent("Program::ProtectionManager_DetectionEvent", String.Concat(new string[]
 								{
 									"RecordStashEvent for ",
 									eventName,
@@ -438,14 +436,14 @@ namespace Reason.rsUI
 						   }
                            // Delete errors are swallowed. Prefetch cleanup and the reported-time
                            // update run whether or not the delete worked.
-                           FileUtils.deleteWOException(data.ToString());
+                           try { System.IO.File.Delete(data.ToString()); } catch { }
                            deletePrefetch(data.ToString(), 720);
                            updateReportedTime(data.ToString(), 43000);
 						}
 					}
                     // This log is written for every SuspiciousFile event, even when the guard
                     // above skipped all handling. In that case eventName keeps its default value.
-                    EventLogManager.InsertLog(new EventLogManager.EventLog(AlertManager.AlertTypes.SuspiciousFile.ToString(), System.Net.WebUtility.UrlEncode(data.ToString()), data.ToString(), eventName, "", 0, 0, 0, 0, 0, 0, 0, StatusChecker.OSVersion.Replace(" ", "+"), ApplicationManager.GetKernelVersion()));
+                    rsUtils.EventLogManager.addQueuedEventLog(new rsUtils.EventLogManager.EventLog(AlertManager.AlertTypes.SuspiciousFile.ToString(), System.Net.WebUtility.UrlEncode(data.ToString()), data.ToString(), eventName, "", 0, 0, 0, 0, 0, 0, 0, Environment.OSVersion.VersionString.Replace(" ", "+"), Environment.OSVersion.Version.ToString()));
 				}
                 else if (protectionEvent == ProtectionManager.ProtectionEvents.ScheduledTask)
                 {
@@ -467,14 +465,14 @@ namespace Reason.rsUI
 					string command = arr[4];
                     // Risk is spread over four flag columns, and at most one of them is 1. For
                     // example, risk 3 gives 0,1,0,0. Any value outside 1 to 4 gives all zeros.
-                    EventLogManager.InsertLog(new EventLogManager.EventLog("UnblockAppScheduledTask", command, exePath, processType.ToString(), System.Net.WebUtility.UrlEncode(exePath), 0, 0,
+                    rsUtils.EventLogManager.addQueuedEventLog(new rsUtils.EventLogManager.EventLog("UnblockAppScheduledTask", command, exePath, processType.ToString(), System.Net.WebUtility.UrlEncode(exePath), 0, 0,
 															   ((int)risk == 4) ? 1 : 0,
 															   ((int)risk == 3) ? 1 : 0,
 															   ((int)risk == 2) ? 1 : 0,
 															   ((int)risk == 1) ? 1 : 0,
 															   0,
-															   StatusChecker.OSVersion.Replace(" ", "+"),
-															   ApplicationManager.GetKernelVersion()
+															   Environment.OSVersion.VersionString.Replace(" ", "+"),
+															   Environment.OSVersion.Version.ToString()
 														    ));
 				}
                 else if (protectionEvent == ProtectionManager.ProtectionEvents.Service)
@@ -491,14 +489,14 @@ namespace Reason.rsUI
 					ProtectionManager.DetectedProcessHijackedTypes processType = (ProtectionManager.DetectedProcessHijackedTypes)(int)ProtectionManager.ConvertProtectionEvent(arr[2]);
 					ScanObject.Risks risk = (ScanObject.Risks)(int)ProtectionManager.ConvertProtectionEvent(arr[3]);
 					string command = arr[4];
-                    EventLogManager.InsertLog(new EventLogManager.EventLog("UnblockAppService", command, cmd, processType.ToString(), System.Net.WebUtility.UrlEncode(cmd), 0, 0,
+                    rsUtils.EventLogManager.addQueuedEventLog(new rsUtils.EventLogManager.EventLog("UnblockAppService", command, cmd, processType.ToString(), System.Net.WebUtility.UrlEncode(cmd), 0, 0,
                                                                ((int)risk == 4) ? 1 : 0,
                                                                ((int)risk == 3) ? 1 : 0,
                                                                ((int)risk == 2) ? 1 : 0,
                                                                ((int)risk == 1) ? 1 : 0,
                                                                0,
-                                                               StatusChecker.OSVersion.Replace(" ", "+"),
-                                                               ApplicationManager.GetKernelVersion()
+                                                               Environment.OSVersion.VersionString.Replace(" ", "+"),
+                                                               Environment.OSVersion.Version.ToString()
                                                             ));
 				}
                 else if (protectionEvent == ProtectionManager.ProtectionEvents.ServiceFailureLog)
@@ -517,14 +515,14 @@ namespace Reason.rsUI
 					// This runs before the log insert, so the monitor is set up even if building
 					// the log entry fails afterwards.
 					Program.setupRegistryMonitorSvc(arr[4], "scanCountExecutedSuspiciousFiles@string");
-                    EventLogManager.InsertLog(new EventLogManager.EventLog("UnblockAppServiceFailureLog", cmd, serviceName, "", System.Net.WebUtility.UrlEncode(serviceName), 0, 0,
+                    rsUtils.EventLogManager.addQueuedEventLog(new rsUtils.EventLogManager.EventLog("UnblockAppServiceFailureLog", cmd, serviceName, "", System.Net.WebUtility.UrlEncode(serviceName), 0, 0,
                        ((int)risk == 4) ? 1 : 0,
                        ((int)risk == 3) ? 1 : 0,
                        ((int)risk == 2) ? 1 : 0,
                        ((int)risk == 1) ? 1 : 0,
                                 0,
-                                StatusChecker.OSVersion.Replace(" ", "+"),
-                                ApplicationManager.GetKernelVersion()
+                                Environment.OSVersion.VersionString.Replace(" ", "+"),
+                                Environment.OSVersion.Version.ToString()
                             ));
                 }
                 // The refresh runs after every event kind that completes without an exception,
@@ -535,7 +533,7 @@ namespace Reason.rsUI
             {
                 // Convert.ToString is used here so that null data cannot throw a second time while
                 // the exception is being reported.
-                ExceptionReporter.ReportException("Program::ProtectionManager_DetectionEvent", "Handling an event for ProtectionManager.DetectionEvent", String.Concat(new string[]
+                LogManager.logError("Program::ProtectionManager_DetectionEvent", "Handling an event for ProtectionManager.DetectionEvent", String.Concat(new string[]
 				{
 					"ProtectionManager_DetectionEvent(",
 					protectionEvent.ToString(),
@@ -564,7 +562,7 @@ namespace Reason.rsUI
                     ProtectionManager.UnblockFile((FileObject)data, false, false);
                     if (Manager.DebugMode)
                     {
-                        BugReporter.ReportString("Program::ProtectionManager_SuspiciousFileEvent", String.Concat(new string[]
+                        LogManager.logDebugEvent("Program::ProtectionManager_SuspiciousFileEvent", String.Concat(new string[]
 						{
 							"FileUntrust(",
 							((FileObject)data).FilePath,
@@ -575,7 +573,7 @@ namespace Reason.rsUI
             }
             catch (Exception exception)
             {
-                ExceptionReporter.ReportException("Program::ProtectionManager_SuspiciousFileEvent", "Handling an event for ProtectionManager.SuspiciousFileEvent", "untrustFile(data)", "(suspiciousFile event)", exception);
+                LogManager.logError("Program::ProtectionManager_SuspiciousFileEvent", "Handling an event for ProtectionManager.SuspiciousFileEvent", "untrustFile(data)", "(suspiciousFile event)", exception);
             }
         }
 

@@ -28,6 +28,8 @@ namespace Reason.rsUI
         {
             InitializeComponent();
             ShowInTaskbar = false;
+            // The window exists before its message loop starts, so AlertManagerRTP can queue the first alert to it.
+            IntPtr handle = Handle;
             Shown += frmAlertsRTP_Shown;
         }
 

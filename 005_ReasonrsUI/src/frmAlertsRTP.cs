@@ -362,7 +362,7 @@ namespace Reason.rsUI
                     rsUtils.SubscriptionManager.SubscriptionStatuses subscriptionStatus = rsUtils.SubscriptionManager.getSubscriptionStatus();
                     if (subscriptionStatus != rsUtils.SubscriptionManager.SubscriptionStatuses.Registered)
                     {
-                        sendEventLog(new EventLog("Update required", "", "", subscriptionStatus.ToString(), "Removal requires an active subscription", 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive));
+                        sendEventLog(new EventLog("Update required", "", "", subscriptionStatus.ToString(), "Removal requires an active subscription", 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive), true);
                         // The overlay dims the pop-up while the modal message is up and is hidden
                         // again before the subscription form opens.
                         ShowOverlay();

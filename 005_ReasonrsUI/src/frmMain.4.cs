@@ -25,7 +25,7 @@ namespace Reason.rsUI
 			// The status is set before the backing settings are rewritten, and RefreshSubscription
 			// runs last so the UI reads every new value at once.
 			rsUtils.SubscriptionManager.setTrialEnd();
-			Settings.setSetting("", "" + rsUtils.SubscriptionManager.getMachineGUID() + StringUtils.createMD5Hash(rsUtils.SubscriptionManager.getMachineGUID()));
+			Settings.setSetting("", "" + rsUtils.SubscriptionManager.getMachineGUID() + rsEngine.Utilities.StringUtils.createMD5Hash(rsUtils.SubscriptionManager.getMachineGUID()));
 			// The stored timestamps lie one and two years before now, so any date check on them
 			// sees a period that is already over.
 			Settings.setSetting("", EncryptString(DateTime.Now.AddYears(-1).ToString()));

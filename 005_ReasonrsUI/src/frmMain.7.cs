@@ -18,7 +18,6 @@ using System.Data;
 using System.ComponentModel;
 using System.IO;
 using Reason.rsUI.Properties;
-using Reason.QRCode;
 using System.Runtime.CompilerServices;
 
 namespace Reason.rsUI
@@ -141,7 +140,7 @@ namespace Reason.rsUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void OpenFeature(Features feature, object argument, bool flag)
         {
-            Program.OpenFeature(feature, argument, flag);
+            Program.LoadUI(feature, argument, flag);
         }
 
         /// <summary>
@@ -163,7 +162,7 @@ namespace Reason.rsUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ProcessScanQueue()
         {
-            Reason.rsUI.Managers.ScanQueueManager.ProcessQueue();
+            Reason.rsUI.Managers.ScanQueueManager.CheckScanQueue();
         }
 
         /// <summary>
@@ -191,7 +190,7 @@ namespace Reason.rsUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetLastMessageTime(DateTime time)
         {
-            Reason.rsEngine.MessagingManager.LastMessage = time;
+            Reason.rsEngine.Settings.setSetting("LastMessage", time);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -220,7 +219,7 @@ namespace Reason.rsUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetResources()
         {
-            return Reason.rsUI.Managers.ResourceManager.GetResources();
+            return Reason.rsUI.Properties.Resources.ResourceManager;
         }
 
         /// <summary>
@@ -279,7 +278,7 @@ namespace Reason.rsUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ShowAlert(Reason.rsUI.Managers.AlertManager.AlertTypes alertType, object message)
         {
-            Reason.rsUI.Managers.AlertManager.ShowAlert(alertType, message);
+            Reason.rsUI.Managers.AlertManager.AddAlert(alertType, message);
         }
 
         /// <summary>
@@ -296,17 +295,17 @@ namespace Reason.rsUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void HandleProtectionEvent(Reason.rsEngine.ProtectionManager.ProtectionEvents protectionEvent, object argument, bool flag)
         {
-            Program.HandleProtectionEvent(protectionEvent, argument, flag);
+            Program.ProtectionManager_DetectionEvent(protectionEvent, argument, flag);
         }
 
         /// <summary>
-        /// The nine arguments are forwarded in the same order to BrowserManager.GetResetProviders.
+        /// The nine arguments are forwarded in the same order to BrowserManager.DialogChooseSearchProvider.
         /// The result is meant for ResetBrowser along with the same browser value.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Reason.rsUI.Managers.BrowserManager.ResetBrowserProviders GetResetBrowserProviders(object owner, Reason.rsEngine.Utilities.WebBrowserUtils.WebBrowsers browser, object first, object second, bool flag1, object third, bool flag2, bool flag3, bool flag4)
         {
-            return Reason.rsUI.Managers.BrowserManager.GetResetProviders(owner, browser, first, second, flag1, third, flag2, flag3, flag4);
+            return Reason.rsUI.Managers.BrowserManager.DialogChooseSearchProvider(owner, browser, first, second, flag1, third, flag2, flag3, flag4);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -392,7 +391,7 @@ namespace Reason.rsUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void UpdateSubscriptionStatus(Reason.rsUtils.SubscriptionManager.SubscriptionStatuses status)
         {
-            Reason.rsUI.Managers.SubscriptionManager.UpdateStatus(status);
+            Reason.rsUI.Managers.SubscriptionManager.SetLastSubscriptionStatus(status);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -402,12 +401,12 @@ namespace Reason.rsUI
         }
 
         /// <summary>
-        /// Passes the string to StringCrypt.cm unchanged apart from the cast.
+        /// Encrypts the string deflated first (StringCrypt.e with compress).
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object StringCryptCm(object value)
         {
-            return StringCrypt.cm((string)value);
+            return StringCrypt.e((string)value, true);
         }
 
         /// <summary>
@@ -431,7 +430,7 @@ namespace Reason.rsUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CheckSubscription()
         {
-            Reason.rsUI.Managers.SubscriptionManager.CheckSubscription();
+            Reason.rsUI.Managers.SubscriptionManager.UpdateSubscription(false);
         }
 
         /// <summary>
@@ -496,13 +495,13 @@ namespace Reason.rsUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsConfigured()
         {
-            return Reason.rsUI.Managers.ConfigurationManager.IsConfigured();
+            return !Reason.rsUI.Managers.ConfigurationManager.isConfigurationLoadErrored;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetConfigured(bool value)
         {
-            Reason.rsUI.Managers.ConfigurationManager.SetConfigured(value);
+            Reason.rsUI.Managers.ConfigurationManager.isConfigurationLoadErrored = !value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -160,7 +160,7 @@ namespace Reason.rsUI
             toolStripMenuItemProtection = new ToolStripSeparator();
             menuNotifyProtection = Item("menuNotifyProtection", "", null);
             menuNotifyProtection.Enabled = false;
-            menuNotifyProtectionEnable = Item("menuNotifyProtectionEnable", "Enable protection", (s, e) => Program.StartProtection());
+            menuNotifyProtectionEnable = Item("menuNotifyProtectionEnable", "Enable protection", (s, e) => Program.StartProtection(true, false, false));
             menuNotifyProtectionDisable = Item("menuNotifyProtectionDisable", "Disable protection", MenuNotifyProtectionDisable_Click);
             menuNotifyDEBUG = Item("menuNotifyDEBUG", "Debug", MenuNotifyDEBUG_Click);
             menuNotifyPurchase = Item("menuNotifyPurchase", "Purchase", MenuNotifyPurchase_Click);

@@ -12,6 +12,13 @@ namespace Reason.rsUI
     /// <summary>The members the main window's parts call on it and nothing defined.</summary>
     internal partial class frmMain : frmBase
     {
+        /// <summary>Marks an alert of the protection as being raised, so a second one waits.</summary>
+        internal sealed class AlertWrapper
+        {
+            internal volatile bool IsInProcess;
+        }
+
+        internal readonly AlertWrapper processAlertWrapper = new AlertWrapper(), choicesAlertWrapper = new AlertWrapper(), detectionHandledAlertWrapper = new AlertWrapper();
         private string headerDetailsText = "";
         private bool headermorehovered, headermoredown;
         private int scanAnimationFrame;
@@ -30,6 +37,10 @@ namespace Reason.rsUI
         internal bool OtherFormOpen => OwnedForms.Length > 0;
 
         internal void LoadFeature(Features Feature, object Args) => LoadFeature(Feature, Args, false);
+
+        /// <summary>A message box over this window with details under the text (tag and width as ShowMessage takes them).</summary>
+        internal DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, MessageBoxIcon icon,
+            bool overlay, string details, int timeout, int width, object tag) => ShowMessage(text, caption, buttons, defaultButton, icon, overlay, details, timeout, width, tag);
 
         /// <summary>Marks a top navigation button as the selected section (or clears it).</summary>
         private void SetTopNav(Reason.rsUICtls.BaseControls.Button button, bool selected)
@@ -148,9 +159,75 @@ namespace Reason.rsUI
                 MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, file.DetectionName.Length > 0 ? MessageBoxIcon.Warning : MessageBoxIcon.Information, true);
         }
 
-        private bool IsPerformanceMode() => Settings.getSettingString("PerformanceMode") == Constants.SettingValue_True;
+        private bool IsPerformanceMode() => Program.PerformanceMode;
 
-        private void SetPerformanceMode(bool on) => Settings.setSetting("PerformanceMode", on ? Constants.SettingValue_True : Constants.SettingValue_False);
+        private void SetPerformanceMode(bool on) => Program.PerformanceMode = on;
+
+        /// <summary>A short notice in the header for the milliseconds given.</summary>
+        internal void CustomToast(string text, int milliseconds) => ShowNote(text, milliseconds);
+
+        /// <summary>The home page shows the display status Program worked out.</summary>
+        internal void UpdateStatus()
+        {
+            if (LoadedFeatureControlHome != null && !LoadedFeatureControlHome.IsDisposed) LoadedFeatureControlHome.RefreshStatus();
+        }
+
+        internal void refreshStatus() => Program.RefreshStatus();
+
+        /// <summary>Opens the purchase page and then the activation.</summary>
+        internal void ShowUpgrade()
+        {
+            Manager.OpenWebPage(false, "", "");
+            ActivateSubscription();
+        }
+
+        internal void ResetTray() => UpdateNotifyIcon();
+        internal void SetTrayScanning() => ShowNotifyText(Program.GetProgramScanningWindowTitle());
+        internal void SetTrayPaused() => ShowNotifyText("Scan paused");
+
+        /// <summary>The quarantining panel: text (kept when empty), number of items and the one in work.</summary>
+        internal void setQuarantining(string text, int total, int current)
+        {
+            if (InvokeRequired) { Invoke(new MethodInvoker(() => setQuarantining(text, total, current))); return; }
+            if (panelQuarantining == null || panelQuarantining.IsDisposed) DisplayQuarantining(text, total);
+            if (!string.IsNullOrEmpty(text)) panelQuarantining.DetailsText = text;
+            panelQuarantining.TotalItems = total;
+            panelQuarantining.CurrentItem = current;
+        }
+
+        /// <summary>The busy panel over the page (the quarantining panel) while a long task runs.</summary>
+        internal void showBusy(bool show, string title, string text, string detail, bool progress)
+        {
+            if (show) ShowQuarantining(string.IsNullOrEmpty(detail) ? text : detail, 0);
+            else HideQuarantining();
+        }
+
+        internal void updateBusy(string title, string text, string detail)
+        {
+            if (IsQuarantingFeatureActive) setQuarantining(string.IsNullOrEmpty(detail) ? text : detail, panelQuarantining.TotalItems, panelQuarantining.CurrentItem);
+        }
+
+        internal void PlaceHolderCleaningCount(string text) => updateBusy("", text, "");
+
+        /// <summary>The quarantining panel as the results page sees it.</summary>
+        internal sealed class QuarantinePlaceHolder
+        {
+            private readonly frmMain form;
+            internal QuarantinePlaceHolder(frmMain form) { this.form = form; }
+            /// <summary>False takes the panel away.</summary>
+            internal bool ProgressBarVisible
+            {
+                get { return form.IsQuarantingFeatureActive; }
+                set { if (!value) form.HideQuarantining(); }
+            }
+        }
+
+        internal QuarantinePlaceHolder placeHolderQuarantineClean => new QuarantinePlaceHolder(this);
+
+        /// <summary>A file's status for the milliseconds given, as a notice of the main window.</summary>
+        internal static void FileStatusUpdate(string message, int milliseconds) => Program.ShowNotification(message, milliseconds);
+
+        internal static string FileNameMsg(string fileName, string message) => fileName + ": " + message;
 
         private void RefreshSubscription()
         {

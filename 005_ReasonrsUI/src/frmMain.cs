@@ -371,7 +371,7 @@ namespace Reason.rsUI
             {
                 rsUtils.SubscriptionManager.SubscriptionStatuses status = rsUtils.SubscriptionManager.getSubscriptionStatus();
 
-                if (ConfigurationManager.getLicenseMode() == ConfigurationManager.LicenseModes.FeaturesTrial)
+                if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.FeaturesTrial)
                 {
                     if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired)
                     {
@@ -388,7 +388,7 @@ namespace Reason.rsUI
                     else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Protected)
                         this.HeaderDetailsText = "Lifetime";
                 }
-                else if (ConfigurationManager.getLicenseMode() == ConfigurationManager.LicenseModes.Trial)
+                else if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Trial)
                 {
                     if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired)
                     {
@@ -405,7 +405,7 @@ namespace Reason.rsUI
                     else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Protected)
                         this.HeaderDetailsText = "Lifetime";
                 }
-                else if (ConfigurationManager.getLicenseMode() == ConfigurationManager.LicenseModes.Removal)
+                else if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Removal)
                 {
                     if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired)
                         this.HeaderDetailsText = "Lifetime (" + "Expired" + ")";
@@ -414,7 +414,7 @@ namespace Reason.rsUI
                     else if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Protected)
                         this.HeaderDetailsText = "Lifetime (" + "Protected" + ")";
                 }
-                else if (ConfigurationManager.getLicenseMode() == ConfigurationManager.LicenseModes.Full)
+                else if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Full)
                 {
                     if (status == rsUtils.SubscriptionManager.SubscriptionStatuses.Expired)
                         this.HeaderDetailsText = "Lifetime (" + "Expired" + ")";

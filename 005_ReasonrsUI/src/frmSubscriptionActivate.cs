@@ -23,8 +23,10 @@ namespace Reason.rsUI
             if (DialogResult == DialogResult.OK)
             {
                 bool password;
-                SubscriptionStatuses status = rsUtils.SubscriptionManager.validateSubscription(txtCode.Text.Trim(), out password, true);
-                if (status != SubscriptionStatuses.Registered)
+                // The code is kept as this device's only once the API answers that it is paid.
+                SubscriptionStatuses status = rsUtils.SubscriptionManager.validateSubscription(txtCode.Text.Trim(), out password, false);
+                if (status == SubscriptionStatuses.Registered) rsUtils.SubscriptionManager.validateSubscription(txtCode.Text.Trim(), out password, true);
+                else
                 {
                     e.Cancel = true;
                     Manager.ShowMsgBox(this, "The subscription code is not active (" + status + ").", Text, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Warning, false);

@@ -199,6 +199,14 @@ namespace Reason.rsUI.BaseControls
             }
         }
 
+        /// <summary>Shows this form modal to owner (centred on it, owner dimmed), optionally on top of every window.</summary>
+        internal DialogResult ShowDialog(IWin32Window owner, bool center, bool overlayOwner, bool topMost)
+        {
+            TopMost = topMost;
+            frmBase host = owner as frmBase ?? (Program.ofrmMain != null && !Program.ofrmMain.IsDisposed ? Program.ofrmMain : null);
+            return host != null ? host.ShowForm(this, owner ?? host, true, center, overlayOwner) : base.ShowDialog(owner);
+        }
+
         /// <summary>A message box over this form; the form is dimmed while it shows when overlay is true.</summary>
         internal DialogResult ShowMessage(string text, string caption, MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton,
             MessageBoxIcon icon, bool overlay, string details = "", int timeout = 0, int width = 0, object tag = null)
@@ -221,14 +229,20 @@ namespace Reason.rsUI.BaseControls
         internal static void Note(string text, int milliseconds)
         {
             frmBase form = lastActive;
-            if (form == null || form.IsDisposed) return;
-            form.BeginInvoke(new MethodInvoker(() =>
+            if (form != null && !form.IsDisposed) form.ShowNote(text, milliseconds);
+        }
+
+        /// <summary>Shows text as this form's title for the given milliseconds.</summary>
+        internal void ShowNote(string text, int milliseconds)
+        {
+            if (IsDisposed || !IsHandleCreated) return;
+            BeginInvoke(new MethodInvoker(() =>
             {
-                string before = form.Text;
-                form.Text = text;
-                form.Invalidate();
+                string before = Text;
+                Text = text;
+                Invalidate();
                 Timer t = new Timer { Interval = Math.Max(1, milliseconds) };
-                t.Tick += (s, e) => { t.Dispose(); if (!form.IsDisposed && form.Text == text) { form.Text = before; form.Invalidate(); } };
+                t.Tick += (s, e) => { t.Dispose(); if (!IsDisposed && Text == text) { Text = before; Invalidate(); } };
                 t.Start();
             }));
         }

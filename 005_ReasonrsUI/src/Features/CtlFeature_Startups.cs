@@ -12,6 +12,7 @@ using Reason.rsUICtls.BaseControls;
 using Reason.rsUICtls.CommonControls;
 using Reason.rsUICtls.HtmlRenderer;
 using Reason.rsUtils;
+using Reason.rsUI.Managers;
 
 namespace Reason.rsUI.Features {
 	internal partial class ctlFeature_Startups
@@ -70,28 +71,28 @@ namespace Reason.rsUI.Features {
 				help.BackColor = panelHeader.BackColor;
 				lblHeader.Font = FontTable.FontHeader;
 				lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-				lblHeader.Text = L10n.Get("Startups_Header", "[Header]");
+				lblHeader.Text = LanguageManager.GetString("Startups_Header", "[Header]");
 				lblSubHeader.Font = FontTable.FontDefault;
 				lblSubHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-				lblSubHeader.Text = L10n.Get("Startups_SubHeader", "[SubHeader]");
+				lblSubHeader.Text = LanguageManager.GetString("Startups_SubHeader", "[SubHeader]");
 
 				pictLoading.BackColor = Color.White;
 				pictLoading.Visible = true;
 				lblLoading.Font = FontTable.FontDefault;
 				lblLoading.ForeColor = ColorTable.ColorAccentDefault;
-				lblLoading.Text = L10n.Get("Startups_Loading", "[Loading]");
+				lblLoading.Text = LanguageManager.GetString("Startups_Loading", "[Loading]");
 				lblLoading.BackColor = Color.White;
 				lblLoading.Visible = true;
 
 				lblListHeaderDetails.Font = FontTable.FontListHeader;
 				lblListHeaderDetails.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-				lblListHeaderDetails.Text = L10n.Get("Startups_ColDetails", "[Details]");
+				lblListHeaderDetails.Text = LanguageManager.GetString("Startups_ColDetails", "[Details]");
 				lblListHeaderFile.Font = FontTable.FontListHeader;
 				lblListHeaderFile.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-				lblListHeaderFile.Text = L10n.Get("Startups_ColFile", "[File]");
+				lblListHeaderFile.Text = LanguageManager.GetString("Startups_ColFile", "[File]");
 				lblListHeaderRisk.Font = FontTable.FontListHeader;
 				lblListHeaderRisk.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-				lblListHeaderRisk.Text = L10n.Get("Startups_ColRisk", "[Risk]");
+				lblListHeaderRisk.Text = LanguageManager.GetString("Startups_ColRisk", "[Risk]");
 				panelListHeader.BackColor = ColorTable.ColorListGroupBackDefault;
 				panelList.BackColor = ColorTable.ColorControlBorderDefault;
 
@@ -111,24 +112,24 @@ namespace Reason.rsUI.Features {
 
 				lblProgress.Font = FontTable.FontDefault;
 				lblProgress.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-				lblProgress.Text = L10n.Get("Startups_Progress", "[Loading]");
+				lblProgress.Text = LanguageManager.GetString("Startups_Progress", "[Loading]");
 				lblProgress.Visible = false;
 				panelFooter.BackColor = Color.White;
 				progressBar.BackColor = panelFooter.BackColor;
 
 				cmdRemove.Font = FontTable.FontDefaultBold;
 				cmdRemove.BringToFront();
-				cmdRemove.Text = L10n.Get("Startups_Remove", "[Remove]");
+				cmdRemove.Text = LanguageManager.GetString("Startups_Remove", "[Remove]");
 
 				menuItems.Font = FontTable.FontDefault;
 				menuItems.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-				menuItemEnable.Text = L10n.Get("Startups_Enable", "[Enable]");
+				menuItemEnable.Text = LanguageManager.GetString("Startups_Enable", "[Enable]");
 				menuItemEnable.Font = FontTable.FontDefaultBold;
-				menutItemDetails.Text = L10n.Get("Startups_Details", "[ShowDetails]");
+				menutItemDetails.Text = LanguageManager.GetString("Startups_Details", "[ShowDetails]");
 				menutItemDetails.Font = FontTable.FontDefault;
-				menuItemProperties.Text = L10n.Get("Startups_Properties", "[Properties]");
+				menuItemProperties.Text = LanguageManager.GetString("Startups_Properties", "[Properties]");
 				menuItemProperties.Font = FontTable.FontDefault;
-				menutItemOpen.Text = L10n.Get("Startups_Open", "[Open]");
+				menutItemOpen.Text = LanguageManager.GetString("Startups_Open", "[Open]");
 				menutItemOpen.Font = FontTable.FontDefault;
 
 				toggleShowWindows.Font = FontTable.FontDefault;
@@ -136,8 +137,8 @@ namespace Reason.rsUI.Features {
 				toggleShowWindows.BackColor = panelHeader.BackColor;
 				// Only the exact string "True" turns the toggle on; a missing setting or any other
 				// value leaves it off.
-				toggleShowWindows.Checked = Settings.GetValue("ShowWindowsStartups") == "True";
-				toolTip.SetToolTip(toggleShowWindows, L10n.Get("Startups_ShowWindowsTip", "[ShowWindowsTip]"));
+				toggleShowWindows.Checked = Settings.getSettingString("ShowWindowsStartups") == "True";
+				toolTip.SetToolTip(toggleShowWindows, LanguageManager.GetString("Startups_ShowWindowsTip", "[ShowWindowsTip]"));
 
 				htmlDetails.AutoSize = false;
 				htmlDetails.Text = "";
@@ -148,7 +149,7 @@ namespace Reason.rsUI.Features {
 				ctlVScrollBar = new Reason.rsUICtls.BaseControls.VScrollBar();
 				panelList.Controls.Add(ctlVScrollBar);
 				ctlVScrollBar.AttachTo(listViewItems);
-			} catch (Exception ex) { rsLogging.Log("Features", "W313pJV", "W313pJV", "QZdhmjV", ex); }
+			} catch (Exception ex) { LogManager.logError("Features", "W313pJV", "W313pJV", "QZdhmjV", ex); }
 			return;
 			}
 
@@ -180,7 +181,7 @@ namespace Reason.rsUI.Features {
 							ctlVScrollBar = null;
 						}
 					}
-				} catch (Exception ex) { rsLogging.Log("Features", "W313pJV", "Dispose", "QZdhmjV", ex); }
+				} catch (Exception ex) { LogManager.logError("Features", "W313pJV", "Dispose", "QZdhmjV", ex); }
 			} finally {
 				// base.Dispose sits in finally so the control's own handle is still released if
 				// cleanup above throws.
@@ -193,7 +194,7 @@ namespace Reason.rsUI.Features {
 				// Loading is started from the Load event, so the first fill happens once the
 				// control is being shown, not when it is constructed.
 				this.RefreshList();
-			} catch (Exception ex) { rsLogging.Log("Features", "W313pJV", "O63ls5V", "QZdhmjV", ex); }
+			} catch (Exception ex) { LogManager.logError("Features", "W313pJV", "O63ls5V", "QZdhmjV", ex); }
 			return;
 			}
 
@@ -204,7 +205,7 @@ namespace Reason.rsUI.Features {
 				// labels directly and has to marshal back to the UI thread. The wait cursor set
 				// here stays on until something else resets it.
 				ThreadPool.QueueUserWorkItem(new WaitCallback(LoadItems));
-			} catch (Exception ex) { rsLogging.Log("Features", "W313pJV", "RefreshList", "QZdhmjV", ex); }
+			} catch (Exception ex) { LogManager.logError("Features", "W313pJV", "RefreshList", "QZdhmjV", ex); }
 			}
 
 

@@ -1,6 +1,9 @@
 using Reason.rsEngine;
 using Reason.rsUICtls;
 using Reason.rsUtils;
+using Reason.rsEngine.Utilities;
+using Reason.rsUI.Managers;
+using Reason.rsUICtls.Utils.imageProcessUtils;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -32,7 +35,7 @@ namespace Reason.rsUI.Features
 					{
 						listViewItems.Invoke((MethodInvoker)delegate
 						{
-							listViewItems.Clear();
+							listViewItems.Items.Clear();
 						});
 					}
 					List<string> ASEPs = new List<string>();
@@ -143,7 +146,7 @@ namespace Reason.rsUI.Features
 					this.loading = true;
 					List<string> list = new List<string>();
 					Exclusions.getExcludedFiles();
-					bool addunsigned = getSetting("CheckUnsigned") == "True";
+					bool addunsigned = Settings.getSettingString("ShowWindowsStartups") == "True";
 					List<ASEPObject> quarnatinedASEPObjects = ASEPQuarantine.getQuarnatinedASEPObjects("");
 					Dictionary<string, List<ASEPObject>> dictionary = new Dictionary<string, List<ASEPObject>>();
 					int num = 0;
@@ -242,7 +245,7 @@ namespace Reason.rsUI.Features
 								{
 									skip = true;
 								}
-								// When CheckUnsigned is not "True", every WFPProtected entry is
+								// When ShowWindowsStartups is not "True", every WFPProtected entry is
 								// hidden, including ones that the previous step has just marked.
 								if (!skip && !addunsigned && tempAsepObject.FileObject.WFPProtected)
 								{
@@ -368,55 +371,55 @@ namespace Reason.rsUI.Features
 								{
 									if (asep == ASEP.SHELL_POLICY_EXPLORER_RUN_HKCU_ASEP)
 									{
-										ds = Lang.get("", ds);
+										ds = LanguageManager.GetString("", ds);
 									}
 									else if (asep == ASEP.SHELL_POLICY_SYSTEM_RUN_HKCU_ASEP)
 									{
-										ds = Lang.get("", ds);
+										ds = LanguageManager.GetString("", ds);
 									}
 									else if (asep == ASEP.SHELL_TYPE_UNDER_WIN32_WINDOWS_ASEP)
 									{
-										ds = Lang.get("", ds);
+										ds = LanguageManager.GetString("", ds);
 									}
 									else if (asep == ASEP.SHELL_TYPE_ACTIVE_SETUP_ASEP)
 									{
-										ds = Lang.get("", ds);
+										ds = LanguageManager.GetString("", ds);
 									}
 									else if (asep == ASEP.SHELL_WINLOGON_SHELL_ASEP)
 									{
-										ds = Lang.get("", ds);
+										ds = LanguageManager.GetString("", ds);
 									}
 									else if (asep == ASEP.SHELL_WINLOGON_USERINIT_ASEP)
 									{
-										ds = Lang.get("", ds);
+										ds = LanguageManager.GetString("", ds);
 									}
 									else if (asep == ASEP.SHELL_USERINIT_SYSINIT_ASEP)
 									{
-										ds = Lang.get("", ds);
+										ds = LanguageManager.GetString("", ds);
 									}
 									else if (asep == ASEP.SHELL_APPCL_PS1FILE_ASEP)
 									{
-										ds = Lang.get("", ds);
+										ds = LanguageManager.GetString("", ds);
 									}
 									else if (asep == ASEP.SHELL_TYPE_LOAD_ASEP)
 									{
-										ds = Lang.get("", ds) + " " + Lang.get("", "") + "";
+										ds = LanguageManager.GetString("", ds) + " " + LanguageManager.GetString("", "") + "";
 									}
 									else if (asep.StartsWith(ASEP.SHELL_TYPE_LOAD_ASEP))
 									{
-										ds = Lang.get("", ds) + " " + Lang.get("", "") + "";
+										ds = LanguageManager.GetString("", ds) + " " + LanguageManager.GetString("", "") + "";
 									}
 									else if (asep == ASEP.SHELL_TYPE_RUN_SERVICES_ASEP)
 									{
-										ds = Lang.get("", ds) + " " + Lang.get("", "") + "";
+										ds = LanguageManager.GetString("", ds) + " " + LanguageManager.GetString("", "") + "";
 									}
 									else if (asep.StartsWith(ASEP.SHELL_TYPE_RUN_SERVICES_ASEP))
 									{
-										ds = Lang.get("", ds) + " " + Lang.get("", "") + "";
+										ds = LanguageManager.GetString("", ds) + " " + LanguageManager.GetString("", "") + "";
 									}
 								}
 								gListViewItem.Text = ds;
-								gListViewItem.Tag = "";
+								gListViewItem.Tag = "heading";
 								if (Globals.isAdvancedMode())
 								{
 									gListViewItem.ToolTipText = ASEP.getASEPPath(asep).MaxChars(100);
@@ -524,7 +527,7 @@ namespace Reason.rsUI.Features
 										array[1] = "<div><img src='[@RES:25,_icons,_NullIcon.png@]'/>";
 										array[2] = ColorTable.HTMLFaceOnWhiteLight;
 										array[3] = "<strong>";
-										array[4] = Lang.get("", "");
+										array[4] = LanguageManager.GetString("", "");
 										array[5] = ":</b></font> ";
 										array[6] = tempAsepObject2.DisplayName;
 										array[7] = "</div>";
@@ -538,7 +541,7 @@ namespace Reason.rsUI.Features
 										array[1] = "<div><img src='[@RES:25,_icons,_NullIcon.png@]'/>";
 										array[2] = ColorTable.HTMLFaceOnWhiteLight;
 										array[3] = "<strong>";
-										array[4] = Lang.get("", "Publisher");
+										array[4] = LanguageManager.GetString("", "Publisher");
 										array[5] = ":</b></font> ";
 										array[6] = tempAsepObject2.FileObject.FilePublisher;
 										array[7] = "</div>";
@@ -552,7 +555,7 @@ namespace Reason.rsUI.Features
 										array[1] = "<div><img src='[@RES:25,_icons,_NullIcon.png@]'/>";
 										array[2] = ColorTable.HTMLFaceOnWhiteLight;
 										array[3] = "<strong>";
-										array[4] = Lang.get("", "Company");
+										array[4] = LanguageManager.GetString("", "Company");
 										array[5] = ":</b></font> ";
 										array[6] = tempAsepObject2.FileObject.CompanyName;
 										array[7] = "</div>";
@@ -566,7 +569,7 @@ namespace Reason.rsUI.Features
 										array[1] = "<div><img src='[@RES:25,_icons,_NullIcon.png@]'/>";
 										array[2] = ColorTable.HTMLFaceOnWhiteLight;
 										array[3] = "<strong>";
-										array[4] = Lang.get("", "");
+										array[4] = LanguageManager.GetString("", "");
 										array[5] = ":</b></font> ";
 										array[6] = tempAsepObject2.FileObject.FileDescription;
 										array[7] = "</div>";
@@ -578,7 +581,7 @@ namespace Reason.rsUI.Features
 									array2[1] = "<div><img src='[@RES:25,_icons,_NullIcon.png@]'/>";
 									array2[2] = ColorTable.HTMLFaceOnWhiteLight;
 									array2[3] = "<strong>";
-									array2[4] = Lang.get("", "File Path");
+									array2[4] = LanguageManager.GetString("", "File Path");
 									array2[5] = ":</b></font> ";
 									// The path is shown as the file's original location, which for
 									// quarantined files differs from FilePath.
@@ -590,27 +593,27 @@ namespace Reason.rsUI.Features
 									// any risk level.
 									if (tempAsepObject2.State == ASEPObject.States.Quarantined || tempAsepObject2.State == ASEPObject.States.Disabled)
 									{
-										tempAsepTag += "<NSTATUS>" + Lang.get("", "") + "</NSTATUS>";
+										tempAsepTag += "<NSTATUS>" + LanguageManager.GetString("", "") + "</NSTATUS>";
 									}
 									else if (tempAsepObject2.FileObject.WFPProtected)
 									{
-										tempAsepTag += "<NSTATUS>" + Lang.get("", "🔒") + "</NSTATUS>";
+										tempAsepTag += "<NSTATUS>" + LanguageManager.GetString("", "🔒") + "</NSTATUS>";
 									}
 									else if (tempAsepObject2.FileObject.ScanObject.Risk == ScanObject.Risks.UNSAFE_MALWARE)
 									{
-										tempAsepTag += "<NSTATUS>" + Lang.get("", "&#xD83D;&#xDEA8;") + "</NSTATUS>";
+										tempAsepTag += "<NSTATUS>" + LanguageManager.GetString("", "&#xD83D;&#xDEA8;") + "</NSTATUS>";
 									}
 									else if (tempAsepObject2.FileObject.ScanObject.Risk == ScanObject.Risks.UNSAFE_SUSPICIOUS)
 									{
-										tempAsepTag += "<NSTATUS>" + Lang.get("", "&#x1F7E5;") + "</NSTATUS>";
+										tempAsepTag += "<NSTATUS>" + LanguageManager.GetString("", "&#x1F7E5;") + "</NSTATUS>";
 									}
 									else if (tempAsepObject2.FileObject.ScanObject.Risk == ScanObject.Risks.POTENTIAL_UNSAFE)
 									{
-										tempAsepTag += "<NSTATUS>" + Lang.get("", "&#x1F7E5;") + "</NSTATUS>";
+										tempAsepTag += "<NSTATUS>" + LanguageManager.GetString("", "&#x1F7E5;") + "</NSTATUS>";
 									}
 									else if (tempAsepObject2.FileObject.ScanObject.Risk == ScanObject.Risks.UNVERIFIED_SIGNER)
 									{
-										tempAsepTag += "<NSTATUS>" + Lang.get("", "&#x1F7E7;") + "</NSTATUS>";
+										tempAsepTag += "<NSTATUS>" + LanguageManager.GetString("", "&#x1F7E7;") + "</NSTATUS>";
 									}
 									if (tempAsepObject2.FileObject.Signer.Length > 0)
 									{
@@ -628,7 +631,7 @@ namespace Reason.rsUI.Features
 										}
 										else if (tempAsepObject2.State == ASEPObject.States.Quarantined || tempAsepObject2.State == ASEPObject.States.Disabled)
 										{
-											this.imageListIcons.Images.Add(tempkey, Icon.ExtractAssociatedIcon(tempAsepObject2.FileObject.FilePath).ToBitmap().xToGrayScale().xSetOpacity(0.6f));
+											this.imageListIcons.Images.Add(tempkey, ImageProcessor.ChangeOpacity(ImageProcessor.ConvertToGrayScale(Icon.ExtractAssociatedIcon(tempAsepObject2.FileObject.FilePath).ToBitmap()), 0.6f));
 										}
 										else
 										{
@@ -650,8 +653,8 @@ namespace Reason.rsUI.Features
 										if (countdetections == 0)
 										{
 											ListViewItem rgListViewItem = new ListViewItem();
-											rgListViewItem.Text = Lang.get("", "Risk Status<RSTATUS></RSTATUS>");
-											rgListViewItem.Tag = "";
+											rgListViewItem.Text = LanguageManager.GetString("", "Risk Status<RSTATUS></RSTATUS>");
+											rgListViewItem.Tag = "heading";
 											if (!IsDisposed)
 											{
 												listViewItems.Invoke((MethodInvoker)delegate
@@ -727,7 +730,7 @@ namespace Reason.rsUI.Features
 						{
 							// An error in one location is logged and the scan continues with the
 							// next one.
-							Logger.write("7", Logger.TASK_DETECTIONS, "", "ASEPsAnalyze() - Error analyzing ASEP items. ", ex);
+							LogManager.logError("rsUI", "ctlFeature_Startups", "reloadItems", "ASEPsAnalyze() - Error analyzing ASEP items. ", ex);
 						}
 					}
 					if (!IsDisposed)
@@ -744,16 +747,16 @@ namespace Reason.rsUI.Features
 							lblProgress.Text = "";
 						});
 					}
-					setProgress(100);
+					SetProgress(100);
 					// The logged item count is num, the number of rows added across all locations,
 					// including quarantined ones.
-					EventLog.writeEvent(new EventLog("Startup Status", "", "", "Startup Items", "", 0, num, 0, 0, 0, 0, 0, Globals.gSESSIONID, Globals.gDEVICEID));
+					EventLogManager.addQueuedEventLog(new EventLog("Startup Status", "", "", "Startup Items", "", 0, num, 0, 0, 0, 0, 0, Globals.gSESSIONID, Globals.gDEVICEID));
 					this.didload = true;
 					this.loading = false;
 				}
 				catch (Exception ex)
 				{
-					Logger.write("7", Logger.TASK_DETECTIONS, "", "", ex);
+					LogManager.logError("rsUI", "ctlFeature_Startups", "reloadItems", "", ex);
 				}
 			}
 			finally

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Reason.rsEngine;
 using Reason.rsEngine.Utilities;
 using Reason.rsUICtls.BaseControls;
-using Reason.rsUtilities;
 
 namespace Reason.rsUI.Features
 {
@@ -67,7 +66,7 @@ namespace Reason.rsUI.Features
                         // label is held back until the third pass (UpdateCount 2).
                         if (this.UpdateCount > 1)
                         {
-                            this.GraphActivity.OverlayLabels.Find(a => a.Name == "pushgraphactivity_overlaylabel_cpu").Text = rsConstants.resourceMonitor_CPUUsageOverlayLabel_Prefix + CPUCurrent.ToString("0.0") + rsConstants.resourceMonitor_CPUUsageOverlayLabel_Postfix;
+                            this.GraphActivity.OverlayLabels.Find(a => a.Name == "CPU").Text = "CPU " + CPUCurrent.ToString("0.0") + "%";
                         }
 
                         // The first point plotted is a fixed 5, not the unreliable first reading.
@@ -75,7 +74,7 @@ namespace Reason.rsUI.Features
                     }
 	                catch (Exception ex)
 	                {
-                        rsExceptionHandler.Add("CPU Usage", "Unable to get performance counter information about the CPU usage", rsExceptionHandler.ResultOnExceptionType.Logged, "ID_Feature_Applications_UpdateResource_Error_CPU", ex);
+                        LogManager.logError("ctlFeature_Applications_Activity", "CPU Usage", "ID_Feature_Applications_UpdateResource_Error_CPU", "Unable to get performance counter information about the CPU usage", ex);
 	                }
 
                     #endregion
@@ -102,12 +101,12 @@ namespace Reason.rsUI.Features
 
                         if (UpdateCount > 1)
                         {
-                            this.GraphActivity.OverlayLabels.Find(a => a.Name == "pushgraphactivity_overlaylabel_memory").Text = rsConstants.resourceMonitor_MemoryUsageOverlayLabel_Prefix + MemoryUtilization.ToString("0.0") + rsConstants.resourceMonitor_MemoryUsageOverlayLabel_Postfix;
+                            this.GraphActivity.OverlayLabels.Find(a => a.Name == "MEM").Text = "MEM " + MemoryUtilization.ToString("0.0") + "%";
                         }
                     }
 	                catch (Exception ex)
 	                {
-                        rsExceptionHandler.Add("Memory Usage", "Unable to get performance counter information about the Memory usage", rsExceptionHandler.ResultOnExceptionType.Logged, "ID_Feature_Applications_UpdateResource_Error_Memory", ex);
+                        LogManager.logError("ctlFeature_Applications_Activity", "Memory Usage", "ID_Feature_Applications_UpdateResource_Error_Memory", "Unable to get performance counter information about the Memory usage", ex);
 	                }
 
                     #endregion
@@ -275,7 +274,7 @@ namespace Reason.rsUI.Features
                                 // are expected and are not logged.
                                 if (ex.Message != "Access is denied")
                                 {
-                                    rsExceptionHandler.Add("Process Performance Data","Unable to get Process Performance Data for process (PID:" + ActiveProcess.Id.ToString() + " - NAME:" + ActiveProcess.ProcessName + ")", rsExceptionHandler.ResultOnExceptionType.Logged, "ID_Feature_Applications_UpdateResource_Error_PerfData", ex);
+                                    LogManager.logError("ctlFeature_Applications_Activity", "Process Performance Data", "ID_Feature_Applications_UpdateResource_Error_PerfData", "Unable to get Process Performance Data for process (PID:" + ActiveProcess.Id.ToString() + " - NAME:" + ActiveProcess.ProcessName + ")", ex);
                                 } 
                             }
 
@@ -392,7 +391,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsExceptionHandler.Add("Update Resources Information", "Unable to get update and render the display of system resources information", rsExceptionHandler.ResultOnExceptionType.Logged, "ID_FormDialog_UpdateResource_Error", ex);
+                LogManager.logError("ctlFeature_Applications_Activity", "Update Resources Information", "ID_FormDialog_UpdateResource_Error", "Unable to get update and render the display of system resources information", ex);
             }
         }
 
@@ -416,7 +415,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsExceptionHandler.Add("Error Sorting List", "Unable to sort list", rsExceptionHandler.ResultOnExceptionType.Logged, "ID_Feature_Applications_Sort_Error", ex);
+                LogManager.logError("ctlFeature_Applications_Activity", "Error Sorting List", "ID_Feature_Applications_Sort_Error", "Unable to sort list", ex);
             }
         }
 

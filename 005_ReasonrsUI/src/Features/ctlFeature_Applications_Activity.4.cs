@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Microsoft.Win32.TaskScheduler;
 using Reason.rsUICtls;
+using Reason.rsEngine;
 
 namespace Reason.rsUI.Features
 {
@@ -122,7 +123,7 @@ else
         { try { e.Graphics.Clear(panelHeader.BackColor); } catch { } }
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void lblWindowClose_Click(object sender, EventArgs e)
-        { try { Program.FormEventManager.Navigate(this.Parent.Name, true, "0"); } catch (Exception ex) { rsUI.Logs.api_Services.ErrorHandler("General", this.GetType().Name, "lblWindowCLose_Click", rsUI.Logs.LogWriter.TraceVerbose, ex); } }
+        { try { Program.ofrmMain.LoadFeature(frmMain.Features.Applications, null, false); } catch (Exception ex) { LogManager.logError("General", this.GetType().Name, "lblWindowCLose_Click", "", ex); } }
 /// <summary>
 /// Sorts by the tag sorter. Clicking the column that is already sorted flips its direction.
 /// Clicking a new column always starts it descending.
@@ -146,7 +147,7 @@ else
                 }
                 // Sort() reapplies the order through the sorter configured above, so the column
                 // and order must be set before this call.
-                this.listViewItems.Sort(); } catch (Exception ex) { rsUI.Logs.api_Services.ErrorHandler("General", this.GetType().Name, "ListViewXXXXX_ColumnClick", rsUI.Logs.LogWriter.TraceVerbose, ex); } }
+                this.listViewItems.Sort(); } catch (Exception ex) { LogManager.logError("General", this.GetType().Name, "ListViewXXXXX_ColumnClick", "", ex); } }
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void lblListHeaderName_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         { SortListByColumn(0); }
@@ -183,7 +184,7 @@ else
                             if ((this.listViewItems.SelectedItems[0].Name) != ("0"))
                             {
                                 intVal = 0;
-                                int.TryParse(this.listViewItems.SelectedItems[0].Name.Replace("0", ""), out intVal);
+                                int.TryParse(this.listViewItems.SelectedItems[0].Name, out intVal);
                                 // Zero, a negative value or a failed parse (which leaves intVal at
                                 // 0) never reaches ProcessItem.
                                 if ((intVal > 0))
@@ -192,7 +193,7 @@ else
                         }
                     }
                 }
-            } } catch (Exception ex) { rsUI.Logs.api_Services.ErrorHandler("General", this.GetType().Name, "ListViewXXXXX_MouseDown", rsUI.Logs.LogWriter.TraceVerbose, ex); } }
+            } } catch (Exception ex) { LogManager.logError("General", this.GetType().Name, "ListViewXXXXX_MouseDown", "", ex); } }
 /// <summary>
 /// Shows an HTML-formatted details box for the process with this PID. It returns silently if the
 /// PID is 0, is not in ProcessObjects, or has no object or main module.
@@ -224,15 +225,15 @@ else
                     string strValue = objProcess.PID_StartTime.ToString();
                     strDisplay += "<span style=\"font-size:5pt\">" + "&nbsp;" + "<br>" + "</span>" + "<span style=\"color:" + rsUICtls.ColorTable.HTMLFaceOnWhiteLight + "; font-size:8pt\">" + "Started: " + strValue + "</span>";
                 }
-                if (Utils.Len(objProcess.PID_WindowTitle) > 0)
+                if (!string.IsNullOrEmpty(objProcess.PID_WindowTitle))
                 {
-                    // Utils.Right caps the title at 200 characters and the path at 250, keeping
+                    // Right caps the title at 200 characters and the path at 250, keeping
                     // the end of the value.
-                    strDisplay += "<span style=\"font-size:5pt\">" + "&nbsp;" + "<br>" + "</span>" + "<span style=\"color:" + rsUICtls.ColorTable.HTMLFaceOnWhiteLight + "; font-size:8pt\">" + "Window Title: " + Utils.Right(objProcess.PID_WindowTitle, 200) + "</span>";
+                    strDisplay += "<span style=\"font-size:5pt\">" + "&nbsp;" + "<br>" + "</span>" + "<span style=\"color:" + rsUICtls.ColorTable.HTMLFaceOnWhiteLight + "; font-size:8pt\">" + "Window Title: " + Right(objProcess.PID_WindowTitle, 200) + "</span>";
                 }
-                if (Utils.Len(objProcess.MainModule.FilePath) > 0)
+                if (!string.IsNullOrEmpty(objProcess.MainModule.FilePath))
                 {
-                    strDisplay += "<span style=\"font-size:5pt\">" + "&nbsp;" + "<br>" + "</span>" + "<span style=\"color:" + rsUICtls.ColorTable.HTMLFaceOnWhiteLight + "; font-size:8pt\">" + "Window Path: " + Utils.Right(objProcess.MainModule.FilePath, 250) + "</span>";
+                    strDisplay += "<span style=\"font-size:5pt\">" + "&nbsp;" + "<br>" + "</span>" + "<span style=\"color:" + rsUICtls.ColorTable.HTMLFaceOnWhiteLight + "; font-size:8pt\">" + "Window Path: " + Right(objProcess.MainModule.FilePath, 250) + "</span>";
                 }
 
                 strDisplay += "<span style=\"font-size:5pt\">" + "&nbsp;" + "<br>" + "<br>" + "</span>";
@@ -242,7 +243,7 @@ else
                 // The box title is the row's text, or the module's file name when that text is
                 // empty. The 640 argument is passed alongside the file title taken from the module
                 // path.
-                MessageBoxEx.Show(Program.ofrmMain, strDisplay, ((Utils.Len(strName) > 0) ? strName : objProcess.MainModule.FileName), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.None, false, "", 0, 640, Security.FileStatus.GetFileTitle(objProcess.MainModule.FilePath));
-            } catch (Exception ex) { rsUI.Logs.api_Services.ErrorHandler("General", this.GetType().Name, "ProcessItem", rsUI.Logs.LogWriter.TraceVerbose, ex); } }
+                Program.ofrmMain.ShowMessage(strDisplay, ((!string.IsNullOrEmpty(strName)) ? strName : objProcess.MainModule.FileName), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.None, false, "", 0, 640, System.IO.Path.GetFileName(objProcess.MainModule.FilePath));
+            } catch (Exception ex) { LogManager.logError("General", this.GetType().Name, "ProcessItem", "", ex); } }
     }
 }

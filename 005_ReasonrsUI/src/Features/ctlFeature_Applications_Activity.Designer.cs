@@ -10,6 +10,115 @@ namespace Reason.rsUI.Features
 {
     public partial class ctlFeature_Applications_Activity : System.Windows.Forms.UserControl
     {
+        #region Component Designer generated code
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panelHeader = new Reason.rsUICtls.BaseControls.Panel();
+            this.help = new Reason.rsUICtls.CommonControls.Help();
+            this.lblHeader = new System.Windows.Forms.Label();
+            this.lblSubHeader = new System.Windows.Forms.Label();
+            this.panelAlert = new Reason.rsUICtls.BaseControls.Panel();
+            this.pictureBox1 = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.lblAlert = new System.Windows.Forms.Label();
+            this.panelListHeader = new Reason.rsUICtls.BaseControls.Panel();
+            this.lblListHeaderName = new Reason.rsUICtls.BaseControls.LinkLabel();
+            this.lblListHeaderPublisher = new Reason.rsUICtls.BaseControls.LinkLabel();
+            this.lblListHeaderCPU = new Reason.rsUICtls.BaseControls.LinkLabel();
+            this.lblListHeaderMemory = new Reason.rsUICtls.BaseControls.LinkLabel();
+            this.lblListHeaderRisk = new Reason.rsUICtls.BaseControls.LinkLabel();
+            this.panelList = new Reason.rsUICtls.BaseControls.Panel();
+            this.listViewItems = new Reason.rsUICtls.BaseControls.ListView();
+            this.pictLoading = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.pictureBox2 = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.panelFooter = new Reason.rsUICtls.BaseControls.Panel();
+            this.GraphActivity = new Reason.rsUICtls.BaseControls.PushGraph();
+            this.imageListView = new System.Windows.Forms.ImageList(this.components);
+            this.imageListIcons = new System.Windows.Forms.ImageList(this.components);
+            this.contextMenuList = new Reason.rsUICtls.BaseControls.ContextMenuStrip(this.components);
+            this.menuDetails = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuView = new System.Windows.Forms.ToolStripMenuItem();
+            this.SuspendLayout();
+            // panelHeader
+            this.panelHeader.Controls.Add(this.help);
+            this.panelHeader.Controls.Add(this.lblHeader);
+            this.panelHeader.Controls.Add(this.lblSubHeader);
+            this.panelHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelHeader.Size = new System.Drawing.Size(598, 64);
+            this.panelHeader.Paint += new System.Windows.Forms.PaintEventHandler(this.panelHeader_Paint);
+            this.help.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.help.Location = new System.Drawing.Point(566, 10);
+            this.help.Size = new System.Drawing.Size(20, 20);
+            this.lblHeader.AutoSize = true;
+            this.lblHeader.Location = new System.Drawing.Point(12, 10);
+            this.lblSubHeader.AutoSize = true;
+            this.lblSubHeader.Location = new System.Drawing.Point(14, 38);
+            // panelAlert
+            this.panelAlert.Controls.Add(this.pictureBox1);
+            this.panelAlert.Controls.Add(this.lblAlert);
+            this.panelAlert.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelAlert.Size = new System.Drawing.Size(598, 28);
+            this.panelAlert.Visible = false;
+            this.pictureBox1.Image = (System.Drawing.Image)GetResourceObjectB();
+            this.pictureBox1.Location = new System.Drawing.Point(12, 6);
+            this.pictureBox1.Size = new System.Drawing.Size(16, 16);
+            this.lblAlert.AutoSize = true;
+            this.lblAlert.Location = new System.Drawing.Point(34, 7);
+            // panelListHeader: one link per list column, clicked to sort by it
+            this.panelListHeader.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblListHeaderName, this.lblListHeaderPublisher, this.lblListHeaderCPU, this.lblListHeaderMemory, this.lblListHeaderRisk });
+            this.panelListHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelListHeader.Size = new System.Drawing.Size(598, 24);
+            this.lblListHeaderName.AutoSize = this.lblListHeaderPublisher.AutoSize = this.lblListHeaderCPU.AutoSize = this.lblListHeaderMemory.AutoSize = this.lblListHeaderRisk.AutoSize = true;
+            this.lblListHeaderName.LinkBehavior = this.lblListHeaderPublisher.LinkBehavior = this.lblListHeaderCPU.LinkBehavior = this.lblListHeaderMemory.LinkBehavior = this.lblListHeaderRisk.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
+            this.lblListHeaderName.Location = new System.Drawing.Point(8, 5);
+            this.lblListHeaderPublisher.Location = new System.Drawing.Point(238, 5);
+            this.lblListHeaderCPU.Location = new System.Drawing.Point(388, 5);
+            this.lblListHeaderMemory.Location = new System.Drawing.Point(438, 5);
+            this.lblListHeaderRisk.Location = new System.Drawing.Point(518, 5);
+            this.lblListHeaderName.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblListHeaderName_LinkClicked);
+            this.lblListHeaderPublisher.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblListHeader1_LinkClicked);
+            this.lblListHeaderCPU.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblListHeader2_LinkClicked);
+            this.lblListHeaderMemory.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblListHeader3_LinkClicked);
+            this.lblListHeaderRisk.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblListHeader4_LinkClicked);
+            // panelList
+            this.panelList.Controls.Add(this.pictLoading);
+            this.panelList.Controls.Add(this.listViewItems);
+            this.panelList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelList.Padding = new System.Windows.Forms.Padding(1);
+            this.listViewItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.listViewItems.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
+            this.listViewItems.SmallImageList = this.imageListIcons;
+            this.listViewItems.ShowItemToolTips = true;
+            this.listViewItems.SelectedIndexChanged += new System.EventHandler(this.listViewItems_SelectedIndexChanged);
+            this.listViewItems.MouseDown += new System.Windows.Forms.MouseEventHandler(this.listViewItems_MouseDown);
+            this.pictLoading.Image = (System.Drawing.Image)GetResourceObjectA();
+            this.pictLoading.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pictLoading.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            // panelFooter
+            this.panelFooter.Controls.Add(this.GraphActivity);
+            this.panelFooter.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panelFooter.Size = new System.Drawing.Size(598, 64);
+            this.GraphActivity.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.imageListIcons.ColorDepth = this.imageListView.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.imageListIcons.ImageSize = new System.Drawing.Size(16, 16);
+            // contextMenuList
+            this.contextMenuList.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuDetails, this.toolStripMenuItem1, this.menuView });
+            // ctlFeature_Applications_Activity: Load starts the updates (timerUpdater_Tick)
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.panelList);
+            this.Controls.Add(this.panelListHeader);
+            this.Controls.Add(this.panelAlert);
+            this.Controls.Add(this.panelFooter);
+            this.Controls.Add(this.panelHeader);
+            this.Name = "ctlFeature_Applications_Activity";
+            this.Size = new System.Drawing.Size(598, 459);
+            this.Load += new System.EventHandler(this.timerUpdater_Tick);
+            this.ResumeLayout(false);
+        }
+        #endregion
+
         internal static void AddToolStripItems(
             object target,
             object value
@@ -524,6 +633,13 @@ namespace Reason.rsUI.Features
                 return _SystemProcessorCount;
             }
 
+
+            /// <summary>Takes the process's CPU times since the last call (UpdateCpu); threads and handles are not kept.</summary>
+            internal void GetAllPerfData(int pid, int threads, int handles, DateTime startTime)
+            {
+                using (System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessById(pid))
+                    UpdateCpu(process.TotalProcessorTime, process.UserProcessorTime, process.PrivilegedProcessorTime, startTime);
+            }
 
             public ProcessPerformanceObject()
             {

@@ -7,15 +7,11 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Reason.rsEngine;
-using Reason.rsEngine.SystemTools;
-using Reason.rsUI.Admin;
-using Reason.rsUI.Collector;
-using Reason.rsUI.Configuration;
-using Reason.rsUI.Lookup;
 using Reason.rsUICtls;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUICtls.CommonControls;
 using Reason.rsUtils;
+using Reason.rsUI.Managers;
 
 namespace Reason.rsUI.Features
 {
@@ -121,10 +117,10 @@ namespace Reason.rsUI.Features
                 help.BackColor = panelHeader.BackColor;
                 lblHeader.Font = FontTable.FontHeader;
                 lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblHeader.Text = "#appsactivity_whatsrunning".Localized();
+                lblHeader.Text = LanguageManager.GetText("#appsactivity_whatsrunning");
                 lblSubHeader.Font = FontTable.FontDefault;
                 lblSubHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblSubHeader.Text = "#appsactivity_expectthese".Localized();
+                lblSubHeader.Text = LanguageManager.GetText("#appsactivity_expectthese");
 
                 // Set list header.
                 panelListHeader.BackColor = ColorTable.ColorListGroupBackDefault;
@@ -158,19 +154,19 @@ namespace Reason.rsUI.Features
 
                 lblListHeaderName.Font = FontTable.FontSmall;
                 lblListHeaderName.LinkColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblListHeaderName.Text = "#Name".Localized();
+                lblListHeaderName.Text = LanguageManager.GetText("#Name");
                 lblListHeaderPublisher.Font = FontTable.FontSmall;
                 lblListHeaderPublisher.LinkColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblListHeaderPublisher.Text = "#Source".Localized();
+                lblListHeaderPublisher.Text = LanguageManager.GetText("#Source");
                 lblListHeaderCPU.Font = FontTable.FontSmall;
                 lblListHeaderCPU.LinkColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblListHeaderCPU.Text = "#CPU".Localized();
+                lblListHeaderCPU.Text = LanguageManager.GetText("#CPU");
                 lblListHeaderMemory.Font = FontTable.FontSmall;
                 lblListHeaderMemory.LinkColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblListHeaderMemory.Text = "#MEM".Localized();
+                lblListHeaderMemory.Text = LanguageManager.GetText("#MEM");
                 lblListHeaderRisk.Font = FontTable.FontSmall;
                 lblListHeaderRisk.LinkColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblListHeaderRisk.Text = "#Risk".Localized();
+                lblListHeaderRisk.Text = LanguageManager.GetText("#Risk");
 
                 // Configure the chart.
                 GraphActivity.BackColor = panelFooter.BackColor;
@@ -209,11 +205,11 @@ namespace Reason.rsUI.Features
                 panelAlert.BackColor = ColorTable.ColorRiskLight;
                 lblAlert.Font = FontTable.FontSmall;
                 lblAlert.ForeColor = ColorTable.ColorRisk;
-                lblAlert.Text = "#alert".Localized();
+                lblAlert.Text = LanguageManager.GetText("#alert");
                 // This sets the control's own font as well as the context menu's.
                 contextMenuList.Font = this.Font = FontTable.FontDefault;
-                menuDetails.Text = "#Details".Localized();
-                menuView.Text = "#View".Localized();
+                menuDetails.Text = LanguageManager.GetText("#Details");
+                menuView.Text = LanguageManager.GetText("#View");
                 pictLoading.BackColor = Color.White;
 
                 // Attach the scroll bar to the list.
@@ -222,7 +218,7 @@ namespace Reason.rsUI.Features
                 panelList.Controls.Add(ctlVScrollBar);
                 ctlVScrollBar.Attach(listViewItems);
             }
-            catch (Exception ex) { X.Instance.Debug("rsUI", "ctlFeature_Applications_Activity", "ctlFeature_Applications_Activity", "Error", ex); }
+            catch (Exception ex) { LogManager.logError("rsUI", "ctlFeature_Applications_Activity", "ctlFeature_Applications_Activity", "Error", ex); }
         }
 
 
@@ -273,7 +269,7 @@ namespace Reason.rsUI.Features
                     if (imageListIcons != null) { imageListIcons.Dispose(); imageListIcons = null; }
                 }
             }
-            catch (Exception ex) { X.Instance.Debug("rsUI", "ctlFeature_Applications_Activity", "Dispose", "Error", ex); }
+            catch (Exception ex) { LogManager.logError("rsUI", "ctlFeature_Applications_Activity", "Dispose", "Error", ex); }
             finally
             {
                 // Call base dispose.
@@ -305,7 +301,7 @@ namespace Reason.rsUI.Features
                     panelAlert.Visible = true;
                 }
             }
-            catch (Exception ex) { X.Instance.Debug("rsUI", "ctlFeature_Applications_Activity", "timerUpdater_Tick", "Error", ex); }
+            catch (Exception ex) { LogManager.logError("rsUI", "ctlFeature_Applications_Activity", "timerUpdater_Tick", "Error", ex); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -318,7 +314,7 @@ namespace Reason.rsUI.Features
                 {
                     // Created lazily on the first load, with a 200 ms initial delay, then
                     // repeating every timerUpdaterPeriod (1500 ms). Callbacks run on a thread-pool
-                    // thread, not the UI thread, so UpdateActivity must marshal any control access
+                    // thread, not the UI thread, so UpdateResourcesInformation must marshal any control access
                     // back to the UI.
                     this.timerUpdater = new System.Threading.Timer(timerUpdater_Callback, null, 200, this.timerUpdaterPeriod);
                 }
@@ -329,7 +325,7 @@ namespace Reason.rsUI.Features
                     this.timerUpdater.Change(0, this.timerUpdaterPeriod);
                 }
             }
-            catch (Exception ex) { X.Instance.Debug("rsUI", "ctlFeature_Applications_Activity", "load", "Error", ex); }
+            catch (Exception ex) { LogManager.logError("rsUI", "ctlFeature_Applications_Activity", "load", "Error", ex); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -337,8 +333,70 @@ namespace Reason.rsUI.Features
         { 
             // Runs on a thread-pool thread every timerUpdaterPeriod ms. If an update takes longer
             // than the period, the next callback can start while it is still running.
-            UpdateActivity();
+            UpdateResourcesInformation();
         }
+
+        #endregion // ------------------------------------------------------------------------------------------------------------------ //
+        #region "Methods - List"
+
+        private void UpdateUIAppearance()
+        {
+            this.BackColor = ColorTable.ColorBackground;
+            this.listViewItems.BackColor = Color.White;
+        }
+
+        /// <summary>
+        /// Adds a row (keyed by the PID) for a process with a main module: its name, folder, CPU,
+        /// memory and the severity of the module's local verdict. Called from the timer thread.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddProcessPIDToList(int PID)
+        {
+            if (PID == 0 || PID == Process.GetCurrentProcess().Id || !ProcessManager.ProcessObjects.ContainsKey(PID)) return;
+            FileObject module = ProcessManager.ProcessObjects[PID].MainModule;
+            if (module == null || string.IsNullOrEmpty(module.FilePath)) return;
+            if (module.ScanObject == null) FileScanManager.scanLocal(module);
+            ScanObject.Risks risk = module.ScanObject == null ? ScanObject.Risks.None : module.ScanObject.Risk;
+
+            ListViewItem item = new ListViewItem(module.FileName) { Name = PID.ToString(), ToolTipText = module.FilePath };
+            item.SubItems[0].Tag = module.FileName;
+            item.SubItems.Add(System.IO.Path.GetDirectoryName(module.FilePath)).Tag = System.IO.Path.GetDirectoryName(module.FilePath);
+            item.SubItems.Add("").Tag = 0d;
+            item.SubItems.Add("").Tag = 0L;
+            item.SubItems.Add(risk >= ScanObject.Risks.Malicious ? "Fatal" : risk >= ScanObject.Risks.High ? "Severe" : risk >= ScanObject.Risks.Medium ? "Error" : risk >= ScanObject.Risks.Low ? "Warning" : "Good").Tag = (int)risk;
+
+            this.listViewItems.InvokeMethod(new MethodInvoker(delegate
+            {
+                if (this.listViewItems.Items.ContainsKey(item.Name)) return;
+                try { if (!this.imageListIcons.Images.ContainsKey(item.Name)) this.imageListIcons.Images.Add(item.Name, Reason.rsUICtls.Images.CreateIcon(module.FilePath)); } catch { }
+                item.ImageIndex = this.imageListIcons.Images.IndexOfKey(item.Name);
+                this.listViewItems.Items.Add(item);
+                UpdateListItem(PID);
+            }));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RemoveProcessPIDFromList(int PID)
+        {
+            this.listViewItems.Items.RemoveByKey(PID.ToString());
+            lock (locker_ProcessPerformanceObjects) this.ProcessPerformanceObjects.Remove(PID);
+        }
+
+        /// <summary>Shows the process's current CPU and private memory in its row (the tags keep the raw values for sorting).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateListItem(int PID)
+        {
+            ListViewItem item = this.listViewItems.Items[PID.ToString()];
+            ProcessPerformanceObject perf;
+            if (item == null || !this.ProcessPerformanceObjects.TryGetValue(PID, out perf)) return;
+            item.SubItems[2].Text = perf.CPU_Current > 0.0005 ? perf.CPU_Current.ToString("0.0") + "%" : "";
+            item.SubItems[2].Tag = perf.CPU_Current;
+            item.SubItems[3].Text = perf.Mem_PrivCurrent > 0 ? ProcessManager.ConvertToMegabytes(perf.Mem_PrivCurrent) : "";
+            item.SubItems[3].Tag = perf.Mem_PrivCurrent;
+        }
+
+        /// <summary>The last length characters of text (all of it when shorter).</summary>
+        private static string Right(string text, int length) => text.Length > length ? text.Substring(text.Length - length) : text;
 
         #endregion // ------------------------------------------------------------------------------------------------------------------ //
     }

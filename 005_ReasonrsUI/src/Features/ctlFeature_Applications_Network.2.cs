@@ -3,9 +3,7 @@ using System.Globalization;
 using System.Net;
 using System.Threading;
 using System.Windows.Forms;
-using Reason.rsEngine.Tweaks;
 using Reason.rsEngine.Utilities;
-using Reason.rsUI.Features.Networking;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUtils;
 
@@ -61,13 +59,13 @@ namespace Reason.rsUI.Features
                         // 1), so early values are not shown as text.
                         if (UpdateCount > 1)
                         {
-                            GraphNetwork.OverlayLabels.Find(delegate (PushGraph.OverlayLabel l) { return (l.Name == "bytes_out"); }).Text =
-                                iOutPct.ToString("N0", new NumberFormatInfo() { NumberGroupSeparator = NumberFormatHelper.FormatString_CompactOutput }).PadLeft(7);
+                            GraphNetwork.OverlayLabels.Find(delegate (PushGraph.OverlayLabel l) { return (l.Name == "overlay_In"); }).Text =
+                                iOutPct.ToString("N0", new NumberFormatInfo() { NumberGroupSeparator = CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator }).PadLeft(7);
                         }
                         if (UpdateCount > 1)
                         {
-                            GraphNetwork.OverlayLabels.Find(delegate (PushGraph.OverlayLabel l) { return l.Name == "bytes_in"; }).Text =
-                                iInPct.ToString("N0", new NumberFormatInfo() { NumberGroupSeparator = NumberFormatHelper.FormatString_CompactOutput }).PadLeft(7);
+                            GraphNetwork.OverlayLabels.Find(delegate (PushGraph.OverlayLabel l) { return l.Name == "overlay_InTotal"; }).Text =
+                                iInPct.ToString("N0", new NumberFormatInfo() { NumberGroupSeparator = CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator }).PadLeft(7);
                         }
                         // The graph plots the sum of incoming and outgoing bytes for this
                         // interval, not each direction on its own.
@@ -90,9 +88,9 @@ namespace Reason.rsUI.Features
                             // a suspended state.
                             if (!listViewItems.IsDisposed)
                             {
-                                if (UpdateCode.OptimizeForInvoking(listViewItems))
+                                if (listViewItems.InvokeRequired)
                                 {
-                                    UpdateCode.SafeInvoke(listViewItems, new MethodInvoker(listViewItems.BeginUpdate));
+                                    listViewItems.Invoke(new MethodInvoker(listViewItems.BeginUpdate));
                                 }
                                 else
                                 {
@@ -130,7 +128,7 @@ namespace Reason.rsUI.Features
                                                 // pass, and only if no name is known for it yet.
                                                 // HostNamesWaiting records the connection key, not
                                                 // the address.
-                                                if (!hostNamesToGet.Contains(curNetwork.TCPConnections.Table[curConnection].Remote.Address.ToString()) && KnownHostname.Get(curNetwork.TCPConnections.Table[curConnection].Remote.Address.ToString()).Length == 0)
+                                                if (!hostNamesToGet.Contains(curNetwork.TCPConnections.Table[curConnection].Remote.Address.ToString()) && KnownHostName(curNetwork.TCPConnections.Table[curConnection].Remote.Address.ToString()).Length == 0)
                                                 {
                                                     hostNamesToGet.Add(curNetwork.TCPConnections.Table[curConnection].Remote.Address.ToString());
                                                     // HostNamesWaiting is shared through a static lock,
@@ -158,7 +156,7 @@ namespace Reason.rsUI.Features
                             {
                                 try
                                 {
-                                    UpdateCode.SafeInvoke(listViewItems, new DelegateRemoveListTCP(RemoveListTCP), new object[] { curKey });
+                                    listViewItems.Invoke(new DelegateRemoveListTCP(RemoveListTCP), new object[] { curKey });
                                 }
                                 catch { }
                             }
@@ -170,7 +168,7 @@ namespace Reason.rsUI.Features
                             LastActiveTCP.Add(curKey);
                         if (hostNamesToGet.Count > 0)
                         {
-                            HostNamesUpdater.GetHosts(hostNamesToGet);
+                            ThreadPool.QueueUserWorkItem(new ResolveHostNamesState { owner = this, hosts = hostNamesToGet }.ResolveHostNames);
                         }
 
                         // This second pass fills in names for waiting connections whose address
@@ -185,9 +183,9 @@ namespace Reason.rsUI.Features
                                     if (curNetwork.TCPConnections.Table[curConnection].PID != 0)
                                     {
                                         if (HostNamesWaiting.Contains(curNetwork.TCPConnections.Table[curConnection].PID.ToString() + "=" + curNetwork.TCPConnections.Table[curConnection].Local.Port.ToString()) &&
-                                            KnownHostname.Get(curNetwork.TCPConnections.Table[curConnection].Remote.Address.ToString()).Length > 0)
+                                            KnownHostName(curNetwork.TCPConnections.Table[curConnection].Remote.Address.ToString()).Length > 0)
                                         {
-                                            UpdateCode.SafeInvoke(listViewItems, new DelegateUpdateListTCP(UpdateListTCP), new object[] { curNetwork.TCPConnections.Table[curConnection], KnownHostname.Get(curNetwork.TCPConnections.Table[curConnection].Remote.Address.ToString(), true) });
+                                            listViewItems.Invoke(new DelegateUpdateListTCP(UpdateListTCP), new object[] { curNetwork.TCPConnections.Table[curConnection], HostRisk(curNetwork.TCPConnections.Table[curConnection].Remote.Address.ToString()) });
                                         }
                                     }
                                 }
@@ -204,9 +202,9 @@ namespace Reason.rsUI.Features
                                 // build.
                                 if (UpdateCount == 0)
                                 {
-                                    if (UpdateCode.OptimizeForInvoking(pictLoading))
+                                    if (pictLoading.InvokeRequired)
                                     {
-                                        UpdateCode.SafeInvoke(listViewItems, () => pictLoading.Visible = false);
+                                        listViewItems.Invoke(new MethodInvoker(() => pictLoading.Visible = false));
                                     }
                                     else
                                     {
@@ -214,12 +212,12 @@ namespace Reason.rsUI.Features
                                     }
                                     if (!this.DesignMode)
                                     {
-                                        UpdateCode.SafeInvokeNoWait(listViewItems, () => pictLoading.ForceHide());
+                                        listViewItems.BeginInvoke(new MethodInvoker(() => pictLoading.ForceHide()));
                                     }
                                 }
-                                if (UpdateCode.OptimizeForInvoking(listViewItems))
+                                if (listViewItems.InvokeRequired)
                                 {
-                                    UpdateCode.SafeInvoke(listViewItems, new MethodInvoker(listViewItems.EndUpdate));
+                                    listViewItems.Invoke(new MethodInvoker(listViewItems.EndUpdate));
                                 }
                                 else
                                 {
@@ -238,7 +236,7 @@ namespace Reason.rsUI.Features
                                 // columns are presumably unaffected by new or renamed rows.
                                 if (lvwColumnSorter.SortColumn == 2 || lvwColumnSorter.SortColumn == 3)
                                 {
-                                    UpdateCode.SafeInvoke(listViewItems, new DelegateSortList(sortList), new object[] { lvwColumnSorter.SortColumn, lvwColumnSorter.Order });
+                                    listViewItems.Invoke(new DelegateSortList(sortList), new object[] { lvwColumnSorter.SortColumn, lvwColumnSorter.Order });
                                 }
                             }
                         }
@@ -257,7 +255,7 @@ namespace Reason.rsUI.Features
             }
             catch (System.Exception eT)
             {
-                rsExceptionHandler.cExceptionHandler.GlobalHandle(eT, "Exceptions");
+                Reason.rsEngine.LogManager.logError("ctlFeature_Applications_Network", "UpdateNetworkActivity", "", "Exceptions", eT);
 
                 // Reschedule...
                 if (timerUpdater != null)

@@ -5,12 +5,10 @@ using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using Reason.rsEngine;
-using Reason.rsEngine.MainEngine.Classes;
 using System.Runtime.CompilerServices;
 using Reason.rsEngine.Utilities;
-using Reason.rsEngine.MainEngine.Classes.UIAutomation;
-using Reason.rsEngine.MainEngine.Static;
 using Reason.rsUICtls.BaseControls;
+using Reason.rsUI.Managers;
 
 namespace Reason.rsUI.Features
 {
@@ -71,15 +69,15 @@ namespace Reason.rsUI.Features
 					// text is drawn unchanged.
 					if (CultureInfo.CurrentUICulture.Name != "en-US") {
 						if (t == " (critical)")
-							t = " (" + rsLanguage.Current.GetString("critical") + ")";
+							t = " (" + LanguageManager.GetString("critical") + ")";
 						else if (t == " (important)")
-							t = " (" + rsLanguage.Current.GetString("important") + ")";
+							t = " (" + LanguageManager.GetString("important") + ")";
 						else if (t == " (moderate)")
-							t = " (" + rsLanguage.Current.GetString("moderate") + ")";
+							t = " (" + LanguageManager.GetString("moderate") + ")";
 						else if (t == " (low)")
-							t = " (" + rsLanguage.Current.GetString("low") + ")";
+							t = " (" + LanguageManager.GetString("low") + ")";
 						else if (t == "good")
-							t = " (" + rsLanguage.Current.GetString("good") + ")";
+							t = " (" + LanguageManager.GetString("good") + ")";
 					}
 					
 					using (SolidBrush b = new SolidBrush(c))
@@ -113,11 +111,11 @@ namespace Reason.rsUI.Features
 			try {
 				// Sorting always uses the Tag-based comparer, whatever text the column shows.
 				lvwColumnSorter.Sorter = ListViewColumnSorter.Sorters.Tag;
-				lvwColumnSorter.Column = Column;
+				lvwColumnSorter.SortColumn = Column;
 				lvwColumnSorter.Order = Order;
 				listViewItems.Sort();
 			} catch (Exception ex) {
-				ExceptionBox.Show(rsLanguage.Current.GetString(rsLanguageItem.ExceptionReporting), rsLanguage.Current.GetString("UnexpectedException"), rsLanguage.Current.GetString("AnExceptionOccurred"), "", ex);
+				LogManager.logError("ctlFeature_Applications_Network", "UnexpectedException", "", "AnExceptionOccurred", ex);
 			}
 		}
 		
@@ -128,7 +126,7 @@ namespace Reason.rsUI.Features
 				lvwColumnSorter.Sorter = ListViewColumnSorter.Sorters.Tag;
 				// Clicking the column already sorted flips the order. Clicking a different column
 				// always starts descending.
-				if (Column == lvwColumnSorter.Column) {
+				if (Column == lvwColumnSorter.SortColumn) {
 					if (lvwColumnSorter.Order == SortOrder.Descending)
 						lvwColumnSorter.Order = SortOrder.Ascending;
 					else
@@ -139,10 +137,10 @@ namespace Reason.rsUI.Features
 				
 				// The column is stored only after the comparison above, because that check needs
 				// the previous column.
-				lvwColumnSorter.Column = Column;
+				lvwColumnSorter.SortColumn = Column;
 				listViewItems.Sort();
 			} catch (Exception ex) {
-				ExceptionBox.Show(rsLanguage.Current.GetString(rsLanguageItem.ExceptionReporting), rsLanguage.Current.GetString("UnexpectedException"), rsLanguage.Current.GetString("AnExceptionOccurred"), "", ex);
+				LogManager.logError("ctlFeature_Applications_Network", "UnexpectedException", "", "AnExceptionOccurred", ex);
 			}
 		}
 		
@@ -180,16 +178,6 @@ namespace Reason.rsUI.Features
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ctlFeature_Tasks_OSUpdates_Shown(object sender, System.EventArgs e)
-		{
-			try {
-				Reason.rsEngine.MainEngine.Classes.UIAutomation.rsAutomationItems ai = Reason.rsEngine.MainEngine.Classes.UIAutomation.automationObjects.Find(this.Name, "", "");
-			} catch (Exception ex) {
-				ExceptionBox.Show(rsLanguage.Current.GetString(rsLanguageItem.ExceptionReporting), rsLanguage.Current.GetString("UnexpectedException"), rsLanguage.Current.GetString("AnExceptionOccurred"), "", ex);
-			}
-		}
-		
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void listViewItems_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			try {
@@ -202,9 +190,9 @@ namespace Reason.rsUI.Features
 					if (e.Clicks == 2)
 						if (listViewItems.SelectedItems != null)
 							if (listViewItems.SelectedItems.Count == 1)
-								moveToProcess((string)listViewItems.SelectedItems[0].Tag);
+								moveToProcess(listViewItems.SelectedItems[0].Name);
 			} catch (Exception ex) {
-				ExceptionBox.Show(rsLanguage.Current.GetString(rsLanguageItem.ExceptionReporting), rsLanguage.Current.GetString("UnexpectedException"), rsLanguage.Current.GetString("AnExceptionOccurred"), "", ex);
+				LogManager.logError("ctlFeature_Applications_Network", "UnexpectedException", "", "AnExceptionOccurred", ex);
 			}
 		}
 		
@@ -215,9 +203,9 @@ namespace Reason.rsUI.Features
 				if (txt.Length == 0)
 					return;
 				int pid = 0;
-				// The key's part before the first colon is read as the process ID, e.g. "1234:80"
+				// The key's part before the first '=' is read as the process ID, e.g. "1234=80"
 				// gives 1234. If parsing fails, pid stays 0 and the method returns.
-				int.TryParse(txt.Split(':')[0], out pid);
+				int.TryParse(txt.Split('=')[0], out pid);
 				if (pid == 0)
 					return;
 				// Processes that are no longer in the manager's table are ignored without any
@@ -233,27 +221,27 @@ namespace Reason.rsUI.Features
 						// the message is built without the remote address, port and TCP lines.
 						if (this.listViewItems.Items[txt].Tag is rsEngine.Utilities.NetworkStackUtils.TCPConnectionRow) {
 							rsEngine.Utilities.NetworkStackUtils.TCPConnectionRow r = (rsEngine.Utilities.NetworkStackUtils.TCPConnectionRow)this.listViewItems.Items[txt].Tag;
-							msg += "<span style=\"color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + rsLanguage.Current.GetString("RemoteAddress") + ":</span> " + r.Remote.Address.ToString() + "<br />";
-							msg += "<span style=\"color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + rsLanguage.Current.GetString("RemotePort") + ":</span> " + r.Remote.Port.ToString() + "<br />";
+							msg += "<span style=\"color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + LanguageManager.GetString("RemoteAddress") + ":</span> " + r.Remote.Address.ToString() + "<br />";
+							msg += "<span style=\"color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + LanguageManager.GetString("RemotePort") + ":</span> " + r.Remote.Port.ToString() + "<br />";
 							msg += "<span style=\"color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">TCP</span>";
 							msg += "<br />";
 						}
 					} catch { }
-					msg += "<span style=\"font-weight: bold; color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + rsLanguage.Current.GetString("PID") + ": </span>" + po.PID + "<br />";
+					msg += "<span style=\"font-weight: bold; color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + LanguageManager.GetString("PID") + ": </span>" + po.PID + "<br />";
 					// MinValue means the start time is unknown, so that line is left out.
 					if (po.PID_StartTime != System.DateTime.MinValue)
-						msg += "<span style=\"font-weight: bold; color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + rsLanguage.Current.GetString("ProcessLaunched") + ": </span>" + po.PID_StartTime.ToString() + "<br />";
+						msg += "<span style=\"font-weight: bold; color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + LanguageManager.GetString("ProcessLaunched") + ": </span>" + po.PID_StartTime.ToString() + "<br />";
 					// Window titles are cut to 200 characters so the message stays readable.
 					if (po.PID_WindowTitle.Length > 0)
-						msg += "<span style=\"font-weight: bold; color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + rsLanguage.Current.GetString("WindowTitle") + ": </span>" + TypeCasting.Truncate(po.PID_WindowTitle, 200, "...") + "<br />";
+						msg += "<span style=\"font-weight: bold; color: " + Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteLight + ";\">" + LanguageManager.GetString("WindowTitle") + ": </span>" + (po.PID_WindowTitle.Length > 200 ? po.PID_WindowTitle.Substring(0, 200) + "..." : po.PID_WindowTitle) + "<br />";
 					msg += "<br />";
 					msg += po.MainModule.ToString();
 					// The caption is the row text, or the module file name when the row text is
 					// empty. The dialog width is 640.
-					rsUI.Program.ofrmMain.displayMessage(msg, this.listViewItems.Items[txt].Text.Length > 0 ? this.listViewItems.Items[txt].Text : po.MainModule.FileName, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.None, false, "", 0, 640, po.MainModule.FilePath.isSetup());
+					rsUI.Program.ofrmMain.ShowMessage(msg, this.listViewItems.Items[txt].Text.Length > 0 ? this.listViewItems.Items[txt].Text : po.MainModule.FileName, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.None, false, "", 0, 640, System.IO.Path.GetFileName(po.MainModule.FilePath));
 				}
 			} catch (Exception ex) {
-				ExceptionBox.Show(rsLanguage.Current.GetString(rsLanguageItem.ExceptionReporting), rsLanguage.Current.GetString("UnexpectedException"), rsLanguage.Current.GetString("AnExceptionOccurred"), "", ex);
+				LogManager.logError("ctlFeature_Applications_Network", "UnexpectedException", "", "AnExceptionOccurred", ex);
 			}
 		}
 		
@@ -270,9 +258,9 @@ namespace Reason.rsUI.Features
 				if (listViewItems.SelectedItems.Count != 1)
 					return;
 
-				moveToProcess((string)listViewItems.SelectedItems[0].Tag);
+				moveToProcess(listViewItems.SelectedItems[0].Name);
 			} catch (Exception ex) {
-				ExceptionBox.Show(rsLanguage.Current.GetString(rsLanguageItem.ExceptionReporting), rsLanguage.Current.GetString("UnexpectedException"), rsLanguage.Current.GetString("AnExceptionOccurred"), "", ex);
+				LogManager.logError("ctlFeature_Applications_Network", "UnexpectedException", "", "AnExceptionOccurred", ex);
 			}
 		}
 	}

@@ -324,6 +324,9 @@ namespace Reason.rsUI.Features
                 TsWMGqBPNNfJqyyYRyMJ(this);
             }
 
+            /// <summary>The obfuscated call of the object base constructor (C# has already run it).</summary>
+            private static void TsWMGqBPNNfJqyyYRyMJ(object a) { }
+
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void AddItem()
             {
@@ -372,6 +375,9 @@ namespace Reason.rsUI.Features
                 InitializeRuntime();
                 J842eWBPpybaqMpS96pG(this);
             }
+
+            /// <summary>The obfuscated call of the object base constructor (C# has already run it).</summary>
+            private static void J842eWBPpybaqMpS96pG(object a) { }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void ResolveHostNames(object ignoredState)
@@ -502,7 +508,7 @@ namespace Reason.rsUI.Features
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void CacheObject(object a, object c)
             {
-                ObjectCache.oJjdZ34Nbj(a, c);
+                ObjectCache.AddObject(a, c);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -94,15 +94,15 @@ namespace Reason.rsUI.Features
 
                     // lblHeader
                     //
-                    lblHeader.Font = Fonts.TaskHeader;
+                    lblHeader.Font = Reason.rsUICtls.FontTable.FontHeader;
                     lblHeader.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
-                    lblHeader.Text = rsUIStrings.GetString("ctlFeature_Applications_Network_Header");
+                    lblHeader.Text = Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_Header");
 
                     // lblSubHeader
                     //
-                    lblSubHeader.Font = Fonts.HeaderSubText;
+                    lblSubHeader.Font = Reason.rsUICtls.FontTable.FontDefault;
                     lblSubHeader.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
-                    lblSubHeader.Text = rsUIStrings.GetString("ctlFeature_Applications_Network_SubHeader");
+                    lblSubHeader.Text = Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_SubHeader");
                 }
 
                 {
@@ -112,10 +112,10 @@ namespace Reason.rsUI.Features
 
                     listViewItems.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
 
-                    listViewItems.Columns.Add(rsUIStrings.GetString("ctlFeature_Applications_Network_ListColName"), 200);
-                    listViewItems.Columns.Add(rsUIStrings.GetString("ctlFeature_Applications_Network_ListColPublisher"), 130, System.Windows.Forms.HorizontalAlignment.Left);
-                    listViewItems.Columns.Add(rsUIStrings.GetString("ctlFeature_Applications_Network_ListColHost"), 180, System.Windows.Forms.HorizontalAlignment.Left);
-                    listViewItems.Columns.Add(rsUIStrings.GetString("ctlFeature_Applications_Network_ListColRisk"), 90, System.Windows.Forms.HorizontalAlignment.Left);
+                    listViewItems.Columns.Add(Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_ListColName"), 200);
+                    listViewItems.Columns.Add(Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_ListColPublisher"), 130, System.Windows.Forms.HorizontalAlignment.Left);
+                    listViewItems.Columns.Add(Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_ListColHost"), 180, System.Windows.Forms.HorizontalAlignment.Left);
+                    listViewItems.Columns.Add(Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_ListColRisk"), 90, System.Windows.Forms.HorizontalAlignment.Left);
 
                     listViewItems.CustomColorChoices = true;
                     // The drawing mode is changed between BeginUpdate and EndUpdate so the list
@@ -130,21 +130,21 @@ namespace Reason.rsUI.Features
                     // sorts by line up with Name, Publisher, Host and Risk in that order.
                     listViewItems.ListViewItemSorter = lvwColumnSorter;
 
-                    lblListHeaderName.Font = Fonts.BaseFontDense;
+                    lblListHeaderName.Font = Reason.rsUICtls.FontTable.FontSmall;
                     lblListHeaderName.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
-                    lblListHeaderName.Text = rsUIStrings.GetString("ctlFeature_Applications_Network_ListColName");
+                    lblListHeaderName.Text = Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_ListColName");
 
-                    lblListHeaderPublisher.Font = Fonts.BaseFontDense;
+                    lblListHeaderPublisher.Font = Reason.rsUICtls.FontTable.FontSmall;
                     lblListHeaderPublisher.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
-                    lblListHeaderPublisher.Text = rsUIStrings.GetString("ctlFeature_Applications_Network_ListColPublisher");
+                    lblListHeaderPublisher.Text = Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_ListColPublisher");
 
-                    lblListHeaderHost.Font = Fonts.BaseFontDense;
+                    lblListHeaderHost.Font = Reason.rsUICtls.FontTable.FontSmall;
                     lblListHeaderHost.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
-                    lblListHeaderHost.Text = rsUIStrings.GetString("ctlFeature_Applications_Network_ListColHost");
+                    lblListHeaderHost.Text = Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_ListColHost");
 
-                    lblListHeaderRisk.Font = Fonts.BaseFontDense;
+                    lblListHeaderRisk.Font = Reason.rsUICtls.FontTable.FontSmall;
                     lblListHeaderRisk.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
-                    lblListHeaderRisk.Text = rsUIStrings.GetString("ctlFeature_Applications_Network_ListColRisk");
+                    lblListHeaderRisk.Text = Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_ListColRisk");
                 }
 
                 {
@@ -167,13 +167,13 @@ namespace Reason.rsUI.Features
                     // line. Its caption comes from the BytesOut string even though the field is
                     // named for the inbound line.
                     GraphIn_LineHandle = (Reason.rsUICtls.BaseControls.PushGraph.LineHandle)GraphNetwork.AddContinuousLine(
-                        rsUIStrings.GetString("ctlFeature_Applications_Network_BytesOutLabel"), Reason.rsUICtls.ColorTable.ColorAccentDefault);
+                        Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_BytesOutLabel"), Reason.rsUICtls.ColorTable.ColorAccentDefault);
                     GraphIn_LineHandle.Thickness = 2;
 
                     { Reason.rsUICtls.BaseControls.PushGraph.OverlayLabel label = new Reason.rsUICtls.BaseControls.PushGraph.OverlayLabel();
                         label.Name = "overlay_In";
                         label.TextColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
-                        label.TextFont = Fonts.BaseFontDense;
+                        label.TextFont = Reason.rsUICtls.FontTable.FontSmall;
                         // The overlay labels are placed at fixed pixel positions and are found
                         // again by their Name, so renaming them breaks any code that looks them
                         // up.
@@ -183,7 +183,7 @@ namespace Reason.rsUI.Features
                     { Reason.rsUICtls.BaseControls.PushGraph.OverlayLabel label = new Reason.rsUICtls.BaseControls.PushGraph.OverlayLabel();
                         label.Name = "overlay_InTotal";
                         label.TextColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteDefault;
-                        label.TextFont = Fonts.BaseFontDense;
+                        label.TextFont = Reason.rsUICtls.FontTable.FontSmall;
                         label.Location = new System.Drawing.Point(480, 6);
                         GraphNetwork.OverlayLabels.Add(label);
                     }
@@ -195,9 +195,9 @@ namespace Reason.rsUI.Features
 
                 // lblAlert
                 //
-                lblAlert.Font = Fonts.BaseFontDense;
+                lblAlert.Font = Reason.rsUICtls.FontTable.FontSmall;
                 lblAlert.ForeColor = Reason.rsUICtls.ColorTable.ColorRisk;
-                lblAlert.Text = rsUIStrings.GetString("Apps_Attention");
+                lblAlert.Text = Reason.rsUI.Managers.LanguageManager.GetString("Apps_Attention");
 
                 {
                     // The same engine check is made at construction so the warning is already
@@ -210,12 +210,12 @@ namespace Reason.rsUI.Features
                     }
                 }
 
-                System.Drawing.Font font = Fonts.HeaderSubText;
+                System.Drawing.Font font = Reason.rsUICtls.FontTable.FontDefault;
                 this.Font = font;
                 contextMenuList.Font = font;
 
-                menuDetails.Text = rsUIStrings.GetString("ctlFeature_Applications_Network_Options_Details");
-                menuView.Text = rsUIStrings.GetString("ctlFeature_Applications_Network_Options_Detail_Options");
+                menuDetails.Text = Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_Options_Details");
+                menuView.Text = Reason.rsUI.Managers.LanguageManager.GetString("ctlFeature_Applications_Network_Options_Detail_Options");
 
                 pictLoading.BackColor = System.Drawing.Color.Transparent;
                 // The list's own scrollbar is turned off and the custom scrollbar attached below
@@ -232,7 +232,7 @@ namespace Reason.rsUI.Features
             {
                 // Any failure in setup is reported instead of thrown, so the control can still be
                 // created with only part of its setup done.
-                Reason.rsUICtls.ExceptionUI.sHandle(rsUIStrings.ApplicationPath, "ctlFeature_Applications_Network:", "ctlFeature_Applications_Network:", rsUIStrings.GetString("Exception_Details"), e);
+                Reason.rsUICtls.ExceptionUI.sHandle(System.Windows.Forms.Application.ExecutablePath, "ctlFeature_Applications_Network:", "ctlFeature_Applications_Network:", Reason.rsUI.Managers.LanguageManager.GetString("Exception_Details"), e);
             }
 
             return;
@@ -292,7 +292,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception e)
             {
-		        Reason.rsUICtls.ExceptionUI.sHandle(rsUIStrings.ApplicationPath, "ctlFeature_Applications_Network:",  rsUIStrings.GetString("Exception_Dispose"), rsUIStrings.GetString("Exception_Details"), e);
+		        Reason.rsUICtls.ExceptionUI.sHandle(System.Windows.Forms.Application.ExecutablePath, "ctlFeature_Applications_Network:",  Reason.rsUI.Managers.LanguageManager.GetString("Exception_Dispose"), Reason.rsUI.Managers.LanguageManager.GetString("Exception_Details"), e);
             }
             finally
             {
@@ -318,7 +318,7 @@ namespace Reason.rsUI.Features
                 }
             }
             catch (Exception e) {
-                Reason.rsUICtls.ExceptionUI.sHandle(rsUIStrings.ApplicationPath, "ctlFeature_Applications_Network:",  rsUIStrings.GetString("Exception_Updating"), rsUIStrings.GetString("Exception_Details"), e);
+                Reason.rsUICtls.ExceptionUI.sHandle(System.Windows.Forms.Application.ExecutablePath, "ctlFeature_Applications_Network:",  Reason.rsUI.Managers.LanguageManager.GetString("Exception_Updating"), Reason.rsUI.Managers.LanguageManager.GetString("Exception_Details"), e);
             }
         }
 
@@ -341,7 +341,7 @@ namespace Reason.rsUI.Features
                 }
             }
             catch (Exception e) {
-                Reason.rsUICtls.ExceptionUI.sHandle(rsUIStrings.ApplicationPath, "ctlFeature_Applications_Network:",  rsUIStrings.GetString("Exception_Loading"), rsUIStrings.GetString("Exception_Details"), e);
+                Reason.rsUICtls.ExceptionUI.sHandle(System.Windows.Forms.Application.ExecutablePath, "ctlFeature_Applications_Network:",  Reason.rsUI.Managers.LanguageManager.GetString("Exception_Loading"), Reason.rsUI.Managers.LanguageManager.GetString("Exception_Details"), e);
             }
             return;
         }
@@ -351,7 +351,179 @@ namespace Reason.rsUI.Features
         {
             // The refresh runs directly on the timer thread. If one pass takes longer than the
             // period, the next tick can start while it is still running.
-            UpdateNetworkData();
+            UpdateNetworkActivity();
+        }
+        #region Component Designer generated code
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panelHeader = new Reason.rsUICtls.BaseControls.Panel();
+            this.help = new Reason.rsUICtls.CommonControls.Help();
+            this.lblHeader = new System.Windows.Forms.Label();
+            this.lblSubHeader = new System.Windows.Forms.Label();
+            this.panelAlert = new Reason.rsUICtls.BaseControls.Panel();
+            this.pictureBox1 = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.lblAlert = new System.Windows.Forms.Label();
+            this.panelListHeader = new Reason.rsUICtls.BaseControls.Panel();
+            this.lblListHeaderName = new Reason.rsUICtls.BaseControls.LinkLabel();
+            this.lblListHeaderPublisher = new Reason.rsUICtls.BaseControls.LinkLabel();
+            this.lblListHeaderHost = new Reason.rsUICtls.BaseControls.LinkLabel();
+            this.lblListHeaderRisk = new Reason.rsUICtls.BaseControls.LinkLabel();
+            this.panelList = new Reason.rsUICtls.BaseControls.Panel();
+            this.listViewItems = new Reason.rsUICtls.BaseControls.ListView();
+            this.pictLoading = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.pictureBox2 = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.panelFooter = new Reason.rsUICtls.BaseControls.Panel();
+            this.GraphNetwork = new Reason.rsUICtls.BaseControls.PushGraph();
+            this.imageListView = new System.Windows.Forms.ImageList(this.components);
+            this.imageListIcons = new System.Windows.Forms.ImageList(this.components);
+            this.contextMenuList = new Reason.rsUICtls.BaseControls.ContextMenuStrip(this.components);
+            this.menuDetails = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuView = new System.Windows.Forms.ToolStripMenuItem();
+            this.SuspendLayout();
+            // panelHeader
+            this.panelHeader.Controls.Add(this.help);
+            this.panelHeader.Controls.Add(this.lblHeader);
+            this.panelHeader.Controls.Add(this.lblSubHeader);
+            this.panelHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelHeader.Size = new System.Drawing.Size(598, 64);
+            this.panelHeader.Paint += new System.Windows.Forms.PaintEventHandler(this.Panel_Paint);
+            this.help.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.help.Location = new System.Drawing.Point(566, 10);
+            this.help.Size = new System.Drawing.Size(20, 20);
+            this.lblHeader.AutoSize = true;
+            this.lblHeader.Location = new System.Drawing.Point(12, 10);
+            this.lblSubHeader.AutoSize = true;
+            this.lblSubHeader.Location = new System.Drawing.Point(14, 38);
+            // panelAlert
+            this.panelAlert.Controls.Add(this.pictureBox1);
+            this.panelAlert.Controls.Add(this.lblAlert);
+            this.panelAlert.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelAlert.Size = new System.Drawing.Size(598, 28);
+            this.panelAlert.Visible = false;
+            this.pictureBox1.Location = new System.Drawing.Point(12, 6);
+            this.pictureBox1.Size = new System.Drawing.Size(16, 16);
+            this.lblAlert.AutoSize = true;
+            this.lblAlert.Location = new System.Drawing.Point(34, 7);
+            // panelListHeader: one link per list column, clicked to sort by it
+            this.panelListHeader.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblListHeaderName, this.lblListHeaderPublisher, this.lblListHeaderHost, this.lblListHeaderRisk });
+            this.panelListHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelListHeader.Size = new System.Drawing.Size(598, 24);
+            this.lblListHeaderName.AutoSize = this.lblListHeaderPublisher.AutoSize = this.lblListHeaderHost.AutoSize = this.lblListHeaderRisk.AutoSize = true;
+            this.lblListHeaderName.LinkBehavior = this.lblListHeaderPublisher.LinkBehavior = this.lblListHeaderHost.LinkBehavior = this.lblListHeaderRisk.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
+            this.lblListHeaderName.Location = new System.Drawing.Point(8, 5);
+            this.lblListHeaderPublisher.Location = new System.Drawing.Point(208, 5);
+            this.lblListHeaderHost.Location = new System.Drawing.Point(338, 5);
+            this.lblListHeaderRisk.Location = new System.Drawing.Point(518, 5);
+            this.lblListHeaderName.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.labelName_LinkClicked);
+            this.lblListHeaderPublisher.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.labelPublisher_LinkClicked);
+            this.lblListHeaderHost.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.labelSeverity_LinkClicked);
+            this.lblListHeaderRisk.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.labelCategory_LinkClicked);
+            // panelList
+            this.panelList.Controls.Add(this.pictLoading);
+            this.panelList.Controls.Add(this.listViewItems);
+            this.panelList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelList.Padding = new System.Windows.Forms.Padding(1);
+            this.listViewItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.listViewItems.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
+            this.listViewItems.SmallImageList = this.imageListIcons;
+            this.listViewItems.ShowItemToolTips = true;
+            this.listViewItems.DrawSubItem += new System.Windows.Forms.DrawListViewSubItemEventHandler(this.listViewItems_DrawSubItem);
+            this.listViewItems.MouseDown += new System.Windows.Forms.MouseEventHandler(this.listViewItems_MouseDown);
+            this.pictLoading.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pictLoading.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            // panelFooter
+            this.panelFooter.Controls.Add(this.GraphNetwork);
+            this.panelFooter.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panelFooter.Size = new System.Drawing.Size(598, 64);
+            this.GraphNetwork.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.imageListIcons.ColorDepth = this.imageListView.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.imageListIcons.ImageSize = new System.Drawing.Size(16, 16);
+            // contextMenuList
+            this.contextMenuList.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuDetails, this.toolStripMenuItem1, this.menuView });
+            // ctlFeature_Applications_Network: Load starts the updates (FeatureSelected)
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.panelList);
+            this.Controls.Add(this.panelListHeader);
+            this.Controls.Add(this.panelAlert);
+            this.Controls.Add(this.panelFooter);
+            this.Controls.Add(this.panelHeader);
+            this.Name = "ctlFeature_Applications_Network";
+            this.Size = new System.Drawing.Size(598, 459);
+            this.Load += new System.EventHandler(this.FeatureSelected);
+            this.ResumeLayout(false);
+        }
+        #endregion
+
+        /// <summary>The name found for a remote address ("" while none is known).</summary>
+        private string KnownHostName(string address)
+        {
+            string name;
+            lock (locker_HostNames) return HostNames.TryGetValue(address, out name) ? name : "";
+        }
+
+        /// <summary>
+        /// Adds a row (keyed PID=local port, the connection in its Tag) for a new connection: the
+        /// process's module, its publisher, the remote host and the module's local verdict. Runs on
+        /// the timer thread; the row is added on the list's thread.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddListTCP(Reason.rsEngine.Utilities.NetworkStackUtils.TCPConnectionRow row)
+        {
+            Reason.rsEngine.ProcessObject process;
+            Reason.rsEngine.ProcessManager.ProcessObjects.TryGetValue(row.PID, out process);
+            Reason.rsEngine.FileObject module = process == null ? null : process.MainModule;
+            if (module != null && module.ScanObject == null) Reason.rsEngine.FileScanManager.scanLocal(module);
+            Reason.rsEngine.ScanObject.Risks risk = module == null || module.ScanObject == null ? Reason.rsEngine.ScanObject.Risks.None : module.ScanObject.Risk;
+
+            System.Windows.Forms.ListViewItem item = new System.Windows.Forms.ListViewItem(module == null ? row.PID.ToString() : module.FileName);
+            item.Name = row.PID + "=" + row.Local.Port;
+            item.Tag = row;
+            item.ToolTipText = module == null ? "" : module.FilePath;
+            item.SubItems[0].Tag = -1;
+            item.SubItems.Add(module == null ? "" : module.FilePublisher).Tag = module == null ? "" : module.FilePublisher;
+            item.SubItems.Add("").Tag = "";
+            item.SubItems.Add(risk >= Reason.rsEngine.ScanObject.Risks.Malicious ? "critical" : risk >= Reason.rsEngine.ScanObject.Risks.High ? "important" : risk >= Reason.rsEngine.ScanObject.Risks.Medium ? "moderate" : risk >= Reason.rsEngine.ScanObject.Risks.Low ? "low" : "good").Tag = (int)risk;
+            listViewItems.BeginInvoke(new System.Windows.Forms.MethodInvoker(delegate
+            {
+                if (listViewItems.Items.ContainsKey(item.Name)) return;
+                try { if (module != null && !imageListIcons.Images.ContainsKey(module.FilePath)) imageListIcons.Images.Add(module.FilePath, Reason.rsUICtls.Images.CreateIcon(module.FilePath)); } catch { }
+                item.SubItems[0].Tag = module == null ? -1 : imageListIcons.Images.IndexOfKey(module.FilePath);
+                new AddListViewItemState { owner = this, oListViewItem = item }.AddItem();
+                UpdateListTCP(row, HostRisk(row.Remote.Address.ToString()));
+            }));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RemoveListTCP(string key)
+        {
+            listViewItems.Items.RemoveByKey(key);
+        }
+
+        /// <summary>The risk of a remote host by its name (the provider signatures); none while no name is known.</summary>
+        private Reason.rsEngine.ScanObject.Risks HostRisk(string address)
+        {
+            string name = KnownHostName(address), provider, info;
+            return name.Length == 0 ? Reason.rsEngine.ScanObject.Risks.None : Reason.rsEngine.SignatureManager.getRisk_Provider(name, out provider, out info);
+        }
+
+        /// <summary>Shows the connection's remote host (its name once known, else address:port) and raises the row's risk to the host's.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateListTCP(Reason.rsEngine.Utilities.NetworkStackUtils.TCPConnectionRow row, Reason.rsEngine.ScanObject.Risks riskHost)
+        {
+            System.Windows.Forms.ListViewItem item = listViewItems.Items[row.PID + "=" + row.Local.Port];
+            if (item == null) return;
+            string hostName = KnownHostName(row.Remote.Address.ToString());
+            item.SubItems[2].Text = (hostName.Length > 0 ? hostName : row.Remote.Address.ToString()) + ":" + row.Remote.Port;
+            item.SubItems[2].Tag = item.SubItems[2].Text;
+            if ((int)riskHost > (int)item.SubItems[3].Tag)
+            {
+                item.SubItems[3].Text = riskHost >= Reason.rsEngine.ScanObject.Risks.Malicious ? "critical" : riskHost >= Reason.rsEngine.ScanObject.Risks.High ? "important" : riskHost >= Reason.rsEngine.ScanObject.Risks.Medium ? "moderate" : "low";
+                item.SubItems[3].Tag = (int)riskHost;
+            }
+            lock (locker_HostNamesWaiting) if (hostName.Length > 0) HostNamesWaiting.Remove(item.Name);
         }
     }
 }

@@ -51,11 +51,11 @@ namespace Reason.rsUI.Features
                             }
                             else if (State_APIConnection_Error == APIManager.canConnectToAPI_Errors.Timeout)
                             {
-                                result = Program.Question(this.ParentForm, LanguageManager.GetTextString("maindialog_error_apischeckerror_message"), LanguageManager.GetTextString("maindialog_error_apischeckerror_title"), MessageBoxButtons.AbortRetryIgnore, MessageBoxDefaultButton.Button1, MessageBoxIcon.Error, false);
+                                result = Program.ofrmMain.ShowMessage(LanguageManager.GetTextString("maindialog_error_apischeckerror_message"), LanguageManager.GetTextString("maindialog_error_apischeckerror_title"), MessageBoxButtons.AbortRetryIgnore, MessageBoxDefaultButton.Button1, MessageBoxIcon.Error, false);
                             }
                             else
                             {
-                                result = Program.Question(this.ParentForm, LanguageManager.GetTextString("maindialog_error_apiconnectionerror_message"), LanguageManager.GetTextString("maindialog_error_apischeckerror_title"), MessageBoxButtons.AbortRetryIgnore, MessageBoxDefaultButton.Button1, MessageBoxIcon.Error, false);
+                                result = Program.ofrmMain.ShowMessage(LanguageManager.GetTextString("maindialog_error_apiconnectionerror_message"), LanguageManager.GetTextString("maindialog_error_apischeckerror_title"), MessageBoxButtons.AbortRetryIgnore, MessageBoxDefaultButton.Button1, MessageBoxIcon.Error, false);
                             }
                             // Cancel is treated like Abort so closing the dialog also stops the
                             // run; Ignore falls out of the loop and the scan continues without the

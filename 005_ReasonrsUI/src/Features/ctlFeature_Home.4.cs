@@ -137,7 +137,7 @@ namespace Reason.rsUI.Features
                 // is shown. The event log entry below is also skipped.
                 if (Program.IsWorkingBlock)
                 {
-                    Program.Question(ParentForm,
+                    Program.ofrmMain.ShowMessage(
                         string.Concat(new string[]
                         {
                             x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(197972),
@@ -172,7 +172,7 @@ namespace Reason.rsUI.Features
                     case Program.DisplayStatusReasons.RebootRequired:
                         // The restart happens only on an explicit Yes. Closing the box or choosing
                         // No leaves the status unchanged.
-                        if (Program.Question(ParentForm,
+                        if (Program.ofrmMain.ShowMessage(
                             x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198482) + x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198568),
                             x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198686) + x2e4SAFyXo7xT4t2H1.MY5Ftdox5e(198768),
                             MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button1, MessageBoxIcon.Question, false) == DialogResult.Yes)

@@ -215,7 +215,7 @@ namespace Reason.rsUI.Features
 
                     // Button2 (No) is the default, so pressing Enter resumes the scan instead of
                     // cancelling it.
-                    DialogResult confirm = Program.Question(ParentForm, string.Join(Environment.NewLine, new string[]
+                    DialogResult confirm = Program.ofrmMain.ShowMessage(string.Join(Environment.NewLine, new string[]
                         {LanguageManager.TXT(LanguageItemType.Scan,
                                 LanguageItemName.msgScanCancelConfirmBeforeCancelMsg1_FullScan),
                             LanguageManager.TXT(LanguageItemType.Scan,

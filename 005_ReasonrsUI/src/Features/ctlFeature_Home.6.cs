@@ -201,7 +201,7 @@ namespace Reason.rsUI.Features
                 if (!fatal)
                     return;
 
-                Program.Question(ParentForm, LanguageManager.GetText("HomeScanErrors"), LanguageManager.GetText("HomeScanErrorsTitle"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Error, false);
+                Program.ofrmMain.ShowMessage(LanguageManager.GetText("HomeScanErrors"), LanguageManager.GetText("HomeScanErrorsTitle"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Error, false);
             }
             catch (Exception ex)
             {

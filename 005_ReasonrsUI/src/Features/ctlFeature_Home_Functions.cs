@@ -255,9 +255,9 @@ namespace Reason.rsUI.Features
                             // Otherwise the home view is reopened without a message.
                             if (!Program.QuiteMode && !ScheduledScan)
                             {
-                                Program.ofrmMain.ShowTimedAlert("<b>" + LanguageManager.GetText("MessageScanErrorBlockingText1", "Scan encountered an error that could not be resolved.") + "</b><br>" + LanguageManager.GetText("MessageScanErrorBlockingText2", "Please try the scan again."),
+                                Program.ofrmMain.ShowMessage("<b>" + LanguageManager.GetText("MessageScanErrorBlockingText1", "Scan encountered an error that could not be resolved.") + "</b><br>" + LanguageManager.GetText("MessageScanErrorBlockingText2", "Please try the scan again."),
                                     LanguageManager.GetText("MessageScanErrorBlockingHeader1", "Scan Error"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
-                                        MessageBoxIcon.Error, false, 250);
+                                        MessageBoxIcon.Error, false, "", 250);
                             }
                             else
                             {
@@ -413,15 +413,15 @@ namespace Reason.rsUI.Features
                                     // appended.
                                     if (firstScan)
                                     {
-                                        Program.ofrmMain.ShowTimedAlert(LanguageManager.GetText("MessageFirstScanComplete", "Your first scan is complete.") + ". " + rescanTooltip,
+                                        Program.ofrmMain.ShowMessage(LanguageManager.GetText("MessageFirstScanComplete", "Your first scan is complete.") + ". " + rescanTooltip,
                                             LanguageManager.GetText("MessageFirstScanCompleteHeader", "First Scan Complete"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
-                                                warningIcon ? MessageBoxIcon.Warning : MessageBoxIcon.Information, false, 250);
+                                                warningIcon ? MessageBoxIcon.Warning : MessageBoxIcon.Information, false, "", 250);
                                     }
                                     else
                                     {
-                                        Program.ofrmMain.ShowTimedAlert(scanResult + ". " + rescanTooltip,
+                                        Program.ofrmMain.ShowMessage(scanResult + ". " + rescanTooltip,
                                             LanguageManager.GetText("MessageScanResultHeader", "Scan Result"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
-                                                warningIcon ? MessageBoxIcon.Warning : MessageBoxIcon.Information, false, 250);
+                                                warningIcon ? MessageBoxIcon.Warning : MessageBoxIcon.Information, false, "", 250);
                                     }
                                 }
                                 else

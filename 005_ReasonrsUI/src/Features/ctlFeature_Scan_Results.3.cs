@@ -7,12 +7,8 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Reason.rsEngine;
-using Reason.rsEngine.QuarantineManager;
 using static Reason.rsEngine.ScanManager;
-using Reason.rsEngine.Statistics;
-using Reason.rsEngine.SystemUtilities;
-using Reason.rsEngine.Utilities.WebBrowserUtils;
-using Reason.rsUI.Animations;
+using WebBrowsers = Reason.rsEngine.Utilities.WebBrowserUtils.WebBrowsers;
 using Reason.rsUI.Managers;
 using Reason.rsUICtls;
 using Reason.rsUtils;
@@ -43,7 +39,7 @@ namespace Reason.rsUI.Features
 
 				bool DoResetBrowserProvider = false;
 
-				var HijackedWebBrowsers = BrowserManager.GetHijackedWebBrowsers(scanDetectionObjects.FindAll(sdo => sdo is ScanDetectionObject_ContentControl || sdo is ScanDetectionObject_LocalFileSetting).ToList());
+				var HijackedWebBrowsers = BrowserManager.GetHijackedWebBrowsers(scanDetectionObjects.FindAll(sdo => sdo.ObjectType == ScanDetectionObject.ObjectTypes.Browser_Search_Settings || sdo.ObjectType == ScanDetectionObject.ObjectTypes.Browser_Extension).ToList());
 				var ResetBrowserProvider = BrowserManager.ResetBrowserProviders.None;
 				try
 				{
@@ -87,7 +83,7 @@ namespace Reason.rsUI.Features
 					// A failure in the browser step is only logged. Flow continues to the licence
 					// checks, with DoResetBrowserProvider as it stood when the exception was
 					// thrown.
-					LogManager.logError(ConstantsFramework.MODULE_QUICKSCAN, Methodology.GetMethodString(), ConstantsFramework.RESULT_FAILED, ex);
+					LogManager.logError(ConstantsFramework.MODULE_QUICKSCAN, Methodology.GetMethodString(), ConstantsFramework.RESULT_FAILED, "", ex);
 				}
 
 				// The per-mode subscription gates apply only when the removal-count trial is off.
@@ -427,7 +423,7 @@ namespace Reason.rsUI.Features
 			{
 				// Any failure is logged and swallowed. If it happens after the controls are
 				// disabled, they stay disabled.
-				LogManager.logError(ConstantsFramework.MODULE_QUICKSCAN, Methodology.GetMethodString(), ConstantsFramework.RESULT_FAILED, ex);
+				LogManager.logError(ConstantsFramework.MODULE_QUICKSCAN, Methodology.GetMethodString(), ConstantsFramework.RESULT_FAILED, "", ex);
 			}
 		}
 	}

@@ -7,10 +7,9 @@ using System.IO;
 using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
-using Reason.rsUI.Managers.HistoryManager;
-using Reason.rsUI.Managers.ClientManager;
+using static Reason.rsUI.Managers.HistoryManager;
 using static Reason.rsEngine.ScanManager;
-using Reason.rsEngine.ScanManager.Quarantine;
+using static Reason.rsEngine.ScanManager.Quarantine;
 namespace Reason.rsUI.Features
 {
     using Reason.rsEngine;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Reason.rsUICtls;
-using Reason.rsLibrary.Win32;
 using Reason.rsUI.Managers;
 using Reason.rsUI.Properties;
 using Reason.rsUtils;

@@ -8,7 +8,8 @@ namespace Reason.rsUI.Features
 	using Reason.rsUICtls.BaseControls;
 	using Reason.rsUtils;
 	using static Reason.rsEngine.ScanManager;
-	using Reason.rsEngine.ScanManager.Event;
+	using Reason.rsEngine;
+	using Reason.rsUI.Managers;
 	
 	internal partial class ctlFeature_Scan_Results : UserControl
 	{
@@ -87,7 +88,7 @@ namespace Reason.rsUI.Features
 									e.Graphics.DrawString(e.SubItem.Text, objectFont, objectBrush, objectBounds, objectStringFormat);
 							}
 							else
-								e.Graphics.DrawString(e.SubItem.Text, objectScanDetectionObject.ObjectType == ScanDetectionObject.ObjectTypes.Registry && Reason.rsEngine.Localization.TranslationLanguage.StartsWith("ru") ? cmdQuarantine.Font : this.Font, objectBrush, objectBounds, objectStringFormat);
+								e.Graphics.DrawString(e.SubItem.Text, objectScanDetectionObject.ObjectType == ScanDetectionObject.ObjectTypes.Registry && LanguageManager.CurrentLanguage.StartsWith("ru") ? cmdQuarantine.Font : this.Font, objectBrush, objectBounds, objectStringFormat);
 						}
 						if (!objectIsItemInPendingRemoval)
 							Reason.rsUICtls.BaseControls.CheckBox.DrawCheckBox(e.Graphics, e.Bounds.X + 30, e.Bounds.Y + 12, e.Item.Checked, true, false, false);
@@ -124,7 +125,7 @@ namespace Reason.rsUI.Features
 							objectStringFormat.Alignment = StringAlignment.Center;
 							objectStringFormat.LineAlignment = StringAlignment.Near;
 
-							e.Graphics.DrawString(e.SubItem.Text, objectScanDetectionObject.ObjectType == ScanDetectionObject.ObjectTypes.Registry && Reason.rsEngine.Localization.TranslationLanguage.StartsWith("ru") ? cmdQuarantine.Font : this.Font, objectBrush, objectBounds, objectStringFormat);
+							e.Graphics.DrawString(e.SubItem.Text, objectScanDetectionObject.ObjectType == ScanDetectionObject.ObjectTypes.Registry && LanguageManager.CurrentLanguage.StartsWith("ru") ? cmdQuarantine.Font : this.Font, objectBrush, objectBounds, objectStringFormat);
 						}
 					}
 				}
@@ -174,7 +175,7 @@ namespace Reason.rsUI.Features
 			}
 			catch (Exception ex)
 			{
-				ErrorHandler.ExceptionMessageBox("Error", "ctlFeature_Scan_Results", "listScanResults_MouseClick", "Exception", ex);
+				LogManager.logError("rsUI", "ctlFeature_Scan_Results", "listScanResults_MouseClick", "Exception", ex);
 			}
 		}
 		private void listScanResults_MouseClick2(Object sender, MouseEventArgs e)
@@ -204,7 +205,7 @@ namespace Reason.rsUI.Features
 			}
 			catch (Exception ex)
 			{
-				ErrorHandler.ExceptionMessageBox("Error", "ctlFeature_Scan_Results", "listScanResults_MouseClick2", "Exception", ex);
+				LogManager.logError("rsUI", "ctlFeature_Scan_Results", "listScanResults_MouseClick2", "Exception", ex);
 			}
 		}
 		private void listScanResults_MouseDoubleClick(Object sender, MouseEventArgs e)
@@ -217,13 +218,13 @@ namespace Reason.rsUI.Features
 					// Details open only for items with a Name and a ScanDetectionObject in Tag.
 					if (item2.Name.Length > 0 && item2.Tag != null)
 					{
-						this.showScanResultDetails(item2);
+						this.ShowScanResultManualViewingMessageBox(item2);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				ErrorHandler.ExceptionMessageBox("Error", "ctlFeature_Scan_Results", "listScanResults_MouseClick2", "Exception", ex);
+				LogManager.logError("rsUI", "ctlFeature_Scan_Results", "listScanResults_MouseClick2", "Exception", ex);
 			}
 		}
 		private void listScanResults_MouseUp(object sender, MouseEventArgs e)
@@ -252,7 +253,7 @@ namespace Reason.rsUI.Features
 			}
 			catch (Exception ex)
 			{
-				ErrorHandler.ExceptionMessageBox("Error", "ctlFeature_Scan_Results", "ckHeader_CheckedChanged", "Exception", ex);
+				LogManager.logError("rsUI", "ctlFeature_Scan_Results", "ckHeader_CheckedChanged", "Exception", ex);
 			}
 		}
 		#endregion
@@ -275,7 +276,7 @@ namespace Reason.rsUI.Features
 			}
 			catch (Exception ex)
 			{
-				ErrorHandler.ExceptionMessageBox("Error", "ctlFeature_Scan_Results", "updateCheckedCounts", "Exception", ex);
+				LogManager.logError("rsUI", "ctlFeature_Scan_Results", "updateCheckedCounts", "Exception", ex);
 			}
 		}
 		private Int32 getCheckedCount()
@@ -292,7 +293,7 @@ namespace Reason.rsUI.Features
 			}
 			catch (Exception ex)
 			{
-				ErrorHandler.ExceptionMessageBox("Error", "ctlFeature_Scan_Results", "getCheckedCount", "Exception", ex);
+				LogManager.logError("rsUI", "ctlFeature_Scan_Results", "getCheckedCount", "Exception", ex);
 			}
 			// Returns 0 if reading the count failed.
 			return objectCheckedCounts;
@@ -311,7 +312,7 @@ namespace Reason.rsUI.Features
 			}
 			catch (Exception ex)
 			{
-				ErrorHandler.ExceptionMessageBox("Error", "ctlFeature_Scan_Results", "getTotalCount", "Exception", ex);
+				LogManager.logError("rsUI", "ctlFeature_Scan_Results", "getTotalCount", "Exception", ex);
 			}
 			// Returns 0 if reading the count failed.
 			return objectTotalCounts;
@@ -326,7 +327,7 @@ namespace Reason.rsUI.Features
 			}
 			catch (Exception ex)
 			{
-				ErrorHandler.ExceptionMessageBox("Error", "ctlFeature_Scan_Results", "beginRefreshResults", "Exception", ex);
+				LogManager.logError("rsUI", "ctlFeature_Scan_Results", "beginRefreshResults", "Exception", ex);
 			}
 		}
 		#endregion

@@ -137,7 +137,7 @@ namespace Reason.rsUI.Features
                     // The selection is read before the using block disposes the dialog. It is read
                     // whether the user confirmed or cancelled, so a cancel has to come back as an
                     // empty list or null.
-                    customList = withBlock.GetSelectedItems();
+                    customList = withBlock.GetScanPaths();
                 }
 
                 Program.ofrmMain.HideShade();

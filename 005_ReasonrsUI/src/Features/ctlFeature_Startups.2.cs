@@ -2,10 +2,9 @@ using System;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
-using Microsoft.VisualBasic.CompilerServices;
 using Reason;
 using Reason.rsEngine;
-using Reason.rsUI.Log;
+using Reason.rsUI.Managers;
 using Reason.rsUICtls;
 
 namespace Reason.rsUI.Features
@@ -128,7 +127,7 @@ namespace Reason.rsUI.Features
 							e.Graphics.DrawString(e.SubItem.Text, this.Font, solidBrush2, (RectangleF)bounds, stringFormat2);
 						}
 					}
-					ctlFeatures_GridControls.RenderCellCheckBox(e.Graphics, e.Bounds.X + 32, e.Bounds.Y + 12, e.Item.Checked, !flag, false, false);
+					Reason.rsUICtls.BaseControls.CheckBox.DrawCheckBox(e.Graphics, e.Bounds.X + 32, e.Bounds.Y + 12, e.Item.Checked, !flag, false, false);
 					// A missing or broken icon must not stop the row from being drawn, so errors
 					// here are swallowed on their own.
 					try
@@ -193,7 +192,7 @@ namespace Reason.rsUI.Features
 					// Ratings are translated only when this comparison holds; the color is always
 					// chosen from the untranslated value. UNKNOWN and NOT TRUSTED share one
 					// resource key and differ only in their fallback text.
-					if (Operators.CompareString(ClientLogA.get_StrucTable(MainModule.get_LanguageID()), "MESSAGEDECISION_DECISION_INLINE_INFO", false) == 0)
+					if (LanguageManager.hasLocalization())
 					{
 						if (text == "HIGH")
 						{

@@ -6,8 +6,9 @@ using System.IO;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Reason.rsCore.rsProcessUtility;
 using Reason.rsEngine;
+using Reason.rsEngine.Utilities;
+using Reason.rsUI.Managers;
 
 namespace Reason.rsUI.Features
 {
@@ -49,7 +50,7 @@ namespace Reason.rsUI.Features
                 }
 
             } catch (Exception x) {
-                ErrorHandling.log(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
+                LogManager.logError(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
             }
         }
         
@@ -71,7 +72,7 @@ namespace Reason.rsUI.Features
 
                 this.listViewItems.SelectedItems.Clear();
                 i.Selected = true;
-                Commands.ExecuteCommand("refresh-buttons");
+                updateButtons();
                 this.listViewItems.Focus();
 
                 // Only a single right-click opens the menu; the second click of a right
@@ -81,7 +82,7 @@ namespace Reason.rsUI.Features
                 }
 
             } catch (Exception x) {
-                ErrorHandling.log(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
+                LogManager.logError(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
             }
         }
         
@@ -110,7 +111,7 @@ namespace Reason.rsUI.Features
                 }
 
             } catch (Exception x) {
-                ErrorHandling.log(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
+                LogManager.logError(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
             }
         }
 
@@ -141,30 +142,30 @@ namespace Reason.rsUI.Features
                 text.Append(ro.FileObject.GetDetails());
 
                 if(ro.State == ASEPObject.States.Removed || ro.State == ASEPObject.States.Disabled) {
-                    text.Append(String.Concat("", Translator.Get("", ""), ""));
+                    text.Append(String.Concat("", LanguageManager.GetString("", ""), ""));
 
                 } else if(ro.FileObject.WFPProtected) {
-                    text.Append(String.Concat("", Translator.Get("", ""), ""));
+                    text.Append(String.Concat("", LanguageManager.GetString("", ""), ""));
 
                 } else if(ro.FileObject.ScanObject.Risk == ScanObject.Risks.High) {
-                    text.Append(String.Concat("", Translator.Get("", ""), ""));
+                    text.Append(String.Concat("", LanguageManager.GetString("", ""), ""));
 
                 } else if(ro.FileObject.ScanObject.Risk == ScanObject.Risks.Medium) {
-                    text.Append(String.Concat("", Translator.Get("", ""), ""));
+                    text.Append(String.Concat("", LanguageManager.GetString("", ""), ""));
 
                 } else if(ro.FileObject.ScanObject.Risk == ScanObject.Risks.Low) {
-                    text.Append(String.Concat("", Translator.Get("", ""), ""));
+                    text.Append(String.Concat("", LanguageManager.GetString("", ""), ""));
 
                 } else if(ro.FileObject.ScanObject.Risk == ScanObject.Risks.Safe) {
-                    text.Append(String.Concat("", Translator.Get("", ""), ""));
+                    text.Append(String.Concat("", LanguageManager.GetString("", ""), ""));
                 }
 
                 // Icon.ExtractAssociatedIcon throws if the file path is missing; the catch below
                 // then logs the error and no box is shown.
-                MessageBoxEx.Show(this.FindForm(), text.ToString(), i.Text, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.None, false, "", 0, 640, Icon.ExtractAssociatedIcon(ro.FileObject.FilePath).ToBitmap());
+                Program.ofrmMain.ShowMessageBox(text.ToString(), i.Text, MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.None, false, "", 0, 640, Icon.ExtractAssociatedIcon(ro.FileObject.FilePath).ToBitmap());
 
             } catch (Exception x) {
-                ErrorHandling.log(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
+                LogManager.logError(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
             }
         }
 
@@ -199,7 +200,7 @@ namespace Reason.rsUI.Features
                 this.menuItemEnable.Enabled = ro.State == ASEPObject.States.Disabled || ro.State == ASEPObject.States.Removed;
 
             } catch (Exception x) {
-                ErrorHandling.log(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
+                LogManager.logError(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
             }
         }
 
@@ -224,7 +225,7 @@ namespace Reason.rsUI.Features
                     }
 
             } catch (Exception x) {
-                ErrorHandling.log(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
+                LogManager.logError(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
             }
         }		
         
@@ -251,7 +252,7 @@ namespace Reason.rsUI.Features
                     }
 
             } catch (Exception x) {
-                ErrorHandling.log(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
+                LogManager.logError(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
             }
         }
 
@@ -272,7 +273,7 @@ namespace Reason.rsUI.Features
                             if((object)ro != null) {
                                 // The path is wrapped in quotes so that a path with spaces reaches
                                 // explorer's /select switch as one argument.
-                                Executable.Run("explorer.exe", "/select," + "\"" + ro.FilePath + "\"", ProcessWindowStyle.Normal);
+                                ProcessesUtils.executeProcess("explorer.exe", "/select," + "\"" + ro.FilePath + "\"", ProcessWindowStyle.Normal);
                             }
 
                         }
@@ -282,7 +283,7 @@ namespace Reason.rsUI.Features
                 }
 
             } catch (Exception x) {
-                ErrorHandling.log(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
+                LogManager.logError(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
             }
         }
 
@@ -313,7 +314,7 @@ namespace Reason.rsUI.Features
                 }
 
             } catch (Exception x) {
-                ErrorHandling.log(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
+                LogManager.logError(MethodBase.GetCurrentMethod().DeclaringType.Namespace, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "", x);
             }
         }
 

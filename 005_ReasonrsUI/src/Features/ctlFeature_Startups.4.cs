@@ -1,16 +1,12 @@
-using Reason.rsUI.Features.Properties;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUICtls.CommonControls;
-using Reason.rsUICtls.CommonControls.Startups;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Automation;
 using System.Windows.Forms;
 using Reason.rsEngine;
 using Reason.rsUtils;
-using Reason.rsUtils.ListViewSorting;
 
 namespace Reason.rsUI.Features
 {
@@ -94,7 +90,7 @@ namespace Reason.rsUI.Features
             // pictLoading
             // 
             this.pictLoading.Anchor = System.Windows.Forms.AnchorStyles.None;
-            this.pictLoading.Image = global::Reason.rsUI.Features.Properties.Resources.loading;
+            this.pictLoading.Image = global::Reason.rsUI.Properties.Resources.loading;
             this.pictLoading.Location = new System.Drawing.Point(270, 147);
             this.pictLoading.Name = "pictLoading";
             this.pictLoading.Size = new System.Drawing.Size(70, 30);
@@ -160,7 +156,7 @@ namespace Reason.rsUI.Features
             // 
             this.menuItemEnable.Name = "menuItemEnable";
             this.menuItemEnable.Size = new System.Drawing.Size(185, 22);
-            this.menuItemEnable.Text = global::Reason.rsUI.Features.Properties.Resources._Startups_DISABLE;
+            this.menuItemEnable.Text = global::Reason.rsUI.Properties.Resources._Startups_DISABLE;
             this.menuItemEnable.Visible = false;
             this.menuItemEnable.Click += new System.EventHandler(this.menuItemEnable_Click);
             // 
@@ -168,8 +164,8 @@ namespace Reason.rsUI.Features
             // 
             this.menutItemDetails.Name = "menutItemDetails";
             this.menutItemDetails.Size = new System.Drawing.Size(185, 22);
-            this.menutItemDetails.Text = global::Reason.rsUI.Features.Properties.Resources.__Menu_DETAILS;
-            this.menutItemDetails.Click += new System.EventHandler(this.menutItemDetails_Click);
+            this.menutItemDetails.Text = global::Reason.rsUI.Properties.Resources.__Menu_DETAILS;
+            this.menutItemDetails.Click += new System.EventHandler(this.risklevelToolStripMenuItem_Click);
             // 
             // toolStripMenuItem1
             // 
@@ -180,15 +176,15 @@ namespace Reason.rsUI.Features
             // 
             this.menutItemOpen.Name = "menutItemOpen";
             this.menutItemOpen.Size = new System.Drawing.Size(185, 22);
-            this.menutItemOpen.Text = global::Reason.rsUI.Features.Properties.Resources._Menu_OPEN;
-            this.menutItemOpen.Click += new System.EventHandler(this.menutItemOpen_Click);
+            this.menutItemOpen.Text = global::Reason.rsUI.Properties.Resources._Menu_OPEN;
+            this.menutItemOpen.Click += new System.EventHandler(this.cmenuOpenfolder_Click);
             // 
             // menuItemProperties
             // 
             this.menuItemProperties.Name = "menuItemProperties";
             this.menuItemProperties.Size = new System.Drawing.Size(185, 22);
-            this.menuItemProperties.Text = global::Reason.rsUI.Features.Properties.Resources._Menu_PROPERTIES;
-            this.menuItemProperties.Click += new System.EventHandler(this.menuItemProperties_Click);
+            this.menuItemProperties.Text = global::Reason.rsUI.Properties.Resources._Menu_PROPERTIES;
+            this.menuItemProperties.Click += new System.EventHandler(this.cmenuProperties_Click);
             // 
             // imageListView
             // 
@@ -216,7 +212,7 @@ namespace Reason.rsUI.Features
             this.lblListHeaderFile.Name = "lblListHeaderFile";
             this.lblListHeaderFile.Size = new System.Drawing.Size(108, 16);
             this.lblListHeaderFile.TabIndex = 10;
-            this.lblListHeaderFile.Text = global::Reason.rsUI.Features.Properties.Resources._Startups_FILE_NAME;
+            this.lblListHeaderFile.Text = global::Reason.rsUI.Properties.Resources._Startups_FILE_NAME;
             this.lblListHeaderFile.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // lblListHeaderDetails
@@ -228,7 +224,7 @@ namespace Reason.rsUI.Features
             this.lblListHeaderDetails.Name = "lblListHeaderDetails";
             this.lblListHeaderDetails.Size = new System.Drawing.Size(226, 16);
             this.lblListHeaderDetails.TabIndex = 9;
-            this.lblListHeaderDetails.Text = global::Reason.rsUI.Features.Properties.Resources._Startups_NAME;
+            this.lblListHeaderDetails.Text = global::Reason.rsUI.Properties.Resources._Startups_NAME;
             this.lblListHeaderDetails.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // lblListHeaderRisk
@@ -240,7 +236,7 @@ namespace Reason.rsUI.Features
             this.lblListHeaderRisk.Name = "lblListHeaderRisk";
             this.lblListHeaderRisk.Size = new System.Drawing.Size(96, 16);
             this.lblListHeaderRisk.TabIndex = 6;
-            this.lblListHeaderRisk.Text = global::Reason.rsUI.Features.Properties.Resources._Startups_RISK;
+            this.lblListHeaderRisk.Text = global::Reason.rsUI.Properties.Resources._Startups_RISK;
             this.lblListHeaderRisk.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // panelHeader
@@ -275,7 +271,7 @@ namespace Reason.rsUI.Features
             this.toggleShowWindows.Name = "toggleShowWindows";
             this.toggleShowWindows.Size = new System.Drawing.Size(85, 22);
             this.toggleShowWindows.TabIndex = 54;
-            this.toggleShowWindows.Text = global::Reason.rsUI.Features.Properties.Resources._Startups_TOGGLE;
+            this.toggleShowWindows.Text = global::Reason.rsUI.Properties.Resources._Startups_TOGGLE;
             this.toggleShowWindows.ToggleState = true;
             this.toggleShowWindows.Visible = false;
             this.toggleShowWindows.ToggleStateChanged += new System.EventHandler(this.toggleShowWindows_ToggleStateChanged);
@@ -288,7 +284,7 @@ namespace Reason.rsUI.Features
             this.lblSubHeader.Name = "lblSubHeader";
             this.lblSubHeader.Size = new System.Drawing.Size(347, 13);
             this.lblSubHeader.TabIndex = 1;
-            this.lblSubHeader.Text = global::Reason.rsUI.Features.Properties.Resources._Startups_SUBHEADER;
+            this.lblSubHeader.Text = global::Reason.rsUI.Properties.Resources._Startups_SUBHEADER;
             // 
             // help
             // 
@@ -306,13 +302,13 @@ namespace Reason.rsUI.Features
             // 
             this.lblHeader.AutoSize = true;
             this.lblHeader.BackColor = System.Drawing.Color.Transparent;
-            this.lblHeader.Font = global::Reason.rsUI.Features.Properties.Resources.Font_Dark;
+            this.lblHeader.Font = global::Reason.rsUI.Properties.Resources.Font_Dark;
             this.lblHeader.ForeColor = System.Drawing.Color.Black;
             this.lblHeader.Location = new System.Drawing.Point(69, 20);
             this.lblHeader.Name = "lblHeader";
             this.lblHeader.Size = new System.Drawing.Size(46, 13);
             this.lblHeader.TabIndex = 0;
-            this.lblHeader.Text = global::Reason.rsUI.Features.Properties.Resources._Startups_HEADER;
+            this.lblHeader.Text = global::Reason.rsUI.Properties.Resources._Startups_HEADER;
             // 
             // panelFooter
             // 
@@ -333,7 +329,7 @@ namespace Reason.rsUI.Features
             // loadingRemove
             // 
             this.loadingRemove.BackColor = System.Drawing.Color.Transparent;
-            this.loadingRemove.Image = global::Reason.rsUI.Features.Properties.Resources.loading;
+            this.loadingRemove.Image = global::Reason.rsUI.Properties.Resources.loading;
             this.loadingRemove.Location = new System.Drawing.Point(482, 25);
             this.loadingRemove.Name = "loadingRemove";
             this.loadingRemove.Size = new System.Drawing.Size(70, 30);
@@ -392,7 +388,7 @@ namespace Reason.rsUI.Features
             this.lblProgress.Name = "lblProgress";
             this.lblProgress.Size = new System.Drawing.Size(378, 16);
             this.lblProgress.TabIndex = 15;
-            this.lblProgress.Text = global::Reason.rsUI.Features.Properties.Resources._Startups_FOOTER;
+            this.lblProgress.Text = global::Reason.rsUI.Properties.Resources._Startups_FOOTER;
             this.lblProgress.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblProgress.Visible = false;
             // 
@@ -405,7 +401,7 @@ namespace Reason.rsUI.Features
             this.cmdRemove.Name = "cmdRemove";
             this.cmdRemove.Size = new System.Drawing.Size(140, 34);
             this.cmdRemove.TabIndex = 4;
-            this.cmdRemove.Text = global::Reason.rsUI.Features.Properties.Resources._Startups_DISABLE;
+            this.cmdRemove.Text = global::Reason.rsUI.Properties.Resources._Startups_DISABLE;
             this.cmdRemove.Click += new System.EventHandler(this.cmdRemove_Click);
             // 
             // imageListIcons
@@ -423,7 +419,7 @@ namespace Reason.rsUI.Features
             this.lblLoading.Name = "lblLoading";
             this.lblLoading.Size = new System.Drawing.Size(184, 25);
             this.lblLoading.TabIndex = 59;
-            this.lblLoading.Text = global::Reason.rsUI.Features.Properties.Resources.Loading;
+            this.lblLoading.Text = global::Reason.rsUI.Properties.Resources.Loading;
             this.lblLoading.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // Feature_Startups

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Reason.rsUI.Forms;
-using Reason.rsUI.Utils;
 using Reason.rsEngine;
 using System.Reflection;
 
@@ -21,16 +19,17 @@ namespace Reason.rsUI.Features
                 // The finally block always resets this flag, so it is cleared even when the
                 // restore or the logging throws.
                 Program.AutoSettings = true;
+                ASEPObject oASEPObject = SelectedASEPObject;
                 Reason.rsEngine.ASEPQuarantine.restoreQuarantine(oASEPObject.QuarantineGUID);
 
                 // Exactly one of the four risk flags is 1 when Risk is MALWARE, SUSPICIOUS,
                 // CAUTION or UNKNOWN; any other risk logs all four as 0.
                 Reason.rsUtils.EventLogManager.addQueuedEventLog(new Reason.rsUtils.EventLogManager.EventLog("Enabled", oASEPObject.FileObject.SHA1, oASEPObject.FilePath,
                     "Enabled", oASEPObject.ASEP, 0, 0, (oASEPObject.Risk == Reason.rsEngine.ScanObject.Risks.MALWARE ? 1 : 0), (oASEPObject.Risk == Reason.rsEngine.ScanObject.Risks.SUSPICIOUS ? 1 : 0), (oASEPObject.Risk == Reason.rsEngine.ScanObject.Risks.CAUTION ? 1 : 0), (oASEPObject.Risk == Reason.rsEngine.ScanObject.Risks.UNKNOWN ? 1 : 0), 0, Program.CurrentVersion, Reason.rsUI.Managers.ConfigurationManager.FeaturesActive));
-                Reason.rsUI.Managers.HistoryManager.addToHistory(new Managers.HistoryManager.HistoryObject(Reason.rsUI.Managers.HistoryManager.HistoryObject.HistoryTypes.Removal_ASEP_Enabled, oASEPObject.ASEP, oASEPObject.FilePath, ""));
+                Reason.rsUI.Managers.HistoryManager.AddHistory(new Managers.HistoryManager.HistoryObject(Reason.rsUI.Managers.HistoryManager.HistoryObject.HistoryTypes.Removal_ASEP_Enabled, oASEPObject.ASEP, oASEPObject.FilePath, ""));
 
                 if (!this.IsDisposed)
-                    this.progressBar.Invoke(new MethodInvoker(delegate() { this.setProgressValue(80); }));
+                    this.progressBar.Invoke(new MethodInvoker(delegate() { this.SetProgress(80); }));
                 if (!this.IsDisposed)
                     this.listViewItems.Invoke(new MethodInvoker(delegate() { this.listViewItems.Enabled = true; }));
                 if (!this.IsDisposed)
@@ -42,7 +41,7 @@ namespace Reason.rsUI.Features
                 if (Reason.rsUI.Managers.LanguageManager.LanguageLoaded())
                     Program.statusNotification("ASEP enabled", 3000);
 
-                this.SearchForUnwantedASEP();
+                this.RefreshList();
             }
             catch (Exception ex)
             {

@@ -11,20 +11,11 @@ using Reason.rsEngine;
 using Reason.rsEngine.Utilities;
 
 using Reason.rsUtils;
-using Reason.rsUtils.FileUtils;
-using Reason.rsUtils.FileSystemUtils;
 
 using Reason.rsUI.Managers;
 
-using Reason.rsUI.Helpers;
-using Reason.rsUI.CustomScan;
-using Reason.rsUI.Structures;
 
 using Reason.rsUICtls.BaseControls;
-using Reason.rsUICtls.PanelControls;
-using Reason.rsUICtls.GroupControls;
-using Reason.rsUICtls.ButtonControls;
-using Reason.rsUICtls.MessageControls;
 
 namespace Reason.rsUI.Features
 {
@@ -71,7 +62,7 @@ namespace Reason.rsUI.Features
                                 EventLogManager.addQueuedEventLog(new EventLogManager.EventLog(Localization.ASEPFixedText, aSEPObject.FileObject.SHA1, aSEPObject.FilePath, Localization.ASEPText, aSEPObject.ASEP, 0, 0, aSEPObject.Risk == ScanObject.Risks.Malicious ? 1 : 0, aSEPObject.Risk == ScanObject.Risks.High ? 1 : 0, aSEPObject.Risk == ScanObject.Risks.Medium ? 1 : 0, aSEPObject.Risk == ScanObject.Risks.Low ? 1 : 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive));
 
                                 //Add to removed items
-                                HistoryManager.addToHistory(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.Removal_ASEP, aSEPObject.ASEP, aSEPObject.FilePath, ""));
+                                HistoryManager.AddHistory(new HistoryManager.HistoryObject(HistoryManager.HistoryObject.HistoryTypes.Removal_ASEP, aSEPObject.ASEP, aSEPObject.FilePath, ""));
                             }
 
                             //Remove entry from list
@@ -105,7 +96,7 @@ namespace Reason.rsUI.Features
                     } catch(Exception ex) {
 
                         //Add error log
-                        LogManager.logError(GlobalDefines.LOG_ERROR_TYPES_ERRORS, GlobalDefines.DIRECTORY_LOG_ERRORS, "ASEP fixing", "", ex);
+                        LogManager.logError("rsUI", "ctlFeature_Startups", "fixASEPs_thd", "ASEP fixing", ex);
                     }
 
                 } finally {

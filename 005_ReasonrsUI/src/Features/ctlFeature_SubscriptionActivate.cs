@@ -6,6 +6,7 @@ namespace Reason.rsUI.Features
 
     using Reason.rsUICtls;
     using Reason.rsEngine;
+    using Reason.rsUtils;
     using System.ComponentModel;
 
     /// <summary>
@@ -14,7 +15,7 @@ namespace Reason.rsUI.Features
     /// </summary>
     public class ctlFeature_SubscriptionActivate : System.Windows.Forms.UserControl
     {
-        Reason.rsUICtls.ToolTip toolTip = new Reason.rsUICtls.ToolTip();
+        Reason.rsUICtls.BaseControls.ToolTip toolTip = new Reason.rsUICtls.BaseControls.ToolTip();
         bool IsLoaded = false;
 
         #region constructor & destructor
@@ -161,23 +162,23 @@ namespace Reason.rsUI.Features
 
         #region designer
         private System.ComponentModel.IContainer components = null;
-        private Reason.rsUICtls.Button cmdLicenseKey;
-        private Reason.rsUICtls.Button cmdSubscriptionPurchase;
+        private Reason.rsUICtls.BaseControls.Button cmdLicenseKey;
+        private Reason.rsUICtls.BaseControls.Button cmdSubscriptionPurchase;
         private System.Windows.Forms.Label lblHeader;
         private System.Windows.Forms.Label lblHeaderPurchase;
         private System.Windows.Forms.Label lblHeaderPurchaseSub;
-        private Reason.rsUICtls.Panel panel1;
+        private Reason.rsUICtls.BaseControls.Panel panel1;
         private System.Windows.Forms.Label lblHeaderActivateSub;
         private System.Windows.Forms.Label lblHeaderActivate;
 
         private void InitializeComponent()
         {
-            this.cmdLicenseKey = new Reason.rsUICtls.Button();
-            this.cmdSubscriptionPurchase = new Reason.rsUICtls.Button();
+            this.cmdLicenseKey = new Reason.rsUICtls.BaseControls.Button();
+            this.cmdSubscriptionPurchase = new Reason.rsUICtls.BaseControls.Button();
             this.lblHeader = new System.Windows.Forms.Label();
             this.lblHeaderPurchase = new System.Windows.Forms.Label();
             this.lblHeaderPurchaseSub = new System.Windows.Forms.Label();
-            this.panel1 = new Reason.rsUICtls.Panel();
+            this.panel1 = new Reason.rsUICtls.BaseControls.Panel();
             this.lblHeaderActivateSub = new System.Windows.Forms.Label();
             this.lblHeaderActivate = new System.Windows.Forms.Label();
             this.SuspendLayout();

@@ -67,9 +67,9 @@ namespace Reason.rsUI.Features
 				
                 // When no subscription code exists, the UUID is shown under the same "Subscription
                 // Code" label, so that row is never left blank.
-                if (SubscriptionManager.getSubscriptionCode().Length > 0)
+                if (rsUtils.SubscriptionManager.getSubscriptionCode().Length > 0)
                     sb.AppendLine("<br><b>" + LanguageManager.TranslateString("Subscription Code") + ":</b> " +
-                                  SubscriptionManager.getSubscriptionCode_forDisplay());
+                                  rsUtils.SubscriptionManager.getSubscriptionCode_forDisplay());
                 else
                     sb.AppendLine("<br><b>" + LanguageManager.TranslateString("Subscription Code") + ":</b> " +
                                   Manager.UUID);

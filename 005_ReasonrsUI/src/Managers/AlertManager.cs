@@ -39,6 +39,13 @@ namespace Reason.rsUI.Managers
             try
             {
                 string text = data == null ? "" : data.ToString();
+                // An unhandled file detection goes to the list of real-time protection alerts, where the user
+                // chooses to remove or ignore it.
+                if (alertType == AlertTypes.DetectionUnhandled && ConfigurationManager.EnableRTPMultiAlert && System.IO.File.Exists(text))
+                {
+                    AlertManagerRTP.Alert(text);
+                    return;
+                }
                 if (alertType == AlertTypes.SuspiciousFileUnhandled)
                 {
                     show(() => new AlertSuspiciousFileUnhandled(text, alertType, data), alertType.ToString(), text);

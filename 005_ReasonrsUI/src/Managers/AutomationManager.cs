@@ -92,9 +92,6 @@ namespace Reason.rsUI.Managers
             }
         }
 
-        /// <summary>True when the task is scheduled; nextRun: its next run (UTC).</summary>
-        internal static bool CheckTaskHasRun(string name, out DateTime nextRun) => GetTaskSchedule(name, true, out _, out _, out _, out nextRun);
-
         internal static bool IsAutostartEnabled(bool log) => Registry.CurrentUser.OpenSubKey(RunKey)?.GetValue(AutostartName) != null;
 
         /// <summary>Starts the program (silently) when the user logs on.</summary>

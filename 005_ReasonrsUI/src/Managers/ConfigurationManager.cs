@@ -399,7 +399,8 @@ namespace Reason.rsUI.Managers
             RemovalTrial,
             FeaturesTrial,
             Trial,
-            Removal
+            Removal,
+            Full
         }
 
         internal enum PreUninstallActions
@@ -473,13 +474,13 @@ namespace Reason.rsUI.Managers
 
                     // The status is read again for each comparison. At most one subscription bit
                     // is set, and none is set for a status outside these four.
-                    if (SubscriptionManager.GetSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.Trial)
+                    if (SubscriptionManager.GetSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial)
                         Result += (long)Features.SubscriptionStatus_Trial;
-                    else if (SubscriptionManager.GetSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.TrialExpired)
+                    else if (SubscriptionManager.GetSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.TrialExpired)
                         Result += (long)Features.SubscriptionStatus_TrialExpired;
-                    else if (SubscriptionManager.GetSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.Registered)
+                    else if (SubscriptionManager.GetSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Registered)
                         Result += (long)Features.SubscriptionStatus_Registered;
-                    else if (SubscriptionManager.GetSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.RegisteredExpired)
+                    else if (SubscriptionManager.GetSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.RegisteredExpired)
                         Result += (long)Features.SubscriptionStatus_RegisteredExpired;
 
                     if (EnableIdlePreScan) Result += (long)Features.EnableIdlePreScan;
@@ -584,13 +585,13 @@ namespace Reason.rsUI.Managers
                 if (Overrides.Contains("+DelayRTP") || Program.IsArgumentPresent("Features", Args) || Program.DelayRTP > 0 || Program.IsICB)
                     Result += (long)Features.DelayRTP;
 
-                if (SubscriptionManager.GetSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.Trial)
+                if (SubscriptionManager.GetSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial)
                     Result += (long)Features.SubscriptionStatus_Trial;
-                else if (SubscriptionManager.GetSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.TrialExpired)
+                else if (SubscriptionManager.GetSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.TrialExpired)
                     Result += (long)Features.SubscriptionStatus_TrialExpired;
-                else if (SubscriptionManager.GetSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.Registered)
+                else if (SubscriptionManager.GetSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.Registered)
                     Result += (long)Features.SubscriptionStatus_Registered;
-                else if (SubscriptionManager.GetSubscriptionStatus() == SubscriptionManager.SubscriptionStatuses.RegisteredExpired)
+                else if (SubscriptionManager.GetSubscriptionStatus() == rsUtils.SubscriptionManager.SubscriptionStatuses.RegisteredExpired)
                     Result += (long)Features.SubscriptionStatus_RegisteredExpired;
 
                 if (EnableIdlePreScan) Result += (long)Features.EnableIdlePreScan;
@@ -631,6 +632,62 @@ namespace Reason.rsUI.Managers
             // On failure this returns the bits gathered before the exception. A failure on the
             // first lookup returns "0".
             return Result.ToString();
+        }
+
+        #endregion
+        #region Start-up
+
+        internal const string SETTING_AUTOMATEDLICENSEMODETRIALDAYS = "AutomatedLicenseModeTrialDays";
+        static bool _OverrideThisDevice, _EnableRTP;
+        /// <summary>Set when the configuration could not be read; the screens then tell the user instead of loading.</summary>
+        internal static bool isConfigurationLoadErrored;
+
+        internal static bool OverrideThisDevice { get { lock (ConfigurationLock) return _OverrideThisDevice; } set { lock (ConfigurationLock) _OverrideThisDevice = value; } }
+        internal static bool EnableRTP { get { lock (ConfigurationLock) return _EnableRTP; } set { lock (ConfigurationLock) _EnableRTP = value; } }
+
+        /// <summary>Every licence mode but Full goes by the subscription's status.</summary>
+        internal static bool SubscriptionEnabled => LicenseMode != LicenseModes.Full;
+
+        /// <summary>Started by the autostart entry (-silent): protection starts without opening the scan.</summary>
+        internal static bool IsSilentStart => Environment.GetCommandLineArgs().Contains("-silent");
+
+        internal static rsEngine.ScanManager.ScanTypes DefaultScanType => Settings.getSettingString("ActicoreScanType") == "Full" ? rsEngine.ScanManager.ScanTypes.Full : rsEngine.ScanManager.ScanTypes.Quick;
+
+        internal static bool IsRunAsAdmin(string[] args) => rsEngine.Utilities.SystemUtils.isRunAsAdmin();
+
+        /// <summary>--reset: deletes the program's settings and its scan queue key.</summary>
+        internal static void RegistryDeleteKeys()
+        {
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(Settings.REGISTRYROOT, false);
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Reason", false);
+        }
+
+        /// <summary>True when an argument is a web address other than the vendor's own pages (http or https on the
+        /// host of the setting web_url), or one of another scheme.</summary>
+        internal static bool checkForInvalidURLs(string[] args)
+        {
+            string host = new Uri(Settings.getSettingString("web_url", "https://account.product.example/")).Host;
+            Uri uri;
+            return args.Any(a => a.Contains("://") && !(Uri.TryCreate(a.Trim('"'), UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps) && uri.Host == host));
+        }
+
+        internal static bool IsUpdateAvailable()
+        {
+            string version;
+            bool available, succeeded;
+            UpdateManager.CheckForUpdate(out version, out available, out succeeded, true);
+            return available;
+        }
+
+        /// <summary>The value of a setting as it is stored.</summary>
+        internal static object DumpRegistry(string name) => Settings.getSettingString(name);
+
+        /// <summary>An object kept as base64 text (gzip-compressed when compressed) of its binary serialization.</summary>
+        internal static object BinaryDeserialize(string text, bool compressed)
+        {
+            using (System.IO.Stream data = new System.IO.MemoryStream(Convert.FromBase64String(text)))
+            using (System.IO.Stream input = compressed ? new System.IO.Compression.GZipStream(data, System.IO.Compression.CompressionMode.Decompress) : data)
+                return new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(input);
         }
 
         #endregion

@@ -1,11 +1,6 @@
 using System;
 using Reason.rsEngine;
 
-namespace Reason
-{
-    internal enum Severity { Information, Warning, Error }
-}
-
 namespace Reason.rsUI.Managers
 {
     /// <summary>Errors of the screens: logged, and shown to the user as a pop-up alert (which does not block the screen).</summary>
@@ -15,11 +10,6 @@ namespace Reason.rsUI.Managers
         {
             LogManager.logError("rsUI", Convert.ToString(code), Convert.ToString(title), Convert.ToString(details), ex);
             AlertManager.AddAlert(AlertManager.AlertTypes.GenericRisk, Convert.ToString(text) + " (" + ex.Message + ")");
-        }
-
-        internal static void Report(string source, string name, string place, Severity severity, Exception ex)
-        {
-            LogManager.logError(source, place, name, severity.ToString(), ex);
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Reason.rsEngine;
 
 namespace Reason.rsUI.Managers
@@ -50,6 +52,24 @@ namespace Reason.rsUI.Managers
             {
                 LogManager.logError("HistoryManager", "AddHistory", historyObject.HistoryType.ToString(), historyObject.Data2, ex);
             }
+        }
+
+        /// <summary>The kept entries of those types, oldest first (lines that do not read back are skipped).</summary>
+        internal static List<HistoryObject> GetHistory(List<HistoryObject.HistoryTypes> types)
+        {
+            List<HistoryObject> entries = new List<HistoryObject>();
+            lock (fileLock)
+            {
+                if (!File.Exists(HistoryFile)) return entries;
+                foreach (string[] f in File.ReadAllLines(HistoryFile).Select(l => l.Split('\t')).Where(f => f.Length == 5))
+                {
+                    long ticks;
+                    HistoryObject.HistoryTypes type;
+                    if (long.TryParse(f[0], out ticks) && Enum.TryParse(f[1], out type) && types.Contains(type))
+                        entries.Add(new HistoryObject(type, f[2], f[3], f[4]) { Date = new DateTime(ticks) });
+                }
+            }
+            return entries;
         }
     }
 }

@@ -164,7 +164,7 @@ internal class QuarantineQueueManager
 			{
 				return;
 			}
-			if (Program.isShuttingDown())
+			if (Program.ShutdownMode())
 			{
 				return;
 			}
@@ -177,7 +177,7 @@ internal class QuarantineQueueManager
 			// it to at least 1.
 			QuarantiningCountTotal = quarantineQueue.Count;
 			QuarantiningCountRemoved = 0;
-			Program.ofrmMain.showQuarantining(LanguageManager.getString("rsUI", "common_dlg_quarantine_quarantining"), QuarantiningCountTotal);
+			Program.ofrmMain.ShowQuarantining(LanguageManager.getString("rsUI", "common_dlg_quarantine_quarantining"), QuarantiningCountTotal);
 			if (quarantineQueue.Count > 0)
 			{
 				Program.ofrmMain.setQuarantining(LanguageManager.getString("rsUI", "common_dlg_quarantine_quarantining"), 1, QuarantiningCountTotal);
@@ -239,7 +239,7 @@ internal class QuarantineQueueManager
 			}
 			else if (quarantineQueuedRebootRequired)
 			{
-				Program.ofrmMain.showMessage(LanguageManager.getString("rsUI", "common_dlg_restart_quarantined"), LanguageManager.getString("rsUI", "common_dlg_restart_quarantined_api_message"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Asterisk, false);
+				Program.ofrmMain.ShowMessage(LanguageManager.getString("rsUI", "common_dlg_restart_quarantined"), LanguageManager.getString("rsUI", "common_dlg_restart_quarantined_api_message"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Asterisk, false);
 				Program.setRestartRequired(true);
 			}
 		}

@@ -1061,6 +1061,9 @@ namespace Reason.rsUI.Managers
             return 1;
         }
 
+        /// <summary>The serif face the HTML of the message boxes names.</summary>
+        internal static string GetTimesNewRomanFontName() => "Times New Roman";
+
         #endregion
         #region Hidden strings
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Threading;
 
 using Reason;
-using Reason.rsUI.Controls;
 using Reason.rsEngine;
 using SubscriptionStatuses = Reason.rsUtils.SubscriptionManager.SubscriptionStatuses;
 
@@ -318,31 +317,31 @@ namespace Reason.rsUI.Managers
                         switch (GetLastSubscriptionStatus())
                         {
                             case SubscriptionStatuses.Registered:
-                                ConfigurationManager.setFeature(ConfigurationManager.Features.SubscriptionStatus_Registered, "SubscriptionExpired", "Software Subscription");
+                                ConfigurationManager.TrackFeatureUsage(ConfigurationManager.Features.SubscriptionStatus_Registered, "SubscriptionExpired", "Software Subscription");
                                 break;
                             case SubscriptionStatuses.RegisteredExpired:
-                                ConfigurationManager.setFeature(ConfigurationManager.Features.SubscriptionStatus_RegisteredExpired, "SubscriptionExpired", "Software Subscription");
+                                ConfigurationManager.TrackFeatureUsage(ConfigurationManager.Features.SubscriptionStatus_RegisteredExpired, "SubscriptionExpired", "Software Subscription");
                                 break;
                             case SubscriptionStatuses.Trial:
-                                ConfigurationManager.setFeature(ConfigurationManager.Features.SubscriptionStatus_Trial, "SubscriptionExpired", "Software Subscription");
+                                ConfigurationManager.TrackFeatureUsage(ConfigurationManager.Features.SubscriptionStatus_Trial, "SubscriptionExpired", "Software Subscription");
                                 break;
                             case SubscriptionStatuses.TrialExpired:
-                                ConfigurationManager.setFeature(ConfigurationManager.Features.SubscriptionStatus_TrialExpired, "SubscriptionExpired", "Software Subscription");
+                                ConfigurationManager.TrackFeatureUsage(ConfigurationManager.Features.SubscriptionStatus_TrialExpired, "SubscriptionExpired", "Software Subscription");
                                 break;
                         }
                         switch (status)
                         {
                             case SubscriptionStatuses.Registered:
-                                ConfigurationManager.setFeature(ConfigurationManager.Features.SubscriptionStatus_Registered, "Software Subscription", "SubscriptionExpired");
+                                ConfigurationManager.TrackFeatureUsage(ConfigurationManager.Features.SubscriptionStatus_Registered, "Software Subscription", "SubscriptionExpired");
                                 break;
                             case SubscriptionStatuses.RegisteredExpired:
-                                ConfigurationManager.setFeature(ConfigurationManager.Features.SubscriptionStatus_RegisteredExpired, "Software Subscription", "SubscriptionExpired");
+                                ConfigurationManager.TrackFeatureUsage(ConfigurationManager.Features.SubscriptionStatus_RegisteredExpired, "Software Subscription", "SubscriptionExpired");
                                 break;
                             case SubscriptionStatuses.Trial:
-                                ConfigurationManager.setFeature(ConfigurationManager.Features.SubscriptionStatus_Trial, "Software Subscription", "SubscriptionExpired");
+                                ConfigurationManager.TrackFeatureUsage(ConfigurationManager.Features.SubscriptionStatus_Trial, "Software Subscription", "SubscriptionExpired");
                                 break;
                             case SubscriptionStatuses.TrialExpired:
-                                ConfigurationManager.setFeature(ConfigurationManager.Features.SubscriptionStatus_TrialExpired, "Software Subscription", "SubscriptionExpired");
+                                ConfigurationManager.TrackFeatureUsage(ConfigurationManager.Features.SubscriptionStatus_TrialExpired, "Software Subscription", "SubscriptionExpired");
                                 break;
                         }
                     }
@@ -451,7 +450,7 @@ namespace Reason.rsUI.Managers
                         if (ProtectionManager.IsActive)
                         {
                             ProtectionManager.stop(true);
-                            Program.RefreshStatus();
+                            Program.RefreshStatus(false);
                             Settings.setSetting("ProtectionStopped", "SubscriptionExpired");
                         }
                     }
@@ -501,7 +500,7 @@ namespace Reason.rsUI.Managers
                     {
                         if (ProtectionManager.start(true, true, Settings.getSettingString("ProtectionDisabled") != "Software Subscription", false) == ProtectionManager.ErrorsStart.None)
                         {
-                            Program.RefreshStatus();
+                            Program.RefreshStatus(false);
                         }
                     }
                     // restore the scheduled scan removed on expiration
@@ -563,5 +562,15 @@ namespace Reason.rsUI.Managers
             }
         }
         #endregion
+
+        /// <summary>Sends the uninstall that ran without a screen (the uninstaller leaves its reason in the setting
+        /// Uninstall_NoUI) and clears it; nothing when there is none.</summary>
+        internal static void Uninstall_Submit_NoUI(DateTime now)
+        {
+            string reason = Settings.getSettingString("Uninstall_NoUI");
+            if (reason.Length == 0) return;
+            rsUtils.EventLogManager.sendEventLog(new rsUtils.EventLogManager.EventLog("Uninstall", reason, now.ToString("s"), "NoUI", "", 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive), true);
+            Settings.deleteSetting("Uninstall_NoUI");
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Reason.rsEngine;
@@ -12,11 +11,6 @@ namespace Reason.rsUI.Managers
     /// <summary>Small services of the screens, and the command-line validations (--validate, -v:validate_file:).</summary>
     internal static class UIManager
     {
-        internal static bool CurrentUserIsAdmin => SystemUtils.isRunAsAdmin();
-
-        /// <summary>Shows the image; the one shown before is kept (the resources own it), not disposed.</summary>
-        internal static void setManagedImageKeep(PictureBox pictureBox, Image image) => pictureBox.Image = image;
-
         /// <summary>When the last scan of the type (a ScanTypes name) ended, in UTC; DateTime.MinValue when none is kept.</summary>
         internal static DateTime getLastScan(string scanType)
         {

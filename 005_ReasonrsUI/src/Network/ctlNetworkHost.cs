@@ -616,7 +616,7 @@ namespace Reason.rsUI.Network
             {
                 // The Yes/No prompt defaults to No (Button2), so pressing Enter cancels. Nothing
                 // is stored unless the user picks Yes.
-                if (Program.ShowMessage(this.ParentForm, LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_ExcludeDevice_Message").Replace("%device%", this.oNetworkHost.DisplayName), LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_ExcludeDevice_Title"), MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question, false) == DialogResult.Yes)
+                if (frmMessageBox.showMessage(this.ParentForm, LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_ExcludeDevice_Message").Replace("%device%", this.oNetworkHost.DisplayName), LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_ExcludeDevice_Title"), MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question, false) == DialogResult.Yes)
                 {
                     // The exclusion is stored before the row is refreshed, so the lookup in
                     // loadHostData finds it.
@@ -629,7 +629,7 @@ namespace Reason.rsUI.Network
                     this.Invalidate();
 
                     // The confirmation notice stays for 3000 ms.
-                    Program.ShowNotification(LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_ExcludeDevice_OK"), 3000);
+                    BaseControls.frmBase.Note(LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_ExcludeDevice_OK"), 3000);
                 }
             }
             catch (Exception ex)
@@ -656,7 +656,7 @@ namespace Reason.rsUI.Network
             {
                 // The prompt defaults to No, so pressing Enter cancels. The exclusion is removed
                 // only on Yes.
-                if (Program.ShowMessage(this.ParentForm, LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_RestoreDevice_Message").Replace("%device%", this.oNetworkHost.DisplayName), LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_RestoreDevice_Title"), MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question, false) == DialogResult.Yes)
+                if (frmMessageBox.showMessage(this.ParentForm, LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_RestoreDevice_Message").Replace("%device%", this.oNetworkHost.DisplayName), LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_RestoreDevice_Title"), MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question, false) == DialogResult.Yes)
                 {
                     // Only the stored exclusion and the link visibility change here. Risk stays as
                     // it is until the host data is loaded again.
@@ -666,7 +666,7 @@ namespace Reason.rsUI.Network
                     this.Invalidate();
 
                     // The confirmation notice stays for 3000 ms.
-                    Program.ShowNotification(LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_RestoreDevice_OK"), 3000);
+                    BaseControls.frmBase.Note(LanguageManager.TranslateString("ctlNetworkHost", "ctlNetworkHost_RestoreDevice_OK"), 3000);
                 }
             }
             catch (Exception ex)

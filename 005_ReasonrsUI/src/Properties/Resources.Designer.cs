@@ -78,6 +78,7 @@ namespace Reason.rsUI.Properties
         internal static Bitmap close => Image("close");
         internal static Bitmap cloudServices => Image("cloudServices");
         internal static Bitmap critical_risk => Image("critical_risk");
+        internal static Bitmap dcExpandArrowDown => Image("dcExpandArrowDown");
         internal static Bitmap dcExpandArrowRight => Image("dcExpandArrowRight");
         internal static Bitmap desktop => Image("desktop");
         internal static Bitmap edgeIcon => Image("edgeIcon");
@@ -99,11 +100,11 @@ namespace Reason.rsUI.Properties
         internal static Bitmap junkfiles_42x42 => Image("junkfiles_42x42");
         internal static Bitmap laptop => Image("laptop");
         internal static Bitmap li__36_22 => Image("li__36_22");
-        internal static Bitmap loading => Image("loading");
+        internal static Bitmap loading => Image("Loading");
         internal static Bitmap localhost => Image("localhost");
         internal static Bitmap lock_closed_1 => Image("lock_closed_1");
         internal static Bitmap lock_open_1 => Image("lock_open_1");
-        internal static Bitmap logo => Image("logo");
+        internal static Bitmap logo => Image("Logo");
         internal static Bitmap memory_42x42 => Image("memory_42x42");
         internal static Bitmap mobile => Image("mobile");
         internal static Bitmap nas_drive => Image("nas_drive");

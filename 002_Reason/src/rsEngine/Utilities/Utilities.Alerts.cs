@@ -104,3 +104,20 @@ namespace Reason.rsEngine
         }
     }
 }
+
+namespace Reason.rsEngine
+{
+    public sealed partial class ScanObject
+    {
+        /// <summary>Forgets every kept verdict, as clearCache(); returns how many there were.</summary>
+        public static int clearCache(bool count)
+        {
+            lock (cache)
+            {
+                int kept = cache.Count;
+                cache.Clear();
+                return kept;
+            }
+        }
+    }
+}
