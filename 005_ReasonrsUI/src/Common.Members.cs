@@ -61,6 +61,13 @@ namespace Reason.rsUI
             catch (Exception) { return ""; }
         }
 
+        /// <summary>The title of a detection's details box (its detection name, else its file name) and the sub title (risk and place).</summary>
+        internal static string PopulateTitleSubTitleByScanObject(ScanManager.ScanDetectionObject detection, out string subTitle)
+        {
+            subTitle = detection.Risk + " - " + detection.DetectionObjectPath;
+            return detection.DetectionName.Length > 0 ? detection.DetectionName : Path.GetFileName(detection.DetectionObjectPath);
+        }
+
         /// <summary>What to do about a detection (HTML), and its description (name and risk).</summary>
         internal static string getDetectionTips(ScanManager.ScanDetectionObject detection, out string description)
         {

@@ -34,7 +34,7 @@ namespace PRyNfW6mjuaTGj2S0j
 {
     internal static class x2e4SAFyXo7xT4t2H1
     {
-        internal static object MY5Ftdox5e(int id) => "#" + id;
+        internal static string MY5Ftdox5e(int id) => "#" + id;
     }
 }
 

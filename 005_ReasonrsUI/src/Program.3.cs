@@ -349,7 +349,7 @@ namespace Reason.rsUI
                                 // feature status with the values "1" and "0", without showing
                                 // anything.
                                 rsUtils.SubscriptionManager.setTrialDays(30);
-                                ConfigurationManager.setFeaturesStatus(ConfigurationManager.Features.DelayRTP, "1", "0");
+                                ConfigurationManager.TrackFeatureUsage(ConfigurationManager.Features.DelayRTP, "1", "0");
                                 if (Manager.DebugMode)
                                 {
                                     LogManager.logDebugEvent("Program.Main", "Trial Period");

@@ -118,7 +118,7 @@ namespace Reason.rsUI
                 LastDisplayStatusReason = reason;
                 LastDisplayStatus = display;
                 LastUpdateStatus = DateTime.Now;
-                if (mainFormReady) ofrmMain.BeginInvoke(new MethodInvoker(() => { ofrmMain.UpdateNotifyIcon(); ofrmMain.UpdateHeaderDetailsText(); }));
+                if (mainFormReady) ofrmMain.BeginInvoke(new MethodInvoker(() => { ofrmMain.UpdateNotifyIcon(); ofrmMain.UpdateHeaderDetailsText(); ofrmMain.UpdateStatus(); }));
                 StatusUpdatedEvent?.Invoke();
             }
             catch (Exception ex) { LogManager.logError("rsUI", "Program", "RefreshStatus", fromTimer.ToString(), ex); }

@@ -122,6 +122,8 @@ namespace Reason.rsUI
             HeaderDetails.ForeColor = ColorTable.ColorFaceOnWhiteLight;
             HeaderDetails.Bounds = new Rectangle(380, 8, 420, 24);
             HeaderDetails.Paint += (s, e) => { e.Graphics.Clear(HeaderBackColor); TextRenderer.DrawText(e.Graphics, HeaderDetailsText, HeaderDetails.Font, HeaderDetails.ClientRectangle, HeaderDetails.ForeColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter); };
+            // The details keep their right edge beside the help button when their width follows the text.
+            HeaderDetails.Resize += (s, e) => HeaderDetails.Left = btnHeaderHelp.Left - HeaderDetails.Width - 6;
             btnHeaderHelp.Anchor = btnHeaderMore.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             btnHeaderHelp.Bounds = new Rectangle(806, 9, 22, 22);
             btnHeaderHelp.Image = Properties.Resources.Help;
@@ -170,7 +172,7 @@ namespace Reason.rsUI
             notifyIconMain = new NotifyIcon(components) { ContextMenuStrip = notifyIconMenu, Icon = (Icon)Properties.Resources.ResourceManager.GetObject("OK"), Visible = true };
             notifyIconMain.MouseDoubleClick += NotifyIconMain_MouseDoubleClick;
 
-            timerStatus.Tick += (s, e) => { UpdateNotifyIcon(); UpdateHeaderDetails(); };
+            timerStatus.Tick += (s, e) => System.Threading.ThreadPool.QueueUserWorkItem(state => Program.RefreshStatus(true));
 
             AutoScaleMode = AutoScaleMode.None;
             ClientSize = new Size(860, 600);

@@ -77,6 +77,7 @@ namespace Reason.rsUI
             if (startMinimized) { WindowState = FormWindowState.Minimized; ShowInTaskbar = false; }
             LoadFeature(startFeature, startArgs, startForceReload);
             RefreshDisplay();
+            System.Threading.ThreadPool.QueueUserWorkItem(state => Program.RefreshStatus(false));
             timerStatus.Start();
         }
 

@@ -60,15 +60,17 @@ namespace Reason.rsEngine
 
     public sealed partial class FileObject
     {
-        /// <summary>The file belongs to the operating system (under its system folder), which protects it.</summary>
+        /// <summary>The file belongs to the operating system (under its system folder), which protects it; a caller may mark it so (the startups page).</summary>
         public bool WFPProtected
         {
             get
             {
                 string system = Environment.GetFolderPath(Environment.SpecialFolder.System);
-                return system.Length > 0 && FilePath.StartsWith(system + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
+                return wfpProtected || system.Length > 0 && FilePath.StartsWith(system + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
             }
+            set { wfpProtected = value; }
         }
+        private bool wfpProtected;
 
         /// <summary>The file's version-resource description; "" when it has none.</summary>
         public string FileDescription

@@ -225,11 +225,11 @@ namespace Reason.rsUI.Features
 								}
 								if (!skip && tempAsepObject.FileObject != null)
 								{
-									if (string.Equals(tempAsepObject.FileObject.Signer, "", StringComparison.OrdinalIgnoreCase))
+									if (string.Equals(tempAsepObject.FileObject.FileSignerName, "", StringComparison.OrdinalIgnoreCase))
 									{
 										skip = true;
 									}
-									if (string.Equals(tempAsepObject.FileObject.Signer, "", StringComparison.OrdinalIgnoreCase))
+									if (string.Equals(tempAsepObject.FileObject.FileSignerName, "", StringComparison.OrdinalIgnoreCase))
 									{
 										skip = true;
 									}
@@ -237,7 +237,7 @@ namespace Reason.rsUI.Features
 								// The entry is marked WFPProtected here, and that flag then forces
 								// its risk back to SAFE and gives it the "protected" icon further
 								// down.
-								if (!skip && !tempAsepObject.FileObject.WFPProtected && tempAsepObject.FileObject.Signer.StartsWith("", StringComparison.OrdinalIgnoreCase) && !tempAsepObject.FileObject.FileName.ToLower().Contains(""))
+								if (!skip && !tempAsepObject.FileObject.WFPProtected && tempAsepObject.FileObject.FileSignerName.StartsWith("", StringComparison.OrdinalIgnoreCase) && !tempAsepObject.FileObject.FileName.ToLower().Contains(""))
 								{
 									tempAsepObject.FileObject.WFPProtected = true;
 								}
@@ -615,9 +615,9 @@ namespace Reason.rsUI.Features
 									{
 										tempAsepTag += "<NSTATUS>" + LanguageManager.GetString("", "&#x1F7E7;") + "</NSTATUS>";
 									}
-									if (tempAsepObject2.FileObject.Signer.Length > 0)
+									if (tempAsepObject2.FileObject.FileSignerName.Length > 0)
 									{
-										tempTitle = tempTitle + " " + tempAsepObject2.FileObject.Signer + "";
+										tempTitle = tempTitle + " " + tempAsepObject2.FileObject.FileSignerName + "";
 									}
 									num++;
 									list.Add(tempTitle);

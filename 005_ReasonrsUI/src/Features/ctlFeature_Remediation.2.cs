@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Reason.rsEngine;
 
 namespace Reason.rsUI.Features
 {
@@ -200,7 +201,7 @@ namespace Reason.rsUI.Features
                     }
                     catch (Exception ex)
                     {
-                        RemediationLogging.error("ctlFeature_Remediation()", "Was not able to load Internet Explorer support.", "Was not able to load Internet Explorer support.", "", ex);
+                        LogManager.logError("ctlFeature_Remediation()", "Was not able to load Internet Explorer support.", "Was not able to load Internet Explorer support.", "", ex);
                     }
                 }
                 else
@@ -251,7 +252,7 @@ namespace Reason.rsUI.Features
                     }
                     catch (Exception ex)
                     {
-                        RemediationLogging.error("ctlFeature_Remediation()", "Was not able to load Mozilla Firefox support.", "Was not able to load Mozilla Firefox support.", "", ex);
+                        LogManager.logError("ctlFeature_Remediation()", "Was not able to load Mozilla Firefox support.", "Was not able to load Mozilla Firefox support.", "", ex);
                     }
                 }
                 else
@@ -326,7 +327,7 @@ namespace Reason.rsUI.Features
                     }
                     catch (Exception ex)
                     {
-                        RemediationLogging.error("ctlFeature_Remediation()", "Was not able to load Google Chrome support.", "Was not able to load Google Chrome support.", "", ex);
+                        LogManager.logError("ctlFeature_Remediation()", "Was not able to load Google Chrome support.", "Was not able to load Google Chrome support.", "", ex);
                     }
                 }
                 else
@@ -396,7 +397,7 @@ namespace Reason.rsUI.Features
                     }
                     catch (Exception ex)
                     {
-                        RemediationLogging.error("ctlFeature_Remediation()", "Was not able to load Microsoft Edge support.", "Was not able to load Microsoft Edge support.", "", ex);
+                        LogManager.logError("ctlFeature_Remediation()", "Was not able to load Microsoft Edge support.", "Was not able to load Microsoft Edge support.", "", ex);
                     }
                 }
                 else
@@ -416,7 +417,7 @@ namespace Reason.rsUI.Features
                 // Any failure outside the browser blocks is logged and swallowed. The control can
                 // then be left partly initialised, with some labels still holding their designer
                 // text.
-                RemediationLogging.error("ctlFeature_Remediation()", "", "", "", ex);
+                LogManager.logError("ctlFeature_Remediation()", "", "", "", ex);
             }
         }
     }

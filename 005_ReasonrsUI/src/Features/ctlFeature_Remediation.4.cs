@@ -32,7 +32,7 @@ namespace Reason.rsUI.Features
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 3; });
                     // The short sleeps give the UI thread time to paint each queued update before
                     // the next blocking call starts.
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Internet Reset WINSOCK
                     if (this.InternetResetWinsock)
@@ -46,14 +46,14 @@ namespace Reason.rsUI.Features
                         if (!this.IsDisposed) this.ckInternetResetWinsock.BeginInvoke((MethodInvoker)delegate { this.ckInternetResetWinsock.Image = this.loadingStart.Image; });
                         // The 250 ms pause lets the status text and loading icon show before a
                         // step that may block for a long time.
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         rsUtils.Networking.ResetWinsock();
                     }
 
                     // Progress (13%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 13; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Internet Reset Proxies
                     if (this.InternetResetProxies)
@@ -61,7 +61,7 @@ namespace Reason.rsUI.Features
                         // Progress (15%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Resetting Internet Proxies..."; });
                         if (!this.IsDisposed) this.ckInternetResetProxies.BeginInvoke((MethodInvoker)delegate { this.ckInternetResetProxies.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         // The proxy reset and the WPAD reset run as a pair under one option, in
                         // this order.
@@ -71,7 +71,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (30%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 30; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Internet Reset Name Servers
                     if (this.InternetResetNameServers)
@@ -79,7 +79,7 @@ namespace Reason.rsUI.Features
                         // Progress (35%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Reset Internet Name Servers..."; });
                         if (!this.IsDisposed) this.ckInternetResetNameServers.BeginInvoke((MethodInvoker)delegate { this.ckInternetResetNameServers.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         // The argument passed to DNSReset changes how the name servers are reset.
                         // Its meaning is set inside Networking, not here.
@@ -88,7 +88,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (43%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 43; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Restrictions - Group Policies
                     if (this.RestrictionsGroupPolicies)
@@ -105,7 +105,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (55%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 55; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Restrictions - User Policies
                     if (this.RestrictionsUserPolicies)
@@ -113,22 +113,22 @@ namespace Reason.rsUI.Features
                         // Progress (57%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove User Policy Restrictions..."; });
                         if (!this.IsDisposed) this.ckRestrictionsUserPolicies.BeginInvoke((MethodInvoker)delegate { this.ckRestrictionsUserPolicies.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         rsEngine.Utilities.WindowsUtils.Policy.AppDisabling.RemoveAll();
                     }
 
                     // Progress (70%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 70; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
-                    // Restrictions - User Policies
-                    if (this.RestrictionsUserPolicies)
+                    // Restrictions - AppLocker
+                    if (this.RestrictionsAppLocker)
                     {
                         // Progress (72%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Applcation Locker Policy..."; });
                         if (!this.IsDisposed) this.ckRestrictionsAppLocker.BeginInvoke((MethodInvoker)delegate { this.ckRestrictionsAppLocker.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         // This step runs under the same option as the user policy step above. It
                         // has no separate setting, so AppLocker removal always goes with user
@@ -138,7 +138,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (80%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 80; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Windows Commands
                     if (this.WindowsCommands)
@@ -146,7 +146,7 @@ namespace Reason.rsUI.Features
                         // Progress (85%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Completing Windows Commands..."; });
                         if (!this.IsDisposed) this.ckWindowsCommands.BeginInvoke((MethodInvoker)delegate { this.ckWindowsCommands.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         // This runs the stored Windows command set. Which commands run is decided
                         // inside RemediationActivities.
@@ -155,7 +155,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (88%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 88; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Remove Startups
                     if (this.WindowsStartups)
@@ -163,14 +163,14 @@ namespace Reason.rsUI.Features
                         // Progress (90%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Windows Startups..."; });
                         if (!this.IsDisposed) this.ckWindowsStartups.BeginInvoke((MethodInvoker)delegate { this.ckWindowsStartups.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         rsUtils.RemediationActivities.StartupRemove();
                     }
 
                     // Progress (93%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 93; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Explorer
                     if (this.WindowsExplorer)
@@ -180,12 +180,12 @@ namespace Reason.rsUI.Features
                         if (!this.IsDisposed) this.ckWindowsExplorer.BeginInvoke((MethodInvoker)delegate { this.ckWindowsExplorer.Image = this.loadingStart.Image; });
                         // When this option is selected, it only updates the status and icon and
                         // waits. No reset call is made here.
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
                     }
 
                     // Progress (95%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 95; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Windows System File Repair
                     if (this.WindowsSFP)
@@ -193,7 +193,7 @@ namespace Reason.rsUI.Features
                         // Progress (95%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Performing Windows System Repair..."; });
                         if (!this.IsDisposed) this.ckWindowsSFC.BeginInvoke((MethodInvoker)delegate { this.ckWindowsSFC.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         // The system file repair may prompt the user. The worker thread waits here
                         // until it returns, and the progress bar does not move in the meantime.
@@ -202,7 +202,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (95%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 95; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Internet Explorer - Pages
                     if (this.IEPages)
@@ -210,7 +210,7 @@ namespace Reason.rsUI.Features
                         // Progress (96%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Internet Explorer Page Policies..."; });
                         if (!this.IsDisposed) this.ckIEHomepage.BeginInvoke((MethodInvoker)delegate { this.ckIEHomepage.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         // The browser is closed before its settings are changed. A running browser
                         // can hold its settings open or write them back when it exits. The same
@@ -224,7 +224,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (97%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 97; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Internet Explorer - Search
                     if (this.IESearch)
@@ -232,7 +232,7 @@ namespace Reason.rsUI.Features
                         // Progress (98%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Internet Explorer Search Policies..."; });
                         if (!this.IsDisposed) this.ckIESearch.BeginInvoke((MethodInvoker)delegate { this.ckIESearch.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         rsEngine.Utilities.WebBrowserUtils.CloseBrowser(rsEngine.Utilities.WebBrowserUtils.IE.ProcessName, true, false);
 
@@ -242,7 +242,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (98%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 98; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Remove Internet Explorer - Policies
                     if (this.IEPolicies)
@@ -250,7 +250,7 @@ namespace Reason.rsUI.Features
                         // Progress (99%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Internet Explorer Policies..."; });
                         if (!this.IsDisposed) this.ckIEPolicies.BeginInvoke((MethodInvoker)delegate { this.ckIEPolicies.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         rsEngine.Utilities.WebBrowserUtils.CloseBrowser(rsEngine.Utilities.WebBrowserUtils.IE.ProcessName, true, false);
 
@@ -260,7 +260,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (98%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 98; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Remove Firefox - Pages
                     if (this.FirefoxHome)
@@ -268,7 +268,7 @@ namespace Reason.rsUI.Features
                         // Progress (99%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Firefox Page Policies..."; });
                         if (!this.IsDisposed) this.ckFirefoxHomePage.BeginInvoke((MethodInvoker)delegate { this.ckFirefoxHomePage.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         rsEngine.Utilities.WebBrowserUtils.CloseBrowser(rsEngine.Utilities.WebBrowserUtils.Firefox.ProcessName, true, false);
 
@@ -278,7 +278,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (98%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 98; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Firefox - Search
                     if (this.FirefoxSearch)
@@ -286,14 +286,14 @@ namespace Reason.rsUI.Features
                         // Progress (99%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Firefox Search Policies..."; });
                         if (!this.IsDisposed) this.ckFirefoxSearch.BeginInvoke((MethodInvoker)delegate { this.ckFirefoxSearch.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
                         rsEngine.Utilities.WebBrowserUtils.CloseBrowser(rsEngine.Utilities.WebBrowserUtils.Firefox.ProcessName, true, false);
                         rsEngine.Utilities.WebBrowserUtils.Firefox.Search.RemoveAll();
                     }
 
                     // Progress (99%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 99; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Chrome - Home
                     if (this.ChromeHome)
@@ -301,17 +301,17 @@ namespace Reason.rsUI.Features
                         // Progress (99%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Chrome Page Policies..."; });
                         if (!this.IsDisposed) this.ckChromeHomepage.BeginInvoke((MethodInvoker)delegate { this.ckChromeHomepage.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         rsEngine.Utilities.WebBrowserUtils.CloseBrowser(rsEngine.Utilities.WebBrowserUtils.Chrome.ProcessName, true, false);
                         // Chrome's home reset needs the browser install path, unlike the other
                         // browser resets, which take no argument.
-                        rsEngine.Utilities.WebBrowserUtils.Chrome.Home.RemoveAll(ChromeWebBrowserPath);
+                        rsEngine.Utilities.WebBrowserUtils.Chrome.Home.RemoveAll(rsEngine.Utilities.WebBrowserUtils.Chrome.pathGoogleChromeUserData());
                     }
 
                     // Progress (99%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 99; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Chrome - Search
                     if (this.ChromeSearch)
@@ -319,7 +319,7 @@ namespace Reason.rsUI.Features
                         // Progress (99%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Chrome Search Policies..."; });
                         if (!this.IsDisposed) this.ckChromeSearch.BeginInvoke((MethodInvoker)delegate { this.ckChromeSearch.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         rsEngine.Utilities.WebBrowserUtils.CloseBrowser(rsEngine.Utilities.WebBrowserUtils.Chrome.ProcessName, true, false);
                         // The Chrome search setting is cleared first by restoring an empty URL.
@@ -338,7 +338,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (99%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 99; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Edge - Home
                     if (this.EdgeHome)
@@ -346,7 +346,7 @@ namespace Reason.rsUI.Features
                         // Progress (99%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Edge Page Policies..."; });
                         if (!this.IsDisposed) this.ckEdgeHomepage.BeginInvoke((MethodInvoker)delegate { this.ckEdgeHomepage.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
 
                         rsEngine.Utilities.WebBrowserUtils.CloseBrowser(rsEngine.Utilities.WebBrowserUtils.Edge.ProcessName, true, false);
                         rsEngine.Utilities.WebBrowserUtils.Edge.Home.RemoveAll();
@@ -354,7 +354,7 @@ namespace Reason.rsUI.Features
 
                     // Progress (99%)
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 99; });
-                    FileHandling.Sleep(100);
+                    Thread.Sleep(100);
 
                     // Edge search is the last selectable step. After it, the sequence only does
                     // the final cleanup.
@@ -363,7 +363,7 @@ namespace Reason.rsUI.Features
                         // Progress (99%)
                         if (!this.lblStatus.IsDisposed) this.lblStatus.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = "Remove Edge Search Policies..."; });
                         if (!this.IsDisposed) this.ckEdgeSearch.BeginInvoke((MethodInvoker)delegate { this.ckEdgeSearch.Image = this.loadingStart.Image; });
-                        FileHandling.Sleep(250);
+                        Thread.Sleep(250);
                         rsEngine.Utilities.WebBrowserUtils.CloseBrowser(rsEngine.Utilities.WebBrowserUtils.Edge.ProcessName, true, false);
                         rsEngine.Utilities.WebBrowserUtils.Edge.Search.RemoveAll();
                     }
@@ -372,7 +372,7 @@ namespace Reason.rsUI.Features
                     if (!this.progressBar.IsDisposed) this.progressBar.BeginInvoke((MethodInvoker)delegate { this.progressBar.Value = 100; });
                     // The bar stays at 100 briefly before the panel resets, so the user can see it
                     // finish.
-                    FileHandling.Sleep(250);
+                    Thread.Sleep(250);
 
                     // ResetOptions runs on the UI thread through BeginInvoke. It is queued, not
                     // finished, when the lines below run. The flag checks above were read on this
@@ -400,7 +400,7 @@ namespace Reason.rsUI.Features
                 {
                     // The logged message asks the user to run the remediation again. Steps that
                     // already finished have applied their changes.
-                    Platform.Utils.ExceptionOps.ErrorLog("ctlFeature_Remediation", " :: BeginWindowsCommandsProcess()", "Error in executing remediation - critical", "Please re-run this remediation again.", _e);
+                    rsEngine.LogManager.logError("ctlFeature_Remediation", " :: BeginWindowsCommandsProcess()", "Error in executing remediation - critical", "Please re-run this remediation again.", _e);
                 }
                 finally
                 {
@@ -425,7 +425,7 @@ namespace Reason.rsUI.Features
             catch (Exception _e)
             {
                 // The log source here gives a different method name from this method.
-                Platform.Utils.ExceptionOps.ErrorLog(this.Name + " :: BeginApplyProcess()", "Error in executing remediation - critical", "Please re-run this remediation again.", _e);
+                rsEngine.LogManager.logError(this.Name, " :: BeginApplyProcess()", "Error in executing remediation - critical", "Please re-run this remediation again.", _e);
             }
             finally
             {

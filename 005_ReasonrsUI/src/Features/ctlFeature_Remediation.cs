@@ -4,11 +4,7 @@ namespace Reason.rsUI.Features
 {
     public partial class ctlFeature_Remediation : UserControl
     {
-        /// <summary>
-        /// Tooltip shared by the controls on this panel; it is declared here, so its hover text for
-        /// each check box is assigned outside this file.
-        /// </summary>
-        private Reason.rsUICtls.BaseControls.ToolTip toolTip;
+        // The shared tooltip is declared (and created) in ctlFeature_Remediation.2.cs.
         /// <summary>
         /// Scroll bar is kept apart from panelMain, so scrolling the option list has to be wired up
         /// by hand rather than through AutoScroll.

@@ -245,9 +245,9 @@ namespace Reason.rsUI.Features
                 lblScanFullTime.Text = NOT_AVAILABLE;
             }
 
-            // Only the exact string "0" hides the idle scan values. Any other stored value shows a
-            // date and a time.
-            if (Settings.getSettingString("IdleScanEnabled").Equals("0"))
+            // Only idle scanning switched off ("0", as the additional settings store it) hides the
+            // idle scan values. Any other stored value shows a date and a time.
+            if (Settings.getSettingString(Settings.keyUpdateIdlescan).Equals(Settings.settingDisabled))
             {
                 lblScanIdleDate.Text = NOT_AVAILABLE;
                 lblScanIdleTime.Text = NOT_AVAILABLE;

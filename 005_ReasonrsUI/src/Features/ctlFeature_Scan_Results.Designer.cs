@@ -135,14 +135,14 @@ namespace Reason.rsUI.Features
 
         /// <summary>
         /// The quarantine worker the gate queues: quarantines the checked detections with the engine, reporting each
-        /// step to DisplayResultMessage and each finished object to PerformScanResultRemoval, then re-enables the page.
+        /// outcome to DisplayResultMessage and each finished object to PerformScanResultRemoval, then re-enables the page.
         /// </summary>
         private void ReportWorker_Scanner_RemovingItems(object state)
         {
             List<ScanDetectionObject> detections = null;
             Invoke(new MethodInvoker(() => detections = listScanResults.CheckedItems.Cast<ListViewItem>().Select(i => i.Tag).OfType<ScanDetectionObject>()
                 .Where(d => !ScanResultsPendingRemoval.Contains(d.id)).ToList()));
-            ScanManager.Quarantine.QuarantineDetailEventHandler detail = (d, o, payload) => { if (o != null) DisplayResultMessage(d, o as ScanDetectionObject, (payload ?? "").ToString()); };
+            ScanManager.Quarantine.QuarantineDetailEventHandler detail = (d, o, payload) => { if (o != null && d != ScanManager.Quarantine.QuarantineDetails.Quarantining) DisplayResultMessage(d, o as ScanDetectionObject, (payload ?? "").ToString()); };
             ScanManager.Quarantine.QuarantineObjectCompleteEventHandler complete = (o, message, reboot, safeMode) =>
                 PerformScanResultRemoval(o as ScanDetectionObject, (message ?? "").ToString(), reboot, safeMode);
             try

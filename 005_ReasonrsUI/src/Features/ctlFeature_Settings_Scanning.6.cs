@@ -8,10 +8,10 @@ namespace Reason.rsUI.Features
 {
     public partial class ctlFeature_Settings_Scanning : UserControl
     {
-        /// <summary>The page's own events; the designer wires the controls' ones.</summary>
+        /// <summary>The page's own click (saving the schedule again); the designer wires the controls' events, and
+        /// didload is set once Load has shown the stored choices.</summary>
         private void InitializeEventHandlers()
         {
-            VisibleChanged += ctlFeature_Settings_Scanning_VisibleChanged;
             Click += ctlFeature_Settings_Scanning_Click;
         }
 
@@ -19,6 +19,7 @@ namespace Reason.rsUI.Features
         private void ctlFeature_Settings_Scanning_Load(object sender, EventArgs e)
         {
             SetupProperties();
+            didload = true;
         }
 
         /// <summary>Stores an option as "true"/"false", the form SetupProperties reads back; changes made while

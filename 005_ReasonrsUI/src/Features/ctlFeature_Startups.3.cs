@@ -304,7 +304,7 @@ namespace Reason.rsUI.Features
                             ASEPObject ro = (ASEPObject)this.listViewItems.SelectedItems[0].Tag;
 
                             if((object)ro != null && File.Exists(ro.FilePath)) {
-                                HJSoftwareUtility.ShowFileProperties(ro.FilePath);
+                                frmMain.ShowMessageBox(this.FindForm(), new FileObject(ro.FilePath).GetDetails(), ro.FilePath, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                             }
 
                         }

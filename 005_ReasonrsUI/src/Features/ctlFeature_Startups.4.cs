@@ -419,7 +419,7 @@ namespace Reason.rsUI.Features
             this.lblLoading.Name = "lblLoading";
             this.lblLoading.Size = new System.Drawing.Size(184, 25);
             this.lblLoading.TabIndex = 59;
-            this.lblLoading.Text = global::Reason.rsUI.Properties.Resources.Loading;
+            this.lblLoading.Text = "[Loading]";
             this.lblLoading.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // Feature_Startups

@@ -1065,6 +1065,27 @@ namespace Reason.rsUI.Managers
         internal static string GetTimesNewRomanFontName() => "Times New Roman";
 
         #endregion
+        #region The instance the screens reach as Program.oResourceManager
+
+        /// <summary>An image of the resources by name (null when there is none).</summary>
+        internal object GetObject(string name) => Image(name);
+        internal Image getImage(string name) => Image(name);
+        /// <summary>The texts of the screens' own string table, which is not there: each comes back as its key.</summary>
+        internal string GetString(string key) => key;
+        internal string getString(string key) => key;
+        internal string GetTaggedString(string key) => key;
+        /// <summary>HTML of the screens, given back as it is (there is no translation table).</summary>
+        internal string translate(string html) => html;
+        internal string getHTMLText(string html) => HTML_WrapWithStyles(html);
+        internal string ForeColorText => Reason.rsUICtls.ColorTable.HTMLFaceOnWhiteDefault;
+        internal Font GetFont() => Font_Default;
+        internal Font getFontDefault() => Font_Default;
+        internal Font getFontRegular() => Font_Default;
+        internal Font getFontStatus() => Font_Default_Semibold;
+        internal Font getFontHeader() => Font_Default_Header;
+        internal Font getFontTitle() => Font_Default_Plus1_Semibold;
+
+        #endregion
         #region Hidden strings
 
         // Stand-ins for the hidden string table's accessors that take no id (frmRegisterUser's texts): each returns

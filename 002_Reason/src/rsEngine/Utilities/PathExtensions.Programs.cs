@@ -4,7 +4,7 @@ using System.IO;
 
 namespace Reason.rsEngine.Utilities
 {
-    /// <summary>Helpers the installed-programs screen rates entries with.</summary>
+    /// <summary>Helpers the installed-programs and startups screens use.</summary>
     internal static partial class PathExtensions
     {
         /// <summary>The forms the path may stand for: as written and, with expand, its environment variables expanded;
@@ -22,6 +22,12 @@ namespace Reason.rsEngine.Utilities
         internal static bool CheckExtension(this string path, string extension)
         {
             return string.Equals(Path.GetExtension((path ?? "").Trim().Trim('"')), extension, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The text cut to at most max characters, "..." ending a cut one.</summary>
+        internal static string MaxChars(this string text, int max)
+        {
+            return text == null || text.Length <= max ? text : text.Substring(0, Math.Max(0, max - 3)) + "...";
         }
 
         /// <summary>A size in bytes as text: "512 B", "1.5 KB", "20.3 MB", "1.2 GB".</summary>
