@@ -16,6 +16,8 @@ namespace Reason.rsUICtls.BaseControls
         Image image, imageHot;
 
         public int CornerRadius { get; set; } = 3;
+        /// <summary>Pixels from the left edge at which the image is drawn (0: the default place).</summary>
+        public int ImageOffsetX { get; set; }
         public bool ShowBorder { get; set; }
         public Color BackColorHot { get; set; }
         public Color BackColorPressed { get; set; }
@@ -89,7 +91,7 @@ namespace Reason.rsUICtls.BaseControls
             var textRect = ClientRectangle;
             if (img != null)
             {
-                int x = string.IsNullOrEmpty(Text) ? (Width - img.Width) / 2 : Padding.Left + 6;
+                int x = ImageOffsetX > 0 ? ImageOffsetX : string.IsNullOrEmpty(Text) ? (Width - img.Width) / 2 : Padding.Left + 6;
                 g.DrawImage(img, x, (Height - img.Height) / 2, img.Width, img.Height);
                 if (!string.IsNullOrEmpty(Text)) textRect = new Rectangle(x + img.Width + 4, 0, Width - x - img.Width - 4, Height);
             }

@@ -29,6 +29,15 @@ namespace Reason.rsUI
 
         internal static void wL8pf9WQrs(Graphics g, int width) => DrawHeaderLine(g, width);
         internal static void PaintBorder(Graphics g, int width) => DrawHeaderLine(g, width);
+        internal static void AdjustPanelBorder(Graphics g, int width) => DrawHeaderLine(g, width);
+        internal static void ControlBorder_1Pixels(Graphics g, int width) => DrawHeaderLine(g, width);
+
+        /// <summary>Clears the band at the top of a settings page to the page's colour, then draws its separator line.</summary>
+        internal static void DrawClearSpace(Graphics g, int width)
+        {
+            using (Brush brush = new SolidBrush(ColorTable.ColorBackground)) g.FillRectangle(brush, 0, 0, width, FeatureBandHeight);
+            DrawHeaderLine(g, width);
+        }
 
         /// <summary>The light band at the top of a feature page, under its separator line.</summary>
         internal static void paintFeatureBackground(Graphics g, int width)

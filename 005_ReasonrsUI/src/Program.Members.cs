@@ -162,6 +162,19 @@ namespace Reason.rsUI
         }
 
         internal static void RefreshStatus() => RefreshStatus(false);
+        /// <summary>Set while the program changes settings itself, so the pages don't treat the change as the user's.</summary>
+        internal static bool AutoSettings;
+        /// <summary>True while a worker of a page runs.</summary>
+        internal static bool IsThreadingActive;
+        internal static void setIsThreadingActive(bool active) => IsThreadingActive = active;
+        internal static void showNotification(string message, int milliseconds) => ShowNotification(message, milliseconds);
+        internal static void showSnackbar(string message, int milliseconds) => ShowNotification(message, milliseconds);
+        internal static void statusNotification(string message, int milliseconds) => ShowNotification(message, milliseconds);
+        /// <summary>The product site's shop, knowledge base and FAQ pages (under the setting web_url).</summary>
+        internal static string rsEngine_WebShop => webPage("shop", "uuid=" + Uri.EscapeDataString(Manager.UUID));
+        internal static string rsLink_KEOLinkforPCMonitor => webPage("knowledgebase", "product=" + Uri.EscapeDataString(Manager.Product));
+        internal static string rsLink_FAQsforPCMonitor => webPage("faq", "product=" + Uri.EscapeDataString(Manager.Product));
+        internal static DialogResult showModalFormMsgBox(Form form, Form owner, bool modal, bool center, bool overlay) => ShowDialog(form, owner, modal, center, overlay);
         internal static bool IsReady() => mainFormReady;
         internal static object GetCurrentLanguage() => LanguageManager.CurrentLanguage;
         internal static void Error(string file, string method, string code, Exception ex) => LogManager.logError(file, method, code, "", ex);
@@ -271,7 +284,7 @@ namespace Reason.rsUI
             => ShowMessageBox(owner, text, caption, "", buttons, defaultButton, icon, true, null, 0);
 
         /// <summary>A message box; risk shows it with the warning look, width is the box's width (0: its own).</summary>
-        internal static DialogResult showMessageBox(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, MessageBoxIcon icon, bool risk, int width)
+        internal static DialogResult showMessageBox(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, MessageBoxIcon icon, bool risk, int width = 0)
             => ShowMessageBox(owner, text, caption, "", buttons, defaultButton, risk ? MessageBoxIcon.Warning : icon, true, null, 0);
 
         internal static DialogResult showDialog(Form form, Form owner, bool modal, bool center, bool overlay) => ShowDialog(form, owner, modal, center, overlay);

@@ -174,6 +174,8 @@ namespace Reason.rsUI
         }
 
         internal void refreshStatus() => Program.RefreshStatus();
+        internal void ShowShade() => ShowOverlay();
+        internal void HideShade() => HideOverlay();
 
         /// <summary>Opens the purchase page and then the activation.</summary>
         internal void ShowUpgrade()

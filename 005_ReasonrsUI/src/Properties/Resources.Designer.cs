@@ -127,6 +127,7 @@ namespace Reason.rsUI.Properties
         internal static Icon OK => (Icon)ResourceManager.GetObject("OK", Culture);
         internal static Icon Risk => (Icon)ResourceManager.GetObject("Risk", Culture);
         internal static Icon Unprotect => (Icon)ResourceManager.GetObject("Unprotect", Culture);
+        internal static Font Font_Dark => (Font)ResourceManager.GetObject("Font_Dark", Culture);
         internal static string EventLog_FileViewInExplorer => Text("EventLog_FileViewInExplorer");
         internal static string EventLog_FolderViewInExplorer => Text("EventLog_FolderViewInExplorer");
         internal static string Feature_Desc_Remediation => Text("Feature_Desc_Remediation");
@@ -136,6 +137,17 @@ namespace Reason.rsUI.Properties
         internal static string ScanResult_MessageBox_AllowFileViewInExplorerPrompt_Post => Text("ScanResult_MessageBox_AllowFileViewInExplorerPrompt_Post");
         internal static string ScanResult_MessageBox_FileViewInExplorer => Text("ScanResult_MessageBox_FileViewInExplorer");
         internal static string TitleApplication => Text("TitleApplication");
+        internal static string _Menu_OPEN => Text("_Menu_OPEN");
+        internal static string _Menu_PROPERTIES => Text("_Menu_PROPERTIES");
+        internal static string _Startups_DISABLE => Text("_Startups_DISABLE");
+        internal static string _Startups_FILE_NAME => Text("_Startups_FILE_NAME");
+        internal static string _Startups_FOOTER => Text("_Startups_FOOTER");
+        internal static string _Startups_HEADER => Text("_Startups_HEADER");
+        internal static string _Startups_NAME => Text("_Startups_NAME");
+        internal static string _Startups_RISK => Text("_Startups_RISK");
+        internal static string _Startups_SUBHEADER => Text("_Startups_SUBHEADER");
+        internal static string _Startups_TOGGLE => Text("_Startups_TOGGLE");
+        internal static string __Menu_DETAILS => Text("__Menu_DETAILS");
         internal static string ctlNetworkHost_lblIPAddress_Port01 => Text("ctlNetworkHost_lblIPAddress_Port01");
         internal static string ctlNetworkHost_lblIPAddress_Ports => Text("ctlNetworkHost_lblIPAddress_Ports");
         internal static string hIPAddress => Text("hIPAddress");
