@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using Reason.rsEngine;
 using Reason.rsUICtls;
@@ -17,6 +18,28 @@ namespace Reason.rsUI
         internal const string LogSwitchName = "rsUI", ExceptionEncountered = "Exception encountered", AdditionalInformation = "";
         /// <summary>Height of the light band at the top of a feature page.</summary>
         private const int FeatureBandHeight = 12;
+
+        /// <summary>The licence as the pages check it.</summary>
+        internal static class License
+        {
+            /// <summary>Activated by the vendor's licence server (its stand-in refuses every device).</summary>
+            internal static bool IsActivated => rsEngine.Utilities.Licensing.IsActivated(true, Manager.Product);
+            internal static rsUtils.SubscriptionManager.SubscriptionStatuses SubscriptionStatus => rsUtils.SubscriptionManager.getSubscriptionStatus();
+            internal static bool IsTrial => SubscriptionStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.Trial || SubscriptionStatus == rsUtils.SubscriptionManager.SubscriptionStatuses.TrialExpired;
+        }
+
+        /// <summary>Restart and error handling the result pages call.</summary>
+        internal static class APIFunctions
+        {
+            /// <summary>Starts the program again (elevated when asked) with the arguments given.</summary>
+            internal static void ProcessRestart(bool elevated, string argument1, string argument2)
+                => Program.restartApplication(elevated, false, new[] { argument1, argument2 }.Where(a => !string.IsNullOrEmpty(a)).ToArray());
+
+            internal static void ExceptionHandle(string className, string method, string file, string module, Exception ex)
+                => LogManager.logError(module, className + "." + method, file, "", ex);
+        }
+
+        internal static void PaintBackground(object graphics, int width) => paintFeatureBackground((Graphics)graphics, width);
 
         /// <summary>Stand-in for the hidden string table: returns the id, decoded from nothing.</summary>
         internal static string DecryptString(int id) => "#" + id;

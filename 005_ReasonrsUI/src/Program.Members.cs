@@ -10,6 +10,9 @@ using Reason.rsUI.Managers;
 
 namespace Reason.rsUI
 {
+    /// <summary>The section of the main window a finished task returns to.</summary>
+    internal enum ApplicationTab { Scanner }
+
     /// <summary>The members the rest of the program calls on Program and nothing defined.</summary>
     static partial class Program
     {
@@ -41,8 +44,11 @@ namespace Reason.rsUI
         /// <summary>The texts of the result pages by key; no translation table ships, so each text is its key.</summary>
         internal static readonly LanguageResources LangResources = new LanguageResources();
 
+        internal static readonly LanguageResources msgManager = LangResources;
+
         internal sealed class LanguageResources
         {
+            internal string GetString(string key) => key;
             internal string getString(string key) => key;
             internal string getString(string key, bool html) => key;
         }
@@ -162,6 +168,35 @@ namespace Reason.rsUI
         }
 
         internal static void RefreshStatus() => RefreshStatus(false);
+
+        internal delegate void MessageBoxDynamicCompleteHandler(DialogResult dialogResult);
+        /// <summary>Raised when the message box ShowMessageBoxDynamic opened is closed, with the user's answer.</summary>
+        internal static event MessageBoxDynamicCompleteHandler MessageBoxDynamicComplete;
+        internal static void ShowMessageBoxDynamicComplete(MessageBoxDynamicCompleteHandler handler) => MessageBoxDynamicComplete += handler;
+
+        /// <summary>A message box (HTML text) that does not block: it stays over owner, its first button reads
+        /// buttonText, it closes itself after seconds (0: never), and its answer goes to MessageBoxDynamicComplete.</summary>
+        internal static void ShowMessageBoxDynamic(IWin32Window owner, string messageId, string html, string caption, MessageBoxButtons buttons,
+            MessageBoxDefaultButton defaultButton, MessageBoxIcon icon, bool risk, string buttonText, int seconds)
+        {
+            if (Manager.DebugMode) LogManager.logDebugEvent("Program.ShowMessageBoxDynamic", messageId);
+            frmMessageBox box = new frmMessageBox(html, caption, buttons, defaultButton, icon, risk, buttonText, 0, seconds * 1000, null);
+            box.FormClosed += (s, e) => { DialogResult result = box.DialogResult; box.Dispose(); MessageBoxDynamicComplete?.Invoke(result); };
+            if (owner != null) box.Show(owner); else box.Show();
+        }
+
+        internal static DialogResult Kkm6Y8OjIa(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, MessageBoxIcon icon, bool risk, int width)
+            => showMessageBox(owner, text, caption, buttons, defaultButton, icon, risk, width);
+
+        /// <summary>Ends a quick scan's run: the scan state is cleared and the main window shows the section tab.</summary>
+        internal static void FinishQuickScan(bool showResults, ApplicationTab tab, string args)
+        {
+            SetScanInProgress(false);
+            setActiveForm(tab == ApplicationTab.Scanner ? frmMain.Features.ScanSelect : frmMain.Features.Home, string.IsNullOrEmpty(args) ? null : args);
+        }
+
+        /// <summary>Removals the max-removal trial still allows (0 when it does not run).</summary>
+        internal static int GetMaxTrialRemovals() => rsUtils.SubscriptionManager.isMaxRemovalTrial() ? Settings.getSettingInt32("MaxRemovalTrialCount") : 0;
         /// <summary>Set while the program changes settings itself, so the pages don't treat the change as the user's.</summary>
         internal static bool AutoSettings;
         /// <summary>True while a worker of a page runs.</summary>

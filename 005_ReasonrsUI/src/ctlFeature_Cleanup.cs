@@ -39,7 +39,7 @@ namespace Reason.rsUI
                         return;
                     
                     // save settings
-                    setting = (string)Settings.getValue(Settings.SettingsGroups.UI,"GroupsSelected");
+                    setting = Settings.getSettingString("GroupsSelected");
                     if(setting == null) setting = "";
                     // Only a value longer than two characters gets a "||" terminator, so every
                     // stored id ends with "||" and the Replace calls below can match "id||"
@@ -63,7 +63,7 @@ namespace Reason.rsUI
                                 setting = setting.Replace(groupid.ToString() + "||", "");
 
                            
-                            Settings.updateValue(Settings.SettingsGroups.UI,"GroupsSelected", setting);
+                            Settings.setSetting("GroupsSelected", setting);
 
                             lnkDefaultLocations.setVisible(true);
 
@@ -73,7 +73,7 @@ namespace Reason.rsUI
                             {
                                 if (c.Item.Checked)
                                 {
-                                    Popups.showPopup(this, LanguageManager.TranslateString("You have selected to clear data from a Google Chrome profile that may contain saved logins. \n\nThis will remove all of the saved authentication information (including passwords) from this profile. \nThis will NOT remove your browser history\n\nAre you sure you want to do this?"), LanguageManager.TranslateString("Select the items to clear in the left box"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Asterisk, false);
+                                    frmMessageBox.showMessage(FindForm(), LanguageManager.TranslateString("You have selected to clear data from a Google Chrome profile that may contain saved logins. \n\nThis will remove all of the saved authentication information (including passwords) from this profile. \nThis will NOT remove your browser history\n\nAre you sure you want to do this?"), LanguageManager.TranslateString("Select the items to clear in the left box"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Asterisk, false);
                                 }
                             }
                         }
@@ -81,7 +81,7 @@ namespace Reason.rsUI
                 }
                 catch (Exception e)
                 {
-                    LogManager.logError(Globals.ApplicationShortName, Globals.LogCategory, FunctionNames.ctlFeature_Cleanup__listViewGroups_ItemChecked, ctlMainExceptionMessage, e);
+                    LogManager.logError("rsUI", "ctlFeature_Cleanup", "listViewGroups_ItemChecked", "", e);
                 }
             }
 
@@ -122,13 +122,13 @@ namespace Reason.rsUI
 
 
                     if (cntGroupsChecked == 0)
-                        Popups.showPopup(this, LanguageManager.TranslateString("Please select the files and activities you want to clear and click the Analyze button."), LanguageManager.TranslateString("Select the items to clear in the left box"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Asterisk, false);
+                        frmMessageBox.showMessage(FindForm(), LanguageManager.TranslateString("Please select the files and activities you want to clear and click the Analyze button."), LanguageManager.TranslateString("Select the items to clear in the left box"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Asterisk, false);
                     else
                         EnumerateAnalysisResults();
                 }
                 catch (Exception e)
                 {
-                    LogManager.logError(Globals.ApplicationShortName, Globals.LogCategory, FunctionNames.ctlFeature_Cleanup__listViewGroups_AfterLabelEdit, ctlMainExceptionMessage, e);
+                    LogManager.logError("rsUI", "ctlFeature_Cleanup", "listViewGroups_AfterLabelEdit", "", e);
                 }
             }
             
@@ -166,7 +166,7 @@ namespace Reason.rsUI
 	            catch (Exception e)
 	            {
 
-                    LogManager.logError(Globals.ApplicationShortName, Globals.LogCategory, FunctionNames.ctlFeature_Cleanup__EnumerateAnalysisResults, ctlMainExceptionMessage, e);
+                    LogManager.logError("rsUI", "ctlFeature_Cleanup", "EnumerateAnalysisResults", "", e);
 	            }
                 finally
                 {
@@ -227,8 +227,8 @@ namespace Reason.rsUI
                 // A short pause after the reset gives the label refresh and the loading image time
                 // to show before the scan starts.
                 System.Threading.Thread.Sleep(100);
-                excludeFn = GlobalLists.getGlobalLists(Data.GlobalLists.TYPE_ENV);
-                // The 96 points are shared between the groups, and setProgress(100) later closes
+                excludeFn = GlobalLists.getGlobalLists("HFS_CLEANER_EXCLUSIONS");
+                // The 96 points are shared between the groups, and SetLoadPercent(100) later closes
                 // the gap. For example, 3 groups give 32 each, reaching 96. 7 groups round to 14
                 // each, giving 98. An empty list divides by zero, which for doubles gives
                 // Infinity, and the cast to int yields a value that is not usable as a share.
@@ -250,10 +250,10 @@ namespace Reason.rsUI
                             addAnalysisResult(analysisResult, excludeFn);
                         }
                         currentpercent = currentpercent + pergroup;
-                        setProgress(currentpercent);
+                        SetLoadPercent(currentpercent);
                         
                     }
-                    catch (Exception e){LogManager.logError(Globals.ApplicationShortName, Globals.LogCategory, FunctionNames.ctlFeature_Cleanup__analysisPC, ctlMainExceptionMessage, e);}
+                    catch (Exception e){LogManager.logError("rsUI", "ctlFeature_Cleanup", "analysisPC", "", e);}
                   
                 }
                 /// cleanup UI
@@ -261,15 +261,15 @@ namespace Reason.rsUI
                 
                 // Rounding of pergroup can leave the bar short of or past 100, so it is set to 100
                 // explicitly at the end.
-                setProgress(100);                
+                SetLoadPercent(100);                
 
                 // The text is rewritten here only for non-English languages; in English the text
                 // already set by addAnalysisResult stays.
                 if (!IsDisposed)
                     if (LanguageManager.CurrentLanguage.ToLower() != "english")
-                        lblAnalysisResults.Invoke(new MethodInvoker(delegate { lblAnalysisResults.Text = LanguageManager.TranslateString("Files and activities found") + ":   (" + TotalFiles + " " + LanguageManager.TranslateString("items", "files and activities cleared") + ": " + rsUtils.EventLogManager.getByteBasedStringFromBytes(TotalFileBytes, 2, true) + ")"; }));
+                        lblAnalysisResults.Invoke(new MethodInvoker(delegate { lblAnalysisResults.Text = LanguageManager.TranslateString("Files and activities found") + ":   (" + TotalFiles + " " + LanguageManager.TranslateString("items", "files and activities cleared") + ": " + StringUtils.FormatBytes(TotalFileBytes) + ")"; }));
                 
-                rsUtils.EventLogManager.addQueuedEventLog(new EventLogManager.EventLog(EventLogManager.EventLog.EventLog_Actions.Activity_or_File_Analysed, TotalFileBytes.ToString(), "", "File_Groups_Selected", "", 0, TotalFiles, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive));
+                rsUtils.EventLogManager.addQueuedEventLog(new EventLogManager.EventLog("Activity_or_File_Analysed", TotalFileBytes.ToString(), "", "File_Groups_Selected", "", 0, TotalFiles, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive));
 
                 didanalysis = true;
                 analyzing = false;
@@ -280,7 +280,7 @@ namespace Reason.rsUI
             }
                 catch (Exception e)
                 {
-                    LogManager.logError(Globals.ApplicationShortName, Globals.LogCategory, FunctionNames.ctlFeature_Cleanup__analysisPC, ctlMainExceptionMessage, e);
+                    LogManager.logError("rsUI", "ctlFeature_Cleanup", "analysisPC", "", e);
                 }
                 finally
                 {
@@ -327,7 +327,7 @@ namespace Reason.rsUI
             }
                 catch (Exception e)
                 {
-                    LogManager.logError(Globals.ApplicationShortName, Globals.LogCategory, FunctionNames.ctlFeature_Cleanup__analysisPC, ctlMainExceptionMessage, e);
+                    LogManager.logError("rsUI", "ctlFeature_Cleanup", "analysisPC", "", e);
                 }
             }
                 finally
@@ -395,10 +395,10 @@ namespace Reason.rsUI
                         TotalFiles += filecount;
                         
                         if (!IsDisposed)
-                        lblAnalysisResults.Invoke(new MethodInvoker (delegate {lblAnalysisResults.Text = LanguageManager.TranslateString("Files and activities found") + ": (" + TotalFiles + " " + LanguageManager.TranslateString("items", "files and activities cleared") + ": " + rsUtils.EventLogManager.getByteBasedStringFromBytes(TotalFileBytes, 2, true) + ")";}))    ; 
+                        lblAnalysisResults.Invoke(new MethodInvoker (delegate {lblAnalysisResults.Text = LanguageManager.TranslateString("Files and activities found") + ": (" + TotalFiles + " " + LanguageManager.TranslateString("items", "files and activities cleared") + ": " + StringUtils.FormatBytes(TotalFileBytes) + ")";}))    ; 
                     }
 	            }
-	            catch (Exception e){LogManager.logError(Globals.ApplicationShortName, Globals.LogCategory, FunctionNames.ctlFeature_Cleanup__addItem, ctlMainExceptionMessage, e);}
+	            catch (Exception e){LogManager.logError("rsUI", "ctlFeature_Cleanup", "addItem", "", e);}
             
             }
 

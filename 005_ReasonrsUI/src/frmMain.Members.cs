@@ -175,6 +175,51 @@ namespace Reason.rsUI
 
         internal void refreshStatus() => Program.RefreshStatus();
         internal void ShowShade() => ShowOverlay();
+        internal void Blur() => ShowOverlay();
+        internal void Undo() => HideOverlay();
+        internal void SwitchtoStandardUI() => LoadFeature(Features.Home, null, false);
+        internal void HistoryManager_AppendLog(HistoryManager.HistoryObject historyObject) => HistoryManager.AddHistory(historyObject);
+
+        /// <summary>The tray icon's text during a task: text with the count put in for {0} (or after it).</summary>
+        internal void AdjustTrayIconMessage(string text, int count) => ShowNotifyText(text.Contains("{0}") ? text.Replace("{0}", count.ToString()) : text + " (" + count + ")");
+
+        /// <summary>Busy while a page works: the navigation waits and the cursor shows it.</summary>
+        internal void setBusy()
+        {
+            Cursor = Cursors.WaitCursor;
+            panelTopNav.Enabled = false;
+        }
+
+        internal void setFree()
+        {
+            Cursor = Cursors.Default;
+            panelTopNav.Enabled = true;
+        }
+
+        /// <summary>One item of a quarantine run is done: text, items in the run, items done.</summary>
+        internal void QuarantiningCompleteSingleFile(string text, int total, int done) => setQuarantining(text, total, done);
+
+        /// <summary>The use of the system drive, for the pages that free space on it.</summary>
+        internal sealed class DiskUsage
+        {
+            internal long TotalBytes, FreeBytes;
+            internal void refreshUsage()
+            {
+                System.IO.DriveInfo drive = new System.IO.DriveInfo(System.IO.Path.GetPathRoot(Environment.SystemDirectory.Length > 0 ? Environment.SystemDirectory : "/"));
+                TotalBytes = drive.TotalSize;
+                FreeBytes = drive.AvailableFreeSpace;
+            }
+        }
+
+        internal readonly DiskUsage CurrentDiskUsage = new DiskUsage();
+
+        /// <summary>The subscription dialog (activation) over owner; mode "trial" when the licence is a trial.</summary>
+        internal static void ShowSubscriptionDialog(Form owner, string mode, Features feature)
+        {
+            if (Manager.DebugMode) LogManager.logDebugEvent("frmMain.ShowSubscriptionDialog", mode + " " + feature);
+            using (frmSubscriptionActivate form = new frmSubscriptionActivate())
+                Program.ShowDialog(form, owner, true, true, true);
+        }
         internal void HideShade() => HideOverlay();
 
         /// <summary>Opens the purchase page and then the activation.</summary>

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using Reason.rsUI;
+using Reason.rsUI.Managers;
 using rsUtils = Reason.rsUtils;
 
 namespace Reason.rsUI.Features {
@@ -23,7 +24,7 @@ namespace Reason.rsUI.Features {
                 if ( panelStart.Controls.Count == 0 ) {
                     // The whole panel is painted in the header color only while it has no child
                     // controls.
-                    args.Graphics.Clear( this.panelHeader.GetColor() );
+                    args.Graphics.Clear( this.panelHeader.BackColor );
                 }
             } catch { } 
         }
@@ -48,7 +49,7 @@ namespace Reason.rsUI.Features {
                 int countNetworkInterfaces = 0;
 
                 // Get interfaces
-                foreach ( var networkInterface in Network.NetworkInterface.M54tEJY2me().OrderBy( o => o.NetworkInterfaceBase?.Name ) ) {
+                foreach ( var networkInterface in Network.NetworkInterface.getNetworkInterfaces().OrderBy( o => o.NetworkInterfaceBase?.Name ) ) {
                     // Entries without a base interface are skipped here; the ordering above uses a
                     // null-conditional so that they can be sorted without throwing.
                     if ( networkInterface.NetworkInterfaceBase == null ) continue;
@@ -70,21 +71,21 @@ namespace Reason.rsUI.Features {
                     // The visible text is emptied; the message is carried in
                     // AccessibleDescription, which names either the selected interface or the
                     // default.
-                    this.lblStartSelect.SetColor( Reason.rsUICtls.ColorTable.ColorFaceOnWhiteLight );
+                    this.lblStartSelect.ForeColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteLight;
                     this.lblStartSelect.Visible = true;
 
                     // If interface selected, use that
                     if ( currentNetworkInterface != null )
-                        this.lblStartSelect.AccessibleDescription = "NIC-INFACE-HELP".lt( "Select an interface, now using" ) + " " + currentNetworkInterface.NetworkInterfaceBase.Name;
+                        this.lblStartSelect.AccessibleDescription = LanguageManager.GetText( "NIC-INFACE-HELP", "Select an interface, now using" ) + " " + currentNetworkInterface.NetworkInterfaceBase.Name;
                     // Otherwise suggest default
                     else
-                        this.lblStartSelect.AccessibleDescription = "NIC-INFACE-HELP".lt( "Select an interface, now using" ) + " " + "NIC-INFACE-ANY".lt( "Any" );
+                        this.lblStartSelect.AccessibleDescription = LanguageManager.GetText( "NIC-INFACE-HELP", "Select an interface, now using" ) + " " + LanguageManager.GetText( "NIC-INFACE-ANY", "Any" );
 
                     // Same pattern as the label: empty text, with the click hint held in
                     // AccessibleDescription.
                     this.lnkStartSelect.Text = string.Empty;
-                    this.lnkStartSelect.SetColor( Reason.rsUICtls.ColorTable.ColorFaceOnWhiteLight );
-                    this.lnkStartSelect.AccessibleDescription = "(" + "click".lt( "click" ) + ")";
+                    this.lnkStartSelect.LinkColor = Reason.rsUICtls.ColorTable.ColorFaceOnWhiteLight;
+                    this.lnkStartSelect.AccessibleDescription = "(" + LanguageManager.GetText( "click", "click" ) + ")";
                     //
                     this.panelStartSelect.Visible = true;
                 }
@@ -93,7 +94,7 @@ namespace Reason.rsUI.Features {
 
                 // The file name takes the current time to the minute, so exceptions in the same
                 // minute share one name pattern.
-                Reason.DebugUtils.DebugFormatter.ToFile( "exceptions/exception {0:yyyy-MM-dd-hh-mm}.txt", "Feature_Network", "updateStartSelect", "exception occurred", e );
+                Reason.rsEngine.LogManager.logError( "Feature_Network", "updateStartSelect", "", "exception occurred", e );
 
             }
                 
@@ -103,38 +104,27 @@ namespace Reason.rsUI.Features {
         // Events
         //
         void lnkStartSelect_LinkClicked( object sender, LinkLabelLinkClickedEventArgs args ) {
-            // The selector is refreshed only when start select is enabled; otherwise the click
-            // does nothing.
+            // The adapter chooser opens unless a check runs; the selector is refreshed only when a
+            // new adapter was chosen.
             try {
-                // Update 
-                if ( IsStartSelectEnabled() )
+                // Pick the adapter, then show the choice
+                if ( !scanning && SelectNetworkInterface() )
                     UpdateStartSelect();
             } catch ( Exception e ) {
-                Reason.DebugUtils.DebugFormatter.ToFile( "exceptions/exception {0:yyyy-MM-dd-hh-mm}.txt", "Feature_Network", "startSelectLink_LinkClicked", "exception occurred", e );
+                Reason.rsEngine.LogManager.logError( "Feature_Network", "startSelectLink_LinkClicked", "", "exception occurred", e );
             }
         }
         /// <summary>
-        /// Every failure while building the URL, routing it or starting the browser is swallowed,
-        /// so a failed step just means no page opens.
+        /// The debug link: the adapter and the hosts found, as XML, saved to a temporary file and opened. Every failure
+        /// is swallowed, so a failed step just means nothing opens.
         /// </summary>
         void lnkDetail_LinkClicked( object sender, LinkLabelLinkClickedEventArgs args ) {
             try {
-
-                // Create URL
-                string strURL = (string) SystemEnvironment.CombineUrl( SystemEnvironment.GetDashboardUrl(), "?Interface.Detail=" + SystemEnvironment.GetHostId().ToString() + "&" );
-
-                // Route the request over the current interface
-                Server.AccessPort.FormatUri( strURL, SystemEnvironment.GetInterfaceAddress( SystemEnvironment.GetInterfaceIndex( currentNetworkInterface ) ), false );
-
-                // Timeout to allow process to run.
-                Thread.Sleep( 500 );
-
-                // Open web browser
-                SystemEnvironment.StartProcess( "C:\\Program Files\\Internet Explorer\\iexplore.exe", "\"" + strURL + "\"", ProcessWindowStyle.Normal );
-
+                string path = (string) CombinePath( GetTempPath(), NewGuid().ToString() + ".xml" );
+                WriteFile( path, GetOuterXml( GetInterfaceXml( currentNetworkInterface ) ), false );
+                Process.Start( path );
             } catch {
             }
-
         }
     }
 

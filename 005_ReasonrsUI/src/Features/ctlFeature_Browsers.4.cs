@@ -11,7 +11,6 @@ using Reason.rsUICtls;
 using Reason.rsUICtls.HtmlRenderer;
 using Microsoft.Win32.TaskScheduler;
 using System.Security.Principal;
-using Reason.rsUI.Classes.Features;
 
 namespace Reason.rsUI.Features
 {

@@ -153,7 +153,7 @@ public partial class ctlFeature_Browsers : UserControl
 			public ag mf;
 			public string asep;
 
-			public void ThrFBxMxvw() => mf.ll.lblProgress.Text = ASEP.getASEPDisplayName(asep);
+			public void ThrFBxMxvw() => mf.ll.lblProgress.Text = Reason.rsEngine.ASEP.getASEPDisplayName(asep);
 		}
 
 		internal sealed class av { public au mg; public at mh; public ag mi; public ListViewItem oListViewItem; public void xHWFhBqZcc() => mi.ll.listViewItems.Items.Add(oListViewItem); }
@@ -167,8 +167,8 @@ public partial class ctlFeature_Browsers : UserControl
 		/// <summary>The auto-start locations of each browser's add-ons.</summary>
 		internal readonly Dictionary<WebBrowsers, List<string>> ASEPs = new Dictionary<WebBrowsers, List<string>>
 		{
-			{ WebBrowsers.InternetExplorer, new List<string> { ASEP.IE_HELPER_OBJECT_ASEP, ASEP.SHELL_APPCL_INPROCSERVERX86_ASEP, ASEP.SHELL_APPCL_INPROCHANDLER_ASEP, ASEP.SHELL_APPCL_INPROCHANDLER32_ASEP } },
-			{ WebBrowsers.Firefox, new List<string> { ASEP.SHELL_APPCL_PLUGINHOST_ASEP, ASEP.SHELL_APPCL_PLUGINHOST3_ASEP } },
+			{ WebBrowsers.InternetExplorer, new List<string> { Reason.rsEngine.ASEP.IE_HELPER_OBJECT_ASEP, Reason.rsEngine.ASEP.SHELL_APPCL_INPROCSERVERX86_ASEP, Reason.rsEngine.ASEP.SHELL_APPCL_INPROCHANDLER_ASEP, Reason.rsEngine.ASEP.SHELL_APPCL_INPROCHANDLER32_ASEP } },
+			{ WebBrowsers.Firefox, new List<string> { Reason.rsEngine.ASEP.SHELL_APPCL_PLUGINHOST_ASEP, Reason.rsEngine.ASEP.SHELL_APPCL_PLUGINHOST3_ASEP } },
 		};
 
 		#region Obfuscator helpers (each written from its call sites in .5)
@@ -231,7 +231,7 @@ public partial class ctlFeature_Browsers : UserControl
 		private static object FqHopeBQVhsqTSbnCc0p() => MicrosoftEdge.getActiveSearchScope()?.URL ?? "";
 		/// <summary>Quiet mode: the extension lookups stay off-line.</summary>
 		private static bool bCie7RBQDC3pSOuiOfMt() => Program.QuiteMode;
-		private static object jeJtQqBQGXImUinAPnHE(object asep) => ASEP.getASEPDisplayName((string)asep);
+		private static object jeJtQqBQGXImUinAPnHE(object asep) => Reason.rsEngine.ASEP.getASEPDisplayName((string)asep);
 		private static bool qCwc4yBQAKeHqWgXJ3M3(object path) => File.Exists((string)path);
 		private static object LugQ3TBQJ1po4hHCgUjX(object path) => Path.GetDirectoryName((string)path);
 		private static object NCLWRUBQ6Y79JNL2YaHh(object path) => Path.GetFileName((string)path);

@@ -6,12 +6,11 @@ using System.Xml.Serialization;
 using Reason.rsEngine;
 using Reason.rsUI.Managers;
 using Reason.rsEngine.Utilities;
-using Reason.rsEngine.Utilities.WebBrowserUtils;
-using Reason.rsEngine.Utilities.WebBrowserUtils.InternetExplorer;
-using Reason.rsEngine.Utilities.WebBrowserUtils.Firefox;
-using Reason.rsEngine.Utilities.WebBrowserUtils.Chrome;
-using Reason.rsEngine.Utilities.WebBrowserUtils.MicrosoftEdge;
-using Reason.rsUICtls.Types;
+using static Reason.rsEngine.Utilities.WebBrowserUtils;
+using static Reason.rsEngine.Utilities.WebBrowserUtils.InternetExplorer;
+using static Reason.rsEngine.Utilities.WebBrowserUtils.Firefox;
+using static Reason.rsEngine.Utilities.WebBrowserUtils.Chrome;
+using static Reason.rsEngine.Utilities.WebBrowserUtils.MicrosoftEdge;
 using static Reason.rsUtils.EventLogManager;
 using System.Threading;
 using Reason.rsUICtls.BaseControls;
@@ -22,6 +21,55 @@ namespace Reason.rsUI.Features
     {
         private sealed partial class ay
         {
+
+            /// <summary>The page the removal runs for, and the search provider a reset leaves (None: no reset).</summary>
+            internal ctlFeature_Browsers owner;
+            internal Reason.rsUI.Managers.BrowserManager.ResetBrowserProviders resetBrowserProvider;
+            internal ay mm { get { return this; } }
+            /// <summary>The checked rows to remove.</summary>
+            internal List<System.Windows.Forms.ListViewItem> ListViewItems = new List<System.Windows.Forms.ListViewItem>();
+            internal int count;
+            internal bool removedhomepage, removedsearch;
+
+            // What the program's own protection ignores while a browser's settings are changed.
+            private const string InternetExplorerKey = @"HKCU\Software\Microsoft\Internet Explorer\Main", EdgeKey = @"HKLM\SOFTWARE\Policies\Microsoft\Edge";
+            private static string ChromeKey { get { return Chrome.pathGoogleChromeUserData(); } }
+            private static string FirefoxKey { get { return Firefox.TryGetMainProfilePath(); } }
+
+            /// <summary>Has the protection ignore the location for a minute while it is changed here.</summary>
+            private static void SuspendShellMonitoring(string location, bool suspend, bool notify)
+            {
+                if (suspend && !string.IsNullOrEmpty(location)) ProtectionManager.addIgnoreDetection(location, 60);
+            }
+
+            private static void SuspendShellMonitoring_Firefox(string file, bool suspend, bool inProfile, bool notify) =>
+                SuspendShellMonitoring(inProfile ? System.IO.Path.Combine(Firefox.TryGetMainProfilePath(), file) : file, suspend, notify);
+
+            private void AddLog(string action, string item) =>
+                addQueuedEventLog(new EventLog("BrowserRemoval", item, owner.SelectedWebBrowser.ToString(), action, "", ""));
+
+            private void AddLog(string name, string data, string source, int c1, int c2, int c3, int c4, int c5, int c6, int c7, string started, string ended) =>
+                addQueuedEventLog(new EventLog(source, name, data, started, c1, c2, c3, c4, c5, c6, c7, ended));
+
+            private void AddToHistory(HistoryManager.HistoryObject.HistoryTypes type, string data1, string data2, string data3) =>
+                HistoryManager.AddHistory(new HistoryManager.HistoryObject(type, data1, data2, data3));
+
+            /// <summary>The progress over the rows to remove.</summary>
+            internal sealed class RemovalState
+            {
+                internal ay Owner, Parent;
+                internal int item;
+                internal void UpdateProgress() => Owner.owner.progressBar.Value = Math.Min(100, ++item * 100 / Math.Max(1, Owner.ListViewItems.Count));
+            }
+
+            /// <summary>One row being removed.</summary>
+            internal sealed class RemovalItem
+            {
+                internal RemovalState State;
+                internal ay Owner, Parent;
+                internal System.Windows.Forms.ListViewItem oListViewItem;
+                internal void RemoveFromList() { Owner.owner.listViewItems.Items.Remove(oListViewItem); Owner.count++; }
+            }
             // Methods
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void mn(object ignoredState)
@@ -55,7 +103,7 @@ namespace Reason.rsUI.Features
                             Owner = this,
                             Parent = this.mm
                         };
-                        UI.SetBusy(true);
+                        Program.IsWorking = true;
                         state.item = 0;
                         IEnumerator<System.Windows.Forms.ListViewItem> ods = this.ListViewItems.GetEnumerator();
                         try
@@ -83,7 +131,7 @@ namespace Reason.rsUI.Features
                                         // settings are changed. This call repeats for every entry,
                                         // not only the first.
                                         SuspendShellMonitoring(InternetExplorerKey, true, false);
-                                        if ((entry.oListViewItem.Tag != null) && (entry.oListViewItem.Tag is BrowserObject) && (((BrowserObject)entry.oListViewItem.Tag).BrowserObjectType == BrowserObject.BrowserObjectTypes.Homepage))
+                                        if ((entry.oListViewItem.Tag != null) && (entry.oListViewItem.Tag is BrowserObject) && (((BrowserObject)entry.oListViewItem.Tag).BrowserObjectType == BrowserObject.BrowserObjectTypes.HomePages))
                                         {
                                             item = ((BrowserObject)entry.oListViewItem.Tag).BrowserObjectData.ToString();
                                             removehomepage_internetexplorer(item);
@@ -105,7 +153,7 @@ namespace Reason.rsUI.Features
                                     else if (this.mm.owner.SelectedWebBrowser == WebBrowsers.Mozilla_Firefox)
                                     {
                                         SuspendShellMonitoring(FirefoxKey, true, false);
-                                        if ((entry.oListViewItem.Tag != null) && (entry.oListViewItem.Tag is BrowserObject) && (((BrowserObject)entry.oListViewItem.Tag).BrowserObjectType == BrowserObject.BrowserObjectTypes.Homepage))
+                                        if ((entry.oListViewItem.Tag != null) && (entry.oListViewItem.Tag is BrowserObject) && (((BrowserObject)entry.oListViewItem.Tag).BrowserObjectType == BrowserObject.BrowserObjectTypes.HomePages))
                                         {
                                             homepageURI = ((BrowserObject)entry.oListViewItem.Tag).BrowserObjectData.ToString();
                                             // The Firefox homepage removal takes no argument. The
@@ -137,7 +185,7 @@ namespace Reason.rsUI.Features
                                     else if (this.mm.owner.SelectedWebBrowser == WebBrowsers.Google_Chrome)
                                     {
                                         SuspendShellMonitoring(ChromeKey, true, false);
-                                        if ((entry.oListViewItem.Tag != null) && (entry.oListViewItem.Tag is BrowserObject) && (((BrowserObject)entry.oListViewItem.Tag).BrowserObjectType == BrowserObject.BrowserObjectTypes.Homepage))
+                                        if ((entry.oListViewItem.Tag != null) && (entry.oListViewItem.Tag is BrowserObject) && (((BrowserObject)entry.oListViewItem.Tag).BrowserObjectType == BrowserObject.BrowserObjectTypes.HomePages))
                                         {
                                             strHomepage = ((BrowserObject)entry.oListViewItem.Tag).BrowserObjectData.ToString();
                                             removehomepage_chrome(strHomepage);
@@ -166,7 +214,7 @@ namespace Reason.rsUI.Features
                                     {
                                         SuspendShellMonitoring(EdgeKey, true, false);
                                         SuspendShellMonitoring_Firefox("prefs.js", true, true, false);
-                                        if ((entry.oListViewItem.Tag != null) && (entry.oListViewItem.Tag is BrowserObject) && (((BrowserObject)entry.oListViewItem.Tag).BrowserObjectType == BrowserObject.BrowserObjectTypes.Homepage))
+                                        if ((entry.oListViewItem.Tag != null) && (entry.oListViewItem.Tag is BrowserObject) && (((BrowserObject)entry.oListViewItem.Tag).BrowserObjectType == BrowserObject.BrowserObjectTypes.HomePages))
                                         {
                                             item = ((BrowserObject)entry.oListViewItem.Tag).BrowserObjectData.ToString();
                                             // Removing an Edge homepage clears both the homepage
@@ -213,20 +261,20 @@ namespace Reason.rsUI.Features
                                                     ASEPQuarantine.quarantineASEP(Guid.NewGuid().ToString(), pathObject.FilePath, pathObject.ASEP, new List<ASEPObject> { pathObject }, false);
                                                     // The log entry is tagged with the browser name plus
                                                     // "_A". Both timestamp fields take the network time.
-                                                    this.AddLog(pathObject.DisplayName, "", this.mm.owner.SelectedWebBrowser.ToString() + "_A", 0, 0, 0, 0, 0, 0, 0, rsBase.Helpers.DateTimeHelpers.NetworkDateTime.ToString(), rsBase.Helpers.DateTimeHelpers.NetworkDateTime.ToString());
+                                                    this.AddLog(pathObject.DisplayName, "", this.mm.owner.SelectedWebBrowser.ToString() + "_A", 0, 0, 0, 0, 0, 0, 0, DateTime.Now.ToString(), DateTime.Now.ToString());
                                                     this.AddToHistory(HistoryManager.HistoryObject.HistoryTypes.Removal_ASEP, pathObject.ASEP, pathObject.FilePath, "");
                                                 }
                                             }
                                             else
                                             {
                                                 ASEPQuarantine.quarantineASEP(Guid.NewGuid().ToString(), asepItem.FilePath, asepItem.ASEP, new List<ASEPObject> { asepItem }, false);
-                                                this.AddLog(asepItem.DisplayName, "", this.mm.owner.SelectedWebBrowser.ToString() + "_A", 0, 0, 0, 0, 0, 0, 0, rsBase.Helpers.DateTimeHelpers.NetworkDateTime.ToString(), rsBase.Helpers.DateTimeHelpers.NetworkDateTime.ToString());
+                                                this.AddLog(asepItem.DisplayName, "", this.mm.owner.SelectedWebBrowser.ToString() + "_A", 0, 0, 0, 0, 0, 0, 0, DateTime.Now.ToString(), DateTime.Now.ToString());
                                                 this.AddToHistory(HistoryManager.HistoryObject.HistoryTypes.Removal_ASEP, asepItem.ASEP, asepItem.FilePath, "");
                                             }
                                         }
                                         catch (Exception exception200)
                                         {
-                                            logErrors.WriteError("ctlFeature_Browsers", "RemoveBrowserItems", "", "error", exception200);
+                                            LogManager.logError("ctlFeature_Browsers", "RemoveBrowserItems", "", "error", exception200);
                                         }
                                     }
                                     // Every UI step first checks that the owner control is not
@@ -241,7 +289,7 @@ namespace Reason.rsUI.Features
                                             // own delegate, so each row removes only itself.
                                             refreshlist = new MethodInvoker(entry.RemoveFromList);
                                         }
-                                        MethodExtensions.updateGUI(theControl, refreshlist);
+                                        theControl.Invoke(refreshlist);
                                     }
                                     if (!this.mm.owner.IsDisposed)
                                     {
@@ -252,12 +300,12 @@ namespace Reason.rsUI.Features
                                             // state and reused for every entry.
                                             progress = new MethodInvoker(state.UpdateProgress);
                                         }
-                                        MethodExtensions.updateGUI(prgbar, progress);
+                                        prgbar.Invoke(progress);
                                     }
                                 }
                                 catch (Exception exception201)
                                 {
-                                    logErrors.WriteError("ctlFeature_Browsers", "RemoveBrowserItems", "", "error", exception201);
+                                    LogManager.logError("ctlFeature_Browsers", "RemoveBrowserItems", "", "error", exception201);
                                 }
                             }
                         }
@@ -282,7 +330,7 @@ namespace Reason.rsUI.Features
                             {
                                 on = new MethodInvoker(this.EnableListView);
                             }
-                            MethodExtensions.updateGUI(listView, on);
+                            listView.Invoke(on);
                         }
                         if (!this.mm.owner.IsDisposed)
                         {
@@ -291,7 +339,7 @@ namespace Reason.rsUI.Features
                             {
                                 or = new MethodInvoker(this.HideProgressBar);
                             }
-                            MethodExtensions.updateGUI(bar2, or);
+                            bar2.Invoke(or);
                         }
                         if (!this.mm.owner.IsDisposed)
                         {
@@ -300,7 +348,7 @@ namespace Reason.rsUI.Features
                             {
                                 add = new MethodInvoker(this.HideLoadingIndicator);
                             }
-                            MethodExtensions.updateGUI(loadingRemove, add);
+                            loadingRemove.Invoke(add);
                         }
                         if (!this.mm.owner.IsDisposed)
                         {
@@ -309,16 +357,16 @@ namespace Reason.rsUI.Features
                             {
                                 adw = new MethodInvoker(this.ShowRemoveButton);
                             }
-                            MethodExtensions.updateGUI(cmdRemove, adw);
+                            cmdRemove.Invoke(adw);
                         }
                         // Removing is cleared before the notice and the reload. The finally block
                         // clears it again in case an exception skips this line.
                         this.mm.owner.removing = false;
-                        if (UI.ShowNotifications)
+                        if (Manager.shouldShowNotifications())
                         {
                             // A count of 1 gives "1 item removed."; a count of 3 gives "3 items
                             // removed."
-                            UI.ShowToastNotification($"{this.count} item{((this.count == 1) ? "" : "s")} removed.", 3000);
+                            Program.ShowTrayNotification($"{this.count} item{((this.count == 1) ? "" : "s")} removed.", 3000);
                         }
                         if (!this.mm.owner.IsDisposed)
                         {
@@ -329,44 +377,44 @@ namespace Reason.rsUI.Features
                                 // browser reset.
                                 adx = new MethodInvoker(this.RefreshItems);
                             }
-                            MethodExtensions.updateGUI(browsers, adx);
+                            browsers.Invoke(adx);
                         }
                     }
                     catch (Exception exception202)
                     {
-                        logErrors.WriteError("ctlFeature_Browsers", "RemoveBrowserItems", "", "error", exception202);
+                        LogManager.logError("ctlFeature_Browsers", "RemoveBrowserItems", "", "error", exception202);
                     }
                 }
                 finally
                 {
                     this.mm.owner.removing = false;
                     // Busy is cleared only here, so it is always released once the job ends.
-                    UI.SetBusy(false);
+                    Program.IsWorking = false;
                 }
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             private void EnableListView()
             {
-                MethodExtensions.Enabled(this.mm.owner.listViewItems, true);
+                this.mm.owner.listViewItems.Enabled = true;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             private void HideProgressBar()
             {
-                MethodExtensions.Visible(this.mm.owner.progressBar, false);
+                this.mm.owner.progressBar.Visible = false;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             private void HideLoadingIndicator()
             {
-                MethodExtensions.Visible(this.mm.owner.loadingRemove, false);
+                this.mm.owner.loadingRemove.Visible = false;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             private void ShowRemoveButton()
             {
-                MethodExtensions.Visible(this.mm.owner.cmdRemove, true);
+                this.mm.owner.cmdRemove.Visible = true;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

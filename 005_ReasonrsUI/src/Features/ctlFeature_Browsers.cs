@@ -4,11 +4,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Reason.rsEngine;
-using Reason.rsEngine.Interfaces;
 using Reason.rsEngine.Utilities;
 using Reason.rsUICtls;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsUICtls.Utils.imageProcessUtils;
+using Reason.rsUI.Managers;
 
 namespace Reason.rsUI.Features
 {
@@ -98,9 +98,9 @@ namespace Reason.rsUI.Features
                 ctlVScrollBar.AssociatedControl = listViewItems;
 
                 //Get a list of the installed web browsers
-                WebBrowsers = WebBrowserUtils.getInstalledWebBrowsers();
+                InstalledWebBrowsers = WebBrowserUtils.getInstalledWebBrowsers();
                 // The default browser is taken as the initial selection without checking it
-                // against WebBrowsers. So if the default is not in the installed list, its
+                // against InstalledWebBrowsers. So if the default is not in the installed list, its
                 // selector is still checked by _setupBrowserType even though the block below
                 // disables it.
                 SelectedWebBrowser = WebBrowserUtils.getDefaultWebBrowser();
@@ -137,7 +137,7 @@ namespace Reason.rsUI.Features
                 // icon is redrawn grey at 36% opacity so it reads as unavailable while staying in
                 // place. The four blocks below follow the same pattern and differ only in which
                 // browser and selector they touch.
-                if (!WebBrowsers.Contains(WebBrowserUtils.WebBrowsers.InternetExplorer))
+                if (!InstalledWebBrowsers.Contains(WebBrowserUtils.WebBrowsers.InternetExplorer))
                 {
                     browserSelectIE.Enabled = false;
                     // The current image is copied into a new Bitmap before processing, and the
@@ -146,19 +146,19 @@ namespace Reason.rsUI.Features
                     browserSelectIE.Image = ImageProcessor.ChangeOpacity(ImageProcessor.ConvertToGrayScale(new System.Drawing.Bitmap(browserSelectIE.Image)), 0.36f);
                 }
 
-                if (!WebBrowsers.Contains(WebBrowserUtils.WebBrowsers.Chrome))
+                if (!InstalledWebBrowsers.Contains(WebBrowserUtils.WebBrowsers.Chrome))
                 {
                     browserSelectChrome.Enabled = false;
                     browserSelectChrome.Image = ImageProcessor.ChangeOpacity(ImageProcessor.ConvertToGrayScale(new System.Drawing.Bitmap(browserSelectChrome.Image)), 0.36f);
                 }
 
-                if (!WebBrowsers.Contains(WebBrowserUtils.WebBrowsers.FireFox))
+                if (!InstalledWebBrowsers.Contains(WebBrowserUtils.WebBrowsers.FireFox))
                 {
                     browserSelectFirefox.Enabled = false;
                     browserSelectFirefox.Image = ImageProcessor.ChangeOpacity(ImageProcessor.ConvertToGrayScale(new System.Drawing.Bitmap(browserSelectFirefox.Image)), 0.36f);
                 }
 
-                if (!WebBrowsers.Contains(WebBrowserUtils.WebBrowsers.Edge))
+                if (!InstalledWebBrowsers.Contains(WebBrowserUtils.WebBrowsers.Edge))
                 {
                     browserSelectEdge.Enabled = false;
                     browserSelectEdge.Image = ImageProcessor.ChangeOpacity(ImageProcessor.ConvertToGrayScale(new System.Drawing.Bitmap(browserSelectEdge.Image)), 0.36f);
@@ -173,7 +173,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                LogUtils.writeMessageEventCtrl("ERROR", "ctlFeature_Browsers", "ctlFeature_Browsers", "Exception", ex);
+                LogManager.logError("ctlFeature_Browsers", "ctlFeature_Browsers", "ERROR", "Exception", ex);
             }
         }
 
@@ -218,7 +218,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                LogUtils.writeMessageEventCtrl("ERROR", "ctlFeature_Browsers", "Dispose", "Exception", ex);
+                LogManager.logError("ctlFeature_Browsers", "Dispose", "ERROR", "Exception", ex);
             }
                 finally
             {
@@ -238,7 +238,7 @@ namespace Reason.rsUI.Features
         /// -1 means no row is selected.
         /// </summary>
         private int SelectedIndex = -1;
-        private List<WebBrowserUtils.WebBrowsers> WebBrowsers = new List<WebBrowserUtils.WebBrowsers>();
+        private List<WebBrowserUtils.WebBrowsers> InstalledWebBrowsers = new List<WebBrowserUtils.WebBrowsers>();
         internal WebBrowserUtils.WebBrowsers SelectedWebBrowser;
         /// <summary>
         /// Groups ASEPObject entries under a string key.
@@ -292,11 +292,11 @@ namespace Reason.rsUI.Features
         {
             try
             {
-                CloseFeature();
+                UIManager.showFeature(frmMain.Features.Applications_Overview, null);
             }
             catch (Exception ex)
             {
-                LogUtils.writeMessageEventCtrl("ERROR", "ctlFeature_Browsers", "FormClosing", "Exception", ex);
+                LogManager.logError("ctlFeature_Browsers", "FormClosing", "ERROR", "Exception", ex);
             }
         }
 
@@ -346,5 +346,202 @@ namespace Reason.rsUI.Features
 
         #endregion
 
+        #region loading and removing
+
+        /// <summary>Loads the selected browser's entries (ag.lm) on a worker thread, once at a time.</summary>
+        internal void LoadBrowserItems()
+        {
+            if (loading || removing) return;
+            loading = true;
+            groups = null;
+            currentLoadPercent = 0;
+            listViewItems.Items.Clear();
+            listViewItems.Scrollable = false;
+            panelDetails.Visible = false;
+            progressBar.Value = 0;
+            progressBar.Visible = lblProgress.Visible = true;
+            cmdRemove.Enabled = false;
+            System.Threading.ThreadPool.QueueUserWorkItem(new ag { ll = this }.lm);
+        }
+
+        /// <summary>Raises the load's progress (it never goes back).</summary>
+        private void AqThao1lbf(int percent)
+        {
+            if (percent <= currentLoadPercent || IsDisposed) return;
+            currentLoadPercent = Math.Min(100, percent);
+            progressBar.BeginInvoke(new MethodInvoker(() => progressBar.Value = currentLoadPercent));
+        }
+
+        /// <summary>Adds a group's header row once, before the group's first entry.</summary>
+        private void Qq2hOpWpBw(string group)
+        {
+            if (groups == null) groups = new List<string>();
+            if (groups.Contains(group) || IsDisposed) return;
+            groups.Add(group);
+            ListViewItem header = new ListViewItem(group) { Tag = "Command", Font = FontTable.FontListHeader };
+            listViewItems.Invoke(new MethodInvoker(() => listViewItems.Items.Add(header)));
+        }
+
+        private void ctlFeature_Browsers_Load(object sender, EventArgs e) => LoadBrowserItems();
+
+        private void browserSelect_Click(object sender, EventArgs e)
+        {
+            if (loading || removing || !((Control)sender).Enabled) return;
+            SelectedWebBrowser = sender == browserSelectChrome ? WebBrowserUtils.WebBrowsers.Chrome : sender == browserSelectFirefox ? WebBrowserUtils.WebBrowsers.Firefox
+                : sender == browserSelectEdge ? WebBrowserUtils.WebBrowsers.Edge : WebBrowserUtils.WebBrowsers.InternetExplorer;
+            _setupBrowserType();
+            LoadBrowserItems();
+        }
+
+        /// <summary>Shows the selected entry's details (the text the load built for it).</summary>
+        private void listViewItems_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            SelectedIndex = listViewItems.SelectedIndices.Count > 0 ? listViewItems.SelectedIndices[0] : -1;
+            ListViewItem item = SelectedIndex < 0 ? null : listViewItems.Items[SelectedIndex];
+            panelDetails.Visible = item != null && item.Tag is BrowserObject;
+            if (panelDetails.Visible) htmlDetails.Text = item.ToolTipText;
+        }
+
+        /// <summary>Removes the checked entries (ay.mn) on a worker thread, after the user agrees.</summary>
+        private void cmdRemove_Click(object sender, EventArgs e)
+        {
+            List<ListViewItem> items = listViewItems.CheckedItems.Cast<ListViewItem>().Where(i => i.Tag is BrowserObject).ToList();
+            if (items.Count == 0 || removing || loading) return;
+            if (Program.ofrmMain.ShowMessage(cmdRemove.Text + " (" + items.Count + ")?", lblListHeaderDetails.Text, MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question, true) != DialogResult.Yes) return;
+            removing = true;
+            listViewItems.Enabled = cmdRemove.Visible = false;
+            progressBar.Value = 0;
+            progressBar.Visible = loadingRemove.Visible = true;
+            System.Threading.ThreadPool.QueueUserWorkItem(new ay { owner = this, ListViewItems = items }.mn);
+        }
+
+        #endregion
+
+        #region Component Designer generated code
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panelHeader = new Reason.rsUICtls.BaseControls.Panel();
+            this.help = new Reason.rsUICtls.CommonControls.Help();
+            this.lblHeader = new System.Windows.Forms.Label();
+            this.lblSubHeader = new System.Windows.Forms.Label();
+            this.panelBrowserSelect = new Reason.rsUICtls.BaseControls.Panel();
+            this.browserSelectIE = new Reason.rsUICtls.CommonControls.BrowserSelect();
+            this.browserSelectEdge = new Reason.rsUICtls.CommonControls.BrowserSelect();
+            this.browserSelectFirefox = new Reason.rsUICtls.CommonControls.BrowserSelect();
+            this.browserSelectChrome = new Reason.rsUICtls.CommonControls.BrowserSelect();
+            this.panelListHeader = new Reason.rsUICtls.BaseControls.Panel();
+            this.lblListHeaderDetails = new System.Windows.Forms.Label();
+            this.lblListHeaderRisk = new System.Windows.Forms.Label();
+            this.panelList = new Reason.rsUICtls.BaseControls.Panel();
+            this.listViewItems = new Reason.rsUICtls.BaseControls.ListView();
+            this.panelDetails = new Reason.rsUICtls.BaseControls.Panel();
+            this.pictDetails = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.htmlDetails = new Reason.rsUICtls.HtmlRenderer.HtmlLabel();
+            this.panelFooter = new Reason.rsUICtls.BaseControls.Panel();
+            this.progressBar = new Reason.rsUICtls.BaseControls.ProgressBar();
+            this.lblProgress = new System.Windows.Forms.Label();
+            this.loadingRemove = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.cmdRemove = new Reason.rsUICtls.BaseControls.Button();
+            this.pictureBox1 = new Reason.rsUICtls.BaseControls.PictureBox();
+            this.imageListView = new System.Windows.Forms.ImageList(this.components);
+            this.imageListIcons = new System.Windows.Forms.ImageList(this.components);
+            this.menuItems = new Reason.rsUICtls.BaseControls.ContextMenuStrip(this.components);
+            this.menutItemDetails = new System.Windows.Forms.ToolStripMenuItem();
+            this.menutItemOpen = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuItemProperties = new System.Windows.Forms.ToolStripMenuItem();
+            this.SuspendLayout();
+            // panelHeader
+            this.panelHeader.Controls.Add(this.help);
+            this.panelHeader.Controls.Add(this.lblHeader);
+            this.panelHeader.Controls.Add(this.lblSubHeader);
+            this.panelHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelHeader.Size = new System.Drawing.Size(598, 64);
+            this.help.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.help.Location = new System.Drawing.Point(566, 10);
+            this.help.Size = new System.Drawing.Size(20, 20);
+            this.lblHeader.AutoSize = true;
+            this.lblHeader.Location = new System.Drawing.Point(12, 10);
+            this.lblSubHeader.AutoSize = true;
+            this.lblSubHeader.Location = new System.Drawing.Point(14, 38);
+            // panelBrowserSelect: one tile per browser, clicked to load its entries
+            this.panelBrowserSelect.Controls.AddRange(new System.Windows.Forms.Control[] { this.browserSelectIE, this.browserSelectEdge, this.browserSelectFirefox, this.browserSelectChrome });
+            this.panelBrowserSelect.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelBrowserSelect.Size = new System.Drawing.Size(598, 84);
+            this.browserSelectIE.Bounds = new System.Drawing.Rectangle(12, 4, 100, 76);
+            this.browserSelectEdge.Bounds = new System.Drawing.Rectangle(118, 4, 100, 76);
+            this.browserSelectFirefox.Bounds = new System.Drawing.Rectangle(224, 4, 100, 76);
+            this.browserSelectChrome.Bounds = new System.Drawing.Rectangle(330, 4, 100, 76);
+            this.browserSelectIE.Click += new System.EventHandler(this.browserSelect_Click);
+            this.browserSelectEdge.Click += new System.EventHandler(this.browserSelect_Click);
+            this.browserSelectFirefox.Click += new System.EventHandler(this.browserSelect_Click);
+            this.browserSelectChrome.Click += new System.EventHandler(this.browserSelect_Click);
+            // panelListHeader
+            this.panelListHeader.Controls.Add(this.lblListHeaderDetails);
+            this.panelListHeader.Controls.Add(this.lblListHeaderRisk);
+            this.panelListHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelListHeader.Size = new System.Drawing.Size(598, 24);
+            this.lblListHeaderDetails.AutoSize = this.lblListHeaderRisk.AutoSize = true;
+            this.lblListHeaderDetails.Location = new System.Drawing.Point(8, 5);
+            this.lblListHeaderRisk.Location = new System.Drawing.Point(508, 5);
+            // panelList
+            this.panelList.Controls.Add(this.listViewItems);
+            this.panelList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelList.Padding = new System.Windows.Forms.Padding(1);
+            this.listViewItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.listViewItems.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
+            this.listViewItems.CheckBoxes = true;
+            this.listViewItems.ColumnIndexCheckBox = 0;
+            this.listViewItems.SmallImageList = this.imageListIcons;
+            this.listViewItems.SelectedIndexChanged += new System.EventHandler(this.listViewItems_SelectedIndexChanged);
+            // panelDetails: the selected entry's details
+            this.panelDetails.Controls.Add(this.htmlDetails);
+            this.panelDetails.Controls.Add(this.pictDetails);
+            this.panelDetails.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panelDetails.Size = new System.Drawing.Size(598, 90);
+            this.panelDetails.Visible = false;
+            this.pictDetails.Location = new System.Drawing.Point(12, 10);
+            this.pictDetails.Size = new System.Drawing.Size(32, 32);
+            this.htmlDetails.Location = new System.Drawing.Point(52, 6);
+            this.htmlDetails.Size = new System.Drawing.Size(534, 80);
+            this.htmlDetails.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            // panelFooter
+            this.panelFooter.Controls.Add(this.progressBar);
+            this.panelFooter.Controls.Add(this.lblProgress);
+            this.panelFooter.Controls.Add(this.loadingRemove);
+            this.panelFooter.Controls.Add(this.cmdRemove);
+            this.panelFooter.Controls.Add(this.pictureBox1);
+            this.panelFooter.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panelFooter.Size = new System.Drawing.Size(598, 52);
+            this.progressBar.Bounds = new System.Drawing.Rectangle(12, 30, 300, 8);
+            this.progressBar.Visible = false;
+            this.lblProgress.AutoSize = true;
+            this.lblProgress.Location = new System.Drawing.Point(12, 10);
+            this.loadingRemove.Anchor = this.cmdRemove.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.loadingRemove.Bounds = new System.Drawing.Rectangle(560, 14, 24, 24);
+            this.loadingRemove.Visible = false;
+            this.cmdRemove.Bounds = new System.Drawing.Rectangle(406, 10, 180, 32);
+            this.cmdRemove.Enabled = false;
+            this.cmdRemove.Click += new System.EventHandler(this.cmdRemove_Click);
+            this.pictureBox1.Visible = false;
+            this.imageListIcons.ColorDepth = this.imageListView.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            // menuItems
+            this.menuItems.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menutItemDetails, this.menutItemOpen, this.toolStripMenuItem1, this.menuItemProperties });
+            // ctlFeature_Browsers: Load starts the selected browser's load
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.panelList);
+            this.Controls.Add(this.panelDetails);
+            this.Controls.Add(this.panelListHeader);
+            this.Controls.Add(this.panelBrowserSelect);
+            this.Controls.Add(this.panelFooter);
+            this.Controls.Add(this.panelHeader);
+            this.Name = "ctlFeature_Browsers";
+            this.Size = new System.Drawing.Size(598, 459);
+            this.Load += new System.EventHandler(this.ctlFeature_Browsers_Load);
+            this.ResumeLayout(false);
+        }
+        #endregion
     }
 }

@@ -10,6 +10,7 @@ using Reason.rsUICtls.Utilities;
 using Reason.rsUI.Cleaner;
 using System.ComponentModel;
 using Reason.rsUICtls.BaseControls;
+using Reason.rsUI.Managers;
 
 namespace Reason.rsUI.Features
 {
@@ -188,14 +189,14 @@ namespace Reason.rsUI.Features
 		{
             try
             {
-                Program.ofrmMain.setBusy();
+                Program.ofrmMain.ShowOverlay();
 
                 using (frmCleanerExclusions ofrm = new frmCleanerExclusions())
                 {
                     ofrm.ShowDialog(this.FindForm());
                 }
 
-                Program.ofrmMain.setFree();
+                Program.ofrmMain.HideOverlay();
             }
             catch (Exception ex)
             {
@@ -261,9 +262,10 @@ namespace Reason.rsUI.Features
 			{
 			}
 		}
+		/// <summary>Analyze analyses the checked groups (the check and start are in listViewGroups_AfterLabelEdit); Clean cleans (cmdClean_Click).</summary>
 		private void cmdAnalyze_Click(object sender, System.EventArgs e)
 		{
-			StartAnalyze();
+			listViewGroups_AfterLabelEdit(sender, e);
 		}
 		/// <summary>
 		/// Collects the tagged list rows, asks the user to confirm, and starts cleaning. Rows
@@ -289,11 +291,11 @@ namespace Reason.rsUI.Features
 				bool closeFirefox = false;
 				foreach (var result in results)
 				{
-					if (result.Value.Group.ToString() == "CHROME")
+					if (result.Value.Group.ToString().StartsWith("Google_Chrome"))
 					{
 						closeChrome = true;
 					}
-					else if (result.Value.Group.ToString() == "FIREFOX")
+					else if (result.Value.Group.ToString().StartsWith("Mozilla_Firefox"))
 					{
 						closeFirefox = true;
 					}
@@ -301,9 +303,9 @@ namespace Reason.rsUI.Features
 				// A browser is flagged for closing only when its group is in the selection and its
 				// process is currently running. This keeps the warning from naming a browser that
 				// is not open.
-				if (closeChrome && modUtilities.isProcessRunning("chrome") == false)
+				if (closeChrome && System.Diagnostics.Process.GetProcessesByName("chrome").Length == 0)
 					closeChrome = false;
-				if (closeFirefox && modUtilities.isProcessRunning("firefox") == false)
+				if (closeFirefox && System.Diagnostics.Process.GetProcessesByName("firefox").Length == 0)
 					closeFirefox = false;
 
 				if (closeChrome || closeFirefox)
@@ -333,7 +335,7 @@ namespace Reason.rsUI.Features
 		/// <summary>
 		/// Starts the background clean. The UI is switched into progress mode on the calling
 		/// thread, then the work is queued to the thread pool. All later UI updates go through
-		/// ThreadUtilities.ThreadSafe.
+		/// OnUI (Invoke on the page's thread).
 		/// </summary>
 		private void Clean(Dictionary<string, rsUI.Cleaner.Cleaner.AnalysisResult> AnalysisResults, bool closeChrome, bool closeFirefox)
 		{
@@ -370,14 +372,14 @@ namespace Reason.rsUI.Features
                     {
                         if (closeChrome)
                         {
-                            ThreadUtilities.ThreadSafe(this, "lblProgress", 0, Reason.rsUI.Managers.LanguageManager.GetWord("MESSAGE_CLOSING_APPLICATIONS", "Closing applications..."));
+                            OnUI(() => lblProgress.Text = Reason.rsUI.Managers.LanguageManager.GetWord("MESSAGE_CLOSING_APPLICATIONS", "Closing applications..."));
                             foreach (var proc in System.Diagnostics.Process.GetProcessesByName("chrome"))
                             {
                                 // Each running browser process is asked to close its main window
                                 // and given up to 10 s. If it is still running it is killed. Every
                                 // Process object is disposed on both paths.
                                 proc.Refresh();
-                                ThreadUtilities.ThreadSafe(this, "MessagesControlAdd", 0, new object[]
+                                OnUI(() => MessagesControlAdd(new object[]
                                 {
 									"Click",
 									"({Id})",
@@ -385,7 +387,7 @@ namespace Reason.rsUI.Features
 									new System.Drawing.Size(),
 									0,
 									0
-                                });
+                                }));
                                 try
                                 {
                                     proc.CloseMainWindow();
@@ -411,11 +413,11 @@ namespace Reason.rsUI.Features
                         }
                         if (closeFirefox)
                         {
-                            ThreadUtilities.ThreadSafe(this, "lblProgress", 0, Reason.rsUI.Managers.LanguageManager.GetWord("MESSAGE_CLOSING_APPLICATIONS", "Closing applications..."));
+                            OnUI(() => lblProgress.Text = Reason.rsUI.Managers.LanguageManager.GetWord("MESSAGE_CLOSING_APPLICATIONS", "Closing applications..."));
                             foreach (var proc in System.Diagnostics.Process.GetProcessesByName("firefox"))
                             {
                                 proc.Refresh();
-                                ThreadUtilities.ThreadSafe(this, "MessagesControlAdd", 0, new object[]
+                                OnUI(() => MessagesControlAdd(new object[]
                                 {
 									"Click",
 									"({Id})",
@@ -423,7 +425,7 @@ namespace Reason.rsUI.Features
 									new System.Drawing.Size(),
 									0,
 									0
-                                });
+                                }));
                                 try
                                 {
                                     proc.CloseMainWindow();
@@ -445,7 +447,7 @@ namespace Reason.rsUI.Features
                             }
                             System.Threading.Thread.Sleep(5000);
                         }
-                        ThreadUtilities.ThreadSafe(this, "lblProgress", 0, Reason.rsUI.Managers.LanguageManager.GetWord("CLEANER_CLEANING", "Cleaning") + "...");
+                        OnUI(() => lblProgress.Text = Reason.rsUI.Managers.LanguageManager.GetWord("CLEANER_CLEANING", "Cleaning") + "...");
                         // The callback runs on the worker thread. Row lookups and redraws
                         // therefore go through ThreadSafe. The ImageIndex itself is assigned
                         // directly on the item.
@@ -455,7 +457,7 @@ namespace Reason.rsUI.Features
                             {
                                 if (result > -1)
                                 {
-                                    ListViewItem lvw = (ListViewItem)ThreadUtilities.ThreadSafe(this, "listViewItems.Items.Find", 0, engineresult.Name);
+                                    ListViewItem lvw = (ListViewItem)Invoke(new Func<ListViewItem>(() => listViewItems.Items.Find(engineresult.Name, false).FirstOrDefault()));
                                     if (lvw != null)
                                     {
                                         int imageindex = 0;
@@ -479,7 +481,7 @@ namespace Reason.rsUI.Features
                                                 break;
                                         }
                                         lvw.ImageIndex = imageindex;
-                                        ThreadUtilities.ThreadSafe(this, "listViewItems.RedrawItems", 0, lvw.Index, lvw.Index, false);
+                                        OnUI(() => listViewItems.RedrawItems(lvw.Index, lvw.Index, false));
 
                                         // Each step adds at least 2 points, scaled from result
                                         // over the group count. For example, result 1 with 4
@@ -557,14 +559,14 @@ namespace Reason.rsUI.Features
 
                         SetLoadPercent(100);
 
-                        ThreadUtilities.ThreadSafe(this, "lblProgress", 0, "");
-                        ThreadUtilities.ThreadSafe(this, "listViewItems.Invalidate", 0);
+                        OnUI(() => lblProgress.Text = "");
+                        OnUI(() => listViewItems.Invalidate());
 
                         // One alert is posted per non-empty category, in a fixed order: error,
                         // incomplete, in use, protected, warning.
                         if (errornumlist.Length > 0)
                         {
-                            ThreadUtilities.ThreadSafe(this, "MessagesControlAdd", 0, new object[]
+                            OnUI(() => MessagesControlAdd(new object[]
                             {
                                 "Exclamation",
                                 "",
@@ -581,11 +583,11 @@ namespace Reason.rsUI.Features
 										""
                                     }
                                 }
-                            });
+                            }));
                         }
                         if (incompletenumlist.Length > 0)
                         {
-                            ThreadUtilities.ThreadSafe(this, "MessagesControlAdd", 0, new object[]
+                            OnUI(() => MessagesControlAdd(new object[]
                             {
                                 "Exclamation",
                                 "",
@@ -602,11 +604,11 @@ namespace Reason.rsUI.Features
 										""
                                     }
                                 }
-                            });
+                            }));
                         }
                         if (inusenumlist.Length > 0)
                         {
-                            ThreadUtilities.ThreadSafe(this, "MessagesControlAdd", 0, new object[]
+                            OnUI(() => MessagesControlAdd(new object[]
                             {
                                 "Exclamation",
                                 "",
@@ -623,11 +625,11 @@ namespace Reason.rsUI.Features
 										""
                                     }
                                 }
-                            });
+                            }));
                         }
                         if (protectednumlist.Length > 0)
                         {
-                            ThreadUtilities.ThreadSafe(this, "MessagesControlAdd", 0, new object[]
+                            OnUI(() => MessagesControlAdd(new object[]
                             {
                                 "Exclamation",
                                 "",
@@ -644,11 +646,11 @@ namespace Reason.rsUI.Features
 										""
                                     }
                                 }
-                            });
+                            }));
                         }
                         if (warningnumlist.Length > 0)
                         {
-                            ThreadUtilities.ThreadSafe(this, "MessagesControlAdd", 0, new object[]
+                            OnUI(() => MessagesControlAdd(new object[]
                             {
                                 "Exclamation",
                                 "",
@@ -665,10 +667,10 @@ namespace Reason.rsUI.Features
 										""
                                     }
                                 }
-                            });
+                            }));
                         }
 
-                        Program.ofrmMain.CurrentDiskUsage.refreshUsage();
+                        OnUI(() => listViewGroups.Enabled = true);
                     }
                     catch (Exception ex)
                     {
@@ -678,20 +680,18 @@ namespace Reason.rsUI.Features
                     {
                         // finally always runs on the worker, whether the clean succeeded or
                         // failed. It restores the buttons, labels and cursor and hides the bar.
-                        ThreadUtilities.ThreadSafe(this, "imagesGroups.Images[5]", 0, 0);
-                        ThreadUtilities.ThreadSafe(this, "imagesGroups.Images[7]", 0, 0);
-                        ThreadUtilities.ThreadSafe(this, "Cursor.Current", 0, System.Windows.Forms.Cursors.Default, System.Reflection.BindingFlags.SetProperty);
-                        ThreadUtilities.ThreadSafe(this, "lblProgress", 0, "");
-                        ThreadUtilities.ThreadSafe(this, "lblAnalysis", 0, "");
-                        ThreadUtilities.ThreadSafe(this, "lblAnalysisResults", 0, "");
-                        ThreadUtilities.ThreadSafe(this, "lblProgress", 0, "");
-                        ThreadUtilities.ThreadSafe(this, "lblProgress", 0, "");
-                        ThreadUtilities.ThreadSafe(this, "pictLoading", 0, false, System.Reflection.BindingFlags.SetProperty);
-                        ThreadUtilities.ThreadSafe(this, "cmdAnalyze", 0, true, System.Reflection.BindingFlags.SetProperty);
+                        OnUI(() => Cursor.Current = Cursors.Default);
+                        OnUI(() => lblProgress.Text = "");
+                        OnUI(() => lblAnalysis.Text = "");
+                        OnUI(() => lblAnalysisResults.Text = "");
+                        OnUI(() => lblProgress.Text = "");
+                        OnUI(() => lblProgress.Text = "");
+                        OnUI(() => pictLoading.Visible = false);
+                        OnUI(() => { cmdAnalyze.Visible = true; cmdAnalyze.Enabled = true; });
                         // The Clean button is re-enabled only while getFreeSpace reports a value
                         // above zero.
-                        ThreadUtilities.ThreadSafe(this, "cmdClean", 0, modUtilities.getFreeSpace() > 0);
-                        ThreadUtilities.ThreadSafe(this, "lblProgress", 0, "");
+                        OnUI(() => cmdClean.Enabled = listViewItems.Items.Count > 0);
+                        OnUI(() => lblProgress.Text = "");
                     }
                 });
             }
@@ -751,12 +751,12 @@ namespace Reason.rsUI.Features
 					rsUI.Cleaner.Cleaner.AnalysisResult oobj = (rsUI.Cleaner.Cleaner.AnalysisResult)selecteditem.Tag;
 					if (oobj == null)
 						return;
-					Program.ofrmMain.setBusy();
+					Program.ofrmMain.ShowOverlay();
 					using (frmCleanerDetails ofrm = new frmCleanerDetails(oobj))
 					{
 						ofrm.ShowDialog(FindForm());
 					}
-					Program.ofrmMain.setFree();
+					Program.ofrmMain.HideOverlay();
 				}
             }
             catch (Exception ex)
@@ -808,6 +808,24 @@ namespace Reason.rsUI.Features
 		private void ListViewItems_Resize(object sender, EventArgs e)
 		{
 			listViewItems.Invalidate();
+		}
+		/// <summary>Runs the change on the page's thread (the cleaning runs on a worker).</summary>
+		private void OnUI(Action change)
+		{
+			if (!IsDisposed) Invoke(change);
+		}
+
+		/// <summary>
+		/// Shows a message of the cleaning: { kind, id, text, size, width, height[, { { items, caption, link } }] }. An
+		/// "Exclamation" with its items opens a message box listing them; any other is the progress line's text.
+		/// </summary>
+		private void MessagesControlAdd(object[] message)
+		{
+			string text = (string)message[2];
+			if (message.Length > 6 && message[6] is object[] rows)
+				foreach (object[] row in rows.OfType<object[]>()) text += "\n\n" + row[1] + "\n" + row[0];
+			if ((string)message[0] == "Exclamation") frmMessageBox.showMessage(FindForm(), text, LanguageManager.GetWord("FORM_CLEANER_TITLE", "Cleaner"), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Warning, false);
+			else lblProgress.Text = text;
 		}
 	}
 }

@@ -43,7 +43,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsUCtls.Support.ErrorHandling.ShowExceptionBox(this.GetType().Namespace, this.GetType().Name, ex);
+                Reason.rsEngine.LogManager.logError(this.GetType().Namespace, this.GetType().Name, "", "", ex);
             }
         }
 
@@ -63,20 +63,20 @@ namespace Reason.rsUI.Features
 
                 // Blur and Undo bracket the modal dialog, so Undo runs only if the dialog returns
                 // without throwing.
-                Program.ofrmMain.Blur();
+                Program.ofrmMain.ShowOverlay();
 
                 using (frmCleanerDetails frm = new frmCleanerDetails(result))
                 {
-                    frm.ShowDialogWithFade(this.FindForm());
+                    frm.ShowDialog(this.FindForm());
                 }
 
-                Program.ofrmMain.Undo();
+                Program.ofrmMain.HideOverlay();
 
                 listViewItems.Refresh();
             }
             catch (Exception ex)
             {
-                rsUCtls.Support.ErrorHandling.ShowExceptionBox(this.GetType().Namespace, this.GetType().Name, ex);
+                Reason.rsEngine.LogManager.logError(this.GetType().Namespace, this.GetType().Name, "", "", ex);
             }
         }
 
@@ -110,7 +110,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsUCtls.Support.ErrorHandling.ShowExceptionBox(this.GetType().Namespace, this.GetType().Name, ex);
+                Reason.rsEngine.LogManager.logError(this.GetType().Namespace, this.GetType().Name, "", "", ex);
             }
         }
 
@@ -162,7 +162,7 @@ namespace Reason.rsUI.Features
                         return;
                     }
 
-                    menuItemViewHelp.Enabled = (ar.Group.Split(new char[] { '|' }).Length > 0);
+                    menuItemViewHelp.Enabled = (ar.Group.ToString().Split(new char[] { '|' }).Length > 0);
                 }
                 else
                 {
@@ -171,7 +171,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsUCtls.Support.ErrorHandling.ShowExceptionBox(this.GetType().Namespace, this.GetType().Name, ex);
+                Reason.rsEngine.LogManager.logError(this.GetType().Namespace, this.GetType().Name, "", "", ex);
             }
         }
     }

@@ -214,7 +214,7 @@ namespace Reason.rsUI.Features
 			this.listViewItems.UseCompatibleStateImageBehavior = false;
 			this.listViewItems.View = System.Windows.Forms.View.Details;
 			this.listViewItems.DrawItem += new System.Windows.Forms.DrawListViewItemEventHandler(this.listViewItems_DrawItem);
-			this.listViewItems.DrawSubItem += new System.Windows.Forms.DrawListViewSubItemEventHandler(this.listViewItems_DrawSubItem);
+			this.listViewItems.DrawSubItem += new System.Windows.Forms.DrawListViewSubItemEventHandler(this.DrawItem);
 			this.listViewItems.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listViewItems_ItemCheck);
 			this.listViewItems.Leave += new System.EventHandler(this.listViewItems_Leave);
 			this.listViewItems.MouseClick += new System.Windows.Forms.MouseEventHandler(this.listViewItems_MouseClick);
@@ -262,7 +262,7 @@ namespace Reason.rsUI.Features
 			this.panelHeader.Name = "";
 			this.panelHeader.Size = new System.Drawing.Size(495, 48);
 			this.panelHeader.TabIndex = 25;
-			this.panelHeader.Paint += new System.Windows.Forms.PaintEventHandler(this.panelHeader_Paint);
+			this.panelHeader.Paint += new System.Windows.Forms.PaintEventHandler(this.ListviewItems_Paint);
 			// 
 			// lblAnalysis
 			// 
@@ -329,7 +329,7 @@ namespace Reason.rsUI.Features
 			this.listViewGroups.DrawSubItem += new System.Windows.Forms.DrawListViewSubItemEventHandler(this.listViewGroups_DrawSubItem);
 			this.listViewGroups.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listViewGroups_ItemCheck);
 			this.listViewGroups.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.listViewGroups_ItemChecked);
-			this.listViewGroups.MouseClick += new System.Windows.Forms.MouseEventHandler(this.listViewGroups_MouseClick);
+			this.listViewGroups.MouseClick += new System.Windows.Forms.MouseEventHandler(this.listViewGroups_MouseDown);
 			// 
 			// lblHeaderSub
 			// 
@@ -353,7 +353,7 @@ namespace Reason.rsUI.Features
 			// 
 			// imagesGroups
 			// 
-			this.imagesGroups.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("");
+			for (int i = 0; i < 14; i++) this.imagesGroups.Images.Add((System.Drawing.Image)resources.GetObject("imagesGroups.Image" + i));
 			this.imagesGroups.TransparentColor = System.Drawing.Color.Transparent;
 			this.imagesGroups.Images.SetKeyName(0, "");
 			this.imagesGroups.Images.SetKeyName(1, "");

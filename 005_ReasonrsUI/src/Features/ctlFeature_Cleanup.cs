@@ -13,6 +13,7 @@ using Reason;
 using Reason.rsUICtls;
 using Reason.rsUICtls.BaseControls;
 using Reason.rsEngine;
+using Reason.rsUI.Managers;
 
 namespace Reason.rsUI.Features
 {
@@ -39,16 +40,16 @@ namespace Reason.rsUI.Features
                 lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 // Header text is upper-cased after localization, so translations supply normal
                 // case.
-                lblHeader.Text = rsLocalization.GetString("CleanupSettings.Header", "Quick Cleanup").ToUpper();
+                lblHeader.Text = LanguageManager.GetString("CleanupSettings.Header", "Quick Cleanup").ToUpper();
 
                 lblHeaderSub.Font = FontTable.FontDefault;
                 lblHeaderSub.ForeColor = ColorTable.ColorFaceOnWhiteLight;
-                lblHeaderSub.Text = rsLocalization.GetString("CleanupSettings.HeaderSub", "Remove unneeded files to free up disk space");
+                lblHeaderSub.Text = LanguageManager.GetString("CleanupSettings.HeaderSub", "Remove unneeded files to free up disk space");
 
-                lnkSettings.Text = rsLocalization.GetString("CleanupSettings.LnkSettings", "Settings");
+                lnkSettings.Text = LanguageManager.GetString("CleanupSettings.LnkSettings", "Settings");
                 lnkSettings.Font = FontTable.FontDefault;
 
-                lnkDefaultLocations.Text = rsLocalization.GetString("CleanupSettings.LnkLocations", "Default locations");
+                lnkDefaultLocations.Text = LanguageManager.GetString("CleanupSettings.LnkLocations", "Default locations");
                 lnkDefaultLocations.Font = FontTable.FontDefault;
                 // Hidden from the start; nothing in this file shows it again.
                 lnkDefaultLocations.Visible = false;
@@ -62,21 +63,21 @@ namespace Reason.rsUI.Features
                 // Brought to the front so the button stays above any panel it overlaps in the
                 // footer.
                 cmdAnalyze.BringToFront();
-                cmdAnalyze.Text = rsLocalization.GetString("CleanupSettings.AnalyzeBtn", "Analyze");
+                cmdAnalyze.Text = LanguageManager.GetString("CleanupSettings.AnalyzeBtn", "Analyze");
                 // Analyze starts disabled; nothing in this file enables it, so it stays off until
                 // other code changes it.
                 cmdAnalyze.Enabled = false;
 
                 cmdClean.Font = FontTable.FontDefault;
                 cmdClean.BringToFront();
-                cmdClean.Text = rsLocalization.GetString("CleanupSettings.CleanBtn", "Clean");
+                cmdClean.Text = LanguageManager.GetString("CleanupSettings.CleanBtn", "Clean");
                 // Clean starts disabled as well, since there are no analysis results to act on
                 // yet.
                 cmdClean.Enabled = false;
 
                 lblEmpty.BackColor = Color.White;
                 lblEmpty.ForeColor = ColorTable.ColorFaceOnWhiteMedium;
-                lblEmpty.Text = rsLocalization.GetString("CleanupSettings.Empty", "Nothing to show");
+                lblEmpty.Text = LanguageManager.GetString("CleanupSettings.Empty", "Nothing to show");
 
                 {
                     listViewGroups.Columns.Add("#", 200);
@@ -93,7 +94,6 @@ namespace Reason.rsUI.Features
                     listViewGroups.SelectionColor = ColorTable.ColorListSelectionDefault;
                     listViewGroups.Font = FontTable.FontDefault;
                     listViewGroups.ShowItemToolTips = true;
-                    utlControls.SetExplorerTheme(listViewGroups, false);
                 }
 
                 {
@@ -109,16 +109,10 @@ namespace Reason.rsUI.Features
                     // The first argument is the group key that later code uses to place items; the
                     // second is only the localized caption. Keep keys unchanged when editing
                     // translations, or items will not land in their group.
-                    listViewItems.Groups.Add(new ListViewGroup("Temporary .esm|.esp files", rsLocalization.GetString("CleanupSettings.GroupTempFiles", "Temporary .esm|.esp files")));
-                    listViewItems.Groups.Add(new ListViewGroup("gameData", rsLocalization.GetString("CleanupSettings.GroupData", "Data")));
-                    listViewItems.Groups.Add(new ListViewGroup("fileLogs", rsLocalization.GetString("CleanupSettings.GroupLogs", "Logs")));
-                    listViewItems.Groups.Add(new ListViewGroup("gameLogs", rsLocalization.GetString("Cleanup_GroupGameLogs/Text", "Crash dumps, logs and scripts")));
-                    listViewItems.Groups.Add(new ListViewGroup("dumps", rsLocalization.GetString("CleanupSettings.GroupDumps", "Dumps")));
-                    listViewItems.Groups.Add(new ListViewGroup("mods", rsLocalization.GetString("CleanupSettings.GroupMods", "Mods")));
-                    listViewItems.Groups.Add(new ListViewGroup("BIS", rsLocalization.GetString("CleanupSettings.GroupLargeBIS", "BIS")));
+                    foreach (string area in new[] { "System", "Windows Explorer", "Internet Explorer", "Microsoft Edge", "Google Chrome", "Mozilla Firefox", "Application" })
+                        listViewItems.Groups.Add(new ListViewGroup(area, LanguageManager.GetString("CleanupSettings.Group" + area.Replace(" ", ""), area)));
 
                     listViewItems.ShowItemToolTips = true;
-                    utlControls.SetExplorerTheme(listViewItems, false);
 
                     // Groups are added inside one update block so the list redraws once rather
                     // than after each group.
@@ -130,7 +124,7 @@ namespace Reason.rsUI.Features
                 }
 
                 lblAnalysis.Font = FontTable.FontDefaultBold;
-                lblAnalysis.Text = rsLocalization.GetString("CleanupSettings.Analysis", "Analysis");
+                lblAnalysis.Text = LanguageManager.GetString("CleanupSettings.Analysis", "Analysis");
 
                 lblAnalysisResults.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblAnalysisResults.Font = FontTable.FontDefault;
@@ -149,9 +143,9 @@ namespace Reason.rsUI.Features
                 panelHeader.Visible = false;
                 panelHeader.BackColor = Color.White;
 
-                menuItemViewDetailedResults.Text = rsLocalization.GetString("Cleanup_ViewDetailedResults/Text", "View Detailed Results");
+                menuItemViewDetailedResults.Text = LanguageManager.GetString("Cleanup_ViewDetailedResults/Text", "View Detailed Results");
                 menuItemViewDetailedResults.Font = FontTable.FontDefault;
-                menuItemViewHelp.Text = rsLocalization.GetString("Cleanup_ViewHelp/Text", "Learn more about Quick Cleanup");
+                menuItemViewHelp.Text = LanguageManager.GetString("Cleanup_ViewHelp/Text", "Learn more about Quick Cleanup");
                 menuItemViewHelp.Font = FontTable.FontDefault;
 
                 // Called last, after every control is styled, so Initialize sees the final fonts,
@@ -160,7 +154,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsDebug.LogError("rsUI", "Features/ctlFeature_Cleanup", "SettingsPrefix:Start", "#Feature#", ex);
+                LogManager.logError("rsUI", "Features/ctlFeature_Cleanup", "SettingsPrefix:Start", "#Feature#", ex);
             }
         }
 
@@ -190,7 +184,7 @@ namespace Reason.rsUI.Features
             }
             catch (Exception ex)
             {
-                rsDebug.LogError("rsUI", "Features/ctlFeature_Cleanup", "SettingsPrefix:Stop", "#Feature#", ex);
+                LogManager.logError("rsUI", "Features/ctlFeature_Cleanup", "SettingsPrefix:Stop", "#Feature#", ex);
             }
             finally
             {
@@ -243,18 +237,37 @@ namespace Reason.rsUI.Features
         private System.Windows.Forms.ToolStripMenuItem menuItemViewDetailedResults;
         private System.Windows.Forms.ToolStripMenuItem menuItemViewHelp;
 
-        private void chkSettings_CheckedChanged(object sender, EventArgs e)
+        /// <summary>The page starts with no analysis: the empty note shows until groups are analysed.</summary>
+        private void Initialize()
         {
-            try
-            {
-                // Saves on every checkbox change, so each toggle is persisted at once with no
-                // separate apply step. A save failure is only logged.
-                rsSettings.Save();
-            }
-            catch (Exception ex)
-            {
-                rsDebug.LogError("rsUI", "Features/ctlFeature_Cleanup", "SettingsPrefix:CheckedChanged", "#Feature#", ex);
-            }
+            TotalFiles = 0;
+            TotalFileBytes = 0;
+            didanalysis = false;
+            lblEmpty.Visible = true;
+        }
+
+        private void ctlFeature_Cleanup_Load(object sender, EventArgs e) => LoadGroups();
+
+        /// <summary>Clean cleans what the last analysis found (StartAnalyze asks first).</summary>
+        private void cmdClean_Click(object sender, EventArgs e) => StartAnalyze();
+
+        private void lnkSettings_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) => UIManager.showFeature(frmMain.Features.Settings, null);
+
+        private void listViewItems_Leave(object sender, EventArgs e) => inhibitAutoCheck = false;
+
+        private void listViewItems_MouseMove(object sender, MouseEventArgs e) => listViewItems.Cursor = listViewItems.HitItem(e.X, e.Y) != null ? Cursors.Hand : Cursors.Default;
+
+        private Cleaner.Cleaner.AnalysisResult SelectedResult => listViewItems.SelectedItems.Count == 1 ? listViewItems.SelectedItems[0].Tag as Cleaner.Cleaner.AnalysisResult : null;
+
+        private void menuItemViewDetailedResults_Click(object sender, EventArgs e)
+        {
+            if (SelectedResult == null) return;
+            using (frmCleanerDetails form = new frmCleanerDetails(SelectedResult)) form.ShowDialog(FindForm());
+        }
+
+        private void menuItemViewHelp_Click(object sender, EventArgs e)
+        {
+            if (SelectedResult != null) HelpManager.ShowHelp(ParentForm, "cleanup", SelectedResult.GroupName());
         }
     }
 }

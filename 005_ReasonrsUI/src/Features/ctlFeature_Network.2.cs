@@ -12,17 +12,12 @@ using System.Windows.Automation.Provider;
 using System.Windows.Forms;
 using Microsoft.Win32.TaskScheduler;
 using Reason.rsEngine;
-using Reason.rsEngine.ScanObject;
-using Reason.rsEngine.Scans;
-using Reason.rsEngine.Scans.Network;
-using Reason.rsEngine.SysManagers.Logs;
+using static Reason.rsEngine.ScanObject;
 using Reason.rsEngine.Utilities;
 using Reason.rsUI;
 using Reason.rsUI.Managers;
 using Reason.rsUI.Network;
 using Reason.rsUICtls;
-using Reason.rsUICtls.ConstraintsEngine;
-using Reason.rsUICtls.ConstraintsEngine.ConstraintsLibrary;
 
 #endregion
 
@@ -65,9 +60,9 @@ public partial class ctlFeature_Network : UserControl
 		// Each group added raises the counter by one before the group is created.
 		kIcCUrOU2O(ciqCHVAATj() + 1);
 		ctlNetworkHostGroup group = new ctlNetworkHostGroup((string)LanguageManager.zd94RQp3kH(GetString(212914), GetString(212968)), "");
-		vLAgxln6LbD0WDlIZex(group, GetString(212984));
+		SetControlName(group, GetString(212984));
 		panelNetworkHosts.Controls.Add(group);
-		W6syEBhXDn();
+		UpdateScrollBar();
 	}
 
 	private void AddSecondHostGroup()
@@ -76,20 +71,20 @@ public partial class ctlFeature_Network : UserControl
 		// This group is added to the panel before the key is set, unlike the other two groups.
 		ctlNetworkHostGroup group = new ctlNetworkHostGroup((string)LanguageManager.zd94RQp3kH(GetString(213006), GetString(213072)), "");
 		panelNetworkHosts.Controls.Add(group);
-		vLAgxln6LbD0WDlIZex(group, GetString(213102));
-		W6syEBhXDn();
+		SetControlName(group, GetString(213102));
+		UpdateScrollBar();
 	}
 
 	private void AddDevicesHostGroup()
 	{
 		kIcCUrOU2O(ciqCHVAATj() + 1);
 		ctlNetworkHostGroup group = new ctlNetworkHostGroup((string)LanguageManager.zd94RQp3kH(GetString(213130), GetString(213186)), "");
-		vLAgxln6LbD0WDlIZex(group, GetString(213226));
+		SetControlName(group, GetString(213226));
 		panelNetworkHosts.Controls.Add(group);
 		// The loading picture is added after the devices group so it sits below it in the host
 		// panel.
 		panelNetworkHosts.Controls.Add(pictLoading);
-		W6syEBhXDn();
+		UpdateScrollBar();
 	}
 
 	private void HideBottomPanel()
@@ -110,7 +105,7 @@ public partial class ctlFeature_Network : UserControl
 
 	private void ShowInfoMessage()
 	{
-		Program.Kkm6Y8OjIa(ParentForm, LanguageManager.zd94RQp3kH(GetString(210796), GetString(213250)), LanguageManager.zd94RQp3kH(GetString(210796), GetString(214142)), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Asterisk, true, 1000);
+		Program.ofrmMain.ShowMessage(LanguageManager.zd94RQp3kH(GetString(210796), GetString(213250)), LanguageManager.zd94RQp3kH(GetString(210796), GetString(214142)), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1, MessageBoxIcon.Asterisk, true, "", 1000);
 	}
 
 	private void ShowDebugLink()
@@ -130,8 +125,8 @@ public partial class ctlFeature_Network : UserControl
 	{
 		// First() throws if no child matches the key given to this group in AddDevicesHostGroup,
 		// so that group must already have been added.
-		ctlNetworkHostGroup devicesGroup = (ctlNetworkHostGroup)((IEnumerable<Control>)jMY7vtn4c9HcbD5tJwZ(panelNetworkHosts.Controls, GetString(213226), false)).First();
-		D4ZjQHXg4xl8ajkby3I(devicesGroup, ys3N1PnJDt0EXtD6iYn(LanguageManager.zd94RQp3kH(GetString(213130), GetString(213186)), GetString(136090), WhiCpaNEaQ().ToString(), GetString(136098)));
+		ctlNetworkHostGroup devicesGroup = (ctlNetworkHostGroup)((IEnumerable<Control>)FindControls(panelNetworkHosts.Controls, GetString(213226), false)).First();
+		SetHostGroupTitle(devicesGroup, ConcatStrings(LanguageManager.zd94RQp3kH(GetString(213130), GetString(213186)), GetString(136090), WhiCpaNEaQ().ToString(), GetString(136098)));
 	}
 
 	private void UpdateScrollBar()
@@ -141,6 +136,6 @@ public partial class ctlFeature_Network : UserControl
 
 	private static string GetBaseInterfaceName(Reason.rsUI.Network.NetworkInterface networkInterface)
 	{
-		return (string)tPwyn8nsPuaTMGStAai(networkInterface.NetworkInterfaceBase);
+		return (string)GetInterfaceName(networkInterface.NetworkInterfaceBase);
 	}
 }

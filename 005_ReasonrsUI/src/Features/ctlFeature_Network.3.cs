@@ -15,6 +15,9 @@ using Reason.rsUI.Managers;
 using Reason.rsUI.Network;
 using Reason.rsUI.Properties;
 using Reason.rsUICtls.BaseControls;
+using Panel = Reason.rsUICtls.BaseControls.Panel;
+using FlowLayoutPanel = Reason.rsUICtls.BaseControls.FlowLayoutPanel;
+using PictureBox = Reason.rsUICtls.BaseControls.PictureBox;
 
 namespace Reason.rsUI.Features
 {
@@ -35,7 +38,7 @@ namespace Reason.rsUI.Features
 
     internal static object GetInterfaceDescription(object networkInterface)
     {
-      return ((Reason.rsUI.Network.NetworkInterface)networkInterface).GetDescription();
+      return ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkInterfaceBase.Description;
     }
 
     internal static object GetCurrentDirectory()
@@ -80,27 +83,27 @@ namespace Reason.rsUI.Features
 
     internal static void AddScanStartHandler(object networkInterface, object handler)
     {
-      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkInterfaceScanStart += (Reason.rsUI.Network.NetworkInterface.NetworkInterfaceScanStartHandler)handler;
+      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkInterfaceScanStartEvent += (Reason.rsUI.Network.NetworkInterface.NetworkInterfaceScanStartHandler)handler;
     }
 
     internal static void AddScanEndHandler(object networkInterface, object handler)
     {
-      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkInterfaceScanEnd += (Reason.rsUI.Network.NetworkInterface.NetworkInterfaceScanEndHandler)handler;
+      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkInterfaceScanEndEvent += (Reason.rsUI.Network.NetworkInterface.NetworkInterfaceScanEndHandler)handler;
     }
 
     internal static void AddHostScanProgressHandler(object networkInterface, object handler)
     {
-      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkHostScanProgress += (Reason.rsUI.Network.NetworkInterface.NetworkHostScanProgressHandler)handler;
+      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkHostScanProgressEvent += (Reason.rsUI.Network.NetworkInterface.NetworkHostScanProgressHandler)handler;
     }
 
     internal static void AddHostScanStartHandler(object networkInterface, object handler)
     {
-      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkHostScanStart += (Reason.rsUI.Network.NetworkInterface.NetworkHostScanStartHandler)handler;
+      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkHostScanStartEvent += (Reason.rsUI.Network.NetworkInterface.NetworkHostScanStartHandler)handler;
     }
 
     internal static void AddHostScanEndHandler(object networkInterface, object handler)
     {
-      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkHostScanEnd += (Reason.rsUI.Network.NetworkInterface.NetworkHostScanEndHandler)handler;
+      ((Reason.rsUI.Network.NetworkInterface)networkInterface).NetworkHostScanEndEvent += (Reason.rsUI.Network.NetworkInterface.NetworkHostScanEndHandler)handler;
     }
 
     internal static int MinValue(int first, int second)
@@ -256,7 +259,7 @@ namespace Reason.rsUI.Features
 
     internal static object GetInterfaceXml(object networkInterface)
     {
-      return ((Reason.rsUI.Network.NetworkInterface)networkInterface).ToXml();
+      return ((Reason.rsUI.Network.NetworkInterface)networkInterface).asXmlDocument();
     }
 
     internal static object GetOuterXml(object node)
@@ -267,7 +270,7 @@ namespace Reason.rsUI.Features
     internal static void WriteFile(object path, object content, bool append)
     {
       // The append flag decides whether existing content is kept or replaced.
-      FileSystemUtils.writeFile((string)path, (string)content, append);
+      if (append) File.AppendAllText((string)path, (string)content); else File.WriteAllText((string)path, (string)content);
     }
 
     internal static void SleepFor(int milliseconds)

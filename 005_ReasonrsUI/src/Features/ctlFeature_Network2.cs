@@ -17,7 +17,7 @@ namespace Reason.rsUI.Features
         #endregion
 
         #region "	Methods  "
-        public void AddHost(NetworkHost oNetworkHost)
+        internal void AddHost(NetworkHost oNetworkHost)
         {
             // Hosts are matched by control Name equal to the IP string, and only direct children
             // are searched.
@@ -28,7 +28,7 @@ namespace Reason.rsUI.Features
                 Invoke(new MethodInvoker(() =>
                 {
                     ((ctlNetworkHost)panelNetworkHosts.Controls.Find(oNetworkHost.IPAddress.ToString(), false).FirstOrDefault()).oNetworkHost = oNetworkHost;
-                    ((ctlNetworkHost)panelNetworkHosts.Controls.Find(oNetworkHost.IPAddress.ToString(), false).FirstOrDefault()).wgEZuMH5oK();
+                    ((ctlNetworkHost)panelNetworkHosts.Controls.Find(oNetworkHost.IPAddress.ToString(), false).FirstOrDefault()).loadHostData();
                 }));
             }
             else
@@ -37,7 +37,7 @@ namespace Reason.rsUI.Features
                 Invoke(new MethodInvoker(() =>
                 {
                     panelNetworkHosts.Controls.Add(octlNetworkHost);
-                    W6syEBhXDn();
+                    UpdateScrollBar();
                 }));
             }
         }
@@ -68,7 +68,7 @@ namespace Reason.rsUI.Features
                 // fixed controls, sorted from lowest to highest. For example, .20, .3 and .11
                 // become .3, .11, .20.
                 foreach (KeyValuePair<Control, int> k in ipsctls.OrderBy(k => k.Value)) panelNetworkHosts.Controls.Add(k.Key);
-                W6syEBhXDn();
+                UpdateScrollBar();
             }));
         }
 
