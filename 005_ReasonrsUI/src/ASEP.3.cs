@@ -173,11 +173,11 @@ namespace Reason.rsUI
             else if (DefaultActionType == 0)
             {
                 if (oASEPObject.State == ASEPObject.States.Disabled)
-                    MessageBox.Show(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("MSG_ERROR_ENABLE_ASEP_TRS"),
+                    Program.showMessage(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("MSG_ERROR_ENABLE_ASEP_TRS"),
                         Header), String.Format(Program.oResourceManager.GetString("MSG_TITLE_ERROR_TRS"), Header), MessageBoxButtons.OK,
                         MessageBoxDefaultButton.Button1, MessageBoxIcon.Information);
                 else
-                    MessageBox.Show(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("MSG_ERROR_REMOVE_ASEP_PROTECTED_TRS"),
+                    Program.showMessage(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("MSG_ERROR_REMOVE_ASEP_PROTECTED_TRS"),
                         Header, oASEPObject.FileObject.WFPProtected ? Program.oResourceManager.GetString("MSG_REBOOT_ERROR_TRS") : ""),
                         String.Format(Program.oResourceManager.GetString("MSG_TITLE_ERROR_TRS"), Header), MessageBoxButtons.OK, MessageBoxDefaultButton.Button1,
                         MessageBoxIcon.Information);
@@ -199,7 +199,7 @@ namespace Reason.rsUI
                 // Asks before a quarantine or removal, with Button2 (No) as the default. Only a
                 // Yes answer takes the entry off the section and hands it to the backup action, so
                 // dismissing the box leaves everything as it was.
-                if (MessageBox.Show(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("MSG_RESTART_REQUIRED_ASEP_TRS"),
+                if (Program.showMessage(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("MSG_RESTART_REQUIRED_ASEP_TRS"),
                     Header, remove ? Program.oResourceManager.GetString("MSG_RESTART_REQUIRED_ACTION_EXECUTED_TRS") : Program.oResourceManager.GetString("MSG_RESTART_REQUIRED_ACTION_EXECUTION_TRS"),
                     Header), String.Format(Program.oResourceManager.GetString("MSG_TITLE_RESTART_REQUIRED_TRS"), Header),
                     MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -238,7 +238,7 @@ namespace Reason.rsUI
                 else if (isenabling)
                     return;
 
-                if (MessageBox.Show(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("CONFIRM_DISABLE_ASEP_TRS"),
+                if (Program.showMessage(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("CONFIRM_DISABLE_ASEP_TRS"),
                     Header, ColorTable.HTMLFaceOnWhiteLight, Header), String.Format(Program.oResourceManager.GetString("MSG_TITLE_CONFIRMATION_TRS"), Header),
                     MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
@@ -279,7 +279,7 @@ namespace Reason.rsUI
                 else if (isenabling)
                     return;
 
-                if (MessageBox.Show(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("CONFIRM_ENABLE_ASEP_TRS"),
+                if (Program.showMessage(this.TopLevelControl, String.Format(Program.oResourceManager.GetString("CONFIRM_ENABLE_ASEP_TRS"),
                     Header), String.Format(Program.oResourceManager.GetString("MSG_TITLE_CONFIRMATION_TRS"), Header),
                     MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2, MessageBoxIcon.Question) == DialogResult.Yes)
                 {

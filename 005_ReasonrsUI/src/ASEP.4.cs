@@ -251,7 +251,7 @@ namespace Reason.rsUI
                 Invoke(new MethodInvoker(SetDisabledState));
 
                 // Alert
-                AlertManager.Show(AlertManager.AlertTypes.GenericDefault, "The startup entry (" + Reason.rsEngine.ASEP.getASEPDisplayName(oASEPObject.ASEP) + ") \"" + Header + "\" has been disabled.");
+                AlertManager.AddAlert(AlertManager.AlertTypes.GenericDefault, "The startup entry (" + Reason.rsEngine.ASEP.getASEPDisplayName(oASEPObject.ASEP) + ") \"" + Header + "\" has been disabled.");
             }
             catch (InvalidOperationException)
             {

@@ -45,7 +45,7 @@ namespace Reason.rsUI {
 
 				int xx = 62;
 
-				Font headerFont = (Font)Program.oResourceManager;
+				Font headerFont = Program.oResourceManager.getFontHeader();
 				SolidBrush foreBrush = new SolidBrush(ColorTable.ColorFaceOnWhiteDefault);
 				SolidBrush foreBrushLight = new SolidBrush(ColorTable.ColorFaceOnWhiteLight);
 				try {

@@ -166,7 +166,7 @@ internal partial class ScanResults : System.Windows.Forms.UserControl
                     return;
                 // Only removal-trial users are checked; an expired or cancelled subscription gets
                 // the purchase dialog and nothing is quarantined.
-                if (Program.LicenseMode == Program.LicenseModes.RemovalTrial)
+                if (Managers.ConfigurationManager.LicenseMode == Managers.ConfigurationManager.LicenseModes.RemovalTrial)
                 {
                     Reason.rsUtils.SubscriptionManager.SubscriptionStatuses status = Reason.rsUtils.SubscriptionManager.getSubscriptionStatus();
                     if (status == Reason.rsUtils.SubscriptionManager.SubscriptionStatuses.Expired || status == Reason.rsUtils.SubscriptionManager.SubscriptionStatuses.Cancelled)

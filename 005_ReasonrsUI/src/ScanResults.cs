@@ -64,7 +64,7 @@ namespace Reason.rsUI
 
         internal static object GetQuarantineItem(object path, bool flag) { return Reason.rsEngine.Quarantine.getQuarantineItem((string)path, flag); }
 
-        internal static object QueryResourceManagerByDate(object manager, DateTime date, bool flag) { return ((ResourceManager)manager).zJHAiEQhSE(date, flag); }
+        internal static object QueryResourceManagerByDate(object manager, DateTime date, bool flag) { return DateUtils.DateToString(manager, date, flag); }
 
         /// <summary>
         /// This comparison is ordinal and case-sensitive. A null first argument throws.
@@ -132,7 +132,7 @@ namespace Reason.rsUI
 
         internal static object ConvertBlackAndWhite(object bitmap) { return GraphicUtils.convertBlackAndWhite((Bitmap)bitmap); }
 
-        internal static object QueryResourceManagerByStrings(object manager, object first, object second, object third) { return ((ResourceManager)manager).fg3AYI1aOe((string)first, (string)second, (string)third); }
+        internal static object QueryResourceManagerByStrings(object manager, object first, object second, object third) { return Managers.ResourceManager.HTML_WrapWithStyles((string)first, (string)second, (string)third); }
 
         internal static void SetAnchor(object control, AnchorStyles anchor) { ((Control)control).Anchor = anchor; }
 
@@ -216,7 +216,7 @@ namespace Reason.rsUI
         /// </summary>
         internal static void DrawImage(object graphics, object image, Rectangle bounds) { ((Graphics)graphics).DrawImage((Image)image, bounds); }
 
-        internal static object QueryResourceManager(object manager) { return ((ResourceManager)manager).TPgAkv8C8Z(); }
+        internal static object QueryResourceManager(object manager) { return ((Managers.ResourceManager)manager).GetFont(); }
 
         internal static void SetAlignment(object format, StringAlignment alignment) { ((StringFormat)format).Alignment = alignment; }
 

@@ -46,37 +46,37 @@ namespace Reason.rsUI.Features {
                 this.InitializeComponent();
 
                 //history separator
-                this.featureNavSepHistory.Font = ResourceManager.GetFont();
+                this.featureNavSepHistory.Font = ResourceManager.Font_Default;
                 // Separator captions are shown in upper case. An empty fallback is used here, so a
                 // missing translation leaves the history caption blank.
                 this.featureNavSepHistory.displayName = LanguageManager.GetString("UI_INTERFACE_REPORT_NAV_HISTORY", "").ToUpper();
                 this.featureNavSepHistory.TopShadow = true;
 
                 //navigation states
-                this.featureNavOverview.FontDefault = ResourceManager.GetFontDefault();
-                this.featureNavOverview.FontActive = ResourceManager.GetFontActive();
+                this.featureNavOverview.FontDefault = ResourceManager.Font_Default;
+                this.featureNavOverview.FontActive = ResourceManager.Font_Default_Bold;
                 this.featureNavOverview.DisplayName = LanguageManager.GetString("UI_INTERFACE_REPORT_NAV_OVERVIEW", "Overview");
 
-                this.featureNavScans.FontDefault = ResourceManager.GetFontDefault();
-                this.featureNavScans.FontActive = ResourceManager.GetFontActive();
+                this.featureNavScans.FontDefault = ResourceManager.Font_Default;
+                this.featureNavScans.FontActive = ResourceManager.Font_Default_Bold;
                 this.featureNavScans.displayName = LanguageManager.GetString("UI_INTERFACE_REPORT_NAV_SCANS", "Scans");
 
-                this.featureNavProtection.FontDefault = ResourceManager.GetFontDefault();
-                this.featureNavProtection.FontActive = ResourceManager.GetFontActive();
+                this.featureNavProtection.FontDefault = ResourceManager.Font_Default;
+                this.featureNavProtection.FontActive = ResourceManager.Font_Default_Bold;
                 this.featureNavProtection.DisplayName = LanguageManager.GetString("UI_INTERFACE_REPORT_NAV_PROTECTION", "Protection");
 
-                this.featureNavRemovals.FontDefault = ResourceManager.GetFontDefault();
-                this.featureNavRemovals.FontActive = ResourceManager.GetFontActive();
+                this.featureNavRemovals.FontDefault = ResourceManager.Font_Default;
+                this.featureNavRemovals.FontActive = ResourceManager.Font_Default_Bold;
                 this.featureNavRemovals.DisplayName = LanguageManager.GetString("UI_INTERFACE_REPORT_NAV_REMOVALS", "Removals");
 
                 //tools separator
-                this.featureNavSepTools.Font = ResourceManager.GetFont();
+                this.featureNavSepTools.Font = ResourceManager.Font_Default;
                 // Unlike the history caption, this caption falls back to "Toolbox" before being
                 // upper-cased.
                 this.featureNavSepTools.displayName = LanguageManager.GetString("UI_INTERFACE_NAV_TOOLBOX", "Toolbox").ToUpper();
 
-                this.featureNavQurantine.FontDefault = ResourceManager.GetFontDefault();
-                this.featureNavQurantine.FontActive = ResourceManager.GetFontActive();
+                this.featureNavQurantine.FontDefault = ResourceManager.Font_Default;
+                this.featureNavQurantine.FontActive = ResourceManager.Font_Default_Bold;
                 this.featureNavQurantine.DisplayName = LanguageManager.GetString("UI_INTERFACE_REPORT_NAV_QUARANTINE", "Quarantine");
 
                 //no specific category, show the overview

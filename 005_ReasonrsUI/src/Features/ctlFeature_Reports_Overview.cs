@@ -297,7 +297,7 @@ namespace Reason.rsUI.Features
         {
             // The help topic is identified by the "Reports" and "Overview" keys, shown over the
             // parent form.
-            HelpManager.El3fbsEkRX(this.ParentForm, "Reports", "Overview");
+            HelpManager.ShowHelp(this.ParentForm, "Reports", "Overview");
         }
         catch (Exception exc)
         {

@@ -90,10 +90,10 @@ namespace Reason.rsUI.Features
 				// With it on, only the count check below guards removal.
 				if (!ConfigurationManager.EnableMaxRemovalTrial)
 				{
-					if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Paid)
+					if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Full)
 					{
-						var subStatus = SubscriptionManager.CheckSubscriptionStatus();
-						// In Paid mode, only Processing and Timeout block removal. Any other
+						var subStatus = SubscriptionManager.GetSubscriptionStatus();
+						// In Full (paid) mode, only Processing and Timeout block removal. Any other
 						// status, including expired-type values, falls through to the removal
 						// below.
 						if (subStatus == SubscriptionStatuses.Processing || subStatus == SubscriptionStatuses.Timeout)
@@ -166,8 +166,8 @@ namespace Reason.rsUI.Features
 					}
 					else if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Removal)
 					{
-						var subStatus = SubscriptionManager.CheckSubscriptionStatus();
-						// Removal mode is stricter than Paid. Any status other than Valid blocks.
+						var subStatus = SubscriptionManager.GetSubscriptionStatus();
+						// Removal mode is stricter than Full (paid). Any status other than Valid blocks.
 						if (subStatus != SubscriptionStatuses.Valid)
 						{
 							if (DoResetBrowserProvider)
@@ -231,7 +231,7 @@ namespace Reason.rsUI.Features
 					}
 					else if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.Trial)
 					{
-						var subStatus = SubscriptionManager.CheckSubscriptionStatus();
+						var subStatus = SubscriptionManager.GetSubscriptionStatus();
 						// Both trial modes block on Processing, NotFound and Timeout. These
 						// branches never apply the browser reset, even when the user confirmed it.
 						if (subStatus == SubscriptionStatuses.Processing || subStatus == SubscriptionStatuses.NotFound || subStatus == SubscriptionStatuses.Timeout)
@@ -259,7 +259,7 @@ namespace Reason.rsUI.Features
 					}
 					else if (ConfigurationManager.LicenseMode == ConfigurationManager.LicenseModes.FeaturesTrial)
 					{
-						var subStatus = SubscriptionManager.CheckSubscriptionStatus();
+						var subStatus = SubscriptionManager.GetSubscriptionStatus();
 						if (subStatus == SubscriptionStatuses.Processing || subStatus == SubscriptionStatuses.NotFound || subStatus == SubscriptionStatuses.Timeout)
 						{
 							EventLogManager.addQueuedEventLog(new EventLogManager.EventLog(ConstantsFramework.QUARANTINE_ATTEMPT, "", "", subStatus.ToString(), Methodology.GetMethodString(), 0, 0, 0, 0, 0, 0, 0, Program.CurrentVersion, ConfigurationManager.FeaturesActive));
@@ -286,7 +286,7 @@ namespace Reason.rsUI.Features
 				// CheckSubscriptionStatus is evaluated last, so it is called only once the count
 				// is over the limit. Example: with a limit of 3, five detections are blocked
 				// without a Valid subscription, while three detections proceed.
-				if (!Program.QuiteMode && ConfigurationManager.EnableMaxRemovalTrial && scanDetectionObjects.Count > Program.GetMaxTrialRemovals() && SubscriptionManager.CheckSubscriptionStatus() != SubscriptionStatuses.Valid)
+				if (!Program.QuiteMode && ConfigurationManager.EnableMaxRemovalTrial && scanDetectionObjects.Count > Program.GetMaxTrialRemovals() && SubscriptionManager.GetSubscriptionStatus() != SubscriptionStatuses.Valid)
 				{
 					if (DoResetBrowserProvider)
 					{

@@ -106,6 +106,14 @@ namespace Reason.rsUI.Features
             PerformScanResult_ButtonEnable(false);
         }
 
+        /// <summary>The notice once a results list is left empty: title, text and link lines in place of the list
+        /// (the notice fills the page, so height is not needed).</summary>
+        internal void ShowNotification(string title, string text, string link, int height)
+        {
+            lblAllRemoved.Text = string.Join(Environment.NewLine, new[] { title, text, link }.Where(t => !string.IsNullOrEmpty(t)));
+            ClearScanManagerPanel();
+        }
+
         private void PerformScanResult_ButtonEnable(bool enable)
         {
             listScanResults.Enabled = ckHeader.Enabled = enable;

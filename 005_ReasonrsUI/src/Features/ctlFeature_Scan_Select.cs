@@ -27,52 +27,52 @@ namespace Reason.rsUI.Features
                 this.DoubleBuffered = true;
                 InitializeComponent();
 
-                lblHeader.Font = ResourceManager.FontTextHeaderBold();
+                lblHeader.Font = ResourceManager.Font_Default_Plus1_Bold;
                 lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblHeader.Text = LanguageManager.TranslateString("ScanSelect_Header", "Scan");
 
-                lblFullHeader.Font = ResourceManager.FontTextHeader();
+                lblFullHeader.Font = ResourceManager.Font_Default_Header;
                 lblFullHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblFullHeader.Text = LanguageManager.TranslateString("ScanSelect_FullHeader", "Full Scan");
 
-                lblQuickHeader.Font = ResourceManager.FontTextHeader();
+                lblQuickHeader.Font = ResourceManager.Font_Default_Header;
                 lblQuickHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblQuickHeader.Text = LanguageManager.TranslateString("ScanSelect_QuickHeader", "Quick Scan");
 
-                lblCustomHeader.Font = ResourceManager.FontTextHeader();
+                lblCustomHeader.Font = ResourceManager.Font_Default_Header;
                 lblCustomHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblCustomHeader.Text = LanguageManager.TranslateString("ScanSelect_CustomHeader", "Custom Scan");
 
-                lblFullDetails.Font = ResourceManager.FontTextDefault();
+                lblFullDetails.Font = ResourceManager.Font_Default;
                 lblFullDetails.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblFullDetails.Text = LanguageManager.TranslateString("ScanSelect_FullDetails", "Scans every part of your Computer. This Scan takes more time to run depending on the size of your Hard Disk.");
 
-                lblQuickDetails.Font = ResourceManager.FontTextDefault();
+                lblQuickDetails.Font = ResourceManager.Font_Default;
                 lblQuickDetails.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblQuickDetails.Text = LanguageManager.TranslateString("ScanSelect_QuickDetails", "Checks areas of a Computer where Threats are most likely to hide. This is the Default Scan which will be performed if you do not Choose an Option first.");
 
-                lblCustomDetails.Font = ResourceManager.FontTextDefault();
+                lblCustomDetails.Font = ResourceManager.Font_Default;
                 lblCustomDetails.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblCustomDetails.Text = LanguageManager.TranslateString("ScanSelect_CustomDetails", "Scan a Specific File or Folder on your Computer.");
 
-                cmdScanFull.Font = ResourceManager.FontTextDefault();
+                cmdScanFull.Font = ResourceManager.Font_Default;
                 cmdScanFull.setButtonOK();
                 cmdScanFull.Text = LanguageManager.TranslateString("ScanSelect_StartFull", "Scan");
 
-                cmdScanQuick.Font = ResourceManager.FontTextDefault();
+                cmdScanQuick.Font = ResourceManager.Font_Default;
                 cmdScanQuick.setButtonOK();
                 cmdScanQuick.Text = LanguageManager.TranslateString("ScanSelect_StartQuick", "Scan");
 
-                cmdScanCustom.Font = ResourceManager.FontTextDefault();
+                cmdScanCustom.Font = ResourceManager.Font_Default;
                 cmdScanCustom.setButtonOK();
                 cmdScanCustom.Text = LanguageManager.TranslateString("ScanSelect_StartCustom", "Scan");
 
-                lblRecommendedQuick.Font = ResourceManager.FontTextDefault();
+                lblRecommendedQuick.Font = ResourceManager.Font_Default;
                 lblRecommendedQuick.ForeColor = ColorTable.ColorAccentDefault;
                 lblRecommendedQuick.BackColor = ColorTable.ColorAccentDefaultLight;
                 lblRecommendedQuick.Text = LanguageManager.TranslateString("ScanSelect_Recommended", "Recommended");
 
-                lblRecommendedFull.Font = ResourceManager.FontTextDefault();
+                lblRecommendedFull.Font = ResourceManager.Font_Default;
                 lblRecommendedFull.ForeColor = ColorTable.ColorAccentDefault;
                 lblRecommendedFull.BackColor = ColorTable.ColorAccentDefaultLight;
                 lblRecommendedFull.Text = LanguageManager.TranslateString("ScanSelect_Recommended", "Recommended");

@@ -178,7 +178,7 @@ namespace Reason.rsUI.Features
             // 
             this.rdoTypeAutoDetect.AutoSize = true;
             this.rdoTypeAutoDetect.Checked = true;
-            this.rdoTypeAutoDetect.Font = new System.Drawing.Font(Reason.rsUI.Managers.ResourceManager.getAdditionalFontName(), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.rdoTypeAutoDetect.Font = new System.Drawing.Font(Reason.rsUI.Managers.ResourceManager.SystemFontFaceName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.rdoTypeAutoDetect.Location = new System.Drawing.Point(3, 3);
             this.rdoTypeAutoDetect.Name = "rdoTypeAutoDetect";
             this.rdoTypeAutoDetect.Size = new System.Drawing.Size(176, 19);
@@ -319,7 +319,7 @@ namespace Reason.rsUI.Features
             // lblHeaderProxy
             // 
             this.lblHeaderProxy.AutoSize = true;
-            this.lblHeaderProxy.Font = new System.Drawing.Font(Reason.rsUI.Managers.ResourceManager.getAdditionalFontName(), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblHeaderProxy.Font = new System.Drawing.Font(Reason.rsUI.Managers.ResourceManager.SystemFontFaceName, 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblHeaderProxy.Location = new System.Drawing.Point(3, 10);
             this.lblHeaderProxy.Name = "lblHeaderProxy";
             this.lblHeaderProxy.Size = new System.Drawing.Size(39, 15);
@@ -373,7 +373,7 @@ namespace Reason.rsUI.Features
             // lblNotificationsHeader
             // 
             this.lblNotificationsHeader.AutoSize = true;
-            this.lblNotificationsHeader.Font = new System.Drawing.Font(Reason.rsUI.Managers.ResourceManager.getAdditionalFontName(), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblNotificationsHeader.Font = new System.Drawing.Font(Reason.rsUI.Managers.ResourceManager.SystemFontFaceName, 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblNotificationsHeader.Location = new System.Drawing.Point(3, 12);
             this.lblNotificationsHeader.Name = "lblNotificationsHeader";
             this.lblNotificationsHeader.Size = new System.Drawing.Size(78, 15);
@@ -452,7 +452,7 @@ namespace Reason.rsUI.Features
             // lblPerformanceHeader
             // 
             this.lblPerformanceHeader.AutoSize = true;
-            this.lblPerformanceHeader.Font = new System.Drawing.Font(Reason.rsUI.Managers.ResourceManager.getAdditionalFontName(), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblPerformanceHeader.Font = new System.Drawing.Font(Reason.rsUI.Managers.ResourceManager.SystemFontFaceName, 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblPerformanceHeader.Location = new System.Drawing.Point(3, 10);
             this.lblPerformanceHeader.Name = "lblPerformanceHeader";
             this.lblPerformanceHeader.Size = new System.Drawing.Size(80, 15);

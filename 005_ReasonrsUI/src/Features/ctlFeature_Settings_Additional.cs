@@ -32,87 +32,87 @@ namespace Reason.rsUI.Features
                 InitializeComponent();
 
                 // language onload
-                lblHeader.Font = ResourceManager.getAdditionalFontHeader();
+                lblHeader.Font = ResourceManager.Font_Default_Header;
                 lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblHeader.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Additional Engine Settings");
                 panelProxyAlert.BackColor = ColorTable.ColorRiskLight;
-                lblAlert.Font = ResourceManager.getAdditionalFontAlert();
+                lblAlert.Font = ResourceManager.Font_Default_Semibold;
                 lblAlert.ForeColor = ColorTable.ColorRisk;
                 lblAlert.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "The default system proxy is currently set to use {0}.  In order for GiantJumper to use a proxy server the System Proxy Settings must be set to No Proxy, or set to a Manual Proxy Configuration with no Address or Port specified.");
-                lblHeaderProxy.Font = ResourceManager.getAdditionalFontFontBold();
+                lblHeaderProxy.Font = ResourceManager.Font_Default_Bold;
                 lblHeaderProxy.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblHeaderProxy.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Proxy");
-                lblSubHeader.Font = ResourceManager.getAdditionalFontFont();
+                lblSubHeader.Font = ResourceManager.Font_Default;
                 lblSubHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblSubHeader.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Choose the proxy configuration giant jumper uses. This is not the same as the default system Proxy Configuration.");
-                lnkTestConnection.Font = ResourceManager.getAdditionalFontFont();
+                lnkTestConnection.Font = ResourceManager.Font_Default;
                 lnkTestConnection.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Test Connection");
-                rdoTypeAutoDetect.Font = ResourceManager.getAdditionalFontFont();
+                rdoTypeAutoDetect.Font = ResourceManager.Font_Default;
                 rdoTypeAutoDetect.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 // The designer pre-checks auto-detect. All three radios are cleared so viewInit
                 // selects from the stored proxy type instead.
                 rdoTypeAutoDetect.Checked = false;
                 // The radio captions are padded with a space on each side.
                 rdoTypeAutoDetect.Text = " " + LanguageManager.TranslateString("[Features_Settings_Additional]", "Automatically detect system proxy settings") + " ";
-                rdoTypeNone.Font = ResourceManager.getAdditionalFontFont();
+                rdoTypeNone.Font = ResourceManager.Font_Default;
                 rdoTypeNone.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 rdoTypeNone.Checked = false;
                 rdoTypeNone.Text = " " + LanguageManager.TranslateString("[Features_Settings_Additional]", "Use no proxy") + " ";
-                rdoTypeManual.Font = ResourceManager.getAdditionalFontFont();
+                rdoTypeManual.Font = ResourceManager.Font_Default;
                 rdoTypeManual.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 rdoTypeManual.Checked = false;
                 rdoTypeManual.Text = " " + LanguageManager.TranslateString("[Features_Settings_Additional]", "Manually configure proxy") + " ";
-                lblIPAddress.Font = ResourceManager.getAdditionalFontFont();
+                lblIPAddress.Font = ResourceManager.Font_Default;
                 lblIPAddress.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblIPAddress.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "IP Address") + ":";
-                txtIPAddress.Font = ResourceManager.getAdditionalFontFont();
+                txtIPAddress.Font = ResourceManager.Font_Default;
                 txtIPAddress.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblPort.Font = ResourceManager.getAdditionalFontFont();
+                lblPort.Font = ResourceManager.Font_Default;
                 lblPort.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblPort.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Port") + ":";
-                txtPort.Font = ResourceManager.getAdditionalFontFont();
+                txtPort.Font = ResourceManager.Font_Default;
                 txtPort.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                ckProxyAuthentication.Font = ResourceManager.getAdditionalFontFont();
+                ckProxyAuthentication.Font = ResourceManager.Font_Default;
                 ckProxyAuthentication.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckProxyAuthentication.setImage(Properties.Resources.check);
                 ckProxyAuthentication.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Requires proxy authentication");
-                lblUsername.Font = ResourceManager.getAdditionalFontFont();
+                lblUsername.Font = ResourceManager.Font_Default;
                 lblUsername.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblUsername.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Username") + ":";
-                txtUsername.Font = ResourceManager.getAdditionalFontFont();
+                txtUsername.Font = ResourceManager.Font_Default;
                 txtUsername.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblPassword.Font = ResourceManager.getAdditionalFontFont();
+                lblPassword.Font = ResourceManager.Font_Default;
                 lblPassword.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblPassword.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Password") + ":";
-                txtPassword.Font = ResourceManager.getAdditionalFontFont();
+                txtPassword.Font = ResourceManager.Font_Default;
                 txtPassword.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lblNotificationsHeader.Font = ResourceManager.getAdditionalFontFontBold();
+                lblNotificationsHeader.Font = ResourceManager.Font_Default_Bold;
                 lblNotificationsHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblNotificationsHeader.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Notifications");
-                ckSilentMode.Font = ResourceManager.getAdditionalFontFont();
+                ckSilentMode.Font = ResourceManager.Font_Default;
                 ckSilentMode.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckSilentMode.setImage(Properties.Resources.check);
                 ckSilentMode.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Pause In-Game Tips and Alerts during gameplay.");
-                ckAudioNotifications.Font = ResourceManager.getAdditionalFontFont();
+                ckAudioNotifications.Font = ResourceManager.Font_Default;
                 ckAudioNotifications.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckAudioNotifications.setImage(Properties.Resources.check);
                 ckAudioNotifications.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Play audio notifications.");
-                lblPerformanceHeader.Font = ResourceManager.getAdditionalFontFontBold();
+                lblPerformanceHeader.Font = ResourceManager.Font_Default_Bold;
                 lblPerformanceHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblPerformanceHeader.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Performance");
-                ckStartup.Font = ResourceManager.getAdditionalFontFont();
+                ckStartup.Font = ResourceManager.Font_Default;
                 ckStartup.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckStartup.setImage(Properties.Resources.check);
                 ckStartup.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Start GiantJumper when Windows starts.");
-                ckPostpone.Font = ResourceManager.getAdditionalFontFont();
+                ckPostpone.Font = ResourceManager.Font_Default;
                 ckPostpone.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckPostpone.setImage(Properties.Resources.check);
                 ckPostpone.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Postpone startup network updates if no internet connection is detected.");
-                ckIdleScan.Font = ResourceManager.getAdditionalFontFont();
+                ckIdleScan.Font = ResourceManager.Font_Default;
                 ckIdleScan.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckIdleScan.setImage(Properties.Resources.check);
                 ckIdleScan.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Idle scan mode.");
-                ckBattery.Font = ResourceManager.getAdditionalFontFont();
+                ckBattery.Font = ResourceManager.Font_Default;
                 ckBattery.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckBattery.setImage(Properties.Resources.check);
                 ckBattery.Text = LanguageManager.TranslateString("[Features_Settings_Additional]", "Reduce performance when the system is running on battery power.");
@@ -485,7 +485,7 @@ namespace Reason.rsUI.Features
         {
             try
             {
-                HelpManager.showHelp(this.ParentForm, "[Features_Settings]", "user_controls/img/advanced.htm");
+                HelpManager.ShowHelp(this.ParentForm, "[Features_Settings]", "user_controls/img/advanced.htm");
             }
             catch (Exception er)
             {

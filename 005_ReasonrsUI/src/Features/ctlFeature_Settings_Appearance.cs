@@ -76,7 +76,7 @@ namespace Reason.rsUI.Features {
 				// Every entry starts with "system default" at index 0. MaxDropDownItems of 12
 				// leaves room for it plus the nine languages below (10 rows) without a scrollbar.
 				cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "global", "system_default" ), "" ) );
-				if( ConfigurationManager.Noy30Gj3F7() ) {
+				if( ConfigurationManager.EnableLanguages ) {
 					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_en", "language_title" ), "en" ) );
 					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_bg", "language_title" ), "bg" ) );
 					cmbLanguage.Items.Add( new ComboBoxItem( LanguageManager.zd94RQp3kH( "language_de", "language_title" ), "de" ) );
@@ -275,7 +275,7 @@ namespace Reason.rsUI.Features {
 
 		private void help_Click( object sender, EventArgs e ) {
 			try {
-				HelpManager.El3fbsEkRX( this.ParentForm, "Appearance settings", "https://blog.vendor.example/2012/07/appearance-settings/" );
+				HelpManager.ShowHelp( this.ParentForm, "Appearance settings", "https://blog.vendor.example/2012/07/appearance-settings/" );
 			} catch( Exception ex ) {
 				LogManager.logError( "Reason.rsUI", "Features", "ctlFeature_Settings_Appearance", "Constructor->help_Click", ex );
 			}

@@ -29,45 +29,45 @@ namespace Reason.rsUI.Features
                 DoubleBuffered = true;
                 InitializeComponent();
 
-                lblHeader.Font = ResourceManager.GetHeaderFont();
+                lblHeader.Font = ResourceManager.Font_Default_Header;
                 lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblHeader.Text = LanguageManager.GetString("SETTINGS_HEADER1", "SETTINGS_HEADER2");
                 panelAlert.BackColor = ColorTable.ColorRiskLight;
-                lblAlert.Font = ResourceManager.GetAlertFont();
+                lblAlert.Font = ResourceManager.Font_Default_Semibold;
                 lblAlert.ForeColor = ColorTable.ColorRisk;
                 lblAlert.Text = LanguageManager.GetString("STARTUP_ALERT1", "STARTUP_ALERT2");
-                lblStartupHeader.Font = ResourceManager.GetSubHeaderFont();
+                lblStartupHeader.Font = ResourceManager.Font_Default_Plus1_Semibold;
                 lblStartupHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblStartupHeader.Text = LanguageManager.GetString("STARTUP_HEADER1", "STARTUP_HEADER2");
-                lblStartupDetails.Font = ResourceManager.GetDefaultFont();
+                lblStartupDetails.Font = ResourceManager.Font_Default;
                 lblStartupDetails.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblStartupDetails.Text = LanguageManager.GetString("LBL_STARTUP1", "LBL_STARTUP2");
-                ckStartup.Font = ResourceManager.GetDefaultFont();
+                ckStartup.Font = ResourceManager.Font_Default;
                 ckStartup.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckStartup.Text = " " + LanguageManager.GetString("STARTUP_OPT1", "STARTUP_OPT2");
                 // The toggle does not flip itself on click. ckStartup_Click sets Checked by hand,
                 // so turning startup off can be stopped by the confirmation dialog before any
                 // change is applied.
                 ckStartup.AutoCheck = false;
-                ckUpdatesSoftware.Font = ResourceManager.GetDefaultFont();
+                ckUpdatesSoftware.Font = ResourceManager.Font_Default;
                 ckUpdatesSoftware.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckUpdatesSoftware.setImage(Properties.Resources.check);
                 ckUpdatesSoftware.Text = LanguageManager.GetString("UPDATES_OPT1", "UPDATES_OPT2");
-                ckUpdatesCritical.Font = ResourceManager.GetDefaultFont();
+                ckUpdatesCritical.Font = ResourceManager.Font_Default;
                 ckUpdatesCritical.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckUpdatesCritical.setImage(Properties.Resources.check);
                 ckUpdatesCritical.Text = LanguageManager.GetString("UPDATES_OPT3", "UPDATES_OPT4");
-                lblContextMenuHeader.Font = ResourceManager.GetSubHeaderFont();
+                lblContextMenuHeader.Font = ResourceManager.Font_Default_Plus1_Semibold;
                 lblContextMenuHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblContextMenuHeader.Text = LanguageManager.GetString("CONTEXT_HEADER1", "CONTEXT_HEADER2");
-                lblContextMenuDetails.Font = ResourceManager.GetDefaultFont();
+                lblContextMenuDetails.Font = ResourceManager.Font_Default;
                 lblContextMenuDetails.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblContextMenuDetails.Text = LanguageManager.GetString("LBL_CONTEXT1", "LBL_CONTEXT2");
-                ckContextMenu.Font = ResourceManager.GetDefaultFont();
+                ckContextMenu.Font = ResourceManager.Font_Default;
                 ckContextMenu.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 ckContextMenu.setImage(Properties.Resources.check);
                 ckContextMenu.Text = LanguageManager.GetString("CONTEXT_OPT1", "CONTEXT_OPT2");
-                lblUpdatesHeader.Font = ResourceManager.GetSubHeaderFont();
+                lblUpdatesHeader.Font = ResourceManager.Font_Default_Plus1_Semibold;
                 lblUpdatesHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblUpdatesHeader.Text = LanguageManager.GetString("UPDATES_HEADER1", "UPDATES_HEADER2");
 
@@ -419,7 +419,7 @@ namespace Reason.rsUI.Features
                 ckUpdatesSoftware.Checked = Settings.getSettingString("DEVSTUDIO") != "0";
                 ckUpdatesCritical.Checked = Settings.getSettingString("UPDATESCRITICAL") != "0";
 
-                if (AutomationManager.IsAutorun(true))
+                if (AutomationManager.IsAutostartEnabled(true))
                 {
                     ckStartup.Checked = true;
                     panelAlert.Visible = false;
@@ -448,7 +448,7 @@ namespace Reason.rsUI.Features
 
                 // Only the File entry is checked. Toggling the box installs or removes both the
                 // File and Folder entries together.
-                if (AutomationManager.ctxMenuInstalled(AutomationManager.ContentMenuTypes.File, true))
+                if (AutomationManager.IsContextMenuEnabled(AutomationManager.ContentMenuTypes.File, true))
                     ckContextMenu.Checked = true;
                 else
                     ckContextMenu.Checked = false;

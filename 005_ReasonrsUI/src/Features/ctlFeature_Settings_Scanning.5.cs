@@ -29,13 +29,13 @@ namespace Reason.rsUI.Features
                 {
                     if (!EnableSchedule)
                     {
-                        AutomationManager.e2MPHcZnl7(AutomationManager.ScheduledScanName);
+                        AutomationManager.deleteTaskScan(AutomationManager.ScheduledScanName);
                     }
                     else
                     {
                         // The trailing 0 is passed as a fixed value; only interval, hour and
                         // minute come from the user's choice.
-                        AutomationManager.H0XPADxnvj(AutomationManager.ScheduledScanName, AutomationManager.ScheduledScanDescription, daysInterval, hour, minute, 0);
+                        AutomationManager.createScheduledScan(AutomationManager.ScheduledScanName, AutomationManager.ScheduledScanDescription, daysInterval, hour, minute, 0);
                     }
                 }
                 catch (Exception ex)

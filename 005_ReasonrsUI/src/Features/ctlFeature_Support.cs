@@ -37,8 +37,8 @@ namespace Reason.rsUI.Features
 				DoubleBuffered = true;
 				InitializeComponent();
 
-				featureNavSepTools.Font = ResourceManager.getSeparatorFont();
-				featureNavSepGeneral.Font = ResourceManager.getSeparatorFont();
+				featureNavSepTools.Font = ResourceManager.Font_Default_Minus1;
+				featureNavSepGeneral.Font = ResourceManager.Font_Default_Minus1;
 
 				// Separator headings are shown in upper case; menu items keep their translated
 				// case.
@@ -50,15 +50,15 @@ namespace Reason.rsUI.Features
 				featureNavSubscription.DisplayName = LanguageManager.TranslateString("ctlFeature_Support.featureNavSubscription", "Subscription");
 
 				// Items use a bold font at rest and the regular font while active.
-				featureNavOverview.FontDefault = ResourceManager.getDefaultFontBold();
-				featureNavDiagnosticScan.FontDefault = ResourceManager.getDefaultFontBold();
-				featureNavRemediation.FontDefault = ResourceManager.getDefaultFontBold();
-				featureNavSubscription.FontDefault = ResourceManager.getDefaultFontBold();
+				featureNavOverview.FontDefault = ResourceManager.Font_Default_Bold;
+				featureNavDiagnosticScan.FontDefault = ResourceManager.Font_Default_Bold;
+				featureNavRemediation.FontDefault = ResourceManager.Font_Default_Bold;
+				featureNavSubscription.FontDefault = ResourceManager.Font_Default_Bold;
 
-				featureNavOverview.FontActive = ResourceManager.getDefaultFont();
-				featureNavDiagnosticScan.FontActive = ResourceManager.getDefaultFont();
-				featureNavRemediation.FontActive = ResourceManager.getDefaultFont();
-				featureNavSubscription.FontActive = ResourceManager.getDefaultFont();
+				featureNavOverview.FontActive = ResourceManager.Font_Default;
+				featureNavDiagnosticScan.FontActive = ResourceManager.Font_Default;
+				featureNavRemediation.FontActive = ResourceManager.Font_Default;
+				featureNavSubscription.FontActive = ResourceManager.Font_Default;
 
 				// Only the General heading draws a top shadow.
 				featureNavSepGeneral.TopShadow = true;

@@ -36,15 +36,15 @@ namespace Reason.rsUI.Features
             {
                 DoubleBuffered = true; // To solve flickering
                 InitializeComponent();
-                lblHeaderSub.Font = ResourceManager.GetLargeFont();
-                lblHeader.Font = ResourceManager.GetHeadingFont();
-                lblHelp.Font = ResourceManager.GetLargeFont();
-                lblFAQs.Font = ResourceManager.GetLargeFont();
+                lblHeaderSub.Font = ResourceManager.Font_Default_Plus1;
+                lblHeader.Font = ResourceManager.Font_Default_Header;
+                lblHelp.Font = ResourceManager.Font_Default_Plus1;
+                lblFAQs.Font = ResourceManager.Font_Default_Plus1;
                 lblHeaderSub.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lnkSupport.Font = ResourceManager.GetLinkFont();
-                lblSupport.Font = ResourceManager.GetLargeFont();
+                lnkSupport.Font = ResourceManager.Font_Default;
+                lblSupport.Font = ResourceManager.Font_Default_Plus1;
                 lblSupport.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
-                lnkFAQs.Font = ResourceManager.GetLinkFont();
+                lnkFAQs.Font = ResourceManager.Font_Default;
                 lblHeader.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblFAQs.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
                 lblHelp.ForeColor = ColorTable.ColorFaceOnWhiteDefault;
@@ -54,7 +54,7 @@ namespace Reason.rsUI.Features
                 lnkSupport.Text = LanguageManager.TranslateString("Online Support Link");
                 lblSupport.Text = LanguageManager.TranslateString("Online Support");
                 lblHelp.Text = LanguageManager.TranslateString("Online Help");
-                lnkHelp.Font = ResourceManager.GetLinkFont();
+                lnkHelp.Font = ResourceManager.Font_Default;
                 lnkHelp.Text = LanguageManager.TranslateString("KEO Link");
                 lblFAQs.Text = LanguageManager.TranslateString("FAQs");
                 lnkFAQs.Text = LanguageManager.TranslateString("FAQs Link");
@@ -89,7 +89,7 @@ namespace Reason.rsUI.Features
 
                 // The assembled HTML fragment is wrapped with the stylesheet and the default face
                 // colour before it reaches the HTML label.
-                htmlTop.Text = ResourceManager.GetHtmlStyleSheetText(sb.ToString(), "",
+                htmlTop.Text = ResourceManager.HTML_WrapWithStyles(sb.ToString(), "",
                                                                      ColorTable.HTMLFaceOnWhiteDefault);
                 return;
             }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Reason.rsEngine;
 using Reason.rsEngine.Utilities;
 
@@ -52,6 +53,23 @@ namespace Reason.rsUI.Managers
                 WebBrowserUtils.Chrome.removesearch_chrome(window.SearchURL);
                 WebBrowserUtils.Chrome.removenewtab_chrome(window.CurrentPageURL);
             }
+        }
+
+        /// <summary>
+        /// True when the protection blocks the extension: the user has not allowed it and a provider signature matches
+        /// its chrome-extension:// address. isPolicy: a Chrome policy (ExtensionInstallForcelist, "id;update URL")
+        /// forces it installed. online fetches the signatures first when they are due, or always without useCache.
+        /// </summary>
+        internal static bool uFo3pbhmPP(string extensionId, out bool isPolicy, bool online, bool useCache)
+        {
+            isPolicy = false;
+            foreach (RegistryKey hive in new[] { Registry.LocalMachine, Registry.CurrentUser })
+                using (RegistryKey key = hive.OpenSubKey(@"SOFTWARE\Policies\Google\Chrome\ExtensionInstallForcelist"))
+                    if (key != null && key.GetValueNames().Any(n => (key.GetValue(n) as string ?? "").Split(';')[0].Trim() == extensionId)) isPolicy = true;
+            if (GlobalLists.getGlobalLists(AllowedList).Contains(extensionId)) return false;
+            if (online && (!useCache || SignatureManager.shouldCheckSignatures())) SignatureManager.updateSignatures(true, true);
+            string name, info;
+            return SignatureManager.getRisk_Provider("chrome-extension://" + extensionId + "/", out name, out info) > ScanObject.Risks.None;
         }
 
         /// <summary>Forgets the windows beyond the last keep ones.</summary>

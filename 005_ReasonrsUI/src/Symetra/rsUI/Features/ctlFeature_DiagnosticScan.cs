@@ -246,7 +246,7 @@ namespace Reason.rsUI.Features
         {
             try
             {
-                Managers.HelpManager.show(this.ParentForm, "Diagnostic Scan", "Diagnostic Scan");
+                Managers.HelpManager.ShowHelp(this.ParentForm, "Diagnostic Scan", "Diagnostic Scan");
             }
             catch { }
         }

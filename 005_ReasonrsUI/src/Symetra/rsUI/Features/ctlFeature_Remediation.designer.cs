@@ -648,7 +648,7 @@ namespace Reason.rsUI.Features
 
         private void cmdApply_Click(object sender, System.EventArgs e) { BeginWindowsCommandsProcess(); }
 
-        private void help_Click(object sender, System.EventArgs e) { Managers.HelpManager.show(this.ParentForm, "Remediation", "Remediation"); }
+        private void help_Click(object sender, System.EventArgs e) { Managers.HelpManager.ShowHelp(this.ParentForm, "Remediation", "Remediation"); }
 
         private void panelMain_Paint(object sender, System.Windows.Forms.PaintEventArgs e) { }
 
