@@ -195,6 +195,67 @@ namespace Reason.rsUI
             setActiveForm(tab == ApplicationTab.Scanner ? frmMain.Features.ScanSelect : frmMain.Features.Home, string.IsNullOrEmpty(args) ? null : args);
         }
 
+        /// <summary>The results list the main window's page shows (a ScanResults control); null when none shows.</summary>
+        internal static ScanResults initScanResults => findControl<ScanResults>(mainFormReady ? ofrmMain.LoadedFeatureControl : null);
+        internal static readonly ScanPage initScanPageRs = new ScanPage();
+        internal static readonly GlobalViews gVT = new GlobalViews();
+
+        private static T findControl<T>(Control root) where T : Control
+        {
+            if (root == null || root is T) return (T)root;
+            foreach (Control child in root.Controls)
+            {
+                T found = findControl<T>(child);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        internal sealed class ScanPage
+        {
+            /// <summary>A detection was quarantined (or cleaned): the results list is drawn again with its new mark.</summary>
+            internal void RedrawQuarantinedSign(ScanManager.ScanDetectionObject detection, bool quarantined) => initScanResults?.Refresh();
+        }
+
+        /// <summary>The pages a result's details link to.</summary>
+        internal sealed class GlobalViews
+        {
+            /// <summary>More information on a detection: the support page (knowledge base, FAQ).</summary>
+            internal void ManageWorkpecessVisibility(bool show) { if (show) setActiveForm(frmMain.Features.Support_Overview, null); }
+            internal void ManageProtectionVisibility(bool show) { if (show) setActiveForm(frmMain.Features.Settings_Protection, null); }
+        }
+
+        /// <summary>Sets the display status (a DisplayStatues value) and its reason.</summary>
+        internal static void SetStatus(object status, int reason)
+        {
+            LastDisplayStatus = (DisplayStatues)Convert.ToInt32(status);
+            LastDisplayStatusReason = (DisplayStatusReasons)reason;
+            LastUpdateStatus = DateTime.Now;
+        }
+
+        internal static object GetStatusText(object status) => LanguageManager.GetString("DisplayStatus." + status, Convert.ToString(status));
+        /// <summary>text with the placeholder replaced by value.</summary>
+        internal static object Resolve(object text, object placeholder, object value) => Convert.ToString(text).Replace(Convert.ToString(placeholder), Convert.ToString(value));
+        /// <summary>Command-line arguments as a list: a string is split at spaces outside quotes.</summary>
+        internal static object ParseArguments(object args)
+        {
+            if (args is string[] list) return list;
+            List<string> parts = new List<string>();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(Convert.ToString(args), "\"([^\"]*)\"|(\\S+)"))
+                parts.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value);
+            return parts.ToArray();
+        }
+        internal static object LoadSettings(object name) => Settings.getSettingString(Convert.ToString(name));
+        /// <summary>The features of this install that are on (ConfigurationManager's flags) when asked for none.</summary>
+        internal static object GetFlags(object flags) => flags ?? ConfigurationManager.FeaturesActive;
+        /// <summary>The display name of a language code (the current language for none).</summary>
+        internal static object GetLanguage(object language)
+        {
+            string code = language == null || Convert.ToString(language).Length == 0 ? LanguageManager.CurrentLanguage : Convert.ToString(language);
+            try { return System.Globalization.CultureInfo.GetCultureInfo(code).DisplayName; }
+            catch (System.Globalization.CultureNotFoundException) { return code; }
+        }
+
         /// <summary>Removals the max-removal trial still allows (0 when it does not run).</summary>
         internal static int GetMaxTrialRemovals() => rsUtils.SubscriptionManager.isMaxRemovalTrial() ? Settings.getSettingInt32("MaxRemovalTrialCount") : 0;
         /// <summary>Set while the program changes settings itself, so the pages don't treat the change as the user's.</summary>

@@ -114,22 +114,24 @@ namespace Reason.rsUI
             panelFeature.BackColor = ColorTable.ColorBackground;
             panelOverlay.Visible = false;
 
-            // Header: licence details, help and the "more" menu at the right.
+            // Header: licence details, help and the "more" menu at the right, left of the control box.
             HeaderDetails.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             HeaderDetails.AutoSize = false;
             HeaderDetails.TextAlign = ContentAlignment.MiddleRight;
             HeaderDetails.BackColor = Color.Transparent;
             HeaderDetails.ForeColor = ColorTable.ColorFaceOnWhiteLight;
-            HeaderDetails.Bounds = new Rectangle(380, 8, 420, 24);
+            HeaderDetails.Bounds = new Rectangle(298, 8, 420, 24);
             HeaderDetails.Paint += (s, e) => { e.Graphics.Clear(HeaderBackColor); TextRenderer.DrawText(e.Graphics, HeaderDetailsText, HeaderDetails.Font, HeaderDetails.ClientRectangle, HeaderDetails.ForeColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter); };
             // The details keep their right edge beside the help button when their width follows the text.
             HeaderDetails.Resize += (s, e) => HeaderDetails.Left = btnHeaderHelp.Left - HeaderDetails.Width - 6;
             btnHeaderHelp.Anchor = btnHeaderMore.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            btnHeaderHelp.Bounds = new Rectangle(806, 9, 22, 22);
+            btnHeaderHelp.Bounds = new Rectangle(724, 9, 22, 22);
+            btnHeaderHelp.BackColor = btnHeaderMore.BackColor = Color.Transparent;
+            btnHeaderHelp.Paint += (s, e) => TextRenderer.DrawText(e.Graphics, "?", Font, btnHeaderHelp.ClientRectangle, ColorTable.ColorWindowFrameHeaderControlForeColorDefault);
             btnHeaderHelp.Image = Properties.Resources.Help;
             btnHeaderHelp.Cursor = btnHeaderMore.Cursor = Cursors.Hand;
             btnHeaderHelp.Click += btnHeaderHelp_Click;
-            btnHeaderMore.Bounds = new Rectangle(832, 9, 22, 22);
+            btnHeaderMore.Bounds = new Rectangle(752, 9, 22, 22);
             btnHeaderMore.Click += BtnHeaderMore_Click;
             btnHeaderMore.Paint += btnHeaderMore_Paint;
             btnHeaderMore.MouseEnter += btnHeaderMore_MouseEnter;
