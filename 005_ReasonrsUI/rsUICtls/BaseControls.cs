@@ -201,6 +201,14 @@ namespace Reason.rsUICtls.BaseControls
 
         /// <summary>The colour of the links when not hovered or pressed.</summary>
         public Color ForeColorStateDefault { get => LinkColor; set => LinkColor = VisitedLinkColor = value; }
+
+        /// <summary>Mono's LinkLabel may get a paint before it has measured its link areas (their regions are still
+        /// null) and throws; that paint is left out, the label paints once measured.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            try { base.OnPaint(e); }
+            catch (ArgumentNullException) { }
+        }
     }
 
     public class ToolTip : System.Windows.Forms.ToolTip { }
