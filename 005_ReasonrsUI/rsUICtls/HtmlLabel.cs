@@ -164,6 +164,8 @@ namespace Reason.rsUICtls.HtmlRenderer
                 boxes.Add(b);
             }
 
+            // Style sheets, scripts and the title are not text of the label.
+            html = Regex.Replace(html ?? "", @"<(style|script|title)\b[^>]*>.*?</\1\s*>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             foreach (Match m in Token.Matches(html))
             {
                 var s = stack[stack.Count - 1];

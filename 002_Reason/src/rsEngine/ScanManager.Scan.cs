@@ -68,6 +68,8 @@ namespace Reason.rsEngine
                     else if (!Directory.Exists(root) || !walk(root, files, results)) { unreadable++; scanError(results, ScanErrors.ReadError, root); }
                 }
                 results.ErrorBlocking = roots > 0 && unreadable == roots;
+                // Scope folders may hold one another (the temporary folder can hold the user's folders): each file is decided once.
+                files = files.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
 
                 ScanCategoryEvent?.Invoke(ScanCategories.Files);
                 Dictionary<string, FileObject> undecided = new Dictionary<string, FileObject>(StringComparer.OrdinalIgnoreCase);
