@@ -14,10 +14,12 @@ namespace Reason.Tests
         public void RsScanQueuesThePathLowerCasedAndUnquotedAndIgnoresShortArguments()
         {
             string name = "Sample" + Guid.NewGuid().ToString("N");
+            string reasonPath = Program.ReasonPath;
             try
             {
-                // Nothing takes the value off the key here, so after about 3 s rsScan tries to start rsUI.exe, which
-                // is not beside the tests: that start fails and is logged.
+                // Nothing takes the value off the key here, so after about 3 s rsScan starts the desktop program:
+                // pointed at a file that is not there, that start fails and is logged.
+                Program.ReasonPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), name, "rsUI.exe");
                 Scanner.RunScanQueue("\"C:\\Temp\\" + name + ".EXE\"");
                 Scanner.RunScanQueue("c:\\");
                 using (RegistryKey queue = Registry.CurrentUser.OpenSubKey(UIScanQueue))
@@ -29,6 +31,7 @@ namespace Reason.Tests
             }
             finally
             {
+                Program.ReasonPath = reasonPath;
                 using (RegistryKey queue = Registry.CurrentUser.OpenSubKey(UIScanQueue, true))
                     queue?.DeleteValue("c:\\temp\\" + name.ToLower() + ".exe", false);
             }
