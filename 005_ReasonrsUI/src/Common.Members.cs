@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
 using Reason.rsEngine;
 using Reason.rsUICtls;
 
@@ -84,13 +83,7 @@ namespace Reason.rsUI
         {
             if (string.IsNullOrEmpty(fileOrHash)) return "";
             if (fileOrHash.Length == 40 && Uri.IsHexDigit(fileOrHash[0]) && fileOrHash.TrimStart("0123456789abcdefABCDEF".ToCharArray()).Length == 0) return fileOrHash;
-            try
-            {
-                using (FileStream fs = File.OpenRead(fileOrHash))
-                using (SHA1 sha1 = SHA1.Create())
-                    return BitConverter.ToString(sha1.ComputeHash(fs)).Replace("-", "");
-            }
-            catch (Exception) { return ""; }
+            return new FileObject(fileOrHash).SHA1;
         }
 
         /// <summary>The title of a detection's details box (its detection name, else its file name) and the sub title (risk and place).</summary>

@@ -16,6 +16,7 @@ namespace Reason.rsEngine
         public int PID = 0;
         public ScanObject ScanObject;
         private string sha1;
+        private bool? filePE;
 
         public FileObject(string filePath)
         {
@@ -43,7 +44,7 @@ namespace Reason.rsEngine
         }
 
         /// <summary>True when the file is a Portable Executable.</summary>
-        public bool FilePE { get { return new PEHeader(FilePath).IsPE; } }
+        public bool FilePE { get { return (filePE ?? (filePE = new PEHeader(FilePath).IsPE)).Value; } }
 
         public string DetectionName { get { return ScanObject == null ? "" : ScanObject.DetectionName; } }
 
