@@ -25,7 +25,7 @@ namespace Reason.rsEngine
             try
             {
                 string text = APIManager.downloadText("api/signatures");
-                lock (SignaturesFolder)
+                lock (signaturesLock)
                 {
                     if (text.Trim().Length > 0 && (!File.Exists(SignaturesFile) || File.ReadAllText(SignaturesFile) != text))
                     {

@@ -20,6 +20,7 @@ namespace Reason.rsEngine
             internal ScanObject.Risks Risk;
         }
 
+        private static readonly object signaturesLock = new object();
         private static List<Signature> signatures;
         private static DateTime loadedStamp;
 
@@ -28,7 +29,7 @@ namespace Reason.rsEngine
         /// <summary>The signatures of the current signatures file, reloaded when the file changed.</summary>
         internal static List<Signature> getSignatures()
         {
-            lock (SignaturesFolder)
+            lock (signaturesLock)
             {
                 DateTime stamp = File.Exists(SignaturesFile) ? File.GetLastWriteTimeUtc(SignaturesFile) : DateTime.MinValue;
                 if (signatures != null && stamp == loadedStamp) return signatures;
