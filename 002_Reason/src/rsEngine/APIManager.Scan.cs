@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
 
 namespace Reason.rsEngine
 {
@@ -11,11 +9,7 @@ namespace Reason.rsEngine
         /// <summary>The text the API serves at path; connection errors are thrown to the caller.</summary>
         internal static string downloadText(string path)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(BaseAddress + path);
-            request.Timeout = TimeoutMilliseconds;
-            using (WebResponse response = request.GetResponse())
-            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
-                return reader.ReadToEnd();
+            return post(path, null, true);
         }
 
         /// <summary>Replaces the whitelist (one SHA1 a line) with the API's.</summary>

@@ -52,17 +52,21 @@ namespace Reason.rsEngine
             return post("api/scan", Encoding.UTF8.GetBytes(string.Join("\n", sha1s)), true);
         }
 
+        /// <summary>A POST of body to the API path, or a GET when body is null, through the user's proxy.</summary>
         private static string post(string path, byte[] body, bool throwErrors = false)
         {
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(BaseAddress + path);
-                request.Method = "POST";
                 request.Timeout = TimeoutMilliseconds;
                 request.Proxy = proxy();
-                request.ContentLength = body.Length;
-                using (var stream = request.GetRequestStream())
-                    stream.Write(body, 0, body.Length);
+                if (body != null)
+                {
+                    request.Method = "POST";
+                    request.ContentLength = body.Length;
+                    using (var stream = request.GetRequestStream())
+                        stream.Write(body, 0, body.Length);
+                }
                 using (WebResponse response = request.GetResponse())
                 using (var reader = new System.IO.StreamReader(response.GetResponseStream()))
                     return reader.ReadToEnd();
