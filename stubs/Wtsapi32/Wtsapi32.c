@@ -3,6 +3,7 @@
  * (kernel32's WTSGetActiveConsoleSessionId, Wtsapi32's WTSQuerySessionInformation and WTSFreeMemory),
  * which Linux does not have. rsService.exe.config maps both DLL names to this library under Mono.
  * The console session is the session (setsid) this process runs in; its user is the owner of a process in it.
+ * A session whose leader lies outside this PID namespace (getsid gives 0) is numbered OUTER_SESSION.
  */
 #include <dirent.h>
 #include <pwd.h>
@@ -12,10 +13,17 @@
 #include <unistd.h>
 
 #define WTSUserName 5
+#define OUTER_SESSION 0x7FFFFFFF /* above every process id (pid_max is at most 2^22) */
+
+static pid_t session_of(pid_t pid)
+{
+    pid_t sid = getsid(pid);
+    return sid == 0 ? OUTER_SESSION : sid;
+}
 
 unsigned int WTSGetActiveConsoleSessionId(void)
 {
-    pid_t sid = getsid(0);
+    pid_t sid = session_of(0);
     return sid < 0 ? 0xFFFFFFFFu : (unsigned int)sid;
 }
 
@@ -32,7 +40,7 @@ static long session_owner(int sessionId)
         char path[288], line[256];
         int pid = atoi(entry->d_name);
         FILE *status;
-        if (pid <= 0 || getsid(pid) != sessionId)
+        if (pid <= 0 || session_of(pid) != sessionId)
             continue;
         snprintf(path, sizeof path, "/proc/%d/status", pid);
         if ((status = fopen(path, "r")) == NULL)
